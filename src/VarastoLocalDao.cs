@@ -1,0 +1,9 @@
+using NHibernate;
+using asiakashallinta;
+
+/// <summary>
+/// Storage access against the local database.
+/// </summary>
+public class VarastoLocalDao : GeneerinenLokaaliDAO<Varasto>, StockDao
+{
+}

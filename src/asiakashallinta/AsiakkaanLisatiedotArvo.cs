@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+
+namespace asiakashallinta
+{
+    /// <summary>
+    /// One value of a customer's extra detail. It points at both the customer and an
+    /// AsiakkaanLisatiedotAvain key, and both ids are remapped on sync.
+    /// </summary>
+    public class AsiakkaanLisatiedotArvo : Tietotyyppi
+    {
+        int id;
+        int asiakas_id;
+        int avain_id;
+        /// <summary>
+        /// Avain holds the key text alongside Avain_id. Remapping only changes Avain_id, so this
+        /// text is not kept in step by this class.
+        /// </summary>
+        string avain = "";
+        string arvo = "";
+        int jarjestys;
+        int poistettu;
+        DateTime aikatunniste;
+        DateTime luontipaiva;
+
+        /// <summary>
+        /// avainOlio is neither read from nor written to the row, so it is null after lueDataRow
+        /// until something else sets it.
+        /// </summary>
+        public AsiakkaanLisatiedotAvain avainOlio;
+
+        public AsiakkaanLisatiedotArvo() { }
+
+        public AsiakkaanLisatiedotArvo(DataRow row)
+        {
+            lueDataRow(row);
+        }
+
+        /// <summary>
+        /// All nine columns are required. A DBNull in a numeric or date column throws instead of
+        /// reading a default.
+        /// </summary>
+        public override void lueDataRow(DataRow row)
+        {
+            Id = Convert.ToInt32(row["id"].ToString());
+            Asiakas_id = Convert.ToInt32(row["asiakas_id"].ToString());
+            Avain_id = Convert.ToInt32(row["avain_id"].ToString());
+            Avain = row["avain"].ToString();
+            Arvo = row["arvo"].ToString();
+            Jarjestys = Convert.ToInt32(row["jarjestys"].ToString());
+            Poistettu = Convert.ToInt32(row["poistettu"].ToString());
+            Aikatunniste = Convert.ToDateTime(row["aikatunniste"]);
+            Luontipaiva = Convert.ToDateTime(row["luontipaiva"]);
+        }
+
+        public override DataRow annaDataRow()
+        {
+            return annaDataRow(null);
+        }
+
+        /// <summary>
+        /// A null table falls back to the table registered for this type. The row that is returned
+        /// has not been added to the table yet.
+        /// </summary>
+        public override DataRow annaDataRow(DataTable taulu)
+        {
+            if (taulu == null)
+            {
+                taulu = ServiceLocator.annaTaulu(this.GetType());
+            }
+            DataRow row = taulu.NewRow();
+            row["id"] = this.id;
+            row["asiakas_id"] = this.asiakas_id;
+            row["avain_id"] = this.avain_id;
+            row["avain"] = this.avain;
+            row["arvo"] = this.arvo;
+            row["jarjestys"] = this.jarjestys;
+            row["poistettu"] = this.poistettu;
+            row["aikatunniste"] = this.aikatunniste.ToString("s");
+            row["luontipaiva"] = this.luontipaiva.ToString("s");
+
+            return row;
+        }
+
+        /// <summary>
+        /// Shows only the value, not the key name.
+        /// </summary>
+        public override string ToString()
+        {
+            return Arvo;
+        }
+
+        public override int annaId()
+        {
+            return id;
+        }
+
+        public override void asetaId(int uusiId)
+        {
+            this.id = uusiId;
+        }
+
+        public override String annaIdSarakkeenNimi()
+        {
+            return "Id";
+        }
+
+        public override DateTime annaAikatunniste()
+        {
+            return this.aikatunniste;
+        }
+
+        public override int annaPoistettu()
+        {
+            return poistettu;
+        }
+
+        public override void asetaAikatunniste(DateTime uusiAikatunniste)
+        {
+            this.aikatunniste = uusiAikatunniste;
+        }
+
+        /// <summary>
+        /// Only the field that belongs to the given type is remapped, and only when it still holds
+        /// the local id. Any other type is ignored.
+        /// </summary>
+        public override void paivitaRiippuvuus(Type riippuvuusTyyppi, int lokaaliId, int nettiId)
+        {
+            if (riippuvuusTyyppi == typeof(Asiakas))
+            {
+                if (this.Asiakas_id == lokaaliId)
+                {
+                    this.Asiakas_id = nettiId;
+                }
+            }
+            else if (riippuvuusTyyppi == typeof(AsiakkaanLisatiedotAvain))
+            {
+                if (this.Avain_id == lokaaliId)
+                {
+                    this.Avain_id = nettiId;
+                }
+            }
+        }
+
+        public override List<Type> annaRiippuvuudet()
+        {
+            List<Type> riippuvuudet = new List<Type>();
+            riippuvuudet.Add(typeof(Asiakas));
+            riippuvuudet.Add(typeof(AsiakkaanLisatiedotAvain));
+
+            return riippuvuudet;
+        }
+
+        /// <summary>
+        /// A reference at -2 or lower blocks the sync. No filter override is given here, so lookups
+        /// by dependency use the Tietotyyppi default.
+        /// </summary>
+        public override bool onkoSynkronoitavissa()
+        {
+            return Asiakas_id > -2 && Avain_id > -2;
+        }
+
+        //setterit
+        public int Id { get { return this.id; } set { id = DocumentHelper.NullSafeSetter(value); } }
+        public int Asiakas_id { get { return this.asiakas_id; } set { asiakas_id = DocumentHelper.NullSafeSetter(value); } }
+        public int Avain_id { get { return this.avain_id; } set { avain_id = DocumentHelper.NullSafeSetter(value); } }
+        public string Avain { get { return this.avain; } set { avain = DocumentHelper.NullSafeSetter(value); } }
+        public string Arvo { get { return this.arvo; } set { arvo = DocumentHelper.NullSafeSetter(value); } }
+        public int Jarjestys { get { return this.jarjestys; } set { jarjestys = DocumentHelper.NullSafeSetter(value); } }
+        public int Poistettu { get { return this.poistettu; } set { poistettu = DocumentHelper.NullSafeSetter(value); } }
+        public DateTime Aikatunniste { get { return this.aikatunniste; } set { aikatunniste = DocumentHelper.NullSafeSetter(value); } }
+        public DateTime Luontipaiva { get { return this.luontipaiva; } set { luontipaiva = DocumentHelper.NullSafeSetter(value); } }
+    }
+}

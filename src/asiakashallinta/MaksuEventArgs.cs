@@ -1,0 +1,11 @@
+using System;
+
+namespace asiakashallinta
+{
+    public class MaksuEventArgs : EventArgs
+    {
+
+        public Maksusuoritus Suoritus;
+    
+    }
+}
