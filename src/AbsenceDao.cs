@@ -31,13 +31,13 @@ public class AbsenceDao : GeneerinenDAO<Poissaolo>, IPoissaoloDAO, IGeneerinenDA
 
         try
         {
-            istunto = SessionManager.IDataSessio;
+            istunto = SessionManager.CurrentSession;
             // Up to two transaction attempts with a reconnect in between. If both fail, transaktio
             // stays null and Commit throws into the catch block.
             for (int yritykset = 0; yritykset < 2; yritykset++)
             {
                 try { transaktio = istunto.BeginTransaction(); break; }
-                catch (Exception e) { log.Error(e.Message); SessionRecovery.Instance.yhdistaMySQLPalvelimeen(); }
+                catch (Exception e) { log.Error(e.Message); SessionRecovery.Instance.Reconnect(); }
             }
             NHibernate.IQuery query = istunto.CreateQuery("from asiakashallinta.Poissaolo as poissaolo where poissaolo.Tyontekija_id  = ?");
             // The employee id is bound as a positional parameter, not concatenated into the query.
@@ -46,8 +46,8 @@ public class AbsenceDao : GeneerinenDAO<Poissaolo>, IPoissaoloDAO, IGeneerinenDA
             
             transaktio.Commit();
         }
-        catch (Exception e) { SessionManager.luoDatasessio(); if (transaktio != null){ transaktio.Rollback();} throw e; }
-        finally { SessionManager.paivitaPaikalliseenTietokantaan(); }
+        catch (Exception e) { SessionManager.ResetSession(); if (transaktio != null){ transaktio.Rollback();} throw e; }
+        finally { SessionManager.CloseSession(); }
 
         // Soft-deleted absences are dropped here in memory.
         foreach (Poissaolo poissaolo in results)
@@ -72,11 +72,11 @@ public class AbsenceDao : GeneerinenDAO<Poissaolo>, IPoissaoloDAO, IGeneerinenDA
 
         try
         {
-            istunto = SessionManager.IDataSessio;
+            istunto = SessionManager.CurrentSession;
             for (int yritykset = 0; yritykset < 2; yritykset++)
             {
                 try { transaktio = istunto.BeginTransaction(); break; }
-                catch (Exception e) { log.Error(e.Message); SessionRecovery.Instance.yhdistaMySQLPalvelimeen(); }
+                catch (Exception e) { log.Error(e.Message); SessionRecovery.Instance.Reconnect(); }
             }
 
             // This matches Alkaa to the exact date and time given, not to the whole day the way
@@ -87,8 +87,8 @@ public class AbsenceDao : GeneerinenDAO<Poissaolo>, IPoissaoloDAO, IGeneerinenDA
             results = query.List();
             transaktio.Commit();
         }
-        catch (Exception e) { SessionManager.luoDatasessio(); if (transaktio != null) { transaktio.Rollback(); } throw e; }
-        finally { SessionManager.paivitaPaikalliseenTietokantaan(); }
+        catch (Exception e) { SessionManager.ResetSession(); if (transaktio != null) { transaktio.Rollback(); } throw e; }
+        finally { SessionManager.CloseSession(); }
 
         // Only absences that are not soft-deleted are returned.
         foreach (Poissaolo poissaolo in results)
@@ -113,11 +113,11 @@ public class AbsenceDao : GeneerinenDAO<Poissaolo>, IPoissaoloDAO, IGeneerinenDA
 
         try
         {
-            istunto = SessionManager.IDataSessio;
+            istunto = SessionManager.CurrentSession;
             for (int yritykset = 0; yritykset < 2; yritykset++)
             {
                 try { transaktio = istunto.BeginTransaction(); break; }
-                catch (Exception e) { log.Error(e.Message); SessionRecovery.Instance.yhdistaMySQLPalvelimeen(); }
+                catch (Exception e) { log.Error(e.Message); SessionRecovery.Instance.Reconnect(); }
             }
 
             // Both bounds are inclusive and compared as full date-times. If loppu is midnight,
@@ -128,8 +128,8 @@ public class AbsenceDao : GeneerinenDAO<Poissaolo>, IPoissaoloDAO, IGeneerinenDA
             results = query.List();
             transaktio.Commit();
         }
-        catch (Exception e) { SessionManager.luoDatasessio(); if (transaktio != null) { transaktio.Rollback(); } throw e; }
-        finally { SessionManager.paivitaPaikalliseenTietokantaan(); }
+        catch (Exception e) { SessionManager.ResetSession(); if (transaktio != null) { transaktio.Rollback(); } throw e; }
+        finally { SessionManager.CloseSession(); }
 
         // Deleted absences are filtered in memory after the query.
         foreach (Poissaolo poissaolo in results)

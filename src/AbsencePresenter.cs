@@ -21,7 +21,7 @@ public class AbsencePresenter
     public AbsencePresenter(AbsenceForm lomake)
     {
         this.lomake = lomake;
-        this.serv = SessionManager.GetPoissaoloDAO();
+        this.serv = SessionManager.annaPoissaoloDAO();
     }
 
     /// <summary>
@@ -30,7 +30,7 @@ public class AbsencePresenter
     /// </summary>
     public AbsencePresenter(AbsenceForm lomake, List<Poissaolo> poissa)
     {
-        this.serv = SessionManager.GetPoissaoloDAO();
+        this.serv = SessionManager.annaPoissaoloDAO();
         this.oloL = poissa;
         this.lomake = lomake;
         lomake.alustaPoissaOlot(oloL);

@@ -690,7 +690,7 @@ public static class AppHelpers
         }
         catch
         {
-            MessageBoxEx virheilmoitus = SessionManager.CreateErrorMessageBox();
+            MessageBoxEx virheilmoitus = SessionManager.CreateMessageBox();
             virheilmoitus.Text = Language.Translate("Vakiotekstit", "stringDecimaliksi_vaara_muoto");
             virheilmoitus.Caption = Language.Translate("Vakiotekstit", "stringDecimaliksi_vaara_muoto_caption");
             virheilmoitus.Show();
@@ -791,6 +791,28 @@ public static class AppHelpers
 
         return paluuarvo;
     } // end of method WrapTextMeasured
+
+    /// <summary>
+    /// Same as WrapTextMeasured, but returns only the lines that fit in maksimiKorkeus pixels, each
+    /// line counted with its measured height.
+    /// </summary>
+    public static string[] WrapTextMeasured(string teksti, int rivinPituus, System.Drawing.Graphics piirto, System.Drawing.Font fontti, int maksimiKorkeus)
+    {
+        string[] rivit = WrapTextMeasured(teksti, rivinPituus, piirto, fontti);
+        float korkeus = 0;
+        int maara = 0;
+        while (maara < rivit.Length)
+        {
+            korkeus += piirto.MeasureString(rivit[maara], fontti).Height;
+            if (korkeus > maksimiKorkeus)
+                break;
+            maara++;
+        }
+
+        string[] paluuarvo = new string[maara];
+        Array.Copy(rivit, paluuarvo, maara);
+        return paluuarvo;
+    }
 
     
     /// <summary>
@@ -1244,6 +1266,17 @@ public static class AppHelpers
         if (arvo != null)
             return arvo;
         return "";
+    }
+
+    /// <summary>
+    /// Same as the overloads above when called with a type argument: a null string becomes "",
+    /// every other value passes through.
+    /// </summary>
+    public static T NullSafeSetter<T>(T arvo)
+    {
+        if (arvo == null && typeof(T) == typeof(string))
+            return (T)(object)"";
+        return arvo;
     }
 
 

@@ -168,7 +168,7 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl {
 		if (AppSettings.WeekView == false) {
 			label_paiva.Text = "( " + Language.Translate("Yleiset", "viikko") + " " + AnnaViikko(paiva) + " ) " + viikonpaivat[Convert.ToInt32(paiva.DayOfWeek)] + " " + paiva.ToString("dd.MM");
 		} else {
-			label_paiva.Text = Language.Translate("Yleiset", "viikko") + " " + AnnaViikko(paiva) + " ( " + ViikonAlku(paiva).ToString("d") + " - " + ViikonLoppu(paiva).ToString("d") + " )"; 
+			label_paiva.Text = Language.Translate("Yleiset", "viikko") + " " + AnnaViikko(paiva) + " ( " + WeekStart(paiva).ToString("d") + " - " + WeekEnd(paiva).ToString("d") + " )"; 
 		}
 	}
 	

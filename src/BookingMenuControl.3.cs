@@ -173,7 +173,7 @@ public partial class BookingMenuControl : UserControl
 		// Shift items need both the licence flag and the quick-shift setting, plus either
 		// group-shift mode or security level 1 with shift rights.
 		if (LicenseForm.AllowsFeature1Legacy && AppSettings.AllowQuickShifts) {
-			if (SessionManager.onRyhmanVuorojenAsetus || 
+			if (SessionManager.Onko_SuperUser || 
 			    (AppSettings.SecurityLevel == 1 && AppSettings.SecShifts)) {
 				this.poistaRyhmanListatToolStripMenuItem.Enabled = true;
 				this.poistaTekijanListatToolStripMenuItem.Enabled = true;						
@@ -314,7 +314,7 @@ public partial class BookingMenuControl : UserControl
 			
 			// When the employee's timestamped access right is 0 the handler returns here, leaving
 			// every item disabled and skipping the comment list refresh below.
-			if (AccessControl2.haeTyontekijanKaytonOikeusAikaleimalla(tyontekija_id) == 0)
+			if (AccessControl2.GetBookingChangeLevel(tyontekija_id) == 0)
 				return;
 
 			
@@ -325,9 +325,9 @@ public partial class BookingMenuControl : UserControl
 			
 			// The "book for selected customer" items are shown only with a selected customer, and
 			// only if their language text is marked visible.
-			if (SessionManager.annaValittuAsiakas() != null) {
-				varaaValitulleToolStripMenuItem.Text = Language.Translate("Varausnakyma", "valikko_varaa_valitulle_asiakas") + " " + SessionManager.annaValittuAsiakas().Etunimi + " " + SessionManager.annaValittuAsiakas().Sukunimi;
-				varaaValitullePikaToolStripMenuItem.Text = Language.Translate("Varausnakyma", "valikko_varaa_valitulle_pika_asiakas") + " " + SessionManager.annaValittuAsiakas().Etunimi + " " + SessionManager.annaValittuAsiakas().Sukunimi;
+			if (SessionManager.GetActiveCustomer() != null) {
+				varaaValitulleToolStripMenuItem.Text = Language.Translate("Varausnakyma", "valikko_varaa_valitulle_asiakas") + " " + SessionManager.GetActiveCustomer().Etunimi + " " + SessionManager.GetActiveCustomer().Sukunimi;
+				varaaValitullePikaToolStripMenuItem.Text = Language.Translate("Varausnakyma", "valikko_varaa_valitulle_pika_asiakas") + " " + SessionManager.GetActiveCustomer().Etunimi + " " + SessionManager.GetActiveCustomer().Sukunimi;
 				
 				if (Language.IsTextVisible("Varausnakyma", "valikko_varaa_valitulle")) {
 					varaaValitulleToolStripMenuItem.Visible = true;
@@ -344,7 +344,7 @@ public partial class BookingMenuControl : UserControl
 			// depend on it passing.
 			if (tarkistaVaraaValittuihin (true)) {
 				this.Varausvalikko_varaa_valittuihin.Enabled = true;
-				if (this.leikattu != null)
+				if (leikattu != null)
 					this.Varausvalikko_liimaa.Enabled = true;
 			}				
 		}
@@ -357,7 +357,7 @@ public partial class BookingMenuControl : UserControl
 			    this.dataGridView_Varaukset.SelectedCells[0].Value != System.DBNull.Value) {
 				tyontekija_id = (this.dataGridView_Varaukset.SelectedCells[0].Value as Varaus).Tyontekija_id;
 			}
-			if (AccessControl2.haeTyontekijanKaytonOikeusAikaleimalla(tyontekija_id) == 0)
+			if (AccessControl2.GetBookingChangeLevel(tyontekija_id) == 0)
 				return;
 
 							
@@ -407,7 +407,7 @@ public partial class BookingMenuControl : UserControl
 				}
 				
 				Varaus v =  this.dataGridView_Varaukset.SelectedCells[0].Value as Varaus;
-				if (AccessControl2.haeAsiakasLaji(0) > 0) {
+				if (AccessControl2.GetCustomerChangeLevel(0) > 0) {
 					luoKayntiToolStripMenuItem.Enabled = true;
 				}
 
@@ -569,7 +569,7 @@ public partial class BookingMenuControl : UserControl
 		if (AppSettings.WeekView)
 			this.TarkistaAukiolot();
 		
-		VarauksianalysoijaPaivitaVaranneita();
+		UpdateColors();
 		LisaaUutenaVarausribatVaraukset();
 	}
 	
@@ -650,7 +650,7 @@ public partial class BookingMenuControl : UserControl
 		}
 
 		BookingForm v = new BookingForm();			
-		v.MdiParent = (Form)SessionManager.annaValittuForm();			
+		v.MdiParent = (Form)SessionManager.GetMainForm();			
 		v.alustaUusi(min_otsikko, max_otsikko, uusi, tekija_id, toimipiste, ask);
 	}
 	
@@ -674,7 +674,7 @@ public partial class BookingMenuControl : UserControl
 			}
 			leikattu = this.dataGridView_Varaukset.SelectedCells[0].Value as Varaus;
 			BookingClipboard vlk = new BookingClipboard(leikattu); 
-			vlk.MdiParent = (Form)SessionRecovery.valittu_form;
+			vlk.MdiParent = (Form)SessionRecovery.Instance;
 			vlk.ShowCascaded();
 			leikepoyta = vlk;
 			

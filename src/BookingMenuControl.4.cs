@@ -65,7 +65,7 @@ public partial class BookingMenuControl : UserControl
 			s = this.dataGridView_Varaukset.SelectedCells[0].RowIndex;
 		else
 			s = this.dataGridView_Varaukset.SelectedCells[0].ColumnIndex;
-		TimeSpan ts = LoadingIndicator.SlotLength();
+		TimeSpan ts = LoadingIndicator.GetBookingInterval();
 		int pituus = leikattu.laskeSolujenMaara(ts);
 		// The cut booking needs pituus consecutive slots starting at b. The run must end before
 		// the last column or row, so an equal index counts as too long and the paste is refused.
@@ -228,7 +228,7 @@ public partial class BookingMenuControl : UserControl
 						{
 							asiakashallinta.Asiakas.haeLokaalista(varaus.Asiakas_id);
 						}
-						palvelu = SessionManager.GetService(varaus.Palvelu_id);
+						palvelu = SessionManager.annaPalvelu(varaus.Palvelu_id);
 						string etunimi;
 						// A missing customer shows blank names rather than failing.
 						if (asiakas == null) etunimi = "";
@@ -313,7 +313,7 @@ public partial class BookingMenuControl : UserControl
 				num = (this.comboBox_Asiakaspalvelija.SelectedItem as Tyontekija).Tyontekija_id;
 			}
 			// An access level of 0 for the employee blocks creating a booking.
-			if (AccessControl2.GetAccessLevel(num) == 0)
+			if (AccessControl2.GetBookingChangeLevel(num) == 0)
 			{
 				return;
 			}
@@ -425,7 +425,7 @@ public partial class BookingMenuControl : UserControl
 		}
 		if (check_automaattivieritys.Checked)
 		{
-			this.ScrollToTime(DateTime.Now);
+			this.PaivitaScrollaus(DateTime.Now);
 		}
 	}
 
@@ -433,7 +433,7 @@ public partial class BookingMenuControl : UserControl
 	{
 		if (check_automaattivieritys.Checked)
 		{
-			this.ScrollToTime(DateTime.Now);
+			this.PaivitaScrollaus(DateTime.Now);
 		}
 	}
 
@@ -468,7 +468,7 @@ public partial class BookingMenuControl : UserControl
 			{
 				y = (this.comboBox_Asiakaspalvelija.SelectedItem as Tyontekija).Tyontekija_id;
 			}
-			if (AccessControl2.GetAccessLevel(y) == 0)
+			if (AccessControl2.GetBookingChangeLevel(y) == 0)
 			{
 				return;
 			}
@@ -945,7 +945,7 @@ public partial class BookingMenuControl : UserControl
 			now = this.dateTimePicker1.Value.Date;
 			// Week view moves to the day after the week's end, which is the first day of the next
 			// week.
-			now = this.WeekEnd(now);
+			now = WeekEnd(now);
 			now = now.AddDays(1);
 			this.dateTimePicker1.Value = now;
 		}
@@ -965,9 +965,9 @@ public partial class BookingMenuControl : UserControl
 			now = this.dateTimePicker1.Value.Date;
 			// Going back one day from the week's start lands in the previous week. WeekStart then
 			// gives its first day.
-			now = this.WeekStart(now);
+			now = WeekStart(now);
 			now = now.AddDays(-1);
-			now = this.WeekStart(now);
+			now = WeekStart(now);
 			this.dateTimePicker1.Value = now;
 		}
 		this.dataGridView_Varaukset.Focus();

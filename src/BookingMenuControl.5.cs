@@ -69,7 +69,7 @@ public partial class BookingMenuControl : UserControl
 		// 3 of a week starting Monday is Thursday.
 		if (AppSettings.WeekView)
 		{
-			paiva = AnnaAlkaa(dateTimePicker1.Value);
+			paiva = WeekStart(dateTimePicker1.Value);
 			paiva = paiva.Date;
 			
 			if (AppSettings.HorizontalView)
@@ -88,7 +88,7 @@ public partial class BookingMenuControl : UserControl
 		}
 		
 		
-		List<asiakashallinta.Tyovuorovaihtoehto> tyovuorot = AnnaTyovuorot(valittuTyontekija, paiva);
+		List<asiakashallinta.Tyovuorovaihtoehto> tyovuorot = GetShiftOptions(valittuTyontekija, paiva);
 		
 		string[] aikaosat;
 		// The time header is read as "HH:MM", e.g. "08:30" gives 8 h 30 min. A header without a
@@ -192,7 +192,7 @@ public partial class BookingMenuControl : UserControl
 		// If loppu falls on an earlier date than alku, the loop never runs and 0 is returned.
 		for (DateTime t = alku.Date; t <= loppu.Date; t = t.AddDays(1))
 		{
-			List<asiakashallinta.Tyovuorovaihtoehto> tyovuorot = AnnaTyovuorot(tt, t);
+			List<asiakashallinta.Tyovuorovaihtoehto> tyovuorot = GetShiftOptions(tt, t);
 						
 
 			// Each day's span is clipped to that day. E.g. 22:00 Mon to 02:00 Wed checks Mon
@@ -304,7 +304,7 @@ public partial class BookingMenuControl : UserControl
 			
 		
 		VisitForm lasku = new VisitForm();
-   		lasku.MdiParent = SessionManager.annaMDIParent(); 
+   		lasku.MdiParent = SessionManager.GetMainForm(); 
    		lasku.seuraava_2_kertaa();
    				
 		// Tells the visit form whether this booking is already in the invoiced list laskutetut.
@@ -376,7 +376,7 @@ public partial class BookingMenuControl : UserControl
 								{
 									InvoiceForm vanhaLasku = new InvoiceForm(l);
 									vanhaLasku.IsReadOnly = true;
-									vanhaLasku.MdiParent = SessionManager.annaMDIParent();
+									vanhaLasku.MdiParent = SessionManager.GetMainForm();
 									vanhaLasku.ShowCascaded();
 									return;
 								}
@@ -407,12 +407,12 @@ public partial class BookingMenuControl : UserControl
 		   }
 				
 		   // luo uusi lasku
-		   asiakashallinta.Tyontekija tyontekija = SessionManager.annaTyontekija(va.Tyontekija_id);
+		   asiakashallinta.Tyontekija tyontekija = SessionManager.GetEmployee(va.Tyontekija_id);
 		   asiakashallinta.Asiakas asiakas = SessionManager.annaAsiakas(va.Asiakas_id);
 		   
 		   InvoiceForm lasku = new InvoiceForm();
 		   lasku.IsReadOnly = true;
-	   		lasku.MdiParent = SessionManager.annaMDIParent(); 
+	   		lasku.MdiParent = SessionManager.GetMainForm(); 
 		   lasku.Customer = asiakas;
 		   lasku.Worker = tyontekija;
 			lasku.SelectedTransaction = ltmuokattava;
@@ -565,7 +565,7 @@ public partial class BookingMenuControl : UserControl
 	{
 		if (AppSettings.HorizontalView)
 		{
-			Utils.MessageBoxExLib.MessageBoxEx msgBox = SessionManager.annaViestiruutu();
+			Utils.MessageBoxExLib.MessageBoxEx msgBox = SessionManager.CreateMessageBox();
 			msgBox.Caption = Language.Translate("Varausnakyma", "vaakatulostus_otsikko");
 			msgBox.Text = Language.Translate("Varausnakyma", "vaakatulostus");
 			msgBox.Show();
@@ -604,7 +604,7 @@ public partial class BookingMenuControl : UserControl
 			{
 				tmpOtsikko += asiakaspalvelija.ToString() + ", ";
 			}	
-			tmpOtsikko = tmpOtsikko + "Viikko " + AnnaViikko(dateTimePicker1.Value) + " (" + AnnaAlkaa(dateTimePicker1.Value).ToShortDateString() + " - " + AnnaLoppuu(dateTimePicker1.Value).ToShortDateString() + ")";		
+			tmpOtsikko = tmpOtsikko + "Viikko " + AnnaViikko(dateTimePicker1.Value) + " (" + WeekStart(dateTimePicker1.Value).ToShortDateString() + " - " + WeekEnd(dateTimePicker1.Value).ToShortDateString() + ")";		
 		}
 		else
 		{
@@ -763,7 +763,7 @@ public partial class BookingMenuControl : UserControl
 			if (AppSettings.WeekView == true)
 			{
 				poissaoloTyontekija = comboBox_Asiakaspalvelija.SelectedItem as asiakashallinta.Tyontekija;
-				poissaoloPaiva = AnnaAlkaa(dateTimePicker1.Value);
+				poissaoloPaiva = WeekStart(dateTimePicker1.Value);
 				if (AppSettings.HorizontalView)
 				{
 					poissaoloPaiva = poissaoloPaiva.AddDays(tyontekijaSolu.RowIndex);
@@ -857,7 +857,7 @@ public partial class BookingMenuControl : UserControl
 			
 		// The absence toggle is offered only when the user has view rights to this worker;
 		// otherwise the existing-absence lookup is skipped.
-		if (AccessControl2.haeTyontekijaNakyma(poissaoloTyontekija.Tyontekija_id) > 0)
+		if (AccessControl2.GetAccessLevel(poissaoloTyontekija.Tyontekija_id) > 0)
 		{
 			merkitsePoissaolevaksiToolStripMenuItem.Enabled = true;
 		}

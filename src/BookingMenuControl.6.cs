@@ -221,7 +221,7 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl
 	//-----------------------------------------------------------------
 	private void VaraaValitulleToolStripMenuItemClick(object sender, EventArgs e)
 	{
-		varaaValittuihin(SessionManager.GetOrganisation());
+		varaaValittuihin(SessionManager.GetActiveCustomer());
 	}
 	
 	//-----------------------------------------------------------------
@@ -347,7 +347,7 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl
 			// In week view the employee comes from the combo box, and the date is that week's
 			// start plus the index of the selected line. Only the first selected cell decides the
 			// day.
-			paivamaara = viikonAlkuPaiva(paivamaara);
+			paivamaara = WeekStart(paivamaara);
 			if(AppSettings.HorizontalView == true)
 			{
 				paivamaara = paivamaara.AddDays(dataGridView_Varaukset.SelectedCells[0].RowIndex);
@@ -422,10 +422,10 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl
 
 		try
 		{
-			IWorkGroupDao tyovuoro_dao = SessionManager.luoTyovuororyhma_Dao();
-			IShiftListDao lista_dao = SessionManager.luoTyovuorolista_Dao();
-			IShiftOptionDao vaihtoehto_dao = SessionManager.luoTyovuorovaihtoehto_Dao();
-			ITyontekijaDAO tyontekija_dao = SessionManager.luoTyontekija_Dao();
+			IWorkGroupDao tyovuoro_dao = SessionManager.getTyoryhmaDAO();
+			IShiftListDao lista_dao = SessionManager.getTyovuorolistaDAO();
+			IShiftOptionDao vaihtoehto_dao = SessionManager.getTyovuorovaihtoehtoDAO();
+			ITyontekijaDAO tyontekija_dao = SessionManager.annaTyontekijaDAO();
 
 			List<Tyoryhma> ryhmat = tyovuoro_dao.annaKaikki();
 			List<Tyovuorolista> listat = lista_dao.annaKaikki();
@@ -506,7 +506,7 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl
 
 			if(tyoryhma == null)
 			{
-				Utils.MessageBoxExLib.MessageBoxEx msgbox = SessionManager.showMessageBox();
+				Utils.MessageBoxExLib.MessageBoxEx msgbox = SessionManager.CreateQuestionBox();
 				msgbox.Caption = Language.Translate("Varausnakyma", "uusi_tyoryhma_otsikko");
 				msgbox.Text = Language.Translate("Varausnakyma", "uusi_tyoryhma") +
 					tyovuoronAlkuPaiva(paivamaara).ToShortDateString() + " - " +
@@ -548,7 +548,7 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl
 				tyovuorolista.Voimassaolo_alkaa = tyovuoronAlkuPaiva(paivamaara);
 				tyovuorolista.Voimassaolo_paattyy = tyovuoronLoppuPaiva(paivamaara);
 				tyovuorolista.Nimi = Language.Translate("Yleiset", "viikko") + " " +
-					tyovuorolista_paivamaarat(tyovuorolista.Voimassaolo_alkaa, tyovuorolista.Voimassaolo_paattyy);
+					FormatWeekRange(tyovuorolista.Voimassaolo_alkaa, tyovuorolista.Voimassaolo_paattyy);
 
 				lista_dao.tallenna(tyovuorolista);
 					
@@ -605,7 +605,7 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl
 
 				if(tyovuorolista == null)
 				{
-					Utils.MessageBoxExLib.MessageBoxEx msgbox = SessionManager.showMessageBox();
+					Utils.MessageBoxExLib.MessageBoxEx msgbox = SessionManager.CreateQuestionBox();
 					msgbox.Caption = Language.Translate("Varausnakyma", "uusi_tyovuorolista_otsikko");
 					msgbox.Text = Language.Translate("Varausnakyma", "uusi_tyovuorolista") +
 						tyovuoronAlkuPaiva(paivamaara).ToShortDateString() + " - " +
@@ -641,14 +641,14 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl
 					tyovuorolista.Voimassaolo_alkaa = tyovuoronAlkuPaiva(paivamaara);
 					tyovuorolista.Voimassaolo_paattyy = tyovuoronLoppuPaiva(paivamaara);
 					tyovuorolista.Nimi = Language.Translate("Yleiset", "viikko") + " " +
-						tyovuorolista_paivamaarat(tyovuorolista.Voimassaolo_alkaa, tyovuorolista.Voimassaolo_paattyy) +
-						vaihtoehdonNumeroTeksti(vaihtoehdon_numero);
+						FormatWeekRange(tyovuorolista.Voimassaolo_alkaa, tyovuorolista.Voimassaolo_paattyy) +
+						IndexToLetter(vaihtoehdon_numero);
 					
 					lista_dao.tallenna(tyovuorolista);
 				}
 				else
 				{
-					Utils.MessageBoxExLib.MessageBoxEx msgbox = SessionManager.showMessageBox();
+					Utils.MessageBoxExLib.MessageBoxEx msgbox = SessionManager.CreateQuestionBox();
 					msgbox.Caption = Language.Translate("Varausnakyma", "vanha_tyovuorolista_otsikko");
 					msgbox.Text = Language.Translate("Varausnakyma", "vanha_tyovuorolista") +
 						tyovuorolista.Voimassaolo_alkaa.ToShortDateString() + " - " +
@@ -782,7 +782,7 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl
 
 					if(korvataan_vaihtoehto == true)
 					{
-						Utils.MessageBoxExLib.MessageBoxEx msgbox2 = SessionManager.showMessageBoxEx();
+						Utils.MessageBoxExLib.MessageBoxEx msgbox2 = SessionManager.CreateMessageBox();
 						msgbox2.Caption = Language.Translate("Varausnakyma", "vanha_tyovuorolista_vehto_kopio_otsikko");
 						msgbox2.Text = Language.Translate("Varausnakyma", "vanha_tyovuorolista_vehto_kopio");
 						msgbox2.Show();

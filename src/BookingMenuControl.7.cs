@@ -26,7 +26,7 @@ public partial class BookingMenuControl : UserControl
 		// the other way round. This needs at least one selected cell.
 		if (AppSettings.WeekView)
 		{
-			paiva = viikonAlkuPaiva(paiva);
+			paiva = WeekStart(paiva);
 			if (AppSettings.HorizontalView)
 				paiva = paiva.AddDays(dataGridView_Varaukset.SelectedCells[0].RowIndex);
 			else
@@ -158,7 +158,7 @@ public partial class BookingMenuControl : UserControl
 
             if (tplista == null)
             {
-                MessageBoxEx q = SessionManager.kysymysIkkuna();
+                MessageBoxEx q = SessionManager.CreateQuestionBox();
                 q.Caption = Language.Translate("Varausnakyma", "uusi_tyovuorolista_otsikko");
                 q.Text = Language.Translate("Varausnakyma", "uusi_tyovuorolista") + tyovuoronAlkuPaiva(paiva).ToShortDateString() + " - " + tyovuoronLoppuPaiva(paiva).ToShortDateString() + ", " + tulostaViikonNumero(tyovuoronAlkuPaiva(paiva), tyovuoronLoppuPaiva(paiva)) + ".";
                 string vast = q.Show();
@@ -196,7 +196,7 @@ public partial class BookingMenuControl : UserControl
             }
             else
             {
-                MessageBoxEx q = SessionManager.kysymysIkkuna();
+                MessageBoxEx q = SessionManager.CreateQuestionBox();
                 q.Caption = Language.Translate("Varausnakyma", "vanha_tyovuorolista_otsikko");
                 q.Text = Language.Translate("Varausnakyma", "vanha_tyovuorolista") + tplista.Voimassaolo_alkaa.ToShortDateString() + " - " + tplista.Voimassaolo_paattyy.ToShortDateString() + ", " + tulostaViikonNumero(tplista.Voimassaolo_alkaa, tplista.Voimassaolo_paattyy) + ".";
                 string vast = q.Show();
@@ -303,7 +303,7 @@ public partial class BookingMenuControl : UserControl
 				if (lukittu_vaihtoehto)
 				{
 					MessageBoxEx z;
-					z = SessionManager.ilmoitusIkkuna();
+					z = SessionManager.CreateMessageBox();
                     z.Caption = Language.Translate("Varausnakyma", "vanha_tyovuorolista_vehto_kopio_otsikko");
                     z.Text = Language.Translate("Varausnakyma", "vanha_tyovuorolista_vehto_kopio");
                     z.Show();
@@ -549,7 +549,7 @@ public partial class BookingMenuControl : UserControl
 		}
 		if (tryhma == null)
 		{
-			MessageBoxEx tp_listat = SessionManager.ilmoitusIkkuna();
+			MessageBoxEx tp_listat = SessionManager.CreateMessageBox();
 			tp_listat.Caption = Language.Translate("Varausnakyma", "ei_vanhoja_listoja_otsikko");
 			tp_listat.Text = Language.Translate("Varausnakyma", "ei_vanhoja_listoja");
 			tp_listat.Show();
@@ -574,7 +574,7 @@ public partial class BookingMenuControl : UserControl
 
 		if (AppSettings.WeekView)
 		{
-			paiva = viikonAlkuPaiva(paiva);
+			paiva = WeekStart(paiva);
 			if (AppSettings.HorizontalView)
 				paiva = paiva.AddDays(dataGridView_Varaukset.SelectedCells[0].RowIndex);
 			else
@@ -623,14 +623,14 @@ public partial class BookingMenuControl : UserControl
 
 			if (poistettavat.Count == 0)
 			{
-				MessageBoxEx tp_listat = SessionManager.ilmoitusIkkuna();
+				MessageBoxEx tp_listat = SessionManager.CreateMessageBox();
 				tp_listat.Caption = Language.Translate("Varausnakyma", "ei_vanhoja_listoja_otsikko");
 				tp_listat.Text = Language.Translate("Varausnakyma", "ei_vanhoja_listoja");
 				tp_listat.Show();
 			}
 			else
 			{
-                MessageBoxEx otsikko = SessionManager.kysymysIkkuna();
+                MessageBoxEx otsikko = SessionManager.CreateQuestionBox();
                 otsikko.Caption = Language.Translate("Varausnakyma", "vahvista_listojen_poisto_otsikko");
                 otsikko.Text = Language.Translate("Varausnakyma", "vahvista_listojen_poisto");
                 string v = otsikko.Show();
@@ -641,7 +641,7 @@ public partial class BookingMenuControl : UserControl
 				// The second question decides only whether linked options go too. Answering no
 				// still deletes the lists.
 				bool poista_vaihtoehdot = true;
-                MessageBoxEx q = SessionManager.kysymysIkkuna();
+                MessageBoxEx q = SessionManager.CreateQuestionBox();
                 q.Caption = Language.Translate("Varausnakyma", "vahvista_vehtojen_poisto_otsikko");
                 q.Text = Language.Translate("Varausnakyma", "vahvista_vehtojen_poisto");
                 string vast = q.Show();
@@ -669,7 +669,7 @@ public partial class BookingMenuControl : UserControl
                             }
                             else
                             {
-                                MessageBoxEx z = SessionManager.ilmoitusIkkuna();
+                                MessageBoxEx z = SessionManager.CreateMessageBox();
                                 z.Caption = Language.Translate("Varausnakyma", "listojen_poisto_lukittu_vehto_otsikko");
                                 z.Text = Language.Translate("Varausnakyma", "listojen_poisto_lukittu_vehto");
                                 z.Show();
@@ -678,7 +678,7 @@ public partial class BookingMenuControl : UserControl
                     }
                 }
 
-                MessageBoxEx poistettu = SessionManager.ilmoitusIkkuna();
+                MessageBoxEx poistettu = SessionManager.CreateMessageBox();
                 poistettu.Caption = Language.Translate("Varausnakyma", "listojen_poisto_onnistui_otsikko");
                 poistettu.Text = Language.Translate("Varausnakyma", "listojen_poisto_onnistui");
                 poistettu.Show();

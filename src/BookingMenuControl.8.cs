@@ -65,7 +65,7 @@ using Utils.MessageBoxExLib;
         /// </summary>
         void VaraaValitullePikaToolStripMenuItemClick(object sender, EventArgs e)
         {
-            Asiakas asiakas = SessionManager.valittuAsiakas();
+            Asiakas asiakas = SessionManager.GetActiveCustomer();
 
             // Quick booking needs a selected customer and does nothing without one.
             if (asiakas == null)
@@ -105,20 +105,20 @@ using Utils.MessageBoxExLib;
                     // its id.
                     if (varaus.asiakas != null)
                     {
-                        SessionManager.valitseAsiakas(varaus.asiakas);
+                        SessionManager.SetActiveCustomer(varaus.asiakas);
                         return;
                     }
                     else
                     {
                         try
                         {
-                            IAsiakasDAO sm = SessionManager.annaAsiakasDAO();
+                            IAsiakasDAO sm = SessionManager.GetCustomerDao();
                             Asiakas asiakas = sm.annaIdlla(varaus.Asiakas_id);
 
                             // An id that finds no customer leaves the current selection as it is.
                             if (asiakas != null)
                             {
-                                SessionManager.valitseAsiakas(asiakas);
+                                SessionManager.SetActiveCustomer(asiakas);
                             }
                         }
                         catch(Exception ex)
@@ -157,7 +157,7 @@ using Utils.MessageBoxExLib;
             int[] aika = AppHelpers.validiKellonAika(kommentitTextAika.Text);
             if (aika == null)
             {
-                MessageBoxEx mb = SessionManager.getMessageBoxEx();
+                MessageBoxEx mb = SessionManager.CreateMessageBox();
                 mb.Caption = Language.Translate("Varausnakyma", "virheellinen_aika_otsikko");
                 mb.Text = Language.Translate("Varausnakyma", "virheellinen_aika");
                 mb.Show();
@@ -169,7 +169,7 @@ using Utils.MessageBoxExLib;
 
             if (teksti.Length == 0)
             {
-                MessageBoxEx mb = SessionManager.getMessageBoxEx();
+                MessageBoxEx mb = SessionManager.CreateMessageBox();
                 mb.Caption = Language.Translate("Varausnakyma", "virheellinen_ei_tekstia_otsikko");
                 mb.Text = Language.Translate("Varausnakyma", "virheellinen_ei_tekstia");
                 mb.Show();
@@ -203,7 +203,7 @@ using Utils.MessageBoxExLib;
                         }
                     }
 
-                    DateTime paiva = annaDateTime(GetSelectedDate());
+                    DateTime paiva = WeekStart(GetSelectedDate());
                     foreach (int tid in tyontekijat)
                     {
                         VarausKommentti kommentti = new VarausKommentti();
@@ -277,7 +277,7 @@ using Utils.MessageBoxExLib;
                 AppContext.AikanakymanKontrolleri.naytaAikanakymaIkkuna();
             }
 
-            MessageBoxEx mb2 = SessionManager.getMessageBoxEx();
+            MessageBoxEx mb2 = SessionManager.CreateMessageBox();
             mb2.Caption = Language.Translate("Varausnakyma", "onnistunut_otsikko");
             mb2.Text = Language.Translate("Varausnakyma", "onnistunut");
             mb2.Show();

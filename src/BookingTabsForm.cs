@@ -358,7 +358,8 @@ using asiakashallinta;
 		void ValilehdetlomakeResize(object sender, EventArgs e)
 		{
 			// Restores the borderless look that the minimise button replaced with a fixed border.
-			if (this.WindowState != FormWindowState.Minimized)
+			// Mono resizes the form on every set, even of the same style, so only a change is set.
+			if (this.WindowState != FormWindowState.Minimized && this.FormBorderStyle != FormBorderStyle.None)
 				this.FormBorderStyle = FormBorderStyle.None;
 		}
 		
@@ -494,6 +495,21 @@ using asiakashallinta;
 			nayta_vnakyma();
 		}
         
+        /// <summary>
+        /// Forms hidden to wait behind the calendar; the show-forms icon brings them back.
+        /// </summary>
+        public List<CascadingForm> PendingForms {
+            get { return this.HiddenForms; }
+        }
+
+        /// <summary>
+        /// Ctrl+D: opens the error report form, where the user can describe a problem.
+        /// </summary>
+        public void lisaaVirhe() {
+            ErrorDialog ilmoitus = new ErrorDialog(new Exception(Language.Translate("Huomiolomake", "kayttajan_ilmoitus")));
+            ilmoitus.ShowDialog();
+        }
+
         public PictureBox IkoniPiilotaLomakkeet {
             get { return this.picture_nayta_vnakyma; }
         }

@@ -422,7 +422,7 @@ public class ButtonMenuForm : BaseForm {
 	void PainikelomakeShown(object sender, System.EventArgs e)
 	{
 		this.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
-		fSupaFirst = false;
+		Movable = false;
 		this.Dock = DockStyle.Fill;
 	}
 	
@@ -440,7 +440,7 @@ public class ButtonMenuForm : BaseForm {
 		// right gets no message and nothing opens; the "no rights" box appears only when invoicing
 		// is unlicensed.
 		if (LicenseForm.AllowInvoicing) {
-			if (SessionManager.onPresidentti || (AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing)) {
+			if (SessionManager.Onko_SuperUser || (AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing)) {
 				InvoiceForm ll = new InvoiceForm();
 				ll.MdiParent = mainformi;
 				ll.ShowCascaded();
@@ -455,7 +455,7 @@ public class ButtonMenuForm : BaseForm {
 		if (LicenseForm.Module3Unrestricted) {
 			// Same order as new invoice, but gated by Module3Unrestricted. A licensed user who
 			// lacks the right returns silently.
-			if (SessionManager.onPresidentti || (AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing)) {
+			if (SessionManager.Onko_SuperUser || (AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing)) {
 				// TOIMINTO
 				StatementFileForm ll = new StatementFileForm();
 				ll.MdiParent = mainformi;
@@ -485,7 +485,7 @@ public class ButtonMenuForm : BaseForm {
 		if (LicenseForm.Module3Enabled) {
 			// Gated by Module3Enabled rather than Module3Unrestricted as the file import is, so
 			// either license can be on without the other.
-			if (SessionManager.onPresidentti || (AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing)) {
+			if (SessionManager.Onko_SuperUser || (AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing)) {
 				// If either certificate serial is empty, the bank connection settings open instead
 				// of the statement. A statement can be fetched only once both serials are set.
 				if (AppSettings.BankClientCertSerial.Length == 0 || AppSettings.BankServerCertSerial.Length == 0) {
@@ -508,7 +508,7 @@ public class ButtonMenuForm : BaseForm {
 	
 	void ButtonVarastotilanneClick(object sender, System.EventArgs e) {
 		if (LicenseForm.AllowInventory) {
-			mainformi.ButtonVarastotilanne();
+			mainformi.OpenStockStatus();
 		} else {
 			SessionManager.NaytaEiOikeuksiaMessageBox();
 		}
@@ -516,10 +516,10 @@ public class ButtonMenuForm : BaseForm {
 	
 	void ButtonMyyTuotteitaClick(object sender, System.EventArgs e) {
 		if (LicenseForm.AllowInventory) {
-			// Selling needs onPresidentti on top of the inventory license. Other licensed users
+			// Selling needs Onko_SuperUser on top of the inventory license. Other licensed users
 			// get neither the form nor a message.
-			if (SessionManager.onPresidentti) {
-				mainformi.ButtonMyyTuotteita();
+			if (SessionManager.Onko_SuperUser) {
+				mainformi.OpenStockSale();
 			}
 		} else {
 			SessionManager.NaytaEiOikeuksiaMessageBox();
@@ -559,15 +559,15 @@ public class ButtonMenuForm : BaseForm {
 	
 	void ButtonHaeAsiakasClick(object sender, System.EventArgs e) {
 		if (LicenseForm.AllowCustomerRegister) {
-			// If creating a new list form throws, the instance already held in electSelf is shown
+			// If creating a new list form throws, the instance already held in CurrentInstance is shown
 			// and activated instead. Any exception takes this path.
 			try {
 			CustomerListForm ll = new CustomerListForm();
 			ll.MdiParent = mainformi;
 			ll.ShowCascaded();
 			} catch (Exception) {
-				CustomerListForm.electSelf.ShowCascaded();
-				CustomerListForm.electSelf.Activate();
+				CustomerListForm.CurrentInstance.ShowCascaded();
+				CustomerListForm.CurrentInstance.Activate();
 			}
 		} else {
 			SessionManager.NaytaEiOikeuksiaMessageBox();
@@ -586,14 +586,14 @@ public class ButtonMenuForm : BaseForm {
 	void ButtonHaeKayntiClick(object sender, System.EventArgs e) {
 		if (LicenseForm.AllowCustomerRegister) {
 			// Same fallback as the customer search: on any exception the existing
-			// SearchForm.electSelf is brought forward.
+			// SearchForm.Instance is brought forward.
 			try {
 			SearchForm ll = new SearchForm();
 			ll.MdiParent = mainformi;
 			ll.ShowCascaded();
 			} catch (Exception) {
-				SearchForm.electSelf.ShowCascaded();
-				SearchForm.electSelf.Activate();
+				SearchForm.Instance.ShowCascaded();
+				SearchForm.Instance.Activate();
 			}
 		} else {
 			SessionManager.NaytaEiOikeuksiaMessageBox();

@@ -16,8 +16,8 @@ public class CascadingForm : BrivavikFormPohja
         // 1000x900 and this form 400x300 give x = 500 - 200 = 300 and y = 400 - 150 = 250.
         if (Application.OpenForms.Count <= 2)
         {
-            kulma_x = (SessionRecovery.MainForm.Size.Width / 2) - (this.Size.Width / 2);
-            kulma_y = (int)(SessionRecovery.MainForm.Size.Height / 2.25) - (this.Size.Height / 2);
+            kulma_x = (SessionRecovery.Instance.Size.Width / 2) - (this.Size.Width / 2);
+            kulma_y = (int)(SessionRecovery.Instance.Size.Height / 2.25) - (this.Size.Height / 2);
         }
         else
         {
@@ -41,8 +41,8 @@ public class CascadingForm : BrivavikFormPohja
 
         // Uses sizes only, not the main form's position. If the form would reach within 30 px of
         // the main form's width or 152 px of its height, it goes back to 0,0.
-        if ((kulma_x + this.Size.Width < SessionRecovery.MainForm.Size.Width - 30) &&
-            (kulma_y + this.Size.Height < SessionRecovery.MainForm.Size.Height - 152))
+        if ((kulma_x + this.Size.Width < SessionRecovery.Instance.Size.Width - 30) &&
+            (kulma_y + this.Size.Height < SessionRecovery.Instance.Size.Height - 152))
         {
         }
         else

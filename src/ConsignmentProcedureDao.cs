@@ -20,7 +20,7 @@ public class ConsignmentProcedureDao : GeneerinenDAO<LahetteenToimenpide>, ILahe
     /// <param name="asiakas_id"></param>
     /// <returns></returns>
     public List<LahetteenToimenpide> annaAsiakkaanLahetteenToimenpiteet(int asiakas_id) {
-        ILahetteDAO dao = SessionManager.annaLahetteenlahettajaDAO();
+        ILahetteDAO dao = SessionManager.annaLahetteDAO();
         List<LahetteenToimenpide> toimenpiteet = annaKaikki();
         List<LahetteenToimenpide> asiakkaanToimenpiteet = new List<LahetteenToimenpide>();
         List<Lahete> laheteet = new List<Lahete>(dao.haeAsiakkaanLahetteet(asiakas_id));
@@ -71,13 +71,13 @@ public class ConsignmentProcedureDao : GeneerinenDAO<LahetteenToimenpide>, ILahe
         System.Collections.IList tulokset;
 
         try {
-            istunto = SessionManager.IDataSessio;
+            istunto = SessionManager.CurrentSession;
             // Up to two attempts to begin a transaction, reconnecting to the MySQL server after a
             // failure. If both attempts fail, transaktio stays null and the Commit below throws,
             // which leads into the catch block.
             for (int yritykset = 0; yritykset < 2; yritykset++) {
                 try { transaktio = istunto.BeginTransaction(); break; }
-                catch (Exception e) { log.Error(e.Message); SessionRecovery.Instance.yhdistaMySQLPalvelimeen(); }
+                catch (Exception e) { log.Error(e.Message); SessionRecovery.Instance.Reconnect(); }
             }
 
             // Deleted procedures are not filtered out here, unlike in
@@ -91,8 +91,8 @@ public class ConsignmentProcedureDao : GeneerinenDAO<LahetteenToimenpide>, ILahe
             // The transaction is committed even though the query only reads.
             transaktio.Commit();
         }
-        catch (Exception e) { SessionManager.luoDatasessio(); if (transaktio != null) { transaktio.Rollback(); } throw e; }
-        finally { SessionManager.paivitaPaikalliseenTietokantaan(); }
+        catch (Exception e) { SessionManager.ResetSession(); if (transaktio != null) { transaktio.Rollback(); } throw e; }
+        finally { SessionManager.CloseSession(); }
 
         // Results are copied after the finally block, so the local database refresh has already
         // run by then.

@@ -31,7 +31,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
 
         try
         {
-            sessio = SessionManager.Instance;
+            sessio = SessionManager.CurrentSession;
             for (int yritys = 0; yritys < 2; yritys++)
             {
                 try
@@ -42,7 +42,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -56,13 +56,13 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         }
         catch (Exception e)
         {
-            SessionManager.PiilotaVirheSuljeSessio();
+            SessionManager.ResetSession();
             if (trans != null) trans.Rollback();
             throw e;
         }
         finally
         {
-            SessionManager.SuljeSessio();
+            SessionManager.CloseSession();
         }
         return asiakkaat;
     }
@@ -110,7 +110,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         IList tulokset = null;
         try
         {
-            sessio = SessionManager.Instance;
+            sessio = SessionManager.CurrentSession;
             for (int yritys = 0; yritys < 2; yritys++)
             {
                 try
@@ -121,7 +121,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -130,13 +130,13 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         }
         catch (Exception e)
         {
-            SessionManager.PiilotaVirheSuljeSessio();
+            SessionManager.ResetSession();
             if (trans != null) trans.Rollback();
             throw e;
         }
         finally
         {
-            SessionManager.SuljeSessio();
+            SessionManager.CloseSession();
         }
 
         foreach (Asiakas asiakas in tulokset)
@@ -201,7 +201,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         List<LaskutettuVaraus> kaynnit = new List<LaskutettuVaraus>();
         try
         {
-            sessio = SessionManager.Instance;
+            sessio = SessionManager.CurrentSession;
             for (int yritys = 0; yritys < 2; yritys++)
             {
                 try
@@ -212,7 +212,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             IDbCommand query = sessio.Connection.CreateCommand();
@@ -228,12 +228,12 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         }
         catch (Exception e)
         {
-            SessionManager.PiilotaVirheSuljeSessio();
+            SessionManager.ResetSession();
             throw e;
         }
         finally
         {
-            SessionManager.SuljeSessio();
+            SessionManager.CloseSession();
         }
         return kaynnit;
     }
@@ -253,7 +253,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         IList tulokset;
         try
         {
-            sessio = SessionManager.Instance;
+            sessio = SessionManager.CurrentSession;
             for (int yritys = 0; yritys < 2; yritys++)
             {
                 try
@@ -264,7 +264,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             tulokset = sessio.CreateQuery("from asiakashallinta.Asiakas as asiakas where asiakas.Teksti5 LIKE ? AND asiakas.Asiakas_id != ? AND CHAR_LENGTH(asiakas.Teksti5) >= ? AND asiakas.Poistettu != 1")
@@ -276,13 +276,13 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         }
         catch (Exception e)
         {
-            SessionManager.PiilotaVirheSuljeSessio();
+            SessionManager.ResetSession();
             if (trans != null) trans.Rollback();
             throw e;
         }
         finally
         {
-            SessionManager.SuljeSessio();
+            SessionManager.CloseSession();
         }
 
         foreach (Asiakas asiakas in tulokset)
@@ -302,7 +302,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         List<LaskutettuVaraus> kaynnit = new List<LaskutettuVaraus>();
         try
         {
-            sessio = SessionManager.Instance;
+            sessio = SessionManager.CurrentSession;
             for (int yritys = 0; yritys < 2; yritys++)
             {
                 try
@@ -313,7 +313,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             IDbCommand query = sessio.Connection.CreateCommand();
@@ -329,12 +329,12 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         }
         catch (Exception e)
         {
-            SessionManager.PiilotaVirheSuljeSessio();
+            SessionManager.ResetSession();
             throw e;
         }
         finally
         {
-            SessionManager.SuljeSessio();
+            SessionManager.CloseSession();
         }
         return kaynnit;
     }
@@ -351,7 +351,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         List<LaskutettuVaraus> kaynnit = new List<LaskutettuVaraus>();
         try
         {
-            sessio = SessionManager.Instance;
+            sessio = SessionManager.CurrentSession;
             for (int yritys = 0; yritys < 2; yritys++)
             {
                 try
@@ -362,7 +362,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             IDbCommand query = sessio.Connection.CreateCommand();
@@ -378,12 +378,12 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         }
         catch (Exception e)
         {
-            SessionManager.PiilotaVirheSuljeSessio();
+            SessionManager.ResetSession();
             throw e;
         }
         finally
         {
-            SessionManager.SuljeSessio();
+            SessionManager.CloseSession();
         }
         return kaynnit;
     }
@@ -426,7 +426,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
             return null;
         try
         {
-            sessio = SessionManager.Instance;
+            sessio = SessionManager.CurrentSession;
             for (int yritys = 0; yritys < 2; yritys++)
             {
                 try
@@ -437,7 +437,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             asiakkaat = sessio.CreateQuery("from asiakashallinta.Asiakas as asiakas where asiakas.Asiakas_id IN " +
@@ -450,12 +450,12 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         }
         catch (Exception e)
         {
-            SessionManager.PiilotaVirheSuljeSessio();
+            SessionManager.ResetSession();
             throw e;
         }
         finally
         {
-            SessionManager.SuljeSessio();
+            SessionManager.CloseSession();
         }
 
         if (asiakkaat != null && asiakkaat.Count > 0)
@@ -489,7 +489,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
 
         try
         {
-            sessio = SessionManager.Instance;
+            sessio = SessionManager.CurrentSession;
             for (int yritys = 0; yritys < 2; yritys++)
             {
                 try
@@ -500,7 +500,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             asiakkaat = sessio.CreateQuery(queryString)
@@ -509,12 +509,12 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         }
         catch (Exception e)
         {
-            SessionManager.PiilotaVirheSuljeSessio();
+            SessionManager.ResetSession();
             throw e;
         }
         finally
         {
-            SessionManager.SuljeSessio();
+            SessionManager.CloseSession();
         }
 
         foreach (Asiakas asiakas in asiakkaat)
@@ -560,7 +560,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         List<ApuLuokka> tulokset = new List<ApuLuokka>();
         try
         {
-            sessio = SessionManager.Instance;
+            sessio = SessionManager.CurrentSession;
             for (int yritys = 0; yritys < 2; yritys++)
             {
                 try
@@ -571,7 +571,7 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             IDbCommand query = sessio.Connection.CreateCommand();
@@ -589,12 +589,12 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
         }
         catch (Exception e)
         {
-            SessionManager.PiilotaVirheSuljeSessio();
+            SessionManager.ResetSession();
             throw e;
         }
         finally
         {
-            SessionManager.SuljeSessio();
+            SessionManager.CloseSession();
         }
         return tulokset;
     }

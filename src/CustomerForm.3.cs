@@ -200,7 +200,7 @@ public partial class CustomerForm : CascadingForm
       // Role 2 may edit any customer. Role 1 may edit only customers whose Tyontekija_id matches
       // the logged-in employee. Everyone else loses delete, and also save unless the button is in
       // link mode.
-      if (AccessControl2.GetUserRole(0) == 2 || (AccessControl2.GetUserRole(0) == 1 && SessionManager.kirjautunut != null && SessionManager.kirjautunut.Tyontekija_id == asiakas.Tyontekija_id))
+      if (AccessControl2.GetCustomerChangeLevel(0) == 2 || (AccessControl2.GetCustomerChangeLevel(0) == 1 && SessionManager.LoggedInEmployee != null && SessionManager.LoggedInEmployee.Tyontekija_id == asiakas.Tyontekija_id))
       {
         nappula_poista.Enabled = true;
         nappula_tallenna.Enabled = true;
@@ -287,7 +287,7 @@ public partial class CustomerForm : CascadingForm
 
       // In list mode any role above 0 gets the buttons. There is no shown customer yet to check
       // ownership against.
-      if (AccessControl2.GetUserRole(0) > 0)
+      if (AccessControl2.GetCustomerChangeLevel(0) > 0)
       {
         nappula_poista.Enabled = true;
         nappula_tallenna.Enabled = true;
@@ -314,7 +314,7 @@ public partial class CustomerForm : CascadingForm
 
         // This applies the same ownership rule as EnableEditing. It reads asiakas.Tyontekija_id
         // from the argument, so asiakas must not be null.
-        if (AccessControl2.GetUserRole(0) == 2 || (AccessControl2.GetUserRole(0) == 1 && SessionManager.kirjautunut != null && SessionManager.kirjautunut.Tyontekija_id == asiakas.Tyontekija_id))
+        if (AccessControl2.GetCustomerChangeLevel(0) == 2 || (AccessControl2.GetCustomerChangeLevel(0) == 1 && SessionManager.LoggedInEmployee != null && SessionManager.LoggedInEmployee.Tyontekija_id == asiakas.Tyontekija_id))
         {
             checkBox1.Enabled = true;
             nappula_poista.Enabled = true;
@@ -548,7 +548,7 @@ public partial class CustomerForm : CascadingForm
       {
         try
         {
-          IAsiakasDAO dao = SessionManager.getAsiakasDAO();
+          IAsiakasDAO dao = SessionManager.GetCustomerDao();
           // Id 0 is passed for a new customer. For an edit, the customer's own id is passed so the
           // lookup can leave that record out.
           int muokattavaId = 0;
@@ -559,7 +559,7 @@ public partial class CustomerForm : CascadingForm
           List<Asiakas> hlost = dao.haeHenkilotunnuksella(uusiAsiakas.Teksti5, muokattavaId, 11);
           if (hlost.Count > 0)
           {
-            MessageBoxEx messageBoxEx = SessionManager.getMessageBoxEx();
+            MessageBoxEx messageBoxEx = SessionManager.CreateMessageBox();
             messageBoxEx.Caption = Language.Translate("Asiakaslomake", "vanha_henkilotunnus_otsikko");
             messageBoxEx.Text = Language.Translate("Asiakaslomake", "vanha_henkilotunnus");
             messageBoxEx.Show();
@@ -703,7 +703,7 @@ public partial class CustomerForm : CascadingForm
         {
             try
             {
-                ILahetteDAO laheteDAO = SessionManager.getLaheteDAO();
+                ILahetteDAO laheteDAO = SessionManager.annaLahetteDAO();
                 asiakaslahetteet = laheteDAO.haeAsiakkaanLahetteet(asiakas.Asiakas_id);
                 asiakaslahetteet.Sort(delegate(Lahete l1, Lahete l2) { return l2.Lahetepaivamaara.CompareTo(l1.Lahetepaivamaara); });
             }
@@ -727,7 +727,7 @@ public partial class CustomerForm : CascadingForm
       }
       try
       {
-        IAsiakasDAO dao = SessionManager.getAsiakasDAO();
+        IAsiakasDAO dao = SessionManager.GetCustomerDao();
         // Dependants marked deleted (Poistettu 1) are skipped. Other statuses are still shown.
         List<Asiakas> elaimet = dao.annaRiippuvuudella(typeof(Asiakas), asiakas.Asiakas_id);
         foreach (Asiakas elain in elaimet)
@@ -753,7 +753,7 @@ public partial class CustomerForm : CascadingForm
       }
       try
       {
-        IAsiakasDAO dao = SessionManager.getAsiakasDAO();
+        IAsiakasDAO dao = SessionManager.GetCustomerDao();
         // Omistaja_id is passed to the lookup unchecked. How a customer with no owner is handled
         // is left to annaIdlla and asetaOmistaja.
         Asiakas omistaja = dao.annaIdlla(asiakas.Omistaja_id);
@@ -848,14 +848,14 @@ public partial class CustomerForm : CascadingForm
         // relies on this to map the selection back to a visit, so the list box must only be filled
         // from this sorted list.
         kayntilista.Sort(delegate(Kaynti k1, Kaynti k2) { return k2.Paivamaara.CompareTo(k1.Paivamaara); });
-        List<Palvelu> palvelulista = SessionManager.haePalvelut(true);
+        List<Palvelu> palvelulista = SessionManager.annaPalvelut(true);
         foreach (Kaynti kaynti in kayntilista)
         {
             String tekstirivi = "";
             String ktyontekija = "";
             String kpalvelu = "";
 
-            foreach (Tyontekija t in SessionManager.getTyontekijat())
+            foreach (Tyontekija t in SessionManager.GetEmployees())
             {
                 if (kaynti.Tyontekija_id == t.Tyontekija_id)
                 {
@@ -1021,7 +1021,7 @@ public partial class CustomerForm : CascadingForm
         }
 
         Tyontekija tyontekija = Tyontekija.etsiTyontekija(tyontekijalista, kaynti.Tyontekija_id);
-        Palvelu palvelu = SessionManager.haePalvelu(kaynti.Palvelu_id);
+        Palvelu palvelu = SessionManager.annaPalvelu(kaynti.Palvelu_id);
 
         if (tyontekija != null)
         {

@@ -385,7 +385,7 @@ public partial class CustomerForm : CascadingForm {
 		if (list_arviot.SelectedIndex >= 0) {
 
 			RatingForm lomak_arvio = new RatingForm(this, asiakasarviot[list_arviot.SelectedIndex], tyontekijalista, asiakasryhmalista);
-			lomak_arvio.MdiParent = (Form)SessionManager.annaPaalomake();
+			lomak_arvio.MdiParent = (Form)SessionManager.GetMainForm();
 			lomak_arvio.ShowCascaded();
 		}
 	}
@@ -398,7 +398,7 @@ public partial class CustomerForm : CascadingForm {
 		annettuArvio.Tila = 2;
 		
 		RatingForm lomak_arvio = new RatingForm(this, annettuArvio, tyontekijalista, asiakasryhmalista);
-		lomak_arvio.MdiParent = (Form)SessionManager.annaPaalomake();
+		lomak_arvio.MdiParent = (Form)SessionManager.GetMainForm();
 		lomak_arvio.ShowCascaded();
 
 	}
@@ -463,7 +463,7 @@ public partial class CustomerForm : CascadingForm {
 			SessionManager.produceExcelSheet(nettoX, filename);
 
 
-			MessageBoxEx msgbox = SessionManager.annaViestilaatikko();
+			MessageBoxEx msgbox = SessionManager.CreateMessageBox();
 			msgbox.Caption = Language.Translate("Asiakaslomake", "xlsm_otsikko");
 			msgbox.Text = Language.Translate("Asiakaslomake", "xlsm") + filename + ".";
 			msgbox.Show();
@@ -485,7 +485,7 @@ public partial class CustomerForm : CascadingForm {
 		Lausunto lausunto = asiakaslausunnot[list_lausunnot.SelectedIndex];
 
 		StatementForm lomakausunto = new StatementForm(this, asiakas, lausunto);
-		lomakausunto.MdiParent = (Form)SessionManager.annaPaalomake();
+		lomakausunto.MdiParent = (Form)SessionManager.GetMainForm();
 		lomakausunto.ShowCascaded();
 	}
 	
@@ -493,7 +493,7 @@ public partial class CustomerForm : CascadingForm {
 		
 		// Client must have at least a name	
 		if (asiakas == null) {
-			MessageBoxEx msgbox = SessionManager.annaViestilaatikko();
+			MessageBoxEx msgbox = SessionManager.CreateMessageBox();
 			msgbox.Text = Language.Translate("Asiakaslomake", "lausunto_uusi");
 			msgbox.Caption = Language.Translate("Asiakaslomake", "lausunto_uusi_otsikko");
 			msgbox.Show();
@@ -501,7 +501,7 @@ public partial class CustomerForm : CascadingForm {
 		}
 		
 		StatementForm lomakausunto = new StatementForm(this, asiakas);
-		lomakausunto.MdiParent = (Form)SessionManager.annaPaalomake();
+		lomakausunto.MdiParent = (Form)SessionManager.GetMainForm();
 		lomakausunto.ShowCascaded();
 	}
 
@@ -534,7 +534,7 @@ public partial class CustomerForm : CascadingForm {
 			
 			if (kayntilista[indeksi].Kaynti_id != 0) {
 				VisitForm lomake = new VisitForm();
-				lomake.MdiParent = (Form)SessionManager.annaPaalomake();
+				lomake.MdiParent = (Form)SessionManager.GetMainForm();
 				lomake.setKaynti(kayntilista[indeksi]);
 			}
 		}
@@ -616,7 +616,7 @@ public partial class CustomerForm : CascadingForm {
 		Lahete lahete = list_lahetteet.SelectedItem as Lahete;
 		
 		DeliveryForm lomake = new DeliveryForm(asiakas, lahete);
-		lomake.MdiParent = (Form)SessionManager.annaPaalomake();
+		lomake.MdiParent = (Form)SessionManager.GetMainForm();
 		lomake.KutsuvaLomake = this;
 		lomake.ShowCascaded();
 	}
@@ -624,7 +624,7 @@ public partial class CustomerForm : CascadingForm {
 	void Button_uusi_laheteClick(object sender, EventArgs e) {
 		
 		if (asiakas == null) {
-			MessageBoxEx msgbox = SessionManager.annaViestilaatikko();
+			MessageBoxEx msgbox = SessionManager.CreateMessageBox();
 			msgbox.Caption = Language.Translate("Asiakaslomake", "lahete_uusi_otsikko");
 			msgbox.Text = Language.Translate("Asiakaslomake", "lahete_uusi");
 			msgbox.Show();
@@ -632,7 +632,7 @@ public partial class CustomerForm : CascadingForm {
 		}
 		
 		DeliveryForm lomake = new DeliveryForm(asiakas);
-		lomake.MdiParent = (Form)SessionManager.annaPaalomake();
+		lomake.MdiParent = (Form)SessionManager.GetMainForm();
 		lomake.KutsuvaLomake = this;
 		lomake.ShowCascaded();
 	}
@@ -664,7 +664,7 @@ public partial class CustomerForm : CascadingForm {
 				}
 			}
 
-			CustomerGroupDao asiakasryhmaDao = SessionManager.annaAsiakasryhmaDAO();
+			CustomerGroupDao asiakasryhmaDao = SessionManager.GetCustomerGroupDao();
 			asiakasryhmalista = ((IGeneerinenDAO<Asiakasryhma>)asiakasryhmaDao).annaKaikki();
 
 			// Filter out deleted
@@ -760,13 +760,13 @@ public partial class CustomerForm : CascadingForm {
 	}
 
 	public static Asiakas haeValittuAsiakasGlobaalista() { // get client stored in the session
-		return SessionManager.annaValittuAsiakas();
+		return SessionManager.GetActiveCustomer();
 	}
 	
 	public static void asetaValittuAsiakasGlobaaliin(Asiakas annettuAsiakas) {
 		// The previous session customer is kept in vanhaValittuAsiakas before it is replaced.
-		vanhaValittuAsiakas = SessionManager.annaValittuAsiakas();
-		SessionManager.asetaValittuAsiakas(annettuAsiakas);
+		vanhaValittuAsiakas = SessionManager.GetActiveCustomer();
+		SessionManager.SetActiveCustomer(annettuAsiakas);
 	}
 	
 	
@@ -816,16 +816,16 @@ public partial class CustomerForm : CascadingForm {
 		if (tabControl1.SelectedIndex == 0) {
 			return;
 		}
-		if (AccessControl2.annaKayttajaTyyppi(0) != 2) {
-			if (AccessControl2.annaKayttajaTyyppi(0) != 1 || asiakas != null) {
-				Tyontekija sessioTyontekija = SessionManager.KirjautunutTyontekija;
+		if (AccessControl2.GetCustomerTabsLevel(0) != 2) {
+			if (AccessControl2.GetCustomerTabsLevel(0) != 1 || asiakas != null) {
+				Tyontekija sessioTyontekija = SessionManager.LoggedInEmployee;
 				if (sessioTyontekija != null && sessioTyontekija.Tyontekija_id == asiakas.Tyontekija_id) {
 					return;
 				}
 				// Access denied: the view returns to the first tab and a message is shown.
 				tabControl1.SelectedIndex = 0;
 				
-				MessageBoxEx historiaEsto = SessionManager.annaViestilaatikko();
+				MessageBoxEx historiaEsto = SessionManager.CreateMessageBox();
 				historiaEsto.Caption = Language.Translate("Asiakaslomake", "historia_estetty_otsikko");
 				historiaEsto.Text = Language.Translate("Asiakaslomake", "historia_estetty");
 				historiaEsto.Show();

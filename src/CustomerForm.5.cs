@@ -320,7 +320,7 @@ public partial class CustomerForm : CascadingForm
             AsiakkaanLisatiedotArvo arvo = lueLisatieto(e.RowIndex);
             if (arvo.avainOlio != null)
             {
-                MessageBoxEx messageBox = SessionManager.LuoTietoIkkuna();
+                MessageBoxEx messageBox = SessionManager.CreateMessageBox();
                 messageBox.Caption = Language.Translate("Asiakaslomake", "lisatiedot_vakiokentta_otsikko");
                 messageBox.Text = Language.Translate("Asiakaslomake", "lisatiedot_vakiokentta");
                 messageBox.Show();
@@ -385,7 +385,7 @@ public partial class CustomerForm : CascadingForm
     void buttonUusiElain_Click(object sender, EventArgs e)
     {
         if (asiakas == null) {
-            MessageBoxEx messageBox = SessionManager.LuoTietoIkkuna();
+            MessageBoxEx messageBox = SessionManager.CreateMessageBox();
             messageBox.Caption = Language.Translate("Asiakaslomake", "tallenna_ensin_otsikko");
             messageBox.Text = Language.Translate("Asiakaslomake", "tallenna_ensin");
             messageBox.Show();

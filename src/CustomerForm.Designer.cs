@@ -1001,7 +1001,7 @@ partial class CustomerForm
 		this.pikaAsiakasHaku1.TabIndex = 0;
 		this.pikaAsiakasHaku1.Taustaasiakas = null;
 		this.pikaAsiakasHaku1.Valintanappi = false;
-		this.pikaAsiakasHaku1.xz = null;
+		this.pikaAsiakasHaku1.SelectedCustomer = null;
 		this.pikaAsiakasHaku1.Vapautusnappi = false;
 		this.pikaAsiakasHaku1.AsiakasValittu += new QuickCustomerSearch.AktiivinenAsiakasEventHandler(this.pikaAsiakasHaku1_AsiakasValittu);
 		// 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using asiakashallinta;
-using MessageBoxExLib;
+using Utils.MessageBoxExLib;
 
 	public partial class CustomerForm : CascadingForm{
 		/// <summary>

@@ -189,7 +189,7 @@ public class CustomerFormController
     {
         List<Kaynti> kaynnit = null;
         Asiakas asiakascheck = null;
-        IKayntiDAO kdao = SessionManager.GetVisitDao();
+        IKayntiDAO kdao = SessionManager.annaKayntiDAO();
         IAsiakasDAO adao = SessionManager.GetCustomerDao();
         lomake.ShowSearchStatus();
         try
@@ -211,7 +211,7 @@ public class CustomerFormController
         // is closed instead of showing stale data.
         if (asiakascheck == null)
         {
-            MessageBoxEx error = SessionManager.CreateErrorMessageBox();
+            MessageBoxEx error = SessionManager.CreateMessageBox();
             error.Caption = Language.Translate("Asiakaslomake", "virhe_poistettu_otsikko");
             error.Text = Language.Translate("Asiakaslomake", "virhe_poistettu");
             error.Show();
@@ -245,7 +245,7 @@ public class CustomerFormController
     {
         if (!onkoPoisto && !asiakas.validoi())
         {
-            MessageBoxEx virhe = SessionManager.CreateErrorMessageBox();
+            MessageBoxEx virhe = SessionManager.CreateMessageBox();
             virhe.Caption = Language.Translate("Yleiset", "virhe_otsikko");
             virhe.Text = asiakas.annaVirheIlmoitus();
             virhe.Show();
@@ -281,11 +281,11 @@ public class CustomerFormController
             {
                 if (this.myynti_maksaja)
                 {
-                    this.myyntilomake.SetPayer(asiakas);
+                    this.myyntilomake.asetaMaksaja(asiakas);
                 }
                 else
                 {
-                    this.myyntilomake.SetCustomer(asiakas);
+                    this.myyntilomake.asetaAsiakas(asiakas);
                 }
                 lomake.Close();
             }
@@ -337,7 +337,7 @@ public class CustomerFormController
             }
             else if (this.aryhmalomake != null)
             {
-                this.aryhmalomake.AddCustomer(asiakas);
+                this.aryhmalomake.SetPayer(asiakas);
                 lomake.Close();
             }
             else if (this.varauslomake != null)
@@ -352,7 +352,7 @@ public class CustomerFormController
             // jos halutaan näyttää ruutu onnistuneesta tallennuksesta, jossa kysytään jatketaanko tai suljetanko lomake
             else if (AppSettings.Sulje_lomakkeet_tallennettaessa)
             {
-                MessageBoxEx vn = SessionManager.CreateErrorMessageBox();
+                MessageBoxEx vn = SessionManager.CreateMessageBox();
                 vn.Caption = Language.Translate("Asiakaslomake", "tallennus_onnistui_otsikko");
                 vn.Text = Language.Translate("Asiakaslomake", "tallennus_onnistui");
                 vn.Show();
@@ -376,7 +376,7 @@ public class CustomerFormController
     public void DeleteCustomer(Asiakas asiakas)
     {
         // kysytään varmistaminen poistettavalle
-        MessageBoxEx question = SessionManager.CreateQuestionMessageBox();
+        MessageBoxEx question = SessionManager.CreateQuestionBox();
         question.Caption = Language.Translate("Asiakaslomake", "poisto_otsikko");
         question.Text = Language.Translate("Asiakaslomake", "haluatko_poistaa");
         String vastaus = question.Show();
@@ -410,7 +410,7 @@ public class CustomerFormController
     {
         if (!asiakas.validoi())
         {
-            MessageBoxEx virhe = SessionManager.CreateErrorMessageBox();
+            MessageBoxEx virhe = SessionManager.CreateMessageBox();
             virhe.Caption = Language.Translate("Yleiset", "virhe_otsikko");
             virhe.Text = asiakas.annaVirheIlmoitus();
             virhe.Show();
@@ -447,11 +447,11 @@ public class CustomerFormController
             {
                 if (this.myynti_maksaja)
                 {
-                    this.myyntilomake.SetPayer(asiakas);
+                    this.myyntilomake.asetaMaksaja(asiakas);
                 }
                 else
                 {
-                    this.myyntilomake.SetCustomer(asiakas);
+                    this.myyntilomake.asetaAsiakas(asiakas);
                 }
 
                 lomake.Close();
@@ -504,7 +504,7 @@ public class CustomerFormController
             }
             else if (this.aryhmalomake != null)
             {
-                this.aryhmalomake.AddCustomer(asiakas);
+                this.aryhmalomake.SetPayer(asiakas);
                 lomake.Close();
             }
             else if (this.varauslomake != null)
@@ -515,7 +515,7 @@ public class CustomerFormController
             // jos halutaan näyttää ruutu onnistuneesta tallennuksesta, jossa kysytään jatketaanko tai suljetanko lomake
             else if (AppSettings.Sulje_lomakkeet_tallennettaessa)
             {
-                MessageBoxEx vn = SessionManager.CreateErrorMessageBox();
+                MessageBoxEx vn = SessionManager.CreateMessageBox();
                 vn.Caption = Language.Translate("Asiakaslomake", "tallennus_onnistui_otsikko");
                 vn.Text = Language.Translate("Asiakaslomake", "tallennus_onnistui");
                 vn.Show();
@@ -542,7 +542,7 @@ public class CustomerFormController
         String vastaus = "kylla";
         if (SessionManager.ConfirmVisitAdd)
         {
-            MessageBoxEx question = SessionManager.CreateQuestionMessageBox();
+            MessageBoxEx question = SessionManager.CreateQuestionBox();
             question.Caption = Language.Translate("Asiakaslomake", "kaynnin_lisays_otsikko");
             question.Text = Language.Translate("Asiakaslomake", "kaynnin_lisays");
             vastaus = question.Show();
@@ -553,7 +553,7 @@ public class CustomerFormController
             // validation errors.
             if (!asiakas.validoi())
             {
-                MessageBoxEx virhe = SessionManager.CreateErrorMessageBox();
+                MessageBoxEx virhe = SessionManager.CreateMessageBox();
                 virhe.Caption = Language.Translate("Yleiset", "virhe_otsikko");
                 virhe.Text = asiakas.annaVirheIlmoitus();
                 virhe.Show();

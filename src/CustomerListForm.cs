@@ -752,12 +752,12 @@ public class CustomerListForm:CascadingForm {
     	check_edistynyt.Checked = AppSettings.AdvancedCustomerSearchForm;
     	
 		// Level 0 cannot delete or restore. Merging needs level 2 and the setting that allows it.
-		if (AccessControl2.annaTyontekijanOikeustaso(0) == 0) {
+		if (AccessControl2.GetCustomerChangeLevel(0) == 0) {
 			button_poista_asiakkaat.Enabled = false;
 			buttonPalauta.Enabled = false;
 		}
 
-		if (AccessControl2.annaTyontekijanOikeustaso(0) < 2 || !AppSettings.Asiakaskorttien_yhdistaminen) {
+		if (AccessControl2.GetCustomerChangeLevel(0) < 2 || !AppSettings.Asiakaskorttien_yhdistaminen) {
 			buttonYhdista.Enabled = false;
 		}
 
@@ -780,7 +780,7 @@ public class CustomerListForm:CascadingForm {
     	this.combo_asiakasryhma.SelectedIndex = 0;
     	
     	try {
-        	CustomerGroupDao dao = SessionManager.annaAsiakasryhmaDAO();
+        	CustomerGroupDao dao = SessionManager.GetCustomerGroupDao();
         	List<Asiakasryhma> ryhmat = ((IGeneerinenDAO<Asiakasryhma>)dao).annaKaikki();
         	for (int i = 0; i < ryhmat.Count; ++i) {
         		if (ryhmat[i].Poistettu != 1) {
@@ -1016,7 +1016,7 @@ public class CustomerListForm:CascadingForm {
 				}
 				// Both 0 and -1 mean that no employee is attached.
 				if (tyontekija_id != 0 && tyontekija_id != -1) {
-					rivi["tyontekija"] = SessionManager.haeTyontekija(tyontekija_id);
+					rivi["tyontekija"] = SessionManager.annaNimi(tyontekija_id);
 				}
 			}
 			// For type 1, count the non-deleted customers whose Omistaja_id points to this row.
@@ -1223,7 +1223,7 @@ public class CustomerListForm:CascadingForm {
 			if (nape != null) {	
 				Asiakas a = new Asiakas(nape);
 		    	CustomerForm lomake = new CustomerForm();
-				lomake.MdiParent = (Form)SessionManager.annaAvatunTapahtumalomake();
+				lomake.MdiParent = (Form)SessionManager.GetMainForm();
 				lomake.naytaLomake(a, !avaaTaustalle);
 			}
 		}
@@ -1408,7 +1408,7 @@ public class CustomerListForm:CascadingForm {
 			if (nape != null) {	
 				Asiakas a = new Asiakas(nape);
 		    	CustomerForm lomake = new CustomerForm();
-				lomake.MdiParent = (Form)SessionManager.annaAvatunTapahtumalomake();
+				lomake.MdiParent = (Form)SessionManager.GetMainForm();
 				lomake.naytaLomake(a, true);
 				if (AppSettings.CloseSearchFormOnCustomer) {
 					Close();
@@ -1455,9 +1455,9 @@ public class CustomerListForm:CascadingForm {
 			foreach (DataRow rivi in dataGridiin.Rows) {
 				if (Convert.ToInt32(rivi["asiakas_id"]) == asiakas_id) {
 					Asiakas a = new Asiakas(rivi);
-					if (AccessControl2.annaTyontekijanOikeustaso(0) == 2
+					if (AccessControl2.GetCustomerChangeLevel(0) == 2
 					    ||
-					    (AccessControl2.annaTyontekijanOikeustaso(0) == 1 && SessionManager.Tyontekija != null && SessionManager.Tyontekija.Tyontekija_id == a.Tyontekija_id)
+					    (AccessControl2.GetCustomerChangeLevel(0) == 1 && SessionManager.LoggedInEmployee != null && SessionManager.LoggedInEmployee.Tyontekija_id == a.Tyontekija_id)
 					   ) {
 						poistettavat.Add(a);
 						break;
@@ -1470,7 +1470,7 @@ public class CustomerListForm:CascadingForm {
 			return;
 		}
 		
-		MessageBoxEx lomake = SessionManager.annaVarmistusLomake();
+		MessageBoxEx lomake = SessionManager.CreateQuestionBox();
     	lomake.Caption = Language.Translate("Asiakashakulomake", "poisto_otsikko");
     	lomake.Text = Language.Translate("Asiakashakulomake", "poisto_1") + poistettavat.Count + Language.Translate("Asiakashakulomake", "poisto_2");
     	// Any answer other than "ei" goes on.
@@ -1480,7 +1480,7 @@ public class CustomerListForm:CascadingForm {
     	}
 		// Poistetaan tietokannasta
 		try {
-			IAsiakasDAO asiakasDAO = SessionManager.annaAsiakasDAO();
+			IAsiakasDAO asiakasDAO = SessionManager.GetCustomerDao();
 			foreach (Asiakas a in poistettavat) {
 				a.Poistettu = 1;
 				asiakasDAO.paivita(a);
@@ -1536,7 +1536,7 @@ public class CustomerListForm:CascadingForm {
 			return;
 		}
 		
-		MessageBoxEx lomake = SessionManager.annaVarmistusLomake();
+		MessageBoxEx lomake = SessionManager.CreateQuestionBox();
     	lomake.Caption = Language.Translate("Asiakashakulomake", "vahv_palautus_otsikko");
     	lomake.Text = Language.Translate("Asiakashakulomake", "vahv_palautus_1") + palautettavat.Count + Language.Translate("Asiakashakulomake", "vahv_palautus_2");
     	if (lomake.Show() == "ei") {
@@ -1545,7 +1545,7 @@ public class CustomerListForm:CascadingForm {
     	}
 		// Palautetaan poistetut
 		try {
-			IAsiakasDAO asiakasDAO = SessionManager.annaAsiakasDAO();
+			IAsiakasDAO asiakasDAO = SessionManager.GetCustomerDao();
 			foreach (Asiakas a in palautettavat) {
 				a.Poistettu = 0;
 				asiakasDAO.paivita(a);
@@ -1583,7 +1583,7 @@ public class CustomerListForm:CascadingForm {
 		}
 		
 		if (asiakkaat.Count == 0) {
-			MessageBoxEx varoitus = SessionManager.annaIlmoitusLomake();
+			MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 			varoitus.Caption = Language.Translate("Asiakashakulomake", "ei_asiakkaita_valittu_otsikko");
         	varoitus.Text = Language.Translate("Asiakashakulomake", "ei_asiakkaita_valittu");
         	varoitus.Show();
@@ -1661,7 +1661,7 @@ public class CustomerListForm:CascadingForm {
 		}
 		
     	if (laskut.Count > 0) {
-    		MessageBoxEx lomake = SessionManager.annaVarmistusLomake();
+    		MessageBoxEx lomake = SessionManager.CreateQuestionBox();
         	lomake.Caption = Language.Translate("Asiakashakulomake", "laskuja_luotu_otsikko");
         	lomake.Text = Language.Translate("Asiakashakulomake", "laskuja_luotu_1") + laskut.Count + Language.Translate("Asiakashakulomake", "laskuja_luotu_2");
         	if (lomake.Show() == "ei") {
@@ -1670,10 +1670,10 @@ public class CustomerListForm:CascadingForm {
         	}
         	
 			LedgerForm laskuNakyma = new LedgerForm(laskut);
-			laskuNakyma.MdiParent = (Form)SessionManager.annaAvatunTapahtumalomake();
+			laskuNakyma.MdiParent = (Form)SessionManager.GetMainForm();
 			laskuNakyma.ShowCascaded();
     	} else {
-			MessageBoxEx varoitus = SessionManager.annaIlmoitusLomake();
+			MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 			varoitus.Caption = Language.Translate("Asiakashakulomake", "ei_laskuja_luotu_otsikko");
         	varoitus.Text = Language.Translate("Asiakashakulomake", "ei_laskuja_luotu");
         	varoitus.Show();
@@ -1703,7 +1703,7 @@ public class CustomerListForm:CascadingForm {
 		}
 		
 		if (asiakkaat.Count == 0) {
-			MessageBoxEx varoitus = SessionManager.annaIlmoitusLomake();
+			MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 			varoitus.Caption = Language.Translate("Asiakashakulomake", "ei_asiakkaita_valittu_otsikko");
         	varoitus.Text = Language.Translate("Asiakashakulomake", "ei_asiakkaita_valittu");
         	varoitus.Show();
@@ -1739,7 +1739,7 @@ public class CustomerListForm:CascadingForm {
 				}
 			}
 			
-			MessageBoxEx lomake = SessionManager.annaVarmistusLomake();
+			MessageBoxEx lomake = SessionManager.CreateQuestionBox();
         	lomake.Caption = Language.Translate("SahkopostiLomake", "asiakkaita_joilla_ei_sahkoposteja_otsikko");
         	lomake.Text = Language.Translate("SahkopostiLomake", "asiakkaita_joilla_ei_sahkoposteja") + ilmoitus;
         	if (lomake.Show() == "ei") {
@@ -2010,7 +2010,7 @@ public class CustomerListForm:CascadingForm {
 		}
 		
 		if (yhdistettavat.Count == 0 || kohde == null) {
-			MessageBoxEx varoitus = SessionManager.annaIlmoitusLomake();
+			MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 			varoitus.Caption = Language.Translate("Asiakashakulomake", "ei_asiakkaita_valittu_otsikko");
         	varoitus.Text = Language.Translate("Asiakashakulomake", "ei_asiakkaita_valittu");
         	varoitus.Show();
@@ -2028,7 +2028,7 @@ public class CustomerListForm:CascadingForm {
 		lista += "\r\n";
 		string kohdeTeksti = kohde.ToString();
 		
-		MessageBoxEx lomake = SessionManager.annaVarmistusLomake();
+		MessageBoxEx lomake = SessionManager.CreateQuestionBox();
     	lomake.Caption = Language.Translate("Asiakashakulomake", "yhdista_asiakkaat_otsikko");
     	// {0} is the list of sources and {1} is the target.
     	lomake.Text = string.Format(Language.Translate("Asiakashakulomake", "yhdista_asiakkaat"), lista, kohdeTeksti);
@@ -2053,13 +2053,13 @@ public class CustomerListForm:CascadingForm {
 				}
 			}
 			
-			IAsiakasDAO asiakasDAO = SessionManager.annaAsiakasDAO();
+			IAsiakasDAO asiakasDAO = SessionManager.GetCustomerDao();
 			foreach (Asiakas a in yhdistettavat) {
 				a.Poistettu = 1;
 				asiakasDAO.paivita(a);
 			}
 			
-			MessageBoxEx ilmoitus = SessionManager.annaIlmoitusLomake();
+			MessageBoxEx ilmoitus = SessionManager.CreateMessageBox();
 			ilmoitus.Caption = Language.Translate("Asiakashakulomake", "yhdista_asiakkaat_onnistui_otsikko");
         	ilmoitus.Text = string.Format(Language.Translate("Asiakashakulomake", "yhdista_asiakkaat_onnistui"), yhdistettavat.Count, paivitettyja, kohdeTeksti);
         	ilmoitus.Show();
@@ -2096,14 +2096,14 @@ public class CustomerListForm:CascadingForm {
 		}
 		
 		if (asiakkaat.Count == 0) {
-			MessageBoxEx varoitus = SessionManager.annaIlmoitusLomake();
+			MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 			varoitus.Caption = Language.Translate("Asiakashakulomake", "ei_asiakkaita_valittu_otsikko");
         	varoitus.Text = Language.Translate("Asiakashakulomake", "ei_asiakkaita_valittu");
         	varoitus.Show();
 			return;
 		}
 		if (this.combo_asiakasryhma.SelectedIndex <= 0) {
-			MessageBoxEx varoitus = SessionManager.annaIlmoitusLomake();
+			MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 			varoitus.Caption = Language.Translate("Asiakashakulomake", "ei_ryhmaa_valittu_otsikko");
         	varoitus.Text = Language.Translate("Asiakashakulomake", "ei_ryhmaa_valittu");
         	varoitus.Show();
@@ -2114,14 +2114,14 @@ public class CustomerListForm:CascadingForm {
 			
 			Asiakasryhma aryhma = this.combo_asiakasryhma.SelectedItem as Asiakasryhma;
 			
-			IAsiakasDAO asiakasDAO = SessionManager.annaAsiakasDAO();
+			IAsiakasDAO asiakasDAO = SessionManager.GetCustomerDao();
 			foreach (Asiakas a in asiakkaat) {
 				a.Luku2 = aryhma.Asiakasryhma_id;
 				asiakasDAO.paivita(a);
 			}
 			
 			SessionManager.PiilotaOdotuslomake();
-			MessageBoxEx varoitus = SessionManager.annaIlmoitusLomake();
+			MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 			varoitus.Caption = Language.Translate("Asiakashakulomake", "asiakkaat_ryhmaan_otsikko");
         	varoitus.Text = Language.Translate("Asiakashakulomake", "asiakkaat_ryhmaan");
         	varoitus.Show();
@@ -2159,7 +2159,7 @@ public class CustomerListForm:CascadingForm {
 		}
 		
 		if (asiakkaat.Count == 0) {
-			MessageBoxEx varoitus = SessionManager.annaIlmoitusLomake();
+			MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 			varoitus.Caption = Language.Translate("Asiakashakulomake", "ei_asiakkaita_valittu_otsikko");
         	varoitus.Text = Language.Translate("Asiakashakulomake", "ei_asiakkaita_valittu");
         	varoitus.Show();
@@ -2169,7 +2169,7 @@ public class CustomerListForm:CascadingForm {
 		try {
 			SessionManager.NaytaOdotuslomake();
 			
-			IAsiakasDAO asiakasDAO = SessionManager.annaAsiakasDAO();
+			IAsiakasDAO asiakasDAO = SessionManager.GetCustomerDao();
 			foreach (Asiakas a in asiakkaat) {
 				if (a.Luku2 != 0) {
 					a.Luku2 = 0;
@@ -2178,7 +2178,7 @@ public class CustomerListForm:CascadingForm {
 			}
 			
 			SessionManager.PiilotaOdotuslomake();
-			MessageBoxEx varoitus = SessionManager.annaIlmoitusLomake();
+			MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 			varoitus.Caption = Language.Translate("Asiakashakulomake", "asiakkaat_pois_ryhmasta_otsikko");
         	varoitus.Text = Language.Translate("Asiakashakulomake", "asiakkaat_pois_ryhmasta");
         	varoitus.Show();
@@ -2244,14 +2244,14 @@ public class CustomerListForm:CascadingForm {
 			saveFileCsv.Filter = "Csv-tiedostot (*.csv)|*.csv|Tekstitiedostot (*.txt)|*.txt|Kaikki tiedostot (*.*)|*.*";
 			if (saveFileCsv.ShowDialog() == DialogResult.OK) {
 				AppHelpers.DataGridViewCSVTiedostiin(dataGrid_asiakas, saveFileCsv.FileName, valitut);
-				MessageBoxEx virhe = SessionManager.annaIlmoitusLomake();
+				MessageBoxEx virhe = SessionManager.CreateMessageBox();
 				virhe.Text = string.Format(Language.Translate("Asiakashakulomake", "csv_onnistui"), saveFileCsv.FileName);
 				virhe.Caption = Language.Translate("Asiakashakulomake", "csv_otsikko");
 				virhe.Show();
 			}
 		} catch (Exception exc) {
 			log.Error(exc.ToString());
-			MessageBoxEx virhe = SessionManager.annaIlmoitusLomake();
+			MessageBoxEx virhe = SessionManager.CreateMessageBox();
 			virhe.Text = Language.Translate("Asiakashakulomake", "csv_virhe");
 			virhe.Caption = Language.Translate("Asiakashakulomake", "csv_otsikko");
 			virhe.Show();

@@ -7,7 +7,7 @@ public class CustomerSocketListener {
   private static int Viive = 1000;
 
   public static void ListenForMessages() {
-    System.Net.Sockets.TcpListener tcpListener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, crm_reservations.AppSettings.RemoteControlPort);
+    System.Net.Sockets.TcpListener tcpListener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, AppSettings.RemoteControlPort);
     tcpListener.Start();
     while (CustomerSocketListener.SuoritaSaietta) {
       if (tcpListener.Pending()) {
@@ -52,9 +52,9 @@ public class CustomerSocketListener {
     if (asiakastiedot.Teksti5.Length > 0) {
       System.Collections.Generic.List<asiakashallinta.Asiakas> asiakkaat = asiakasDAO.haeHenkilotunnuksella(asiakastiedot.Teksti5, 0, 7);
       if (asiakkaat.Count == 1) {
-        crm_reservations.CustomerForm lomake = new crm_reservations.CustomerForm();
-        lomake.MdiParent = (System.Windows.Forms.Form)crm_reservations.SessionRecovery.Instance;
-        lomake.ShowCustomer(asiakkaat[0], !crm_reservations.AppSettings.RemoteControlHideSubform);
+        CustomerForm lomake = new CustomerForm();
+        lomake.MdiParent = (System.Windows.Forms.Form)SessionRecovery.Instance;
+        lomake.AsetaTiedotValmiiksi(asiakkaat[0], !AppSettings.RemoteControlHideSubform);
         return;
       } else {
         if (asiakkaat.Count > 1) {
@@ -64,9 +64,9 @@ public class CustomerSocketListener {
       } 
     } 
     asiakasDAO.tallenna(asiakastiedot);
-    crm_reservations.CustomerForm uusiLomake = new crm_reservations.CustomerForm();
-    uusiLomake.MdiParent = (System.Windows.Forms.Form)crm_reservations.SessionRecovery.Instance;
-    uusiLomake.ShowCustomer(asiakastiedot, !crm_reservations.AppSettings.RemoteControlHideSubform);
+    CustomerForm uusiLomake = new CustomerForm();
+    uusiLomake.MdiParent = (System.Windows.Forms.Form)SessionRecovery.Instance;
+    uusiLomake.AsetaTiedotValmiiksi(asiakastiedot, !AppSettings.RemoteControlHideSubform);
   }
 
   public static void ShowCustomerEditor(asiakashallinta.Asiakas asiakastiedot) {
@@ -74,8 +74,8 @@ public class CustomerSocketListener {
       IAsiakasDAO asiakasDAO = SessionManager.GetCustomerDao();
       System.Collections.Generic.List<asiakashallinta.Asiakas> asiakkaat = asiakasDAO.haeHenkilotunnuksella(asiakastiedot.Teksti5, 0, 7);
       if (asiakkaat.Count == 1) {
-        crm_reservations.BookingForm lomake = new crm_reservations.BookingForm();
-        lomake.MdiParent = (System.Windows.Forms.Form)crm_reservations.SessionRecovery.Instance;
+        BookingForm lomake = new BookingForm();
+        lomake.MdiParent = (System.Windows.Forms.Form)SessionRecovery.Instance;
         lomake.alustaUusi(true, asiakkaat[0]);
         return;
       } else {
@@ -86,20 +86,20 @@ public class CustomerSocketListener {
       } 
     } 
     {
-      crm_reservations.BookingForm lomake = new crm_reservations.BookingForm();
-      lomake.MdiParent = (System.Windows.Forms.Form)crm_reservations.SessionRecovery.Instance;
+      BookingForm lomake = new BookingForm();
+      lomake.MdiParent = (System.Windows.Forms.Form)SessionRecovery.Instance;
       lomake.alustaUusi(false, asiakastiedot);
     }
   }
 
   public static void ShowDuplicateIdentityList(System.Collections.Generic.List<asiakashallinta.Asiakas> asiakkaat) {
     Utils.MessageBoxExLib.MessageBoxEx viestilaatikko = SessionManager.CreateMessageBox();
-    viestilaatikko.Caption = crm_reservations.Language.Translate("Etayhteys", "monistettu_htunnus_otsikko");
-    viestilaatikko.Text = crm_reservations.Language.Translate("Etayhteys", "monistettu_htunnus");
+    viestilaatikko.Caption = Language.Translate("Etayhteys", "monistettu_htunnus_otsikko");
+    viestilaatikko.Text = Language.Translate("Etayhteys", "monistettu_htunnus");
     viestilaatikko.Show();
-    crm_reservations.CustomerListForm lomake = new crm_reservations.CustomerListForm();
-    lomake.MdiParent = (System.Windows.Forms.Form)crm_reservations.SessionRecovery.Instance;
-    lomake.SetCustomers(asiakkaat);
+    CustomerListForm lomake = new CustomerListForm();
+    lomake.MdiParent = (System.Windows.Forms.Form)SessionRecovery.Instance;
+    lomake.ShowCustomers(asiakkaat);
     lomake.ShowCascaded();
   }
 
@@ -125,16 +125,16 @@ public class CustomerSocketListener {
     asiakastiedot.Teksti4 = ((xmlDocument.GetElementsByTagName("Lisatiedot4").Count > 0) ? xmlDocument.GetElementsByTagName("Lisatiedot4")[0].InnerText : "");
     if (komento == "0") {
       brivavikAktiiviseksi();
-      crm_reservations.SessionRecovery.Instance.Invoke((System.Delegate)new CustomerAction(CustomerSocketListener.OpenOrSaveCustomer), new object[] { asiakastiedot });
+      SessionRecovery.Instance.Invoke((System.Delegate)new CustomerAction(CustomerSocketListener.OpenOrSaveCustomer), new object[] { asiakastiedot });
       return;
     } 
     if (komento == "1") {
       brivavikAktiiviseksi();
-      crm_reservations.SessionRecovery.Instance.Invoke((System.Delegate)new CustomerAction(CustomerSocketListener.ShowCustomerEditor), new object[] { asiakastiedot });
+      SessionRecovery.Instance.Invoke((System.Delegate)new CustomerAction(CustomerSocketListener.ShowCustomerEditor), new object[] { asiakastiedot });
     } 
   }
 
   private static void brivavikAktiiviseksi() {
-    crm_reservations.SessionRecovery.Instance.Activate();
+    SessionRecovery.Instance.Activate();
   }
 }

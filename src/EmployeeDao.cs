@@ -60,7 +60,7 @@ public class EmployeeDao : GeneerinenDAO<Tyontekija>, ITyontekijaDAO, IGeneerine
         IList tyontekijat;
         try
         {
-            sessio = SessionManager.Instance;
+            sessio = SessionManager.CurrentSession;
             for (int yritys = 0; yritys < 2; yritys++)
             {
                 try
@@ -71,7 +71,7 @@ public class EmployeeDao : GeneerinenDAO<Tyontekija>, ITyontekijaDAO, IGeneerine
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             tyontekijat = sessio.CreateQuery("from asiakashallinta.Tyontekija as tyontekija where tyontekija.Kayttajatunnus = ? and tyontekija.Salasana = ?")
@@ -82,13 +82,13 @@ public class EmployeeDao : GeneerinenDAO<Tyontekija>, ITyontekijaDAO, IGeneerine
         }
         catch (Exception e)
         {
-            SessionManager.PiilotaVirheSuljeSessio();
+            SessionManager.ResetSession();
             if (trans != null) trans.Rollback();
             throw e;
         }
         finally
         {
-            SessionManager.SuljeSessio();
+            SessionManager.CloseSession();
         }
 
         foreach (Tyontekija tyontekija in tyontekijat)

@@ -835,7 +835,7 @@ public class EmployeeForm : CascadingForm {
         // tarkistetaan ensin, ovatko salasanakentät samat
         if (text_salasana_1.Text.Length > 0 || text_salasana_2.Text.Length > 0) {
             if (text_salasana_1.Text != text_salasana_2.Text) {
-                MessageBoxEx viestiboksi = SessionManager.CreateWarningBox();
+                MessageBoxEx viestiboksi = SessionManager.CreateMessageBox();
                 viestiboksi.Caption = Language.Translate("Tyontekijalomake", "salasanat_ei_tasmaa_otsikko");
                 viestiboksi.Text = Language.Translate("Tyontekijalomake", "salasanat_ei_tasmaa");
                 viestiboksi.Show();
@@ -878,7 +878,7 @@ public class EmployeeForm : CascadingForm {
         // tarkistetaan ensin, ovatko salasanakentät samat
         if (text_salasana_1.Text.Length > 0 || text_salasana_2.Text.Length > 0) {
             if (text_salasana_1.Text != text_salasana_2.Text) {
-                MessageBoxEx viestiboksi = SessionManager.CreateWarningBox();
+                MessageBoxEx viestiboksi = SessionManager.CreateMessageBox();
                 viestiboksi.Caption = Language.Translate("Tyontekijalomake", "salasanat_ei_tasmaa_otsikko");
                 viestiboksi.Text = Language.Translate("Tyontekijalomake", "salasanat_ei_tasmaa");
                 viestiboksi.Show();

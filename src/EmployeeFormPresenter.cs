@@ -43,13 +43,13 @@ public class EmployeeFormPresenter
         List<Tyontekija> lista_tyontekijoita = tyontekijat.annaKaikki(false, true);
         hoidettava_lomake.alustaTyontekijalista(lista_tyontekijoita);
         hoidettava_lomake.suoritetaanToimintoa(60, latausteksti);
-        pistehanska = SessionManager.annaToimipisteDAO();
+        pistehanska = SessionManager.GetBranchDao();
         // The cast selects the generic annaKaikki overload; the branch DAO is held in a field,
         // unlike the work group DAO below.
         List<Toimipiste> lista_toimipisteita = ((IGeneerinenDAO<Toimipiste>)pistehanska).annaKaikki();
         hoidettava_lomake.alustaToimipisteLista(lista_toimipisteita);
         hoidettava_lomake.suoritetaanToimintoa(90, latausteksti);
-        IWorkGroupDao tyoryhmat_hanska = SessionManager.annaTyoryhmaDAO();
+        IWorkGroupDao tyoryhmat_hanska = SessionManager.getTyoryhmaDAO();
         List<Tyoryhma> lista_tyoryhmia = ((IGeneerinenDAO<Tyoryhma>)tyoryhmat_hanska).annaKaikki();
         hoidettava_lomake.alustaTyoryhmat(lista_tyoryhmia);
         hoidettava_lomake.toimintoSuoritettu(valmisteksti);

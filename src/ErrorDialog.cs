@@ -82,7 +82,7 @@ public class ErrorDialog: BrivavikFormPohja
 	{
 		if(ExceptionDialog.SendErrorReport(virhe,false,true,"")==true)
 		{
-			MessageBoxEx mb=SessionManager.createNewMessageBoxEx();
+			MessageBoxEx mb=SessionManager.CreateMessageBox();
 			mb.Caption=Language.Translate("Huomiolomake","raportti_onnistui_otsikko");
 			mb.Text=Language.Translate("Huomiolomake","raportti_onnistui");
 			mb.Show();
@@ -90,7 +90,7 @@ public class ErrorDialog: BrivavikFormPohja
 		}
 		else
 		{
-			MessageBoxEx mb=SessionManager.createNewMessageBoxEx();
+			MessageBoxEx mb=SessionManager.CreateMessageBox();
 			mb.Caption=Language.Translate("Huomiolomake","raportti_epaonnistui_otsikko");
 			mb.Text=string.Format(Language.Translate("Huomiolomake","raportti_epaonnistui"),"http://www.bookingsoft.example/");
 			mb.Show();
@@ -104,7 +104,7 @@ public class ErrorDialog: BrivavikFormPohja
 		// again.
 		if(this.checkEiOfflineen.Checked==false && SessionManager.IsOnline==true)
 		{
-			SessionManager.offlineen();
+			SessionManager.GoOffline();
 		}
 	}
 	

@@ -56,7 +56,7 @@ public class StockTransactionDao : GeneerinenDAO<Varastotapahtuma>, IVarastotapa
         List<ApuLuokka> palautettavat = new List<ApuLuokka>();
         try
         {
-            ses = SessionManager.NykyinenIstunto;
+            ses = SessionManager.CurrentSession;
             // Opening a transaction is tried at most twice, with recovery run after each failure.
             // If both tries fail, transaction stays null and the Commit below throws, which lands
             // in the outer catch.
@@ -70,7 +70,7 @@ public class StockTransactionDao : GeneerinenDAO<Varastotapahtuma>, IVarastotapa
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.kasitteleVirhetilanne();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             System.Data.IDbCommand cmnd = ses.Connection.CreateCommand();
@@ -93,13 +93,13 @@ public class StockTransactionDao : GeneerinenDAO<Varastotapahtuma>, IVarastotapa
         {
             // On any error the current session is discarded before rethrowing, and the session is
             // closed in finally in every case. Unlike the other methods, no rollback is done here.
-            SessionManager.heitaIstuntoPois();
+            SessionManager.ResetSession();
             // Rethrowing with throw e resets the stack trace to this line.
             throw e;
         }
         finally
         {
-            SessionManager.suljeIstunto();
+            SessionManager.CloseSession();
         }
         return palautettavat;
     }
@@ -139,7 +139,7 @@ public class ReviewDao : GeneerinenDAO<Arvio>, IArvioDAO
         IList lista;
         try
         {
-            ses = SessionManager.NykyinenIstunto;
+            ses = SessionManager.CurrentSession;
             for (int yrityksia = 0; yrityksia < 2; yrityksia++)
             {
                 try
@@ -150,7 +150,7 @@ public class ReviewDao : GeneerinenDAO<Arvio>, IArvioDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.kasitteleVirhetilanne();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             // The id is passed as a positional Int32 parameter, not joined into the query text.
@@ -159,7 +159,7 @@ public class ReviewDao : GeneerinenDAO<Arvio>, IArvioDAO
         }
         catch (Exception e)
         {
-            SessionManager.heitaIstuntoPois();
+            SessionManager.ResetSession();
             // The transaction can be null here if both begin attempts failed, so rollback is only
             // tried when one exists.
             if (transaction != null)
@@ -170,7 +170,7 @@ public class ReviewDao : GeneerinenDAO<Arvio>, IArvioDAO
         }
         finally
         {
-            SessionManager.suljeIstunto();
+            SessionManager.CloseSession();
         }
         // The result is copied into a typed list only after the session has been closed, so it
         // holds entities that were loaded before the close.
@@ -193,7 +193,7 @@ public class StatementDao : GeneerinenDAO<Lausunto>, ILausuntoDAO
         IList lista;
         try
         {
-            ses = SessionManager.NykyinenIstunto;
+            ses = SessionManager.CurrentSession;
             for (int yrityksia = 0; yrityksia < 2; yrityksia++)
             {
                 try
@@ -204,7 +204,7 @@ public class StatementDao : GeneerinenDAO<Lausunto>, ILausuntoDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.kasitteleVirhetilanne();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             // Only statements not marked deleted are returned, matched by a positional Int32
@@ -214,7 +214,7 @@ public class StatementDao : GeneerinenDAO<Lausunto>, ILausuntoDAO
         }
         catch (Exception e)
         {
-            SessionManager.heitaIstuntoPois();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -223,7 +223,7 @@ public class StatementDao : GeneerinenDAO<Lausunto>, ILausuntoDAO
         }
         finally
         {
-            SessionManager.suljeIstunto();
+            SessionManager.CloseSession();
         }
         foreach (Lausunto lausunto in lista)
         {
@@ -244,7 +244,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
         IList lista;
         try
         {
-            ses = SessionManager.NykyinenIstunto;
+            ses = SessionManager.CurrentSession;
             for (int yrityksia = 0; yrityksia < 2; yrityksia++)
             {
                 try
@@ -255,7 +255,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.kasitteleVirhetilanne();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             String kysely = "from asiakashallinta.Lasku as lasku where lasku.Paivamaara >= :alku and lasku.Paivamaara <= :loppu";
@@ -280,7 +280,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
         }
         catch (Exception e)
         {
-            SessionManager.heitaIstuntoPois();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -289,7 +289,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
         }
         finally
         {
-            SessionManager.suljeIstunto();
+            SessionManager.CloseSession();
         }
         foreach (Lasku lasku in lista)
         {
@@ -306,7 +306,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
         IList lista;
         try
         {
-            ses = SessionManager.NykyinenIstunto;
+            ses = SessionManager.CurrentSession;
             for (int yrityksia = 0; yrityksia < 2; yrityksia++)
             {
                 try
@@ -317,7 +317,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.kasitteleVirhetilanne();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             String kysely = "from asiakashallinta.Lasku as lasku";
@@ -336,7 +336,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
         }
         catch (Exception e)
         {
-            SessionManager.heitaIstuntoPois();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -345,7 +345,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
         }
         finally
         {
-            SessionManager.suljeIstunto();
+            SessionManager.CloseSession();
         }
         foreach (Lasku lasku in lista)
         {
@@ -409,7 +409,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
         IList lista;
         try
         {
-            ses = SessionManager.NykyinenIstunto;
+            ses = SessionManager.CurrentSession;
             for (int yrityksia = 0; yrityksia < 2; yrityksia++)
             {
                 try
@@ -420,7 +420,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.kasitteleVirhetilanne();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
             // The id is joined into the text as an integer. Invoices match when the customer is
@@ -432,7 +432,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
         }
         catch (Exception e)
         {
-            SessionManager.heitaIstuntoPois();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -441,7 +441,7 @@ public class InvoiceDao : GeneerinenDAO<Lasku>, ILaskuDAO
         }
         finally
         {
-            SessionManager.suljeIstunto();
+            SessionManager.CloseSession();
         }
         foreach (Lasku lasku in lista)
         {

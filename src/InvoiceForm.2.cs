@@ -67,8 +67,8 @@ public partial class InvoiceForm : CascadingForm
 				try
 				{
 					IVarausDAO varau_dao = SessionManager.GetVarausDAO();
-					IKayntiDAO kaynti_dao = SessionManager.GetKayntiDAO();
-					IVarastotapahtumaDAO vas_dao = SessionManager.GetVarastotapahtumaDAO();
+					IKayntiDAO kaynti_dao = SessionManager.annaKayntiDAO();
+					IVarastotapahtumaDAO vas_dao = SessionManager.annaVarastotapahtumaDAO();
 					// Fetches the visits, reservations and stock events behind the candidates in
 					// one batch each, before the combo items are added. If the fetch fails, the
 					// lists are reset and the items are added anyway.
@@ -231,7 +231,7 @@ public partial class InvoiceForm : CascadingForm
 		{
 			// Editing is offered only for a verified login, or at security level 1 with invoice
 			// changes permitted. Otherwise the form is locked and the checkbox cannot unlock it.
-			if (SessionManager.IsVerified || (AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing))
+			if (SessionManager.Onko_SuperUser || (AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing))
 			{
 				this.check_salli_muutokset.Checked = true;
 			}
@@ -293,7 +293,7 @@ public partial class InvoiceForm : CascadingForm
 			if (AllowEdits) { return; }
 				
 			CustomerForm a = new CustomerForm();
-			a.MdiParent = (Form)SessionManager.GetMainWindow();
+			a.MdiParent = (Form)SessionManager.GetMainForm();
 			
 			if (this.combo_asiakas.SelectedIndex < 0)
 			{
@@ -344,9 +344,9 @@ public partial class InvoiceForm : CascadingForm
 					}
 					
 					IVarausDAO varau_dao = SessionManager.GetVarausDAO();
-					IKayntiDAO kaynti_dao = SessionManager.GetKayntiDAO();
-					IVarastotapahtumaDAO vas_dao = SessionManager.GetVarastotapahtumaDAO();
-					IAsiakasDAO asiakas_dao = SessionManager.GetAsiakasDAO();
+					IKayntiDAO kaynti_dao = SessionManager.annaKayntiDAO();
+					IVarastotapahtumaDAO vas_dao = SessionManager.annaVarastotapahtumaDAO();
+					IAsiakasDAO asiakas_dao = SessionManager.GetCustomerDao();
 					
 					Staattiset.kayntiLista = kaynti_dao.annaIdListalla(AppHelpers.annaKayntiIdLista(tulostettavat_tapahtumat));
 					Staattiset.varausLista = varau_dao.annaIdListalla(AppHelpers.annaVarausIdLista(tulostettavat_tapahtumat));
@@ -418,7 +418,7 @@ public partial class InvoiceForm : CascadingForm
 			
 			try
 			{
-				ILaskuDAO lasku_dao = SessionManager.GetLaskuDAO();
+				ILaskuDAO lasku_dao = SessionManager.annaLaskuDAO();
 				// The invoice is only marked deleted, not removed. Its events and payments are
 				// handled the same way below.
 				lasku.Poistettu = 1;
@@ -426,7 +426,7 @@ public partial class InvoiceForm : CascadingForm
 				
 				List<Lasku> lista = new List<Lasku>();
 				lista.Add(lasku);
-				ILaskutapahtumaDAO lta_dao = SessionManager.GetLaskutapahtumaDAO();
+				ILaskutapahtumaDAO lta_dao = SessionManager.annaLaskutapahtumaDAO();
 				List<Laskutapahtuma> ltat = lta_dao.haeLaskuilla(lista);
 				foreach (Laskutapahtuma lt in ltat)
 				{
@@ -451,7 +451,7 @@ public partial class InvoiceForm : CascadingForm
 					}
 				}
 				
-				IMaksusuoritusDAO maksusuoritus_dao = SessionManager.GetMaksusuoritusDAO();
+				IMaksusuoritusDAO maksusuoritus_dao = SessionManager.annaMaksusuoritusDAO();
 				List<Maksusuoritus> maksusuoritukset = maksusuoritus_dao.haeLaskulla(lasku.Lasku_id);
 				foreach (Maksusuoritus msus in maksusuoritukset)
 				{

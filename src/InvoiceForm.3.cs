@@ -210,8 +210,8 @@ public partial class InvoiceForm : CascadingForm
 
         try
         {
-            ILaskuDAO ldao = SessionManager.du();
-            ILaskutapahtumaDAO ltdao = SessionManager.dv();
+            ILaskuDAO ldao = SessionManager.annaLaskuDAO();
+            ILaskutapahtumaDAO ltdao = SessionManager.annaLaskutapahtumaDAO();
             IMaksusuoritusDAO msdao = SessionManager.ᠢᙂ();
             IMaksuhuomautusDAO mhdao = SessionManager.ᠡᙂ();
             ISuorakorvausRiviDAO skrdao = SessionManager.ᠬᙂ();

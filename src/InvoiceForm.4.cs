@@ -19,7 +19,7 @@ public partial class InvoiceForm : CascadingForm
 			return;
 		}
 		
-		MessageBoxEx m = SessionManager.luoKysymysLaatikko();
+		MessageBoxEx m = SessionManager.CreateQuestionBox();
 		m.Caption = Language.Translate("Laskulomake","poisto_otsikko");
 		m.Text = Language.Translate("Laskulomake","lt_poisto_varmistus");
 		
@@ -34,7 +34,7 @@ public partial class InvoiceForm : CascadingForm
 		// Rows with id 0 were never stored, so removing them from the combo is enough; stored rows
 		// are soft-deleted by saving Poistettu = 1.
 		if(lt.Laskutapahtuma_id != 0) {
-			ILaskutapahtumaDAO ltd = SessionManager.hankiLaskutapahtumaDAO();
+			ILaskutapahtumaDAO ltd = SessionManager.annaLaskutapahtumaDAO();
 			ltd.paivita(lt);
 		}
 		
@@ -160,10 +160,10 @@ public partial class InvoiceForm : CascadingForm
 		List<Laskutapahtuma> lista = new List<Laskutapahtuma>();
 		try {
 			
-			tyontekijat = SessionManager.annaToimipisteenTyontekijat();
+			tyontekijat = SessionManager.GetEmployees();
 			if(lasku != null) {
 				
-				ILaskutapahtumaDAO ltd = SessionManager.hankiLaskutapahtumaDAO();
+				ILaskutapahtumaDAO ltd = SessionManager.annaLaskutapahtumaDAO();
 				laskutapahtumat = ltd.haeLaskulla(lasku.Lasku_id);
 				// Walks by index without a loop increment so RemoveAt does not skip the next item;
 				// only rows with Poistettu other than 1 go into lista, which later drives row
@@ -178,7 +178,7 @@ public partial class InvoiceForm : CascadingForm
 				}
 				AppHelpers.SortTransactions(laskutapahtumat);
 				
-				IMaksusuoritusDAO msd = SessionManager.hankiMaksusuoritusDAO();
+				IMaksusuoritusDAO msd = SessionManager.annaMaksusuoritusDAO();
 				suoritukset = msd.haeLaskulla(lasku.Lasku_id);
 				for(int i=0;i<suoritukset.Count;) {
 					if(suoritukset[i].Poistettu == 1) {
@@ -190,7 +190,7 @@ public partial class InvoiceForm : CascadingForm
 				
 				
 				// haetaan laskuun liittyvat maksuhuomautukset ja asetetaan ne huomautuksissa listaan näkyviin
-				IMaksuhuomautusDAO mhd = SessionManager.hankiMaksuhuomautusDAO();
+				IMaksuhuomautusDAO mhd = SessionManager.annaMaksuhuomautusDAO();
 				List<Maksuhuomautus> huomautukset = mhd.annaLaskulla(lasku.Lasku_id);
 				foreach(Maksuhuomautus mh in huomautukset) {
 					if(mh.Poistettu != 1){
@@ -199,7 +199,7 @@ public partial class InvoiceForm : CascadingForm
 				}
 				
 				if(LicenseForm.IsIndustryFour) {
-					ISuorakorvausRiviDAO skd = SessionManager.hankiSuorakorvausRiviDAO();
+					ISuorakorvausRiviDAO skd = SessionManager.GetSuorakorvausRiviDAO();
 					List<SuorakorvausRivi> srivit = skd.haeTapahtumalla(4, lasku.Lasku_id);
 					if(srivit.Count > 0) {
 						suorakorvaus = srivit[0];
@@ -233,7 +233,7 @@ public partial class InvoiceForm : CascadingForm
 		combo_tyontekijat.SelectedIndex = 0;
 		
 		if(lasku != null) {
-			IAsiakasDAO ad = SessionManager.hankiAsiakasDAO();
+			IAsiakasDAO ad = SessionManager.GetCustomerDao();
 			
 			// haetaan mahdolliset liitetyt asiakkaat laskun tietojen perusteella
 			if(lasku.Asiakas_id != 0 && lasku.Asiakas_id != -1) {
@@ -322,9 +322,9 @@ public partial class InvoiceForm : CascadingForm
 			double maksamaton_summa = 0;
 			
 			try {
-				IKayntiDAO kd = SessionManager.hankiKayntiDAO();
-				IVarausDAO vd = SessionManager.hankiVarausDAO();
-				IVarastotapahtumaDAO vtd = SessionManager.hankiVarastotapahtumaDAO();
+				IKayntiDAO kd = SessionManager.annaKayntiDAO();
+				IVarausDAO vd = SessionManager.GetVarausDAO();
+				IVarastotapahtumaDAO vtd = SessionManager.annaVarastotapahtumaDAO();
 				
 				// Staattiset lists are filled only for the duration of the row loop below and
 				// cleared right after it, also when loading fails, so lisaaRivi may read them
@@ -389,8 +389,8 @@ public partial class InvoiceForm : CascadingForm
 		
 		if(Customer != null) {
 			SetCustomer(Customer);
-		} else if(lasku == null && SessionManager.annaAktiivinenAsiakas() != null) {
-			SetCustomer(SessionManager.annaAktiivinenAsiakas());
+		} else if(lasku == null && SessionManager.GetActiveCustomer() != null) {
+			SetCustomer(SessionManager.GetActiveCustomer());
 		}
 		
 		// maksaja on saatu
@@ -431,7 +431,7 @@ public partial class InvoiceForm : CascadingForm
 			return;
 		}
 		CustomerForm av = new CustomerForm();
-		av.MdiParent = (Form) SessionManager.HaeOhjelmanPaaikkuna();
+		av.MdiParent = (Form) SessionManager.GetMainForm();
 		if(maksaja == null) {
 			av.asetaMaksaja(this,true);
 		} else {
@@ -481,7 +481,7 @@ public partial class InvoiceForm : CascadingForm
 			Button_tallennaClick(null,null);
 		} else {
 			
-			MessageBoxEx m = SessionManager.luoTietoLaatikko();
+			MessageBoxEx m = SessionManager.CreateMessageBox();
 			m.Caption = Language.Translate("Laskulomake","maksettu_ennestaan_otsikko");
 			m.Text = Language.Translate("Laskulomake","maksettu_ennestaan");
 			m.Show();
@@ -642,10 +642,10 @@ public partial class InvoiceForm : CascadingForm
 			ehdottaja = null;
 			nappainKasitelty = true;
 		} else if(e.KeyData == Keys.Up) {
-			ehdottaja.siirraYlos();
+			ehdottaja.SelectPrevious();
 			nappainKasitelty = true;
 		} else if(e.KeyData == Keys.Down) {
-			ehdottaja.siirraAlas();
+			ehdottaja.SelectNext();
 			nappainKasitelty = true;
 		}
 	}
@@ -703,7 +703,7 @@ public partial class InvoiceForm : CascadingForm
 			TransactionDao d = new TransactionDao();
 			List<String> lista = d.haeSeliteEhdotukset(control.Text);
 			if(lista.Count > 0) {
-				ehdottaja.asetaValinnat(lista);
+				ehdottaja.SetSuggestions(lista);
 				
 				Rectangle rect = dataGridView1.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
 				

@@ -147,7 +147,7 @@ public partial class InvoiceForm : CascadingForm {
             if ((this.maksaja != null && this.maksaja.Sahkoposti.IndexOf('@') < 0)
                 || (this.maksaja == null && ((Asiakas)this.combo_asiakas.SelectedItem).Sahkoposti.IndexOf('@') < 0)
                 ) {
-                    MessageBoxEx m = SessionManager.GetMessageBox();
+                    MessageBoxEx m = SessionManager.CreateMessageBox();
                     m.Caption = Language.Translate("Laskulomake", "mail_ei_mailia_otsikko");
                     m.Text = Language.Translate("Laskulomake", "mail_ei_mailia");
                     m.Show();
@@ -262,7 +262,7 @@ public partial class InvoiceForm : CascadingForm {
         // katsotaan onko asiakaskohtaiset asetukset tallennettu
         if ((AppSettings.Laskutuspalvelu_kayttajatunnus.Trim().Length == 0) ||
             (AppSettings.Laskutuspalvelu_salasana.Trim().Length == 0)) {
-            MessageBoxEx m = SessionManager.GetMessageBox();
+            MessageBoxEx m = SessionManager.CreateMessageBox();
             m.Caption = Language.Translate("Laskulomake", "laskupalvelu_asetukset_otsikko");
             m.Text = Language.Translate("Laskulomake", "laskupalvelu_asetukset");
             m.Show();
@@ -272,14 +272,14 @@ public partial class InvoiceForm : CascadingForm {
         // Sending methods at index 0 and 1 are refused. The billing service needs index 2 or
         // higher.
         if (combo_lahetystapa.SelectedIndex < 2) {
-            MessageBoxEx m = SessionManager.GetMessageBox();
+            MessageBoxEx m = SessionManager.CreateMessageBox();
             m.Caption = Language.Translate("Laskulomake", "laskupalvelu_lahetystapa_otsikko");
             m.Text = Language.Translate("Laskulomake", "laskupalvelu_lahetystapa");
             m.Show();
             return;
         }
 
-        MessageBoxEx m2 = SessionManager.getTripleMessageBox();
+        MessageBoxEx m2 = SessionManager.CreateQuestionBox();
         m2.Caption = Language.Translate("Laskulomake", "laskupalvelu_vahvista_otsikko");
         m2.Text = Language.Translate("Laskulomake", "laskupalvelu_vahvista") + AppSettings.Laskutuspalvelut[AppSettings.Laskutuspalvelu];
 
@@ -312,7 +312,7 @@ public partial class InvoiceForm : CascadingForm {
                 rivit.Add(l2);
         }
 
-        MessageBoxEx ms = SessionManager.GetMessageBox();
+        MessageBoxEx ms = SessionManager.CreateMessageBox();
 
         // lähetetään lasku laskutuspalveluun
         if (l.lahetaLasku(lasku, rivit, a)) {
@@ -371,7 +371,7 @@ public partial class InvoiceForm : CascadingForm {
         if( maksettuKokonaan())
             tulosta( null, true );
         else {
-            MessageBoxEx m = SessionManager.GetMessageBox();
+            MessageBoxEx m = SessionManager.CreateMessageBox();
             m.Caption = Language.Translate("Laskulomake", "kuitti_ei_maksettu_otsikko");
             m.Text = Language.Translate("Laskulomake", "kuitti_ei_maksettu");
             m.Show();

@@ -356,7 +356,7 @@ public partial class InvoiceForm : CascadingForm
     {
         try
         {
-            ILaskutapahtumaDAO dao = SessionManager.GetLaskutapahtumaDAO();
+            ILaskutapahtumaDAO dao = SessionManager.annaLaskutapahtumaDAO();
             IList<Laskutapahtuma> laskutapahtumat2 = dao.haeAsiakkaalla(asiakas_id, true, true);
 
             foreach (Laskutapahtuma lt in laskutapahtumat2)

@@ -65,7 +65,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
         List<ApuLuokka> tulokset = new List<ApuLuokka>();
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
             // Starting the transaction is tried at most twice, with the session recovered after a
             // failure.
@@ -79,7 +79,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -111,7 +111,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
         {
             // Errors are passed to the session manager and then rethrown. The session is closed in
             // every case.
-            SessionManager.HandleError();
+            SessionManager.ResetSession();
             throw e;
         }
         finally
@@ -168,7 +168,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
         List<ApuLuokka> tulokset = new List<ApuLuokka>();
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
             for (int i = 0; i < 2; i++)
             {
@@ -180,7 +180,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -203,7 +203,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
         }
         catch (Exception e)
         {
-            SessionManager.HandleError();
+            SessionManager.ResetSession();
             throw e;
         }
         finally
@@ -229,7 +229,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
 
         try
         {
-			session = SessionManager.Session;
+			session = SessionManager.CurrentSession;
 
 			for(int i = 0; i < 2; i++)
 			{
@@ -241,7 +241,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
 				catch (Exception e)
 				{
 					log.Error(e.Message);
-					SessionRecovery.Instance.Recover();
+					SessionRecovery.Instance.Reconnect();
 				}
 			}
 
@@ -255,7 +255,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
         }
         catch (Exception e)
         {
-            SessionManager.HandleError();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -311,7 +311,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
 			for(int i = 0; i < 2; i++)
 			{
@@ -323,7 +323,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
 				catch (Exception e)
 				{
 					log.Error(e.Message);
-					SessionRecovery.Instance.Recover();
+					SessionRecovery.Instance.Reconnect();
 				}
 			}
 
@@ -343,7 +343,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
         }
         catch (Exception e)
         {
-            SessionManager.HandleError();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -374,7 +374,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
 			for(int i = 0; i < 2; i++)
 			{
@@ -386,7 +386,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
 				catch (Exception e)
 				{
 					log.Error(e.Message);
-					SessionRecovery.Instance.Recover();
+					SessionRecovery.Instance.Reconnect();
 				}
 			}
 
@@ -398,7 +398,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
         }
         catch (Exception e)
         {
-            SessionManager.HandleError();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -431,7 +431,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
             for (int i = 0; i < 2; i++)
             {
@@ -443,7 +443,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.Recover();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -458,7 +458,7 @@ public class KayntiDao : GeneerinenDAO<Kaynti>, IKayntiDAO
         }
         catch (Exception e)
         {
-            SessionManager.HandleError();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();

@@ -43,7 +43,7 @@ public class LahetteDAO : GeneerinenDAO<Lahete>, ILahetteDAO
         {
             // The session is discarded before rollback, so a failed query does not leave a broken
             // session for the next caller.
-            SessionManager.DiscardSession();
+            SessionManager.ResetSession();
             if (tx != null)
             {
                 tx.Rollback();

@@ -35,9 +35,9 @@ using asiakashallinta;
 		    NHibernate.ITransaction txn = null;
 		    IList lista = null;
 		    try {
-			    sessioni = SessionManager.Istunto;
+			    sessioni = SessionManager.CurrentSession;
 
-			    // Two attempts to begin the transaction. After a failure, uusiYritys is called
+			    // Two attempts to begin the transaction. After a failure, Reconnect is called
 			    // before the second try. If both attempts fail, txn stays null and the query still
 			    // runs, so Commit then throws.
 			    for (int i=0; i<2; i++) {
@@ -46,7 +46,7 @@ using asiakashallinta;
 					    break;
 				    } catch (Exception e) {
 					   log.Error(e.Message);
-					   SessionRecovery.main_window.uusiYritys();	
+					   SessionRecovery.Instance.Reconnect();	
 				    }
 			    }
 			    string query_string = "from asiakashallinta.Laskutapahtuma as laskutapahtuma where laskutapahtuma.Lasku_id = " + lasku_id;
@@ -56,14 +56,14 @@ using asiakashallinta;
 		    } catch (Exception e) {
 			    // On error the session is closed before rollback is attempted, and the exception
 			    // is rethrown. Rethrowing with "throw e" resets the stack trace to this method.
-			    SessionManager.suljeIstunto();
+			    SessionManager.ResetSession();
 			    if (txn != null) {
 				    txn.Rollback();
 			    }
 			    throw e;
 		    } finally {
 			    // Runs on success and on failure, so every exit releases the session.
-			    SessionManager.lopetaKaytto();
+			    SessionManager.CloseSession();
 		    }
             // Copies the untyped IList into a typed list after the session is released. This
             // relies on the entities being fully loaded by List().
@@ -91,7 +91,7 @@ using asiakashallinta;
             IList lista = null;
             try
             {
-                sessioni = SessionManager.Istunto;
+                sessioni = SessionManager.CurrentSession;
 
                 for (int i = 0; i < 2; i++)
                 {
@@ -103,7 +103,7 @@ using asiakashallinta;
                     catch (Exception e)
                     {
                         log.Error(e.Message);
-                        SessionRecovery.main_window.uusiYritys();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
                 // Ids are joined with commas. For example, invoices 4, 7 and 9 give "Lasku_id IN
@@ -124,7 +124,7 @@ using asiakashallinta;
             }
             catch (Exception e)
             {
-                SessionManager.suljeIstunto();
+                SessionManager.ResetSession();
                 if (txn != null)
                 {
                     txn.Rollback();
@@ -133,7 +133,7 @@ using asiakashallinta;
             }
             finally
             {
-                SessionManager.lopetaKaytto();
+                SessionManager.CloseSession();
             }
             foreach (Laskutapahtuma laskutapahtuma in lista)
             {
@@ -155,7 +155,7 @@ using asiakashallinta;
 		    NHibernate.ITransaction txn = null;
 		    IList lista = null;
 		    try {
-			    sessioni = SessionManager.Istunto;
+			    sessioni = SessionManager.CurrentSession;
 
 			    for (int i=0; i<2; i++) {
 				    try {
@@ -163,7 +163,7 @@ using asiakashallinta;
 					    break;
 				    } catch (Exception e) {
 					    log.Error(e.Message);
-					    SessionRecovery.main_window.uusiYritys();	
+					    SessionRecovery.Instance.Reconnect();	
 				    }
 			    }
                 string query_string;
@@ -183,13 +183,13 @@ using asiakashallinta;
 
 			    txn.Commit();		
 		    } catch (Exception e) {
-			    SessionManager.suljeIstunto();
+			    SessionManager.ResetSession();
 			    if (txn != null) {
 				    txn.Rollback();
 			    }
 			    throw e;
 		    } finally {
-			    SessionManager.lopetaKaytto();
+			    SessionManager.CloseSession();
 		    }
             foreach (Laskutapahtuma laskutapahtuma in lista)
 		    {
@@ -211,7 +211,7 @@ using asiakashallinta;
             IList lista = null;
             try
             {
-                sessioni = SessionManager.Istunto;
+                sessioni = SessionManager.CurrentSession;
 
                 for (int i = 0; i < 2; i++)
                 {
@@ -223,7 +223,7 @@ using asiakashallinta;
                     catch (Exception e)
                     {
                         log.Error(e.Message);
-                        SessionRecovery.main_window.uusiYritys();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
                 string query_string;
@@ -252,7 +252,7 @@ using asiakashallinta;
             }
             catch (Exception e)
             {
-                SessionManager.suljeIstunto();
+                SessionManager.ResetSession();
                 if (txn != null)
                 {
                     txn.Rollback();
@@ -261,7 +261,7 @@ using asiakashallinta;
             }
             finally
             {
-                SessionManager.lopetaKaytto();
+                SessionManager.CloseSession();
             }
             foreach (Laskutapahtuma laskutapahtuma in lista)
             {
@@ -283,7 +283,7 @@ using asiakashallinta;
             IList lista = null;
             try
             {
-                sessioni = SessionManager.Istunto;
+                sessioni = SessionManager.CurrentSession;
 
                 for (int i = 0; i < 2; i++)
                 {
@@ -295,7 +295,7 @@ using asiakashallinta;
                     catch (Exception e)
                     {
                         log.Error(e.Message);
-                        SessionRecovery.main_window.uusiYritys();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
                 string query_string;
@@ -330,7 +330,7 @@ using asiakashallinta;
             }
             catch (Exception e)
             {
-                SessionManager.suljeIstunto();
+                SessionManager.ResetSession();
                 if (txn != null)
                 {
                     txn.Rollback();
@@ -339,7 +339,7 @@ using asiakashallinta;
             }
             finally
             {
-                SessionManager.lopetaKaytto();
+                SessionManager.CloseSession();
             }
             foreach (Laskutapahtuma laskutapahtuma in lista)
             {
@@ -359,7 +359,7 @@ using asiakashallinta;
 		    NHibernate.ITransaction txn = null;
 		    IList lista;
 		    try {
-			    sessioni = SessionManager.Istunto;
+			    sessioni = SessionManager.CurrentSession;
 
 			    for (int i=0; i<2; i++) {
 				    try {
@@ -367,7 +367,7 @@ using asiakashallinta;
 					    break;
 				    } catch (Exception e) {
 					    log.Error(e.Message);
-					    SessionRecovery.main_window.uusiYritys();	
+					    SessionRecovery.Instance.Reconnect();	
 				    }
 			    }
 
@@ -376,13 +376,13 @@ using asiakashallinta;
 
 			    txn.Commit();
 		    } catch (Exception e) {
-			    SessionManager.suljeIstunto();
+			    SessionManager.ResetSession();
 			    if (txn != null) {
 				    txn.Rollback();
 			    }
 			    throw e;
 		    } finally {
-			    SessionManager.lopetaKaytto();
+			    SessionManager.CloseSession();
 		    }
 
 		    // If several lines match, only the first is returned, in whatever order the database
@@ -404,7 +404,7 @@ using asiakashallinta;
             IList lista;
             try
             {
-                sessioni = SessionManager.Istunto;
+                sessioni = SessionManager.CurrentSession;
 
                 for (int i=0; i<2; i++) {
                     try {
@@ -412,7 +412,7 @@ using asiakashallinta;
                         break;
                     } catch (Exception e) {
                         log.Error(e.Message);
-                        SessionRecovery.main_window.uusiYritys();	
+                        SessionRecovery.Instance.Reconnect();	
                     }
                 }
 
@@ -422,13 +422,13 @@ using asiakashallinta;
             }
             catch (Exception e)
             {
-                SessionManager.suljeIstunto();
+                SessionManager.ResetSession();
                 if (txn != null) {
                     txn.Rollback();
                 }
                 throw e;
             } finally {
-                SessionManager.lopetaKaytto();
+                SessionManager.CloseSession();
             }
 
             if(lista.Count > 0) {
@@ -449,7 +449,7 @@ using asiakashallinta;
 		    NHibernate.ITransaction txn = null;
 		    IList lista = null;
 		    try {
-			    sessioni = SessionManager.Istunto;
+			    sessioni = SessionManager.CurrentSession;
 
 			    for (int i=0; i<2; i++) {
 				    try {
@@ -457,7 +457,7 @@ using asiakashallinta;
 					    break;
 				    } catch (Exception e) {
 					   log.Error(e.Message);
-					   SessionRecovery.main_window.uusiYritys();	
+					   SessionRecovery.Instance.Reconnect();	
 				    }
 			    }
                 string query_string = "from asiakashallinta.Laskutapahtuma as lt where lt.Tyyppi = 3 and lt.Poistettu != 1 and lt.Tapahtuma_id = " + varaus_id;
@@ -465,13 +465,13 @@ using asiakashallinta;
 
 			    txn.Commit();
 		    } catch (Exception e) {
-			    SessionManager.suljeIstunto();
+			    SessionManager.ResetSession();
 			    if (txn != null) {
 				    txn.Rollback();
 			    }
 			    throw e;
 		    } finally {
-			    SessionManager.lopetaKaytto();
+			    SessionManager.CloseSession();
 		    }
             foreach (Laskutapahtuma laskutapahtuma in lista)
 		    {
@@ -492,7 +492,7 @@ using asiakashallinta;
 		    NHibernate.ITransaction txn = null;
 		    IList lista = null;
 		    try {
-			    sessioni = SessionManager.Istunto;
+			    sessioni = SessionManager.CurrentSession;
 
 			    for (int i=0; i<2; i++) {
 				    try {
@@ -500,7 +500,7 @@ using asiakashallinta;
 					    break;
 				    } catch (Exception e) {
 					   log.Error(e.Message);
-					   SessionRecovery.main_window.uusiYritys();	
+					   SessionRecovery.Instance.Reconnect();	
 				    }
 			    }
                 string query_string = "from asiakashallinta.Laskutapahtuma as lt where lt.Tyyppi = 1 and lt.Poistettu != 1 and lt.Tapahtuma_id = " + varaus_id;
@@ -508,13 +508,13 @@ using asiakashallinta;
 
 			    txn.Commit();
 		    } catch (Exception e) {
-			    SessionManager.suljeIstunto();
+			    SessionManager.ResetSession();
 			    if (txn != null) {
 				    txn.Rollback();
 			    }
 			    throw e;
 		    } finally {
-			    SessionManager.lopetaKaytto();
+			    SessionManager.CloseSession();
 		    }
             foreach (Laskutapahtuma laskutapahtuma in lista)
 		    {
@@ -534,7 +534,7 @@ using asiakashallinta;
 		    NHibernate.ITransaction txn = null;
 		    IList lista = null;
 		    try {
-			    sessioni = SessionManager.Istunto;
+			    sessioni = SessionManager.CurrentSession;
 
 			    for (int i=0; i<2; i++) {
 				    try {
@@ -542,7 +542,7 @@ using asiakashallinta;
 					    break;
 				    } catch (Exception e) {
 					    log.Error(e.Message);
-					    SessionRecovery.main_window.uusiYritys();	
+					    SessionRecovery.Instance.Reconnect();	
 				    }
 			    }
                 string query_string = "from asiakashallinta.Laskutapahtuma as lt where lt.Tyyppi = 2 and lt.Poistettu != 1 and lt.Tapahtuma_id = " + varastotapa_id;
@@ -550,13 +550,13 @@ using asiakashallinta;
 
 			    txn.Commit();
 		    } catch (Exception e) {
-			    SessionManager.suljeIstunto();
+			    SessionManager.ResetSession();
 			    if (txn != null) {
 				    txn.Rollback();
 			    }
 			    throw e;
 		    } finally {
-			    SessionManager.lopetaKaytto();
+			    SessionManager.CloseSession();
 		    }
             foreach (Laskutapahtuma laskutapahtuma in lista)
 		    {
@@ -577,7 +577,7 @@ using asiakashallinta;
             IList lista = null;
             try
             {
-                sessioni = SessionManager.Istunto;
+                sessioni = SessionManager.CurrentSession;
 
                 for (int i = 0; i < 2; i++)
                 {
@@ -589,7 +589,7 @@ using asiakashallinta;
                     catch (Exception e)
                     {
                         log.Error(e.Message);
-                        SessionRecovery.main_window.uusiYritys();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
                 string query_string = "from asiakashallinta.Laskutapahtuma as lt where lt.Tyyppi = 7 and lt.Poistettu != 1 and lt.Tapahtuma_id = " + id;
@@ -599,7 +599,7 @@ using asiakashallinta;
             }
             catch (Exception e)
             {
-                SessionManager.suljeIstunto();
+                SessionManager.ResetSession();
                 if (txn != null)
                 {
                     txn.Rollback();
@@ -608,7 +608,7 @@ using asiakashallinta;
             }
             finally
             {
-                SessionManager.lopetaKaytto();
+                SessionManager.CloseSession();
             }
             foreach (Laskutapahtuma laskutapahtuma in lista)
             {
@@ -659,7 +659,7 @@ using asiakashallinta;
             List<ApuLuokka> lista = new List<ApuLuokka>();
             try
             {
-                sessioni = SessionManager.Istunto;
+                sessioni = SessionManager.CurrentSession;
 
                 for (int i = 0; i < 2; i++)
                 {
@@ -671,7 +671,7 @@ using asiakashallinta;
                     catch (Exception e)
                     {
                         log.Error(e.Message);
-                        SessionRecovery.main_window.uusiYritys();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
                 // The command runs on the session's connection but is not enlisted in txn by this
@@ -697,12 +697,12 @@ using asiakashallinta;
             {
                 // Unlike the other queries, there is no rollback here, and the reader is left open
                 // if an error occurs before Close.
-                SessionManager.suljeIstunto();
+                SessionManager.ResetSession();
                 throw e;
             }
             finally
             {
-                SessionManager.lopetaKaytto();
+                SessionManager.CloseSession();
             }
             
             return lista;

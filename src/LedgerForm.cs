@@ -34,7 +34,7 @@ public  partial class LedgerForm : CascadingForm
 
         // The editing buttons are disabled unless the security level is 1 with SecChangeInvoicing.
         // The check is skipped when OnkoSiirrettava is set.
-        if (!SessionManager.OnkoSiirrettava) {
+        if (!SessionManager.Onko_SuperUser) {
             if (AppSettings.SecurityLevel != 1 || !AppSettings.SecChangeInvoicing) {
                 button_lahetetyiksi.Enabled = false;
                 button_maksetuiksi.Enabled = false;
@@ -282,7 +282,7 @@ public  partial class LedgerForm : CascadingForm
             }
             if (valittu != null) {
                InvoiceForm ll = new InvoiceForm(valittu);                    
-                ll.MdiParent = (Form)SessionManager.annaLomakePinta();
+                ll.MdiParent = (Form)SessionManager.GetMainForm();
                 ll.ShowCascaded();
             }
         }
@@ -476,7 +476,7 @@ public  partial class LedgerForm : CascadingForm
     {
         Lasku tulostettava1 = tulostettavat[tulostettava];
 
-        IAsiakasDAO asiakasdao = SessionManager.annaAsiakasDAO();
+        IAsiakasDAO asiakasdao = SessionManager.GetCustomerDao();
         Asiakas maksaja = null;
         if (tulostettava1.Maksaja_id != 0 && tulostettava1.Maksaja_id != -1)
         {
@@ -515,7 +515,7 @@ public  partial class LedgerForm : CascadingForm
 
         try
         {
-			IVarausDAO vdao = SessionManager.annaVarausDAO();
+			IVarausDAO vdao = SessionManager.GetVarausDAO();
 			IKayntiDAO kdao = SessionManager.annaKayntiDAO();
 			IVarastotapahtumaDAO vrdao = SessionManager.annaVarastotapahtumaDAO();
 			// Staattiset is filled with the visits, reservations and stock rows the invoice rows
@@ -662,7 +662,7 @@ public  partial class LedgerForm : CascadingForm
             if (valittu != null)
             {
                 InvoiceForm ll = new InvoiceForm(valittu);
-                ll.MdiParent = (Form)SessionManager.annaLomakePinta();
+                ll.MdiParent = (Form)SessionManager.GetMainForm();
                 ll.ShowCascaded();
             }
         }
@@ -736,7 +736,7 @@ public  partial class LedgerForm : CascadingForm
         } else {
             lomake = new InvoiceSummaryForm(idt, laskutapahtumat, suoritukset);
         }
-        lomake.MdiParent = (Form)SessionManager.annaLomakePinta();
+        lomake.MdiParent = (Form)SessionManager.GetMainForm();
         lomake.ShowCascaded();
 
     }
@@ -779,7 +779,7 @@ public  partial class LedgerForm : CascadingForm
                 // saved. A single missing address cancels the whole batch.
                 if (lasku1.annaLaskunSahkoposti().IndexOf('@') < 0)
                 {
-					MessageBoxEx messageBox = SessionManager.createMessageBox();
+					MessageBoxEx messageBox = SessionManager.CreateMessageBox();
                     messageBox.Caption = Language.Translate("Laskuhakulomake", "mail_ei_mailia_otsikko");
                     messageBox.Text = Language.Translate("Laskuhakulomake", "mail_ei_mailia_1") + lasku1.tulostaViitenumero() + Language.Translate("Laskuhakulomake", "mail_ei_mailia_2");
                     messageBox.Show();
@@ -993,7 +993,7 @@ public  partial class LedgerForm : CascadingForm
 					}
 				}
 			}
-            MessageBoxEx mb2 = SessionManager.createMessageBox();
+            MessageBoxEx mb2 = SessionManager.CreateMessageBox();
             mb2.Caption = Language.Translate("Laskuhakulomake", "maksuhuomautus_otsikko");
             mb2.Text =  Language.Translate("Laskuhakulomake", "maksuhuomautus");
             mb2.Show();
@@ -1029,7 +1029,7 @@ public  partial class LedgerForm : CascadingForm
             if (dialog1.ShowDialog() == DialogResult.OK)
             {
                 AppHelpers.DataGridViewCSVTiedostiin(dataGridView1, dialog1.FileName, rivit);
-                MessageBoxEx messageBox = SessionManager.createMessageBox();
+                MessageBoxEx messageBox = SessionManager.CreateMessageBox();
                 messageBox.Text = String.Format(Language.Translate("Laskuhakulomake", "csv_onnistui"), dialog1.FileName);
                 messageBox.Caption = Language.Translate("Laskuhakulomake", "csv_otsikko");
                 messageBox.Show();
@@ -1038,7 +1038,7 @@ public  partial class LedgerForm : CascadingForm
         catch (Exception ex)
         {
             log.Error(ex.ToString());
-            MessageBoxEx messageBox = SessionManager.createMessageBox();
+            MessageBoxEx messageBox = SessionManager.CreateMessageBox();
             messageBox.Text = Language.Translate("Laskuhakulomake", "csv_virhe");
             messageBox.Caption = Language.Translate("Laskuhakulomake", "csv_otsikko");
             messageBox.Show();

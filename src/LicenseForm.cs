@@ -27,6 +27,9 @@ public partial class LicenseForm : CascadingForm {
     }
 
     public static void luoTietokoneenTunniste() {
+        // Without WMI (Mono) the computer id stays empty, so no licence code matches it.
+        tietokoneen_tunniste = "";
+        try {
         string motherbSerial = asiakashallinta.BralerioActivation.ReadMotherboardSerial(true);
         string motherbSerialSha1 = asiakashallinta.BralerioActivation.ReadMotherboardSerial(false);
         string CPUId = asiakashallinta.BralerioActivation.ReadCPUId(true);
@@ -35,6 +38,17 @@ public partial class LicenseForm : CascadingForm {
         string hardDriveIdSha1 = asiakashallinta.BralerioActivation.ReadHardDriveId(false);
 
         tietokoneen_tunniste = asiakashallinta.BralerioActivation.GenerateComputerId(motherbSerial, motherbSerialSha1, CPUId, CPUIdSha1, hardDriveId, hardDriveIdSha1);
+        } catch (NotImplementedException) {
+        }
+    }
+
+    /// <summary>
+    /// The main window is kept so that an accepted licence code can update its menus.
+    /// </summary>
+    public LicenseForm(SessionRecovery mainform) {
+        InitializeComponent();
+        LicenseForm.mainform = mainform;
+        paivitaTekstit();
     }
 
     private void paivitaTekstit() {

@@ -19,7 +19,7 @@ public class LocalConsignmentProcedureDao : GeneerinenLokaaliDAO<LahetteenToimen
     /// <param name="asiakas_id"></param>
     /// <returns></returns>
     public List<LahetteenToimenpide> annaAsiakkaanLahetteenToimenpiteet(int asiakas_id) {
-        ILahetteDAO dao = SessionManager.annaLahetteenlahettajaDAO();
+        ILahetteDAO dao = SessionManager.annaLahetteDAO();
         List<LahetteenToimenpide> toimenpiteet = annaKaikki();
         List<LahetteenToimenpide> asiakkaanToimenpiteet = new List<LahetteenToimenpide>();
         List<Lahete> laheteet = new List<Lahete>(dao.haeAsiakkaanLahetteet(asiakas_id));

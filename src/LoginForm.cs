@@ -46,8 +46,8 @@ public partial class LoginForm : BrivavikFormPohja
    #region Ohjelmat
    void KirjautumislomakeFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
    {
-      if ((AppSettings.SecurityLevel == 2 && !SessionManager.naytetaan_hallinta_kirjautumisen_jalkeen)
-         || (AppSettings.SecurityLevel < 2 && AppSettings.SecEmployeeLogin && SessionManager.kirjautunyt == null && !SessionManager.naytetaan_hallinta_kirjautumisen_jalkeen)
+      if ((AppSettings.SecurityLevel == 2 && !SessionManager.Onko_SuperUser)
+         || (AppSettings.SecurityLevel < 2 && AppSettings.SecEmployeeLogin && SessionManager.LoggedInEmployee == null && !SessionManager.Onko_SuperUser)
          )
       {
          e.Cancel = true;
@@ -59,13 +59,13 @@ public partial class LoginForm : BrivavikFormPohja
       string AKAYTTAJA = AppSettings.AdminUser;
       if ((boxi_salasana.Text.CompareTo(ATUNNUS) == 0 && boxi_kayttajatunnus.Text.CompareTo(AKAYTTAJA) == 0))
       {
-         SessionManager.Paivita_eventBlockinformation();
+         SessionManager.LoginAsAdmin();
          Close();
          return;
       }
       if (AppSettings.SecurityLevel == 2 || !AppSettings.SecEmployeeLogin)
       {
-         MessageBoxEx boksi = SessionManager.metkaIlmoitus();
+         MessageBoxEx boksi = SessionManager.CreateMessageBox();
          boksi.Caption = ErrorTitle;
          boksi.Text = ErrorMessage;
          boksi.Show();
@@ -75,11 +75,11 @@ public partial class LoginForm : BrivavikFormPohja
       }
       try
       {
-         ITyontekijaDAO palv = SessionManager.GetOhjelmatyovuoro();
+         ITyontekijaDAO palv = SessionManager.annaTyontekijaDAO();
          Tyontekija er = palv.kirjauduSisaan(boxi_kayttajatunnus.Text, AppHelpers.Sha1Hash(boxi_salasana.Text));
          if (er == null)
          {
-            MessageBoxEx boksi = SessionManager.metkaIlmoitus();
+            MessageBoxEx boksi = SessionManager.CreateMessageBox();
             boksi.Caption = ErrorTitle;
             boksi.Text = ErrorMessage;
             boksi.Show();
@@ -88,11 +88,11 @@ public partial class LoginForm : BrivavikFormPohja
          }
          else
          {
-            SessionManager.kirjautunyt = er;
+            SessionManager.LoggedInEmployee = er;
 
             if (AppSettings.SecurityLevel == 0)
             {
-               SessionManager.Paivita_eventBlockinformation();
+               SessionManager.LoginAsAdmin();
             } 
             else
             {
@@ -111,8 +111,8 @@ public partial class LoginForm : BrivavikFormPohja
    }
    void Nappula_suljeClick(object sender, EventArgs e)
    {
-      if ((AppSettings.SecurityLevel == 2 && !SessionManager.naytetaan_hallinta_kirjautumisen_jalkeen) 
-         || (AppSettings.SecurityLevel < 2 && AppSettings.SecEmployeeLogin && SessionManager.kirjautunyt == null))
+      if ((AppSettings.SecurityLevel == 2 && !SessionManager.Onko_SuperUser) 
+         || (AppSettings.SecurityLevel < 2 && AppSettings.SecEmployeeLogin && SessionManager.LoggedInEmployee == null))
       {
          Shell.Close();
       }

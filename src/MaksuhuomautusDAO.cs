@@ -26,7 +26,7 @@ public class MaksuhuomautusDAO : GeneerinenDAO<Maksuhuomautus>, IMaksuhuomautusD
 
         try
         {
-            session = SessionManager.session;
+            session = SessionManager.CurrentSession;
 
             // jos transaktiota ei saada aloitettua, yritetään uudelleen
             for (int i = 0; i < 2; i++)
@@ -39,7 +39,7 @@ public class MaksuhuomautusDAO : GeneerinenDAO<Maksuhuomautus>, IMaksuhuomautusD
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.errori();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -51,7 +51,7 @@ public class MaksuhuomautusDAO : GeneerinenDAO<Maksuhuomautus>, IMaksuhuomautusD
         catch (Exception ex)
         {
             // The session is reset before the rollback; the original exception is rethrown.
-            SessionManager.resetSession();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -60,7 +60,7 @@ public class MaksuhuomautusDAO : GeneerinenDAO<Maksuhuomautus>, IMaksuhuomautusD
         }
         finally
         {
-            SessionManager.commitSession();
+            SessionManager.CloseSession();
         }
 
         foreach (Maksuhuomautus huomautus in result)

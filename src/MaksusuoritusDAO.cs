@@ -80,7 +80,7 @@ public class MaksusuoritusDAO : GeneerinenDAO<Maksusuoritus>, IMaksusuoritusDAO
         }
         catch (Exception e)
         {
-            SessionManager.DiscardSession();
+            SessionManager.ResetSession();
             if (tx != null) tx.Rollback();
             throw e;
         }
@@ -131,7 +131,7 @@ public class MaksusuoritusDAO : GeneerinenDAO<Maksusuoritus>, IMaksusuoritusDAO
         }
         catch (Exception e)
         {
-            SessionManager.DiscardSession();
+            SessionManager.ResetSession();
             if (tx != null) tx.Rollback();
             throw e;
         }
@@ -179,7 +179,7 @@ public class MaksusuoritusDAO : GeneerinenDAO<Maksusuoritus>, IMaksusuoritusDAO
         }
         catch (Exception e)
         {
-            SessionManager.DiscardSession();
+            SessionManager.ResetSession();
             if (tx != null) tx.Rollback();
             throw e;
         }
@@ -234,7 +234,7 @@ public class MaksusuoritusDAO : GeneerinenDAO<Maksusuoritus>, IMaksusuoritusDAO
         catch (Exception e)
         {
             // On failure the transaction is not rolled back here. Only the session is discarded.
-            SessionManager.DiscardSession();
+            SessionManager.ResetSession();
             throw e;
         }
         finally

@@ -216,7 +216,7 @@ public class MemoColumnsForm : CascadingForm {
                         ((MuistionSarake)o2).Nimi)
                     {
                         // samannimisiä sarakkeita ei voida tallentaa
-                        MessageBoxEx mb = SessionManager.dlg_ok_ID();
+                        MessageBoxEx mb = SessionManager.CreateMessageBox();
                         mb.Caption = Language.Translate("MuistionSarakkeetlomake",
                                          "samannimisia_sarakkeita_otsikko");
                         mb.Text = Language.Translate("MuistionSarakkeetlomake",
@@ -231,7 +231,7 @@ public class MemoColumnsForm : CascadingForm {
                 SessionManager.annaYleisDAO<MuistionSarake>();
             if (poistettavat.Count > 0)
             {
-                MessageBoxEx vahv = SessionManager.dlg_ei_OHJ();
+                MessageBoxEx vahv = SessionManager.CreateQuestionBox();
                 vahv.Caption = Language.Translate("MuistionSarakkeetlomake",
                                     "poisto_vahvistus_otsikko");
                 vahv.Text = Language.Translate("MuistionSarakkeetlomake",

@@ -67,7 +67,7 @@ public class NotesForm : CascadingForm {
             store.tallennaMuistio(taulu);
             // Cleared only after the store accepted the table.
             tehtyMuutoksia = false;
-            Utils.MessageBoxExLib.MessageBoxEx viesti = SessionManager.CreateInfoMessageBox();
+            Utils.MessageBoxExLib.MessageBoxEx viesti = SessionManager.CreateMessageBox();
             viesti.Caption = Language.Translate("Muistiolomake", "tallennus_ok_otsikko");
             viesti.Text = Language.Translate("Muistiolomake", "tallennus_ok");
             viesti.Show();
@@ -149,7 +149,7 @@ public class NotesForm : CascadingForm {
                 }
             }
             if (valitut.Count > 0) {
-                Utils.MessageBoxExLib.MessageBoxEx vahvistus = SessionManager.CreateYesNoMessageBox();
+                Utils.MessageBoxExLib.MessageBoxEx vahvistus = SessionManager.CreateQuestionBox();
                 vahvistus.Caption = Language.Translate("Muistiolomake", "vahvista_poisto_otsikko");
                 vahvistus.Text = Language.Translate("Muistiolomake", "vahvista_poisto");
                 if (vahvistus.Show() == "ei") {
@@ -181,7 +181,7 @@ public class NotesForm : CascadingForm {
 
     private void MuistiolomakeFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
         if (tehtyMuutoksia) {
-            Utils.MessageBoxExLib.MessageBoxEx kysymys = SessionManager.CreateYesNoMessageBox();
+            Utils.MessageBoxExLib.MessageBoxEx kysymys = SessionManager.CreateQuestionBox();
             kysymys.Caption = Language.Translate("Muistiolomake", "haluatko_tallentaa_otsikko");
             kysymys.Text = Language.Translate("Muistiolomake", "haluatko_tallentaa");
             // Any answer other than "ei" saves; closing is never cancelled, even when the save

@@ -48,7 +48,7 @@ public class OpeningPresenter{
 			Aukiolo muokattava = muokkausValilehti.GetOpening();
 			//jos palautuksena null, niin aukiolota ei ole saatu onnistunesti muokattua
 			if(muokattava == null){
-				MessageBoxEx mauOtsikko = SessionManager.CreateInfoBox();
+				MessageBoxEx mauOtsikko = SessionManager.CreateMessageBox();
 				mauOtsikko.Caption = Language.Translate("Aukiolotlomake", "virheellinen_otsikko");
 				mauOtsikko.Text = Language.Translate("Aukiolotlomake", "virheellinen");
 				mauOtsikko.Show();
@@ -60,7 +60,7 @@ public class OpeningPresenter{
 		
 		//aukiolojen tietokantaan siirroksesta halutaan vielä varmuus siitä, että petaja todellakin haluaa
 		//tallentaa/muokata.
-		MessageBoxEx varmistus = SessionManager.CreateConfirmationBox();
+		MessageBoxEx varmistus = SessionManager.CreateQuestionBox();
 		varmistus.Caption = Language.Translate("Aukiolotlomake", "varmistus_otsikko");
 		varmistus.Text = Language.Translate("Aukiolotlomake", "varmistus");
 		// Only the "kylla" answer proceeds; closing the box counts as declining.
@@ -96,7 +96,7 @@ public class OpeningPresenter{
 			uzc.Clear();
 		}
 		lomake.muokkausPois(); //estetään useampi kerta tallennus
-		MessageBoxEx mauOk = SessionManager.CreateInfoBox();
+		MessageBoxEx mauOk = SessionManager.CreateMessageBox();
 		mauOk.Caption = Language.Translate("Aukiolotlomake", "ok_otsikko");
 		mauOk.Text = Language.Translate("Aukiolotlomake", "ok_teksti");
 		mauOk.Show();

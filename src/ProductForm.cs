@@ -380,7 +380,7 @@ public class ProductForm : CascadingForm
 		tekstin_vari = textHinta.ForeColor;
 		try
 		{
-			ITuoteDao tuoteDAO = SessionManager.TuoteDAO();
+			ITuoteDao tuoteDAO = SessionManager.annaTuoteDAO();
 			this.tuotteita_yhteensa = tuoteDAO.Kappalemaara(false);
 		}
 		catch (Exception h)
@@ -460,27 +460,27 @@ public class ProductForm : CascadingForm
 		Tuote tuote = this.tuoteHaku1.ValittuTuote;
 		if (tuote == null)
 		{
-			Utils.MessageBoxExLib.MessageBoxEx mbox = SessionManager.LuoMessageBox();
+			Utils.MessageBoxExLib.MessageBoxEx mbox = SessionManager.CreateMessageBox();
 			mbox.Caption = Language.Translate("Tuotteidenhallintalomake", "ei_tuotetta_valittu_otsikko");
 			mbox.Text = Language.Translate("Tuotteidenhallintalomake", "ei_tuotetta_valittu");
 			mbox.Show();
 		}
 		else
 		{
-			Utils.MessageBoxExLib.MessageBoxEx mbox = SessionManager.LuoKylla_Ei_MessageBox();
+			Utils.MessageBoxExLib.MessageBoxEx mbox = SessionManager.CreateQuestionBox();
 			mbox.Text = Language.Translate("Tuotteidenhallintalomake", "poiston_varmistus") + tuote.Nimi + "?";
 			// Only the "ei" answer cancels; any other result goes ahead with the delete.
 			if (mbox.Show() == "ei") return;
 			try
 			{
-				ITuoteDao tuoteDAO = SessionManager.TuoteDAO();
+				ITuoteDao tuoteDAO = SessionManager.annaTuoteDAO();
 				// Deletion is a soft delete: the row is flagged and updated, not removed.
 				tuote.Poistettu = 1;
 				tuoteDAO.paivita(tuote);
 
 				// Kun tuote poistetaan, niin poistetaan myös varastosta; muuten
 				// tuote jää varaston käyttöliittymään piiloon.
-				StockDao varastoDAO = SessionManager.VarastoDAO();
+				StockDao varastoDAO = SessionManager.annaVarastoDAO();
 				
 				// Every stock entry is loaded and filtered here, so the cost grows with the whole
 				// stock table, not just with this product's rows.
@@ -515,7 +515,7 @@ public class ProductForm : CascadingForm
 		Tuote tuote = this.tuoteHaku1.ValittuTuote;
 		if (tuote == null)
 		{
-			Utils.MessageBoxExLib.MessageBoxEx mbox = SessionManager.LuoMessageBox();
+			Utils.MessageBoxExLib.MessageBoxEx mbox = SessionManager.CreateMessageBox();
 			mbox.Caption = Language.Translate("Tuotteidenhallintalomake", "ei_tuotetta_valittu_otsikko");
 			mbox.Text = Language.Translate("Tuotteidenhallintalomake", "ei_tuotetta_valittu");
 			mbox.Show();
@@ -547,7 +547,7 @@ public class ProductForm : CascadingForm
 			textHinta.ForeColor = tekstin_vari;
 			try
 			{
-				ITuoteDao tuoteDAO = SessionManager.TuoteDAO();
+				ITuoteDao tuoteDAO = SessionManager.annaTuoteDAO();
 				// Both 0 and -1 count as "not yet stored", so the product is inserted instead of
 				// updated.
 				if (tuote.Tuote_id == 0 || tuote.Tuote_id == -1)
@@ -598,7 +598,7 @@ public class ProductForm : CascadingForm
 		this.textHinta.ForeColor =this. tekstin_vari;
 		try
 		{
-			ITuoteDao tuoteDAO = SessionManager.TuoteDAO();
+			ITuoteDao tuoteDAO = SessionManager.annaTuoteDAO();
 			tuoteDAO.tallenna(tuote);
 			// The counter is raised only after tallenna returns, so a failed insert doesn't use up
 			// the demo quota.

@@ -585,8 +585,8 @@ using log4net;
 			paivitaYhteensa();
 
 			// A customer already in the session is preselected only in standalone mode.
-			if (kayntilomake == null && SessionManager.up!=null) {
-				asetaAsiakas(SessionManager.up);
+			if (kayntilomake == null && SessionManager.GetActiveCustomer()!=null) {
+				asetaAsiakas(SessionManager.GetActiveCustomer());
 			}
 		}
 	    
@@ -632,9 +632,9 @@ using log4net;
 			try
 			{
 				//haetaan ensin tyontekijat tietokannasta
-				ITyontekijaDAO tyontekija_dao=SessionManager.getTyontekijaDAO();
-				StockDao varasto_dao=SessionManager.getVarastoDAO();
-				BranchDao2 tpiste_dao=SessionManager.getToimipisteDAO();
+				ITyontekijaDAO tyontekija_dao=SessionManager.annaTyontekijaDAO();
+				StockDao varasto_dao=SessionManager.annaVarastoDAO();
+				BranchDao2 tpiste_dao=SessionManager.GetBranchDao();
 				tyontekijat=((IGeneerinenDAO<Tyontekija>)tyontekija_dao).annaKaikki();
 				varastot=((IGeneerinenDAO<Varasto>)varasto_dao).annaKaikki();
 				toimipisteet=((IGeneerinenDAO<Toimipiste>)tpiste_dao).annaKaikki();
@@ -701,7 +701,7 @@ using log4net;
 			{
 				try
 				{
-					IAsiakasDAO asdao=SessionManager.getAsiakasDAO();
+					IAsiakasDAO asdao=SessionManager.GetCustomerDao();
 					//asetetaan oletusmaksaja
 					Asiakas maksaja=asdao.annaAsiakkaanMaksaja(asiakas);
 					// Picking a customer replaces any payer chosen earlier with that customer's
@@ -828,7 +828,7 @@ using log4net;
 			}
 			catch(Exception)
 			{
-				MessageBoxEx virhe=SessionManager.getMsgBox();
+				MessageBoxEx virhe=SessionManager.CreateMessageBox();
 				virhe.Caption=Language.Translate("Tuotteidenmyyntilomake","virheellinen_hinta_otsikko");
 				virhe.Text=Language.Translate("Tuotteidenmyyntilomake","virheellinen_hinta");
 				virhe.Show();
@@ -857,7 +857,7 @@ using log4net;
 			// sold with zero or missing stock.
 			if(m_tuote.Aineellinen==1 && maara>valittu_varasto.Varastossa)
 			{
-				MessageBoxEx mb=SessionManager.getMsgBox();
+				MessageBoxEx mb=SessionManager.CreateMessageBox();
 				mb.Caption=Language.Translate("Tuotteidenmyyntilomake","ei_tarpeeksi_varastossa_otsikko");
 				mb.Text=Language.Translate("Tuotteidenmyyntilomake","ei_tarpeeksi_varastossa");
 				mb.Show();
@@ -906,7 +906,7 @@ using log4net;
 			Asiakas asiakas=null;
 			Tyontekija tyontekija=null;
 			
-			ILaskutapahtumaDAO ldao=SessionManager.getLaskutapahtumaDAO();
+			ILaskutapahtumaDAO ldao=SessionManager.annaLaskutapahtumaDAO();
 			foreach(Sale m in myynnit)
 			{
 				Asiakas m_asiakas=m.M_asiakas;
@@ -936,7 +936,7 @@ using log4net;
 					onnistui = StockOperations.RecordStockChange(m_tuote, m.M_varasto.tpiste, m_asiakas, maksaja, m_kaynti, m_tyontekija, maara, selite, hinta, 0);
 					if(onnistui != 0)
 					{
-                        MessageBoxEx mb = SessionManager.getMsgBox();
+                        MessageBoxEx mb = SessionManager.CreateMessageBox();
                         mb.Caption = Language.Translate("Varastonhallinta", "varasto_virhe_otsikko");
                         mb.Text = Language.Translate("Varastonhallinta", "varasto_virhe");
                         mb.Show();
@@ -992,7 +992,7 @@ using log4net;
 			// the success message is suppressed.
 			if(kassalle==false && virhe==false)
 			{
-				MessageBoxEx mb=SessionManager.getMsgBox();
+				MessageBoxEx mb=SessionManager.CreateMessageBox();
 				mb.Caption=Language.Translate("Tuotteidenmyyntilomake","tuotteet_myyty_otsikko");
 				mb.Text=Language.Translate("Tuotteidenmyyntilomake","tuotteet_myyty");
 				mb.Show();
@@ -1012,7 +1012,7 @@ using log4net;
 			else if(LicenseForm.AllowInvoicing && this.check_lasku_heti.Checked && laskutapahtumat.Count>0)
 			{
 				InvoiceForm ll=new InvoiceForm();
-				ll.MdiParent=(Form)SessionManager.getMDIForm();
+				ll.MdiParent=(Form)SessionManager.GetMainForm();
 				if(maksaja==null)
 				{
 					ll.Customer=asiakas;
@@ -1091,7 +1091,7 @@ using log4net;
 		void ButtonHaeAsiakasClick(object sender, EventArgs e)
 		{
 			CustomerForm ah=new CustomerForm();
-			ah.MdiParent=(Form)SessionManager.getMDIForm();
+			ah.MdiParent=(Form)SessionManager.GetMainForm();
 			ah.Location=new Point(this.Location.X+this.Size.Width,this.Location.Y);
 			if(this.valittu_asiakas==null)
 			{

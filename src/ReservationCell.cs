@@ -286,7 +286,7 @@ public class ReservationCell : System.Windows.Forms.DataGridViewTextBoxCell
                     {
                         if (varaus.Palvelu_id != 0 && varaus.Palvelu_id != -1)
                         {
-                            Palvelu palvelu = SessionManager.GetService(varaus.Palvelu_id,true);
+                            Palvelu palvelu = SessionManager.annaPalvelu(varaus.Palvelu_id);
 
                             if (palvelu != null)
                             {
@@ -355,7 +355,7 @@ public class ReservationCell : System.Windows.Forms.DataGridViewTextBoxCell
                     {
                         if (varaus.Palvelu_id != 0 && varaus.Palvelu_id != -1)
                         {
-                            Palvelu palvelu = SessionManager.GetService(varaus.Palvelu_id, true);
+                            Palvelu palvelu = SessionManager.annaPalvelu(varaus.Palvelu_id);
                             if (palvelu != null)
                             {
                                 // The height still free in the block limits how many wrapped lines
@@ -516,7 +516,7 @@ public class ReservationCell : System.Windows.Forms.DataGridViewTextBoxCell
             // vertical view, so that index is added to the week start.
             if (AppSettings.WeekView)
             {
-                varauksenTamanVuoronAlkupaiva = BookingMenuControl.GetWeekStart(varauksenTamanVuoronAlkupaiva);
+                varauksenTamanVuoronAlkupaiva = BookingMenuControl.WeekStart(varauksenTamanVuoronAlkupaiva);
 
                 if (AppSettings.HorizontalView)
                 {

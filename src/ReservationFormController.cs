@@ -36,7 +36,7 @@ public class ReservationFormController {
 
         Asiakas asiakas;
 
-        IAsiakasDAO asiakasDao = SessionManager.GetAsiakasDao();
+        IAsiakasDAO asiakasDao = SessionManager.GetCustomerDao();
         try {
             asiakas = asiakasDao.annaIdlla(asiakas_id);
         } catch (Exception e) {
@@ -109,7 +109,7 @@ public class ReservationFormController {
                 return false;
             }
 
-            IAsiakasDAO asiakasDao = SessionManager.GetAsiakasDao();
+            IAsiakasDAO asiakasDao = SessionManager.GetCustomerDao();
             try {
                 // An id of -1 marks a customer not yet stored. tallenna returns the new id, which
                 // the booking is then linked to.
@@ -136,7 +136,7 @@ public class ReservationFormController {
 
         // When asiakas is null the booking keeps the customer id it already had.
         varaus.Asiakas_id = asiakasId;
-        IVarausDAO varausDao = SessionManager.GetVarausDao();
+        IVarausDAO varausDao = SessionManager.GetVarausDAO();
         try {
             // As with customers, -1 means insert and any other id means update. The new id is
             // stored on the object so later steps, such as deleting its charges, can refer to it.
@@ -206,7 +206,7 @@ public class ReservationFormController {
     private bool tarkistaPaallekkaisyydet(Varaus varaus) {
         string[] hakusanat = new string[]{""};
         List<Varaus> lista = null;
-        IVarausDAO varausDao = SessionManager.GetVarausDao();
+        IVarausDAO varausDao = SessionManager.GetVarausDAO();
         // A lookup failure or a null result returns true, so the save goes ahead without an
         // overlap check.
         try {
@@ -256,7 +256,7 @@ public class ReservationFormController {
             log.Error(e.ToString());
         }
 
-        Utils.MessageBoxExLib.MessageBoxEx kysymys = SessionManager.CreateYesNoMessageBox();
+        Utils.MessageBoxExLib.MessageBoxEx kysymys = SessionManager.CreateQuestionBox();
         kysymys.Caption = Language.Translate("Varauslomake", "poisto_otsikko");
         String teksti = Language.Translate("Varauslomake", "poisto");
         teksti = teksti + " " + varaus.Aika_alkaa.ToString("ddd dd.MM klo HH:mm") + " - ";
@@ -286,8 +286,8 @@ public class ReservationFormController {
 
             try {
 
-                IVarausDAO varausDao = SessionManager.GetVarausDao();
-                ILaskutapahtumaDAO tapahtumaDao = SessionManager.GetLaskutapahtumaDao();
+                IVarausDAO varausDao = SessionManager.GetVarausDAO();
+                ILaskutapahtumaDAO tapahtumaDao = SessionManager.annaLaskutapahtumaDAO();
 
                 // Deletion is soft: the booking is flagged Poistettu = 1 rather than removed from
                 // the database.
@@ -306,7 +306,7 @@ public class ReservationFormController {
 
                 // A Toistuva_id of 0 means the booking is not part of a series.
                 if (varaus.Toistuva_id != 0) {
-                    Utils.MessageBoxExLib.MessageBoxEx toistuvatKysymys = SessionManager.CreateYesNoMessageBox();
+                    Utils.MessageBoxExLib.MessageBoxEx toistuvatKysymys = SessionManager.CreateQuestionBox();
                     toistuvatKysymys.Caption = Language.Translate("Varauslomake", "poista_toistuvat_otsikko");
                     toistuvatKysymys.Text = Language.Translate("Varauslomake", "poista_toistuvat");
                     String toistuvatVastaus = toistuvatKysymys.Show();

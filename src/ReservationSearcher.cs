@@ -58,7 +58,7 @@ public class ReservationSearcher {
         }
 
         IVarausDAO varraus_dao = SessionManager.GetVarausDAO();
-        IAsiakasDAO asiakas_dao = SessionManager.GetAsiakasDAO();
+        IAsiakasDAO asiakas_dao = SessionManager.GetCustomerDao();
 
         List<asiakashallinta.Varaus> varaukset = null;
         try
@@ -72,8 +72,8 @@ public class ReservationSearcher {
             else
             {
                 List<int> tyontekijaidt = new List<int>();
-                if (AccessControl2.GetAccessLevel(0) == 1 && SessionManager.CurrentEmployee != null)
-                    tyontekijaidt.Add(SessionManager.CurrentEmployee.Tyontekija_id);
+                if (AccessControl2.GetAccessLevel(0) == 1 && SessionManager.LoggedInEmployee != null)
+                    tyontekijaidt.Add(SessionManager.LoggedInEmployee.Tyontekija_id);
 
                 // When searching for the selected customer, the search text, the time range and
                 // the employee filter are ignored, and only reservations where that customer is
@@ -141,7 +141,7 @@ public class ReservationSearcher {
     public asiakashallinta.Hakuluokka haePaallekkaiset(bool poissaolot)
     {
         IVarausDAO varaus_dao = SessionManager.GetVarausDAO();
-        IAsiakasDAO asiakas_dao = SessionManager.GetAsiakasDAO();
+        IAsiakasDAO asiakas_dao = SessionManager.GetCustomerDao();
 
         List<asiakashallinta.Varaus> varaukset = null;
         try
@@ -155,8 +155,8 @@ public class ReservationSearcher {
                 List<int> tyontekijaidt = new List<int>();
                 // The employee id list is built here but never passed on, so level 1 sees the same
                 // overlaps as any other nonzero level.
-                if (AccessControl2.GetAccessLevel(0) == 1 && SessionManager.CurrentEmployee != null)
-                    tyontekijaidt.Add(SessionManager.CurrentEmployee.Tyontekija_id);
+                if (AccessControl2.GetAccessLevel(0) == 1 && SessionManager.LoggedInEmployee != null)
+                    tyontekijaidt.Add(SessionManager.LoggedInEmployee.Tyontekija_id);
                 varaukset = varaus_dao.haeTulevatPaallekkaiset(poissaolot);
             }
         }
@@ -186,7 +186,7 @@ public class ReservationSearcher {
     /// </summary>
     private List<asiakashallinta.Varaus> etsiPoissaolevat(List<asiakashallinta.Varaus> varaukset)
     {
-        asiakashallinta.IGeneerinenDAO<asiakashallinta.Poissaolo> poissaolo_dao = SessionManager.GetPoissaoloDAO();
+        asiakashallinta.IGeneerinenDAO<asiakashallinta.Poissaolo> poissaolo_dao = SessionManager.annaPoissaoloDAO();
 
         List<asiakashallinta.Poissaolo> poissaolot = null;
         try

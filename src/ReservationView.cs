@@ -62,9 +62,9 @@ public partial class ReservationView : CascadingForm
         date_alku.Value = DateTime.Now.AddDays(-7);
         date_loppu.Value = DateTime.Now.AddDays(7);
         
-        if (SessionManager.annaValittuAsiakas() != null) {
-        	radio_valittu_asiakas.Text = Language.Translate("Hakulomake", "radio_valittu_asiakas") + SessionManager.annaValittuAsiakas().ToString();
-        	kontrolleri.asetaValittuAsiakas(SessionManager.annaValittuAsiakas());
+        if (SessionManager.GetActiveCustomer() != null) {
+        	radio_valittu_asiakas.Text = Language.Translate("Hakulomake", "radio_valittu_asiakas") + SessionManager.GetActiveCustomer().ToString();
+        	kontrolleri.asetaValittuAsiakas(SessionManager.GetActiveCustomer());
         } else {
         	radio_valittu_asiakas.Visible = false;
         }
@@ -327,7 +327,7 @@ public partial class ReservationView : CascadingForm
 			}
 			Varaus varaus = new Varaus(varausRivi);
 			BookingForm varauslomake = new BookingForm();
-			varauslomake.MdiParent = SessionManager.annaParentti();
+			varauslomake.MdiParent = SessionManager.GetMainForm();
 			ReservationViewController varauskalenteri = new ReservationViewController();
 			varauskalenteri.CreateTimeTable(varaus.Aika_alkaa.Date, varaus.Toimipiste_id);
 			varauslomake.alustaVanha(varaus);
@@ -568,7 +568,7 @@ public partial class ReservationView : CascadingForm
 			tallennusikkuna.Filter = "Csv-tiedostot (*.csv)|*.csv|Tekstitiedostot (*.txt)|*.txt|Kaikki tiedostot (*.*)|*.*";
 			if (tallennusikkuna.ShowDialog() == DialogResult.OK) {
 				AppHelpers.DataGridViewCSVTiedostiin(dataGrid_varaus, tallennusikkuna.FileName, null);
-				MessageBoxEx viesti = SessionManager.annaMessageBoxEx();
+				MessageBoxEx viesti = SessionManager.CreateMessageBox();
 				viesti.Text = string.Format(Language.Translate("Hakulomake", "csv_onnistui"), tallennusikkuna.FileName);
 				viesti.Caption = Language.Translate("Hakulomake", "csv_otsikko");
 				viesti.Show();
@@ -576,7 +576,7 @@ public partial class ReservationView : CascadingForm
 		} catch (Exception ex) {
 			log.Error(ex.ToString());
 			
-			MessageBoxEx viesti = SessionManager.annaMessageBoxEx();
+			MessageBoxEx viesti = SessionManager.CreateMessageBox();
 			viesti.Text = Language.Translate("Hakulomake", "csv_virhe");
 			viesti.Caption = Language.Translate("Hakulomake", "csv_otsikko");
 			viesti.Show();

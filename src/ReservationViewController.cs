@@ -61,7 +61,7 @@ public class ReservationViewController
 			indeksi = lomake.ReservationGrid.FirstDisplayedScrollingRowIndex;
 
 		// solumuutokset ladataan laskutetuista ja maksutavoista
-		lomake.LoadCellChanges(laskutetut, kayntivaraukset);
+		lomake.SetBilledAndVisitReservations(laskutetut, kayntivaraukset);
 
 		// valitut solut
 		List<int> valituttulokset_rivi = new List<int>();
@@ -81,7 +81,7 @@ public class ReservationViewController
 
 		// A null table means the branch is closed on that day or on the whole week.
 		if (taulu == null) {
-			lomake.ClearView();
+			lomake.PoistaVarauksetGrideista();
 			return;
 		}
 
@@ -96,8 +96,8 @@ public class ReservationViewController
 			// grid.
 			if (AccessControl2.GetAccessLevel(0) == 2)
 				tyontekijat = SessionManager.GetEmployees();
-			else if (AccessControl2.GetAccessLevel(0) == 1 && SessionManager.CurrentEmployee != null)
-				tyontekijat.Add(SessionManager.CurrentEmployee);
+			else if (AccessControl2.GetAccessLevel(0) == 1 && SessionManager.LoggedInEmployee != null)
+				tyontekijat.Add(SessionManager.LoggedInEmployee);
 
 			int indeksi_tyontekija = -1;
 			foreach (var tyontekija in tyontekijat) {
@@ -263,12 +263,12 @@ public class ReservationViewController
 		// Jos katselutila on muuttunut päivitä kaikki sarakkeet
 		if (AppSettings.HorizontalView != vaakataso) {
 			vaakataso = AppSettings.HorizontalView;
-			lomake.RefreshColumns();
+			lomake.RefreshView();
 		}
 
 		// sijoitetaan nämä dataSourceen
-		lomake.SetReservationData(taulu);
-		lomake.SetEmployeeData(taulu_tyontekijat);
+		lomake.AsetaVarauksetGridiin(taulu);
+		lomake.AsetaTyontekijatGridiin(taulu_tyontekijat);
 
 		// lisätään aiemmin valitut solut ruudulle
 		try {
@@ -351,7 +351,7 @@ public class ReservationViewController
 	/// <param name="paiva"></param>
 	public void ShowDay(DateTime paiva)
 	{
-		lomake.ShowDay(paiva);
+		lomake.AsetaPvm(paiva);
 	}
 	/// <summary>
 	/// Palauttaa toimipisteen id:n
@@ -597,7 +597,7 @@ public class ReservationViewController
 		{
 			if (lomake == null) return null;
 
-			return lomake.SelectedEmployee;
+			return lomake.SelectedWorker;
 		}
 	}
 

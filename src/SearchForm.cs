@@ -151,7 +151,7 @@ public partial class SearchForm : CascadingForm {
                 continue;
             }
 
-            palvelu = SessionManager.haePalvelu(palvelu_id);
+            palvelu = SessionManager.annaPalvelu(palvelu_id);
             row["palvelu"] = palvelu.ToString();
 
             int kaynti_id; 
@@ -254,7 +254,7 @@ public partial class SearchForm : CascadingForm {
             Kaynti uusiKaynti = new Kaynti(kaynti);
 
             VisitForm lomake = new VisitForm();
-            lomake.MdiParent = SessionManager.ikkuna();
+            lomake.MdiParent = SessionManager.GetMainForm();
             lomake.naytaKaynti(uusiKaynti);
         }
 

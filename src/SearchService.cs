@@ -21,8 +21,8 @@ public class SearchService
 		{
 			sarjat[i] = sarjat[i].Trim();
 		}
-		IAsiakasDAO asiakasdao = SessionManager.GetAsiakasDAO();
-		ILaskutapahtumaDAO laskudao = SessionManager.GetLaskutapahtumaDAO();
+		IAsiakasDAO asiakasdao = SessionManager.GetCustomerDao();
+		ILaskutapahtumaDAO laskudao = SessionManager.annaLaskutapahtumaDAO();
 		List<Asiakas> haetut = null;
 		List<Laskutapahtuma> laskutapahtumat = null;
 		List<LaskutettuVaraus> varaukset = null;
@@ -36,7 +36,7 @@ public class SearchService
 		{
 			// Access level 0 gets empty lists, so the form shows an empty table without touching
 			// the database.
-			if (AccessControl2.GetAccessLevel(0) == 0)
+			if (AccessControl2.GetCustomerViewLevel(0) == 0)
 			{
 				haetut = new List<Asiakas>();
 				laskutapahtumat = new List<Laskutapahtuma>();
@@ -62,9 +62,9 @@ public class SearchService
 				List<int> yhteensopivat = new List<int>();
 				// At access level 1 the search is limited to customers linked to the signed-in
 				// employee.
-				if (AccessControl2.GetAccessLevel(0) == 1 && SessionManager.CurrentUser != null)
+				if (AccessControl2.GetCustomerViewLevel(0) == 1 && SessionManager.LoggedInEmployee != null)
 				{
-					yhteensopivat.Add(SessionManager.CurrentUser.Tyontekija_id);
+					yhteensopivat.Add(SessionManager.LoggedInEmployee.Tyontekija_id);
 				}
 				if (valittuLisatieto != null)
 				{
@@ -172,7 +172,7 @@ public class SearchService
 			if (haetut.Count > 0)
 			{
 				// Reservation and visit counts are loaded only for result sets of at most 100.
-				if (AccessControl2.GetAccessLevel(0) != 0 && haetut.Count <= 100)
+				if (AccessControl2.GetCustomerViewLevel(0) != 0 && haetut.Count <= 100)
 				{
 					varaukset = asiakasdao.haeVaraustenMaara();
 					kaynnit = asiakasdao.haeKayntienMaara();

@@ -32,7 +32,7 @@ public class ServiceAddonRepository : GeneerinenDAO<Lisapalvelu>, ILisapalveluDA
         {
             try
             {
-                istunto = SessionManager.ISESSION;
+                istunto = SessionManager.CurrentSession;
 
                 // If starting a transaction fails, the session is reset and it is tried once more.
                 // If both tries fail, transaktio stays null and the query below runs without one.
@@ -46,7 +46,7 @@ public class ServiceAddonRepository : GeneerinenDAO<Lisapalvelu>, ILisapalveluDA
                     catch (Exception ex)
                     {
                         log.Error(ex.Message);
-                        SessionRecovery.Instance.RESETSESSION();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
 
@@ -58,7 +58,7 @@ public class ServiceAddonRepository : GeneerinenDAO<Lisapalvelu>, ILisapalveluDA
             }
             catch (Exception e)
             {
-                SessionManager.CLOSECONNECTION();
+                SessionManager.ResetSession();
                 if( transaktio != null ){
                     // The connection is closed before the rollback.
                     transaktio.Rollback(); 
@@ -70,7 +70,7 @@ public class ServiceAddonRepository : GeneerinenDAO<Lisapalvelu>, ILisapalveluDA
         {
             // The connection is disposed on both success and failure. The results have already
             // been loaded by List(), so the copy below no longer needs the session.
-            SessionManager.DISPOSECONNECTION();
+            SessionManager.CloseSession();
         }
         foreach (Lisapalvelu la in lapat1)
         {

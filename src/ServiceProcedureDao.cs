@@ -64,12 +64,12 @@ public class ServiceProcedureDao : GeneerinenDAO<PalvelunToimenpide>, IPalvelunT
         System.Collections.IList tulokset;
 
         try {
-            istunto = SessionManager.IDataSessio;
+            istunto = SessionManager.CurrentSession;
             // Two attempts to begin a transaction, each failure followed by a reconnect. If both
             // fail, transaktio is null and Commit throws.
             for (int yritykset = 0; yritykset < 2; yritykset++) {
                 try { transaktio = istunto.BeginTransaction(); break; }
-                catch (Exception e) { log.Error(e.Message); SessionRecovery.Instance.yhdistaMySQLPalvelimeen(); }
+                catch (Exception e) { log.Error(e.Message); SessionRecovery.Instance.Reconnect(); }
             }
 
             // This is the HQL counterpart of the local SQL condition: the visit's own procedures
@@ -80,8 +80,8 @@ public class ServiceProcedureDao : GeneerinenDAO<PalvelunToimenpide>, IPalvelunT
             tulokset = istunto.CreateQuery(kysely).List();
             transaktio.Commit();
         }
-        catch (Exception e) { SessionManager.luoDatasessio(); if (transaktio != null) { transaktio.Rollback(); } throw e; }
-        finally { SessionManager.paivitaPaikalliseenTietokantaan(); }
+        catch (Exception e) { SessionManager.ResetSession(); if (transaktio != null) { transaktio.Rollback(); } throw e; }
+        finally { SessionManager.CloseSession(); }
 
         foreach (PalvelunToimenpide t in tulokset)
             ptoimenpiteet.Add(t);

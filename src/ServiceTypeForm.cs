@@ -155,7 +155,7 @@ public class ServiceTypeForm : CascadingForm
 		
 		Palvelutyyppi ptyyppi = (listBox1.SelectedItem as Palvelutyyppi);
 		
-		Utils.MessageBoxExLib.MessageBoxEx mbox = SessionManager.CreateConfirmationBox();
+		Utils.MessageBoxExLib.MessageBoxEx mbox = SessionManager.CreateQuestionBox();
 		
 		mbox.Caption = Language.Translate("Palvelutyypitlomake", "poiston_vahvistus_otsikko");
 		mbox.Text = Language.Translate("Palvelutyypitlomake", "poiston_vahvistus");

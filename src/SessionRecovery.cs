@@ -15,7 +15,7 @@ using Utils.MessageBoxExLib;
 /// other forms reach it through that field. Every tool window opened here gets this form as its
 /// MdiParent.
 /// </summary>
-public class SessionRecovery : asiakashallinta.BrivavikFormPohja
+public partial class SessionRecovery : asiakashallinta.BrivavikFormPohja
 {
     public static SessionRecovery Instance;
     public ConnectionChecker connectionTester;
@@ -215,8 +215,9 @@ public class SessionRecovery : asiakashallinta.BrivavikFormPohja
         this.IsMdiContainer = true;
         Size ruudunKoko = SystemInformation.PrimaryMonitorSize;
         // The scroll hider is installed only when the primary monitor is at least 768 pixels high.
-        // The field keeps it referenced for the lifetime of the form.
-        if (ruudunKoko.Height >= 768) {
+        // The field keeps it referenced for the lifetime of the form. It calls user32.dll, which
+        // exists on Windows only.
+        if (ruudunKoko.Height >= 768 && Environment.OSVersion.Platform == PlatformID.Win32NT) {
             MdiClient client = null;
             for (int i = 0; i < this.Controls.Count; i++) {
                 client = this.Controls[i] as MdiClient;
@@ -457,9 +458,9 @@ public class SessionRecovery : asiakashallinta.BrivavikFormPohja
             nappula_hae_asiakasta.Enabled = true;
             nappula_hae_kayntia.Enabled = true;
             // Actions that create records also need
-            // AccessControl2.VarattojenMaaraTallentamiseen(0) to be above zero, on top of the
+            // AccessControl2.GetCustomerChangeLevel(0) to be above zero, on top of the
             // customer-register licence.
-            if (AccessControl2.VarattojenMaaraTallentamiseen(0) > 0) {
+            if (AccessControl2.GetCustomerChangeLevel(0) > 0) {
                 valikko_asiakkaat_lisaaasiakas.Enabled = true;
                 valikko_lisaa_kaynti.Enabled = true;
                 valikko_asiakasryhmat.Enabled = true;
@@ -512,7 +513,7 @@ public class SessionRecovery : asiakashallinta.BrivavikFormPohja
 
         if (LicenseForm.IsIndustryFour) {
             toolStripMenuItemKela.Visible = true;
-            if (AccessControl2.VarattojenMaaraTallentamiseen(0) > 0) {
+            if (AccessControl2.GetCustomerChangeLevel(0) > 0) {
                 lisaasuorakorvausToolStripMenuItem.Enabled = true;
                 haesuorakorvausToolStripMenuItem.Enabled = true;
                 lisaafysioselvitysToolStripMenuItem.Enabled = true;
@@ -664,7 +665,7 @@ public class SessionRecovery : asiakashallinta.BrivavikFormPohja
             log.Error(e.ToString());
             // In demo mode the connection-failure message is not shown.
             if (!LicenseForm.IsDemo) {
-                Utils.MessageBoxExLib.MessageBoxEx messageBoxEx = SessionManager.CreateWarningBox();
+                Utils.MessageBoxExLib.MessageBoxEx messageBoxEx = SessionManager.CreateMessageBox();
                 messageBoxEx.Caption = Language.Translate("Globals", "ei_yhteytta_otsikko");
                 messageBoxEx.Text = string.Format(Language.Translate("Globals", "ei_yhteytta"), "http://www.booking-home.example/", "CRM Reservations");
                 messageBoxEx.Show();
@@ -775,7 +776,7 @@ public class SessionRecovery : asiakashallinta.BrivavikFormPohja
         string teksti = "";
         if (SessionManager.LoggedInEmployee != null)
             teksti = Language.Translate("MainForm", "status_user_superuser") + SessionManager.LoggedInEmployee.ToString();
-        if (SessionManager.Onko_Paakayttaja) {
+        if (SessionManager.Onko_SuperUser) {
             if (SessionManager.LoggedInEmployee != null) teksti += " (";
             teksti += Language.Translate("MainForm", "status_superuser");
             if (SessionManager.LoggedInEmployee != null) teksti += ")";
@@ -844,7 +845,7 @@ public class SessionRecovery : asiakashallinta.BrivavikFormPohja
         // Login is required when SecurityLevel is 2 and no admin is logged in, or when the level
         // is below 2, employee login is on and nobody is logged in. This dialog runs before the
         // database is opened.
-        if ((AppSettings.SecurityLevel == 2 && !SessionManager.Onko_Paakayttaja) || (AppSettings.SecurityLevel < 2 && AppSettings.SecEmployeeLogin && SessionManager.LoggedInEmployee == null)) {
+        if ((AppSettings.SecurityLevel == 2 && !SessionManager.Onko_SuperUser) || (AppSettings.SecurityLevel < 2 && AppSettings.SecEmployeeLogin && SessionManager.LoggedInEmployee == null)) {
             LoginForm v = new LoginForm();
             v.Shell = this;
             v.ShowDialog();
@@ -894,6 +895,14 @@ public class SessionRecovery : asiakashallinta.BrivavikFormPohja
             tabsWindow.MdiParent = this;
             tabsWindow.Show();
         }
+    }
+
+    /// <summary>
+    /// Rebuilds the booking views after their layout setting changed. The settings call this
+    /// before they store the new value, so the rebuild waits until the current event is handled.
+    /// </summary>
+    public void ResetBookingView() {
+        if (AppContext.Current != null) BeginInvoke(new MethodInvoker(AppContext.Current.RebuildViews));
     }
 
     private void naytaPainikeLomake() {
@@ -1005,7 +1014,7 @@ public class SessionRecovery : asiakashallinta.BrivavikFormPohja
     private void Valikko_tiedosto_superuserClick(object sender, EventArgs e)
     {
         LoginForm v;
-        if (!SessionManager.Onko_Paakayttaja) {
+        if (!SessionManager.Onko_SuperUser) {
             v = new LoginForm();
             v.MdiParent = this;
             v.Show();
@@ -1198,7 +1207,7 @@ public class SessionRecovery : asiakashallinta.BrivavikFormPohja
             } else i++;
         }
         if (list.Count == 0) {
-            Utils.MessageBoxExLib.MessageBoxEx messageBoxEx = SessionManager.CreateInfoBox();
+            Utils.MessageBoxExLib.MessageBoxEx messageBoxEx = SessionManager.CreateMessageBox();
             messageBoxEx.Text = Language.Translate("Varastonhallintalomake", "toimipiste_varoitus");
             messageBoxEx.Show();
         }
@@ -1267,14 +1276,14 @@ public class SessionRecovery : asiakashallinta.BrivavikFormPohja
                 foreach (Asiakas a in asiakkaat) {
                     akdao.tallenna(a);
                 }
-                messageBoxEx = SessionManager.CreateInfoBox();
+                messageBoxEx = SessionManager.CreateMessageBox();
                 messageBoxEx.Caption = Language.Translate("MainForm", "import_valmis_otsikko");
                 messageBoxEx.Text = Language.Translate("MainForm", "import_valmis");
                 messageBoxEx.Show();
             }
         } catch (Exception e) {
             log.Error(e.ToString());
-            Utils.MessageBoxExLib.MessageBoxEx messageBoxEx = SessionManager.CreateInfoBox();
+            Utils.MessageBoxExLib.MessageBoxEx messageBoxEx = SessionManager.CreateMessageBox();
             messageBoxEx.Caption = Language.Translate("MainForm", "import_virhe_otsikko");
             messageBoxEx.Text = Language.Translate("MainForm", "import_virhe") + e.Message;
             messageBoxEx.Show();

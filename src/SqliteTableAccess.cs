@@ -161,12 +161,12 @@ public class SqliteTableAccess {
 
     /// <summary>
     /// Despite the name, the timestamp itself is compared strictly. The equality branch uses
-    /// SessionManager.dk, not the timestamp.
+    /// AppConstants2.MinDate, not the timestamp.
     /// </summary>
     public DataTable SelectChangedSinceInclusive(DateTime timestamp) {
         string lause = "SELECT * FROM " + tablename + " WHERE aikatunniste > '" + timestamp.ToString("s") + "'";
         // Palautetaan olioita my÷s min kanssa tasa-arvoilla
-        lause += " OR aikatunniste = '" + SessionManager.dk.ToString("s") + "'";
+        lause += " OR aikatunniste = '" + AppConstants2.MinDate.ToString("s") + "'";
         return ExecuteSelect(lause);
     }
 
@@ -506,7 +506,7 @@ public class SqliteTableAccess {
             // connection again itself.
             ReleaseConnection();
             // Primary key oli ei-negatiivinen ja se oli olemassa, yritetään tehdä päivitys siinä tapauksessa
-            if (id >= 0 && poikkeus.ErrorCode == SQLiteErrorCode.Constraint) {
+            if (id >= 0 && poikkeus.ErrorCode == (int)SQLiteErrorCode.Constraint) {
                 Update(row);
                 return id;
             }
@@ -663,7 +663,7 @@ public class SqliteTableAccess {
                     cmd.ExecuteNonQuery();
                 } catch (SQLiteException poikkeus) {
                     // Primary key oli ei-negatiivinen ja se oli olemassa, yritetään tehdä päivitys siinä tapauksessa
-                    if (id >= 0 && poikkeus.ErrorCode == SQLiteErrorCode.Constraint) {
+                    if (id >= 0 && poikkeus.ErrorCode == (int)SQLiteErrorCode.Constraint) {
                         // The conflicting row is copied here and updated after the loop. Its id is
                         // still added to idt now, so idt stays in the same order as taulu.Rows.
                         uusi_taulu.ImportRow(rivi);
@@ -1236,7 +1236,7 @@ public class SqliteTableAccess {
 
         // The connection is opened once and then left open between calls; releasing only clears
         // the busy flag. Only CloseConnection actually closes it.
-        if (sqlite_conn.State == ConnectionState.Closed) {
+        if (sqlite_conn.State == System.Data.ConnectionState.Closed) {
             sqlite_conn.Open();
         }
 

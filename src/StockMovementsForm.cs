@@ -186,10 +186,10 @@ public class StockMovementsForm : CascadingForm {
 	
 	private void haeTietokannasta() {
 		try {
-			IVarastotapahtumaDAO daoVT = SessionManager.GetStockEventDao();
-			StockDao daoVARASTO = SessionManager.GetStockDao();
+			IVarastotapahtumaDAO daoVT = SessionManager.annaVarastotapahtumaDAO();
+			StockDao daoVARASTO = SessionManager.annaVarastoDAO();
             BranchDao2 daoTOIMIPISTE = SessionManager.GetBranchDao();
-            ITuoteDao daoTUOTE = SessionManager.GetProductDao();
+            ITuoteDao daoTUOTE = SessionManager.annaTuoteDAO();
             
             vtapahtuma_lista = daoVT.annaKaikki();
 			varasto_lista = daoVARASTO.annaKaikki();
@@ -335,7 +335,7 @@ public class StockMovementsForm : CascadingForm {
 				return false;
 			}
 			
-			TPISTE = SessionManager.GetBranch(vt.Toimipiste_id);
+			TPISTE = SessionManager.annaToimipiste(vt.Toimipiste_id);
 			
 			if(TPISTE == null) {
 				return false;
@@ -409,7 +409,7 @@ public class StockMovementsForm : CascadingForm {
 			return;
 		}
 		
-		var mbeVarmistus = SessionManager.CreateConfirmationBox();
+		var mbeVarmistus = SessionManager.CreateQuestionBox();
 		mbeVarmistus.Caption = Language.Translate("VTapahtumalomake", "vahvista_vastak_otsikko");
 		mbeVarmistus.Text = Language.Translate("VTapahtumalomake", "vahvista_vastak");
 		
@@ -424,7 +424,7 @@ public class StockMovementsForm : CascadingForm {
 			haeTapahtumat();
 		}
 		else {
-			var virhe = SessionManager.CreateErrorBox();
+			var virhe = SessionManager.CreateMessageBox();
 			virhe.Caption = Language.Translate("VTapahtumalomake", "vastak_epaonnistui_otsikko");
 			virhe.Text = Language.Translate("VTapahtumalomake", "vastak_epaonnistui");
 			virhe.Show();

@@ -158,7 +158,7 @@ public class SuorakorvausForm : CascadingForm
         {
             this.suorakorvaus.Rivit = new List<SuorakorvausRivi>();
         }
-        IEnumerator enumerator = this.dataGridView1.Rows.GetEnumerator();
+        IEnumerator enumerator = ((IEnumerable)this.dataGridView1.Rows).GetEnumerator();
         try
         {
             while (enumerator.MoveNext())
@@ -219,7 +219,7 @@ public class SuorakorvausForm : CascadingForm
         Asiakas[] asiakasArray = new Asiakas[(rivit.Count - 1) + 1];
         try
         {
-            IAsiakasDAO asiakasDao = SessionManager.GetAsiakasDAO();
+            IAsiakasDAO asiakasDao = SessionManager.GetCustomerDao();
             int viimeinen = rivit.Count - 1;
             for (int i = 0; i <= viimeinen; i++)
             {
@@ -238,7 +238,7 @@ public class SuorakorvausForm : CascadingForm
             SuorakorvausRivi item = rivit[j];
             Asiakas asiakas = asiakasArray[j];
             bool flag = false;
-            IEnumerator enumerator = this.dataGridView1.Rows.GetEnumerator();
+            IEnumerator enumerator = ((IEnumerable)this.dataGridView1.Rows).GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())
@@ -485,9 +485,9 @@ public class SuorakorvausForm : CascadingForm
                 // otherwise. Rows without a link print both dates.
                 if (rivi.Tapahtuma_id != 0L)
                 {
-                    ILaskuDAO laskuDao = SessionManager.GetLaskuDAO();
-                    ILaskutapahtumaDAO laskutapahtumaDao = SessionManager.GetLaskutapahtumaDAO();
-                    IMaksusuoritusDAO maksusuoritusDao = SessionManager.GetMaksusuoritusDAO();
+                    ILaskuDAO laskuDao = SessionManager.annaLaskuDAO();
+                    ILaskutapahtumaDAO laskutapahtumaDao = SessionManager.annaLaskutapahtumaDAO();
+                    IMaksusuoritusDAO maksusuoritusDao = SessionManager.annaMaksusuoritusDAO();
                     Lasku lasku = laskuDao.annaIdlla(rivi.Tapahtuma_id);
                     List<Laskutapahtuma> laskunRivit = laskutapahtumaDao.haeLaskulla(lasku.Lasku_id);
                     List<Maksusuoritus> maksulla = maksusuoritusDao.haeLaskulla(lasku.Lasku_id);
@@ -621,7 +621,7 @@ public class SuorakorvausForm : CascadingForm
         if (e.ColumnIndex == 0)
         {
             this.dataGridView1.Rows.RemoveAt(e.RowIndex);
-            IEnumerator enumerator = this.dataGridView1.Rows.GetEnumerator();
+            IEnumerator enumerator = ((IEnumerable)this.dataGridView1.Rows).GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())

@@ -26,7 +26,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
 
         try
         {
-            session = SessionManager.session;
+            session = SessionManager.CurrentSession;
             
             // jos transaktiota ei saada aloitettua, yritetään uudelleen
             for (int i = 0; i < 2; i++)
@@ -39,7 +39,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.errori();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -50,7 +50,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
         }
         catch (Exception ex)
         {
-            SessionManager.resetSession();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -59,7 +59,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
         }
         finally
         {
-            SessionManager.commitSession();
+            SessionManager.CloseSession();
         }
 
         foreach (SuorakorvausRivi suorakorvaus in result)
@@ -81,7 +81,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
 
         try
         {
-            session = SessionManager.session;
+            session = SessionManager.CurrentSession;
 
             // jos transaktiota ei saada aloitettua, yritetään uudelleen
             for (int i = 0; i < 2; i++)
@@ -94,7 +94,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.errori();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -107,7 +107,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
         catch (Exception ex)
         {
             // Resets the session before rolling back and rethrows the original exception.
-            SessionManager.resetSession();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -116,7 +116,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
         }
         finally
         {
-            SessionManager.commitSession();
+            SessionManager.CloseSession();
         }
 
         foreach (SuorakorvausRivi suorakorvaus in result)
@@ -138,7 +138,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
 
         try
         {
-            session = SessionManager.session;
+            session = SessionManager.CurrentSession;
             
             // jos transaktiota ei saada aloitettua, yritetään uudelleen
             for (int i = 0; i < 2; i++)
@@ -151,7 +151,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
                 catch (Exception ex)
                 {
                     log.Error(ex.Message);
-                    SessionRecovery.Instance.errori();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -162,7 +162,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
         }
         catch (Exception ex)
         {
-            SessionManager.resetSession();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -171,7 +171,7 @@ public class SuorakorvausRiviDAO : GeneerinenDAO<SuorakorvausRivi>, ISuorakorvau
         }
         finally
         {
-            SessionManager.commitSession();
+            SessionManager.CloseSession();
         }
 
         foreach (SuorakorvausRivi suorakorvaus in result)

@@ -26,7 +26,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
             // Tries to open a transaction at most twice; each failure is logged and reported
             // through SessionRecovery, and the second attempt is not guarded, so a null
@@ -41,7 +41,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.showError();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -53,7 +53,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         catch (Exception ex)
         {
-            SessionManager.NotifyErrorOccurred();
+            SessionManager.ResetSession();
 
             if (transaction != null)
             {
@@ -64,7 +64,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         finally
         {
-            SessionManager.ReleaseRef();
+            SessionManager.CloseSession();
         }
 
         // Deleted bookings are filtered in memory after the query, so only rows with Poistettu
@@ -137,7 +137,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
             for (int i = 0; i < 2; i++)
             {
@@ -149,7 +149,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.showError();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -166,7 +166,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         catch (Exception ex)
         {
-            SessionManager.NotifyErrorOccurred();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -175,7 +175,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         finally
         {
-            SessionManager.ReleaseRef();
+            SessionManager.CloseSession();
         }
 
         foreach (Varaus var in results)
@@ -242,7 +242,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
             for (int i = 0; i < 2; i++)
             {
@@ -254,7 +254,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.showError();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -271,7 +271,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         catch (Exception ex)
         {
-            SessionManager.NotifyErrorOccurred();
+            SessionManager.ResetSession();
             if (transaction != null)
             {
                 transaction.Rollback();
@@ -280,7 +280,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         finally
         {
-            SessionManager.ReleaseRef();
+            SessionManager.CloseSession();
         }
 
         foreach (Varaus var in results)
@@ -305,7 +305,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
             for (int i = 0; i < 2; i++)
             {
@@ -317,7 +317,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.showError();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -362,12 +362,12 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         catch (Exception ex)
         {
-            SessionManager.NotifyErrorOccurred();
+            SessionManager.ResetSession();
             throw ex;
         }
         finally
         {
-            SessionManager.ReleaseRef();
+            SessionManager.CloseSession();
         }
 
         foreach (Varaus var in results)
@@ -397,7 +397,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
             for (int i = 0; i < 2; i++)
             {
@@ -409,7 +409,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.showError();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -476,12 +476,12 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         catch (Exception ex)
         {
-            SessionManager.NotifyErrorOccurred();
+            SessionManager.ResetSession();
             throw ex;
         }
         finally
         {
-            SessionManager.ReleaseRef();
+            SessionManager.CloseSession();
         }
 
         return lista;
@@ -600,7 +600,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
             for (int i = 0; i < 2; i++)
             {
@@ -612,7 +612,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.showError();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -664,12 +664,12 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         catch (Exception e)
         {
-            SessionManager.NotifyErrorOccurred();
+            SessionManager.ResetSession();
             throw e;
         }
         finally
         {
-            SessionManager.ReleaseRef();
+            SessionManager.CloseSession();
         }
 
         return ret;
@@ -685,7 +685,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
             for (int i = 0; i < 2; i++)
             {
@@ -697,7 +697,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.showError();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -719,12 +719,12 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         catch (Exception e)
         {
-            SessionManager.NotifyErrorOccurred();
+            SessionManager.ResetSession();
             throw e;
         }
         finally
         {
-            SessionManager.ReleaseRef();
+            SessionManager.CloseSession();
         }
 
         return ret;
@@ -740,7 +740,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
             for (int i = 0; i < 2; i++)
             {
@@ -752,7 +752,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
                 catch (Exception e)
                 {
                     log.Error(e.Message);
-                    SessionRecovery.Instance.showError();
+                    SessionRecovery.Instance.Reconnect();
                 }
             }
 
@@ -766,7 +766,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         catch (Exception ex)
         {
-            SessionManager.NotifyErrorOccurred();
+            SessionManager.ResetSession();
 
             if (transaction != null)
             {
@@ -777,7 +777,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         finally
         {
-            SessionManager.ReleaseRef();
+            SessionManager.CloseSession();
         }
 
         foreach (Varaus var in results)
@@ -850,7 +850,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
 
         try
         {
-            session = SessionManager.Session;
+            session = SessionManager.CurrentSession;
 
 			for (int i = 0; i < 2; i++)
 			{
@@ -862,7 +862,7 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
 				catch (Exception e)
 				{
 					log.Error(e.Message);
-                    SessionRecovery.Instance.showError();
+                    SessionRecovery.Instance.Reconnect();
 				}
 			}
 
@@ -888,12 +888,12 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
         }
         catch (Exception ex)
         {
-            SessionManager.NotifyErrorOccurred();
+            SessionManager.ResetSession();
             throw ex;
         }
         finally
         {
-            SessionManager.ReleaseRef();
+            SessionManager.CloseSession();
         }
 
         return lista;

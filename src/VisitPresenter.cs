@@ -44,7 +44,7 @@ public class VisitPresenter
         // the form.
         if (kaynti.Asiakas_id != 0) {
             this.lomake.AloitaLataus();
-            IAsiakasDAO dao = SessionManager.HaeAsiakasDAO();
+            IAsiakasDAO dao = SessionManager.GetCustomerDao();
             try {
                 asiakas = dao.annaIdlla(kaynti.Asiakas_id);
             } catch (Exception e) {
@@ -61,7 +61,7 @@ public class VisitPresenter
         // The payer is loaded the same way as the customer; 0 means no payer and leaves it null.
         if (kaynti.Maksaja_id != 0) {
             this.lomake.AloitaLataus();
-            IAsiakasDAO dao = SessionManager.HaeAsiakasDAO();
+            IAsiakasDAO dao = SessionManager.GetCustomerDao();
             try {
                 maksaja = dao.annaIdlla(kaynti.Maksaja_id);
             } catch (Exception e) {
@@ -86,7 +86,7 @@ public class VisitPresenter
     {
         // validoidaan syötteet
         if (!kaynti.validoi()) {
-            Utils.MessageBoxExLib.MessageBoxEx virhe = SessionManager.CreateErrorDialog();
+            Utils.MessageBoxExLib.MessageBoxEx virhe = SessionManager.CreateMessageBox();
             virhe.Caption = Language.Translate("Kayntilomake", "virhe_otsikko");
             virhe.Text = kaynti.annaVirheIlmoitus();
             virhe.Show();
@@ -94,7 +94,7 @@ public class VisitPresenter
         }
 
         this.lomake.AloitaLataus();
-        IKayntiDAO dao = SessionManager.HaeKayntiDAO();
+        IKayntiDAO dao = SessionManager.annaKayntiDAO();
         int tulos = 0;
         try {
             tulos = dao.tallenna(kaynti);
@@ -117,7 +117,7 @@ public class VisitPresenter
         // marked deleted.
         if (!onkoPoisto) {
             if (!kaynti.validoi()) {
-                Utils.MessageBoxExLib.MessageBoxEx virhe = SessionManager.CreateErrorDialog();
+                Utils.MessageBoxExLib.MessageBoxEx virhe = SessionManager.CreateMessageBox();
                 virhe.Caption = Language.Translate("Kayntilomake", "virhe_otsikko");
                 virhe.Text = kaynti.annaVirheIlmoitus();
                 virhe.Show();
@@ -126,7 +126,7 @@ public class VisitPresenter
         }
 
         this.lomake.AloitaLataus();
-        IKayntiDAO dao = SessionManager.HaeKayntiDAO();
+        IKayntiDAO dao = SessionManager.annaKayntiDAO();
         try {
             dao.paivita(kaynti);
             this.lomake.LopetaLataus();
@@ -140,7 +140,7 @@ public class VisitPresenter
 
     public void Delete(Kaynti kaynti)
     {
-        Utils.MessageBoxExLib.MessageBoxEx poistaMita = SessionManager.CreateIsInputDialog();
+        Utils.MessageBoxExLib.MessageBoxEx poistaMita = SessionManager.CreateQuestionBox();
         poistaMita.Caption = Language.Translate("Kayntilomake", "poisto_otsikko");
         poistaMita.Text = Language.Translate("Kayntilomake", "haluatko_poistaa");
         string vastaus = poistaMita.Show();
@@ -156,8 +156,8 @@ public class VisitPresenter
 
             // The customer side is notified only when a listener is registered; the form closes
             // even if the update failed.
-            if (SearchForm.TapahtumaAsiakashallintaan != null) {
-                SearchForm.TapahtumaAsiakashallintaan.RaportoiVarauksenPoisto(kaynti);
+            if (SearchForm.Instance != null) {
+                SearchForm.Instance.RemoveVisitRow(kaynti);
             }
 
             this.lomake.Close();
@@ -168,7 +168,7 @@ public class VisitPresenter
     {
         // Unlike the DAO calls, a failure here is not caught, so an exception skips LopetaLataus.
         this.lomake.AloitaLataus();
-        List<Tyontekija> lista = SessionManager.annaTyontekijaLista();
+        List<Tyontekija> lista = SessionManager.GetEmployees();
         this.lomake.LopetaLataus();
         return lista;
     }
@@ -181,7 +181,7 @@ public class VisitPresenter
     {
         if (vastaus == "uusi") {
             VisitForm uusiLomake = new VisitForm();
-            uusiLomake.MdiParent = (Form)(SessionManager.annaKehyslomake());
+            uusiLomake.MdiParent = (Form)(SessionManager.GetMainForm());
             // For a new visit the old form closes before the new one opens; when viewing, the new
             // one is filled first.
             this.lomake.Close();
@@ -191,7 +191,7 @@ public class VisitPresenter
 
         if (vastaus == "tarkastele") {
             VisitForm uusiLomake = new VisitForm();
-            uusiLomake.MdiParent = (Form)(SessionManager.annaKehyslomake());
+            uusiLomake.MdiParent = (Form)(SessionManager.GetMainForm());
             uusiLomake.AvaaVanha(kaynti);
             this.lomake.Close();
             uusiLomake.Select();

@@ -24,19 +24,19 @@ public class VisitSearchService  {
             // keeps them, so empty words still reach haeSanalla.
             for (int i=0; i<sanat.Length; i++)
                 sanat[i] = sanat[i].Trim();    //poistetaan turhat välit
-            IKayntiDAO kayntiDao = SessionManager.GetKayntiDAO();
+            IKayntiDAO kayntiDao = SessionManager.annaKayntiDAO();
             List<Kaynti> tulosLista = new List<Kaynti>();
 
             // With zero rights no query runs and an empty list is converted, so the caller still
             // gets a table, only without rows.
-            if (AccessControl2.CountRights(0) > 0) {
+            if (AccessControl2.GetCustomerViewLevel(0) > 0) {
                 try {
 
                     List<int> tyontekijaIdt = new List<int>();
                     // Exactly one right limits the search to the logged-in therapist; with more
                     // rights, or no current employee, the id list stays empty.
-                    if (AccessControl2.CountRights(0) == 1 && SessionManager.CurrentEmployee != null)
-                        tyontekijaIdt.Add(SessionManager.CurrentEmployee.Tyontekija_id);
+                    if (AccessControl2.GetCustomerViewLevel(0) == 1 && SessionManager.LoggedInEmployee != null)
+                        tyontekijaIdt.Add(SessionManager.LoggedInEmployee.Tyontekija_id);
 
                     tulosLista = kayntiDao.haeSanalla(sanat, eka, toka, tyontekijaIdt);
 

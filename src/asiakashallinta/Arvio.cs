@@ -141,7 +141,7 @@ namespace asiakashallinta
 
         public override DataRow annaDataRow()
         {
-            return annaDataRow(ServiceLocator.annaTaulu(this.GetType()));
+            return annaDataRow(SessionManager.annaTaulu(this.GetType()));
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace asiakashallinta
             }
             set
             {
-                arvio_id = DocumentHelper.NullSafeSetter(value);
+                arvio_id = AppHelpers.NullSafeSetter(value);
             }
         }
         public int Asiakas_id
@@ -290,7 +290,7 @@ namespace asiakashallinta
             }
             set
             {
-                asiakas_id = DocumentHelper.NullSafeSetter(value);
+                asiakas_id = AppHelpers.NullSafeSetter(value);
             }
         }
         public DateTime Paivamaara
@@ -301,7 +301,7 @@ namespace asiakashallinta
             }
             set
             {
-                paivamaara = DocumentHelper.NullSafeSetter(value);
+                paivamaara = AppHelpers.NullSafeSetter(value);
             }
         }
         public int Poistettu
@@ -312,7 +312,7 @@ namespace asiakashallinta
             }
             set
             {
-                poistettu = DocumentHelper.NullSafeSetter(value);
+                poistettu = AppHelpers.NullSafeSetter(value);
             }
         }
         public DateTime Aikatunniste
@@ -323,7 +323,7 @@ namespace asiakashallinta
             }
             set
             {
-                aikatunniste = DocumentHelper.NullSafeSetter(value);
+                aikatunniste = AppHelpers.NullSafeSetter(value);
             }
         }
         public int Tyontekija_id
@@ -334,7 +334,7 @@ namespace asiakashallinta
             }
             set
             {
-                tyontekija_id = DocumentHelper.NullSafeSetter(value);
+                tyontekija_id = AppHelpers.NullSafeSetter(value);
             }
         }
         public int Asiakasryhma_id
@@ -345,7 +345,7 @@ namespace asiakashallinta
             }
             set
             {
-                asiakasryhma_id = DocumentHelper.NullSafeSetter(value);
+                asiakasryhma_id = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti1
@@ -356,7 +356,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti1 = DocumentHelper.NullSafeSetter(value);
+                teksti1 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti2
@@ -367,7 +367,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti2 = DocumentHelper.NullSafeSetter(value);
+                teksti2 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti3
@@ -378,7 +378,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti3 = DocumentHelper.NullSafeSetter(value);
+                teksti3 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti4
@@ -389,7 +389,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti4 = DocumentHelper.NullSafeSetter(value);
+                teksti4 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti5
@@ -400,7 +400,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti5 = DocumentHelper.NullSafeSetter(value);
+                teksti5 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti6
@@ -411,7 +411,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti6 = DocumentHelper.NullSafeSetter(value);
+                teksti6 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti7
@@ -422,7 +422,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti7 = DocumentHelper.NullSafeSetter(value);
+                teksti7 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti8
@@ -433,7 +433,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti8 = DocumentHelper.NullSafeSetter(value);
+                teksti8 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti9
@@ -444,7 +444,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti9 = DocumentHelper.NullSafeSetter(value);
+                teksti9 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti10
@@ -455,7 +455,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti10 = DocumentHelper.NullSafeSetter(value);
+                teksti10 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti11
@@ -466,7 +466,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti11 = DocumentHelper.NullSafeSetter(value);
+                teksti11 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti12
@@ -477,7 +477,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti12 = DocumentHelper.NullSafeSetter(value);
+                teksti12 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti13
@@ -488,7 +488,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti13 = DocumentHelper.NullSafeSetter(value);
+                teksti13 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti14
@@ -499,7 +499,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti14 = DocumentHelper.NullSafeSetter(value);
+                teksti14 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti15
@@ -510,7 +510,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti15 = DocumentHelper.NullSafeSetter(value);
+                teksti15 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Teksti16
@@ -521,7 +521,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti16 = DocumentHelper.NullSafeSetter(value);
+                teksti16 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Isoteksti1
@@ -532,7 +532,7 @@ namespace asiakashallinta
             }
             set
             {
-                isoteksti1 = DocumentHelper.NullSafeSetter(value);
+                isoteksti1 = AppHelpers.NullSafeSetter(value);
             }
         }
         public string Isoteksti2
@@ -543,7 +543,7 @@ namespace asiakashallinta
             }
             set
             {
-                isoteksti2 = DocumentHelper.NullSafeSetter(value);
+                isoteksti2 = AppHelpers.NullSafeSetter(value);
             }
         }
         public int Luku1
@@ -554,7 +554,7 @@ namespace asiakashallinta
             }
             set
             {
-                luku1 = DocumentHelper.NullSafeSetter(value);
+                luku1 = AppHelpers.NullSafeSetter(value);
             }
         }
         public int Luku2
@@ -565,7 +565,7 @@ namespace asiakashallinta
             }
             set
             {
-                luku2 = DocumentHelper.NullSafeSetter(value);
+                luku2 = AppHelpers.NullSafeSetter(value);
             }
         }
         public int Luku3
@@ -576,7 +576,7 @@ namespace asiakashallinta
             }
             set
             {
-                luku3 = DocumentHelper.NullSafeSetter(value);
+                luku3 = AppHelpers.NullSafeSetter(value);
             }
         }
         public DateTime Paiva1
@@ -587,7 +587,7 @@ namespace asiakashallinta
             }
             set
             {
-                paiva1 = DocumentHelper.NullSafeSetter(value);
+                paiva1 = AppHelpers.NullSafeSetter(value);
             }
         }
         public DateTime Paiva2
@@ -598,7 +598,7 @@ namespace asiakashallinta
             }
             set
             {
-                paiva2 = DocumentHelper.NullSafeSetter(value);
+                paiva2 = AppHelpers.NullSafeSetter(value);
             }
         }
         public int Tila
@@ -609,7 +609,7 @@ namespace asiakashallinta
             }
             set
             {
-                tila = DocumentHelper.NullSafeSetter(value);
+                tila = AppHelpers.NullSafeSetter(value);
             }
         }
     }

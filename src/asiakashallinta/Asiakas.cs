@@ -17,6 +17,9 @@ namespace asiakashallinta {
 
         public enum Sukupuolet { EiValittu, Mies, Nainen };
 
+        // Poistettu values: 2 is an unconfirmed (passive) customer, e.g. from a web booking.
+        public enum PoistoTilat { Aktiivinen = 0, Poistettu = 1, Passiivinen = 2 };
+
         private int asiakas_id;
         private int tyontekija_id;
         private int omistaja_id;
@@ -891,7 +894,7 @@ namespace asiakashallinta {
                 // The list is an instance field that the page handler reads, so it is emptied
                 // first to drop the bookings of an earlier print run on the same object.
                 tulostettavat.Clear();
-                IVarausDAO vdao = SessionManager.annaVarausDAO();
+                IVarausDAO vdao = SessionManager.GetVarausDAO();
 
                 // Tulostaminen käyttää tulostettavat listaa jossa määritellään varaukset jotka halutaan tulostaa
                 List<Varaus> kaikki;
@@ -907,7 +910,7 @@ namespace asiakashallinta {
                 }
 
                 // Listat toimipisteille, palveluille ja työntekijöille
-                BranchDao2 tpdao = SessionManager.annaToimipisteDAO();
+                BranchDao2 tpdao = SessionManager.GetBranchDao();
                 IServiceDao pdao = SessionManager.annaPalveluDAO();
                 ITyontekijaDAO tdao = SessionManager.annaTyontekijaDAO();
 
@@ -927,7 +930,7 @@ namespace asiakashallinta {
 
             // Jos tulostettavia varauksia ei ole, kerrotaan siitä
             if (tulostettavat.Count == 0) {
-                MessageBoxEx tulos = SessionManager.messageboxStyle();
+                MessageBoxEx tulos = SessionManager.CreateMessageBox();
                 tulos.Caption = Language.Translate("Asiakas", "ei_varauksia_otsikko");
                 tulos.Text = Language.Translate("Asiakas", "ei_varauksia");
                 tulos.Show();

@@ -51,7 +51,7 @@ namespace asiakashallinta
 
         public override DataRow annaDataRow()
         {
-            return annaDataRow(ServiceLocator.annaTaulu(this.GetType()));
+            return annaDataRow(SessionManager.annaTaulu(this.GetType()));
         }
 
         public override DataRow annaDataRow(DataTable taulu)
@@ -143,32 +143,32 @@ namespace asiakashallinta
         public int Asiakasryhma_id
         {
             get { return asiakasryhma_id; }
-            set { asiakasryhma_id = DocumentHelper.NullSafeSetter(value); }
+            set { asiakasryhma_id = AppHelpers.NullSafeSetter(value); }
 
         }
 
         public int Maksaja_id
         {
             get { return maksaja_id; }
-            set { maksaja_id = DocumentHelper.NullSafeSetter(value); }
+            set { maksaja_id = AppHelpers.NullSafeSetter(value); }
         }
 
         public string Nimi
         {
             get { return nimi; }
-            set { nimi = DocumentHelper.NullSafeSetter(value); }
+            set { nimi = AppHelpers.NullSafeSetter(value); }
         }
 
         public int Poistettu
         {
             get { return poistettu; }
-            set { poistettu = DocumentHelper.NullSafeSetter(value); }
+            set { poistettu = AppHelpers.NullSafeSetter(value); }
         }
 
         public DateTime Aikatunniste
         {
             get { return aikatunniste; }
-            set { aikatunniste = DocumentHelper.NullSafeSetter(value); }
+            set { aikatunniste = AppHelpers.NullSafeSetter(value); }
         }
         #endregion
     }

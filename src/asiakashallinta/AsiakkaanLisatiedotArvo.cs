@@ -67,7 +67,7 @@ namespace asiakashallinta
         {
             if (taulu == null)
             {
-                taulu = ServiceLocator.annaTaulu(this.GetType());
+                taulu = SessionManager.annaTaulu(this.GetType());
             }
             DataRow row = taulu.NewRow();
             row["id"] = this.id;
@@ -162,14 +162,14 @@ namespace asiakashallinta
         }
 
         //setterit
-        public int Id { get { return this.id; } set { id = DocumentHelper.NullSafeSetter(value); } }
-        public int Asiakas_id { get { return this.asiakas_id; } set { asiakas_id = DocumentHelper.NullSafeSetter(value); } }
-        public int Avain_id { get { return this.avain_id; } set { avain_id = DocumentHelper.NullSafeSetter(value); } }
-        public string Avain { get { return this.avain; } set { avain = DocumentHelper.NullSafeSetter(value); } }
-        public string Arvo { get { return this.arvo; } set { arvo = DocumentHelper.NullSafeSetter(value); } }
-        public int Jarjestys { get { return this.jarjestys; } set { jarjestys = DocumentHelper.NullSafeSetter(value); } }
-        public int Poistettu { get { return this.poistettu; } set { poistettu = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Aikatunniste { get { return this.aikatunniste; } set { aikatunniste = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Luontipaiva { get { return this.luontipaiva; } set { luontipaiva = DocumentHelper.NullSafeSetter(value); } }
+        public int Id { get { return this.id; } set { id = AppHelpers.NullSafeSetter(value); } }
+        public int Asiakas_id { get { return this.asiakas_id; } set { asiakas_id = AppHelpers.NullSafeSetter(value); } }
+        public int Avain_id { get { return this.avain_id; } set { avain_id = AppHelpers.NullSafeSetter(value); } }
+        public string Avain { get { return this.avain; } set { avain = AppHelpers.NullSafeSetter(value); } }
+        public string Arvo { get { return this.arvo; } set { arvo = AppHelpers.NullSafeSetter(value); } }
+        public int Jarjestys { get { return this.jarjestys; } set { jarjestys = AppHelpers.NullSafeSetter(value); } }
+        public int Poistettu { get { return this.poistettu; } set { poistettu = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Aikatunniste { get { return this.aikatunniste; } set { aikatunniste = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Luontipaiva { get { return this.luontipaiva; } set { luontipaiva = AppHelpers.NullSafeSetter(value); } }
     }
 }

@@ -37,7 +37,7 @@ namespace asiakashallinta
             }
             else
             {
-                return DocumentHelper.dataTableAsiakkaanLisatietolistaksi(taulu);
+                return AppHelpers.dataTableAsiakkaanLisatietolistaksi(taulu);
             }
         }
 
@@ -62,7 +62,7 @@ namespace asiakashallinta
             }
             else
             {
-                return DocumentHelper.dataTableAsiakkaanLisatietolistaksi(taulu);
+                return AppHelpers.dataTableAsiakkaanLisatietolistaksi(taulu);
             }
         }
 
@@ -76,8 +76,8 @@ namespace asiakashallinta
 
             // Table names come from the mapping instead of literals, so the local and remote
             // queries follow the same configured names.
-            string ehto = "SELECT arvo FROM " + ServiceLocator.annaTaulu(typeof(AsiakkaanLisatiedotArvo)).TableName +
-                " AS al INNER JOIN " + ServiceLocator.annaTaulu(typeof(AsiakkaanLisatiedotAvain)).TableName + " AS ala ON al.avain_id = ala.id" +
+            string ehto = "SELECT arvo FROM " + SessionManager.annaTaulu(typeof(AsiakkaanLisatiedotArvo)).TableName +
+                " AS al INNER JOIN " + SessionManager.annaTaulu(typeof(AsiakkaanLisatiedotAvain)).TableName + " AS ala ON al.avain_id = ala.id" +
                 " WHERE al.poistettu != 1 AND ala.poistettu != 1 AND al.asiakas_id = " + asiakas_id + " AND ala.tyyppi = " + (int) tyyppi;
 
             DataTable taulu = apu.QueryTable(ehto);
@@ -93,7 +93,7 @@ namespace asiakashallinta
             }
             else
             {
-                return DocumentHelper.dataTableStringlistaksi(taulu);
+                return AppHelpers.dataTableStringlistaksi(taulu);
             }
         }
     }
@@ -115,7 +115,7 @@ namespace asiakashallinta
 
             try
             {
-                session = ServiceLocator.Session;
+                session = SessionManager.CurrentSession;
 
                 // BeginTransaction gets two tries with a session recovery between them; if both
                 // fail, transaction stays null and the later Commit throws, which lands in the
@@ -130,7 +130,7 @@ namespace asiakashallinta
                     catch (Exception e)
                     {
                         log.Error(e.Message);
-                        SessionRecovery.Instance.Recover();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
 
@@ -155,7 +155,7 @@ namespace asiakashallinta
             {
                 // The shared transaction is closed before the local reference is rolled back; the
                 // exception is then rethrown to the caller.
-                ServiceLocator.CloseTransaction();
+                SessionManager.ResetSession();
                 if (transaction != null)
                 {
                     transaction.Rollback();
@@ -165,7 +165,7 @@ namespace asiakashallinta
             finally
             {
                 // Runs on success too, so callers never get a session kept open across calls.
-                ServiceLocator.CloseSession();
+                SessionManager.CloseSession();
             }
         }
 
@@ -178,7 +178,7 @@ namespace asiakashallinta
 
             try
             {
-                session = ServiceLocator.Session;
+                session = SessionManager.CurrentSession;
 
                 for (int yritys = 0; yritys < 2; yritys++)
                 {
@@ -190,7 +190,7 @@ namespace asiakashallinta
                     catch (Exception e)
                     {
                         log.Error(e.Message);
-                        SessionRecovery.Instance.Recover();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
 
@@ -210,7 +210,7 @@ namespace asiakashallinta
             }
             catch (Exception e)
             {
-                ServiceLocator.CloseTransaction();
+                SessionManager.ResetSession();
                 if (transaction != null)
                 {
                     transaction.Rollback();
@@ -219,7 +219,7 @@ namespace asiakashallinta
             }
             finally
             {
-                ServiceLocator.CloseSession();
+                SessionManager.CloseSession();
             }
         }
 
@@ -239,7 +239,7 @@ namespace asiakashallinta
 
             try
             {
-                session = ServiceLocator.Session;
+                session = SessionManager.CurrentSession;
 
                 for (int yritys = 0; yritys < 2; yritys++)
                 {
@@ -251,12 +251,12 @@ namespace asiakashallinta
                     catch (Exception e)
                     {
                         log.Error(e.Message);
-                        SessionRecovery.Instance.Recover();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
 
-                string sql = "SELECT al.Arvo FROM " + ServiceLocator.annaTaulu(typeof(AsiakkaanLisatiedotArvo)).TableName +
-                " AS al INNER JOIN " + ServiceLocator.annaTaulu(typeof(AsiakkaanLisatiedotAvain)).TableName + " AS ala ON al.Avain_id = ala.Id" +
+                string sql = "SELECT al.Arvo FROM " + SessionManager.annaTaulu(typeof(AsiakkaanLisatiedotArvo)).TableName +
+                " AS al INNER JOIN " + SessionManager.annaTaulu(typeof(AsiakkaanLisatiedotAvain)).TableName + " AS ala ON al.Avain_id = ala.Id" +
                 " WHERE al.Poistettu != 1 AND ala.Poistettu != 1 AND al.Asiakas_id = " + asiakas_id + " AND ala.Tyyppi = " + (int) tyyppi;
 
                 IDbCommand komento = session.Connection.CreateCommand();
@@ -280,7 +280,7 @@ namespace asiakashallinta
             }
             catch (Exception e)
             {
-                ServiceLocator.CloseTransaction();
+                SessionManager.ResetSession();
                 if (transaction != null)
                 {
                     transaction.Rollback();
@@ -289,7 +289,7 @@ namespace asiakashallinta
             }
             finally
             {
-                ServiceLocator.CloseSession();
+                SessionManager.CloseSession();
             }
         }
     }

@@ -96,7 +96,7 @@ namespace asiakashallinta {
 			if (listBox1.SelectedIndex < 0) {
 				return;
 			}
-			Utils.MessageBoxExLib.MessageBoxEx rkysymys = SessionManager.dz();
+			Utils.MessageBoxExLib.MessageBoxEx rkysymys = SessionManager.CreateQuestionBox();
 			rkysymys.Caption = Language.Translate("AsiakkaanLisatietoAvaimetLomake", "vahvista_poisto_otsikko");
 			rkysymys.Text = Language.Translate("AsiakkaanLisatietoAvaimetLomake", "vahvista_poisto");
 			// Only the answer "ei" cancels. Any other result goes on to delete.

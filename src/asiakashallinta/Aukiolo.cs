@@ -42,7 +42,7 @@ namespace asiakashallinta {
 
 		public override System.Data.DataRow annaDataRow() {
 			// The table schema is looked up by the runtime type, so a subclass gets its own table.
-			return annaDataRow(ServiceLocator.annaTaulu(this.GetType()));
+			return annaDataRow(SessionManager.annaTaulu(this.GetType()));
 		}
 
 		public override System.Data.DataRow annaDataRow(System.Data.DataTable taulu) {
@@ -161,92 +161,92 @@ namespace asiakashallinta {
 		//Propertyt
 		public System.DateTime Su_loppuu {
 			get { return su_loppuu; }
-			set { su_loppuu = DocumentHelper.NullSafeSetter(value); }
+			set { su_loppuu = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime Su_alkaa {
 			get { return su_alkaa; }
-			set { su_alkaa = DocumentHelper.NullSafeSetter(value); }
+			set { su_alkaa = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime La_loppuu {
 			get { return la_loppuu; }
-			set { la_loppuu = DocumentHelper.NullSafeSetter(value); }
+			set { la_loppuu = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime La_alkaa {
 			get { return la_alkaa; }
-			set { la_alkaa = DocumentHelper.NullSafeSetter(value); }
+			set { la_alkaa = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime Pe_loppuu {
 			get { return pe_loppuu; }
-			set { pe_loppuu = DocumentHelper.NullSafeSetter(value); }
+			set { pe_loppuu = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime Pe_alkaa {
 			get { return pe_alkaa; }
-			set { pe_alkaa = DocumentHelper.NullSafeSetter(value); }
+			set { pe_alkaa = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime To_loppuu {
 			get { return to_loppuu; }
-			set { to_loppuu = DocumentHelper.NullSafeSetter(value); }
+			set { to_loppuu = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime To_alkaa {
 			get { return to_alkaa; }
-			set { to_alkaa = DocumentHelper.NullSafeSetter(value); }
+			set { to_alkaa = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime Ke_loppuu {
 			get { return ke_loppuu; }
-			set { ke_loppuu = DocumentHelper.NullSafeSetter(value); }
+			set { ke_loppuu = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime Ke_alkaa {
 			get { return ke_alkaa; }
-			set { ke_alkaa = DocumentHelper.NullSafeSetter(value); }
+			set { ke_alkaa = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime Ti_loppuu {
 			get { return ti_loppuu; }
-			set { ti_loppuu = DocumentHelper.NullSafeSetter(value); }
+			set { ti_loppuu = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime Ti_alkaa {
 			get { return ti_alkaa; }
-			set { ti_alkaa = DocumentHelper.NullSafeSetter(value); }
+			set { ti_alkaa = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime Ma_loppuu {
 			get { return ma_loppuu; }
-			set { ma_loppuu = DocumentHelper.NullSafeSetter(value); }
+			set { ma_loppuu = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime Ma_alkaa {
 			get { return ma_alkaa; }
-			set { ma_alkaa = DocumentHelper.NullSafeSetter(value); }
+			set { ma_alkaa = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public int Toimipiste_id {
 			get { return toimipiste_id; }
-			set { toimipiste_id = DocumentHelper.NullSafeSetter(value); }
+			set { toimipiste_id = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public int Aukiolo_id {
 			get { return aukiolo_id; }
-			set { aukiolo_id = DocumentHelper.NullSafeSetter(value); }
+			set { aukiolo_id = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public int Poistettu {
 			get { return poistettu; }
-			set { poistettu = DocumentHelper.NullSafeSetter(value); }
+			set { poistettu = AppHelpers.NullSafeSetter(value); }
 		}
 
 		public System.DateTime Aikatunniste {
 			get { return aikatunniste; }
-			set { aikatunniste = DocumentHelper.NullSafeSetter(value); }
+			set { aikatunniste = AppHelpers.NullSafeSetter(value); }
 		}
 
 

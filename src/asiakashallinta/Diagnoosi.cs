@@ -94,9 +94,9 @@ namespace asiakashallinta
                 // Entries read before the failure stay in Diagnoosit, so a failed read leaves a
                 // partial list in place.
                 log.Error(ex.ToString());
-                MessageBoxEx mboxex = ServiceLocator.CreateMessageBox();
-                mboxex.Caption = Localizer.Translate("Diagnoosi", "luku_virhe_otsikko");
-                mboxex.Text = Localizer.Translate("Diagnoosi", "luku_virhe");
+                MessageBoxEx mboxex = SessionManager.CreateMessageBox();
+                mboxex.Caption = Language.Translate("Diagnoosi", "luku_virhe_otsikko");
+                mboxex.Text = Language.Translate("Diagnoosi", "luku_virhe");
                 mboxex.Show();
 
             }
@@ -135,13 +135,13 @@ namespace asiakashallinta
         public String Koodi
         {
             get { return koodi; }
-            set { koodi = DocumentHelper.NullSafeSetter(value); }
+            set { koodi = AppHelpers.NullSafeSetter(value); }
         }
 
         public String Nimi
         {
             get { return nimi; }
-            set { nimi = DocumentHelper.NullSafeSetter(value); }
+            set { nimi = AppHelpers.NullSafeSetter(value); }
         }
     }
 }

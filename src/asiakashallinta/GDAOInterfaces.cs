@@ -346,6 +346,11 @@ namespace asiakashallinta
         List<YleisTarjousRivi> annaTarjouksella(int tarjous_id);
 
         List<YleisTarjousRivi> haeTarjouksilla(List<YleisTarjous> lista);
+
+        /// <summary>
+        /// Returns up to 10 descriptions starting with alku, for autocompletion.
+        /// </summary>
+        List<string> haeSeliteEhdotukset(string alku);
     }
 
     public interface IYleisTarjousDAO : IGeneerinenDAO<YleisTarjous>
@@ -371,3 +376,62 @@ public interface IPalvelunToimenpideDAO : IGeneerinenDAO<PalvelunToimenpide>
     List<PalvelunToimenpide> annaKaynninPalvelunToimenpiteet(int kaynti_id);
 }
 #endregion yleissara
+
+#region perustiedot
+
+public interface BranchDao2 : IGeneerinenDAO<Toimipiste>
+{
+}
+
+public interface StockDao : IGeneerinenDAO<Varasto>
+{
+}
+
+public interface CustomerGroupDao : IGeneerinenDAO<Asiakasryhma>
+{
+}
+
+public interface DirectDebitRepository : IGeneerinenDAO<Suorakorvaus>
+{
+}
+
+public interface IAsiakkaanLisatiedotAvainDAO : IGeneerinenDAO<AsiakkaanLisatiedotAvain>
+{
+}
+
+public interface IDoctorDao : IGeneerinenDAO<Laakari>
+{
+}
+
+public interface IOpeningHoursDao : IGeneerinenDAO<Aukiolo>
+{
+}
+
+public interface IPalvelutyyppiDAO : IGeneerinenDAO<Palvelutyyppi>
+{
+}
+
+public interface IServiceDao : IGeneerinenDAO<Palvelu>
+{
+}
+
+public interface IShiftListDao : IGeneerinenDAO<Tyovuorolista>
+{
+}
+
+public interface IShiftOptionDao : IGeneerinenDAO<Tyovuorovaihtoehto>
+{
+}
+
+public interface IToimenpideDAO : IGeneerinenDAO<Toimenpide>
+{
+}
+
+public interface ITuoteDao : IGeneerinenDAO<Tuote>
+{
+}
+
+public interface IWorkGroupDao : IGeneerinenDAO<Tyoryhma>
+{
+}
+#endregion perustiedot

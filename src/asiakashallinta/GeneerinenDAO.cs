@@ -15,7 +15,7 @@ namespace asiakashallinta
     /// </summary>
     /// <typeparam name="T">T on rajoitettu tietyyppityön, jossa on tieto omasta tallenussarakkeestaan, eli T voi olla vain 
     /// tietyyppi joka perii abstraktin Tietotyyppi-luokan</typeparam>
-    public class GeneerinenDAO<T> where T : Tietotyyppi, new()
+    public class GeneerinenDAO<T> : IGeneerinenDAO<T> where T : Tietotyyppi, new()
     {
         /// <summary>
         /// The logger is named after T, so every closed generic type logs under its own entity

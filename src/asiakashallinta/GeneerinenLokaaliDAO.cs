@@ -8,7 +8,7 @@ using Utils.MessageBoxExLib;
 
 namespace asiakashallinta
 {
-    public class GeneerinenLokaaliDAO<T> where T : Tietotyyppi, new()
+    public class GeneerinenLokaaliDAO<T> : IGeneerinenDAO<T> where T : Tietotyyppi, new()
     {
         private static int lokaali_index = -2;
 
@@ -21,7 +21,7 @@ namespace asiakashallinta
             // haetaan paikallisen taulun pienin id
             // ja jos sita ei loydy, asetetaan paikalliseksi id-counteriksi -1
             SqliteTableAccess s = new SqliteTableAccess(typeof(T));
-            DataTable d = ServiceLocator.annaTaulu(typeof(T));
+            DataTable d = SessionManager.annaTaulu(typeof(T));
             Object o = s.MinValue(d.PrimaryKey[0].ColumnName);
             if (o == null)
             {
@@ -48,11 +48,11 @@ namespace asiakashallinta
         /// <exception cref="BusinessException">Jos tietokantaan tallennus ei onnistu</exception>
         public virtual int tallenna(T olio)
         {
-            if (CompanySettings.Esta_offline_muutokset && !ServiceLocator.IsOnline && ConnectionState.IsOffline)
+            if (AppSettings.Esta_offline_muutokset && !SessionManager.IsOnline && ConnectionState.IsOffline)
             {
-                MessageBoxEx viesti = ServiceLocator.CreateMessageBox();
-                viesti.Caption = Localizer.Translate("Yleiset", "ei_offline_muutoksia_otsikko");
-                viesti.Text = Localizer.Translate("Yleiset", "ei_offline_muutoksia");
+                MessageBoxEx viesti = SessionManager.CreateMessageBox();
+                viesti.Caption = Language.Translate("Yleiset", "ei_offline_muutoksia_otsikko");
+                viesti.Text = Language.Translate("Yleiset", "ei_offline_muutoksia");
                 viesti.Show();
                 return olio.annaId();
             }
@@ -61,7 +61,7 @@ namespace asiakashallinta
           if (olio.annaId() <= 0)
           {
             olio.asetaId(GeneerinenLokaaliDAO<T>.lokaali_index);
-            olio.asetaAikatunniste(ServiceLocator.CurrentTimestamp);
+            olio.asetaAikatunniste(SessionManager.CurrentTimestamp);
             GeneerinenLokaaliDAO<T>.lokaali_index--;
           }
 
@@ -86,24 +86,24 @@ namespace asiakashallinta
         /// <exception cref="BusinessException">Jos tietokantaan tallennus ei onnistu</exception>
         public void tallenna(IList<T> oliot)
         {
-            if (CompanySettings.Esta_offline_muutokset && !ServiceLocator.IsOnline && ConnectionState.IsOffline)
+            if (AppSettings.Esta_offline_muutokset && !SessionManager.IsOnline && ConnectionState.IsOffline)
             {
-                MessageBoxEx viesti = ServiceLocator.CreateMessageBox();
-                viesti.Caption = Localizer.Translate("Yleiset", "ei_offline_muutoksia_otsikko");
-                viesti.Text = Localizer.Translate("Yleiset", "ei_offline_muutoksia");
+                MessageBoxEx viesti = SessionManager.CreateMessageBox();
+                viesti.Caption = Language.Translate("Yleiset", "ei_offline_muutoksia_otsikko");
+                viesti.Text = Language.Translate("Yleiset", "ei_offline_muutoksia");
                 viesti.Show();
                 return;
             }
             try
             {
-                DataTable temp_taulu = ServiceLocator.annaTaulu(typeof(T));
+                DataTable temp_taulu = SessionManager.annaTaulu(typeof(T));
                 SqliteTableAccess s = new SqliteTableAccess(typeof(T));
                 foreach (T olio in oliot)
                 {
                     if (olio.annaId() < 0)
                     {
                         olio.asetaId(GeneerinenLokaaliDAO<T>.lokaali_index);
-                        olio.asetaAikatunniste(ServiceLocator.CurrentTimestamp);
+                        olio.asetaAikatunniste(SessionManager.CurrentTimestamp);
                         GeneerinenLokaaliDAO<T>.lokaali_index--;
                     }
                     DataRow rivi = olio.annaDataRow(temp_taulu);
@@ -124,22 +124,22 @@ namespace asiakashallinta
         /// <exception cref="BusinessException">Jos tietokantaan paivitys ei onnistu</exception>
         public virtual void paivita(T olio)
         {
-            if (CompanySettings.Esta_offline_muutokset && !ServiceLocator.IsOnline && ConnectionState.IsOffline)
+            if (AppSettings.Esta_offline_muutokset && !SessionManager.IsOnline && ConnectionState.IsOffline)
             {
-                MessageBoxEx viesti = ServiceLocator.CreateMessageBox();
-                viesti.Caption = Localizer.Translate("Yleiset", "ei_offline_muutoksia_otsikko");
-                viesti.Text = Localizer.Translate("Yleiset", "ei_offline_muutoksia");
+                MessageBoxEx viesti = SessionManager.CreateMessageBox();
+                viesti.Caption = Language.Translate("Yleiset", "ei_offline_muutoksia_otsikko");
+                viesti.Text = Language.Translate("Yleiset", "ei_offline_muutoksia");
                 viesti.Show();
                 return;
             }
-            if (!ServiceLocator.IsOnline || CompanySettings.ForceLocal)
+            if (!SessionManager.IsOnline || StartupArguments.IsOfflineMode)
             {
-                olio.asetaAikatunniste(ServiceLocator.CurrentTimestamp);
+                olio.asetaAikatunniste(SessionManager.CurrentTimestamp);
             }
             try
             {
                 SqliteTableAccess s = new SqliteTableAccess(typeof(T));
-                DataTable d = ServiceLocator.annaTaulu(typeof(T));
+                DataTable d = SessionManager.annaTaulu(typeof(T));
                 DataRow dr = d.NewRow();
                 dr.ItemArray = olio.annaDataRow().ItemArray;
                 d.Rows.Add(dr);
@@ -286,7 +286,7 @@ namespace asiakashallinta
         {
             try
             {
-                DataTable dt = ServiceLocator.annaTaulu(typeof(T));
+                DataTable dt = SessionManager.annaTaulu(typeof(T));
                 SqliteTableAccess s = new SqliteTableAccess(typeof(T));
                 s.TryExecute("DELETE from " + dt.TableName + @" WHERE ( (" + 
                     dt.PrimaryKey[0].ColumnName + @" < 0) or (date(" + 
@@ -392,7 +392,7 @@ namespace asiakashallinta
                 // vastaavat annettua kysely,ja yritetaan
                 // luoda listallinen luokka T tyyppisia olioita
                 SqliteTableAccess s = new SqliteTableAccess(typeof(T));
-                DataTable d = s.Select(new T().annaIdSarakkeenNimi() + @" IN (" + DocumentHelper.numerotlistaksi(lista, ",") + @")");
+                DataTable d = s.Select(new T().annaIdSarakkeenNimi() + @" IN (" + AppHelpers.numerotlistaksi(lista, ",") + @")");
                 foreach (DataRow row in d.Rows)
                 {
                     T olio = new T();

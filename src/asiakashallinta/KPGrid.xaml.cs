@@ -34,9 +34,9 @@ namespace asiakashallinta
 
         private void paivitaTekstit()
         {
-            dataGrid1.Columns[0].Header = Language.Translate( "KPGrid", "sarake_tili" );
-            dataGrid1.Columns[1].Header = Language.Translate( "KPGrid", "sarake_debet" );
-            dataGrid1.Columns[2].Header = Language.Translate( "KPGrid", "sarake_kredit" );
+            dataGrid1.Columns[0].Header = global::Language.Translate( "KPGrid", "sarake_tili" );
+            dataGrid1.Columns[1].Header = global::Language.Translate( "KPGrid", "sarake_debet" );
+            dataGrid1.Columns[2].Header = global::Language.Translate( "KPGrid", "sarake_kredit" );
         }
 
         /// <summary>

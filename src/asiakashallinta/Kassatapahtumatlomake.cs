@@ -49,7 +49,7 @@ namespace asiakashallinta
                 // The balance is read once when the form opens and is not refreshed by the search
                 // button. If reading fails, the error is shown, the label stays empty, and the
                 // form still opens and searches.
-                double num = ServiceLocator.GetMaksusuoritusDAO().rahaaKassassa();
+                double num = SessionManager.annaMaksusuoritusDAO().rahaaKassassa();
                 // Two decimals with no grouping, so 1234.5 shows as 1234.50 with the current
                 // culture's decimal separator.
                 this.label_rahaa.Text = num.ToString("f2");
@@ -239,10 +239,10 @@ namespace asiakashallinta
                 {
                     // The grid is exported as it stands, so the file holds the rows of the last
                     // search, not of the current picker dates.
-                    DocumentHelper.DataGridViewCSVTiedostiin(this.dataGridView1, dialog.FileName, null);
-                    MessageBoxEx sanoma = ServiceLocator.CreateMessageBox();
-                    sanoma.Text = string.Format(Localizer.Translate("Kassatapahtumatlomake", "csv_onnistui"), dialog.FileName);
-                    sanoma.Caption = Localizer.Translate("Kassatapahtumatlomake", "csv_otsikko");
+                    AppHelpers.DataGridViewCSVTiedostiin(this.dataGridView1, dialog.FileName, null);
+                    MessageBoxEx sanoma = SessionManager.CreateMessageBox();
+                    sanoma.Text = string.Format(Language.Translate("Kassatapahtumatlomake", "csv_onnistui"), dialog.FileName);
+                    sanoma.Caption = Language.Translate("Kassatapahtumatlomake", "csv_otsikko");
                     sanoma.Show();
                 }
             }
@@ -251,26 +251,26 @@ namespace asiakashallinta
                 // A failure in the dialog or the export is logged and shown as one generic
                 // message, without the exception text.
                 log.Error(exception.ToString());
-                MessageBoxEx boksi = ServiceLocator.CreateMessageBox();
-                boksi.Text = Localizer.Translate("Kassatapahtumatlomake", "csv_virhe");
-                boksi.Caption = Localizer.Translate("Kassatapahtumatlomake", "csv_otsikko");
+                MessageBoxEx boksi = SessionManager.CreateMessageBox();
+                boksi.Text = Language.Translate("Kassatapahtumatlomake", "csv_virhe");
+                boksi.Caption = Language.Translate("Kassatapahtumatlomake", "csv_otsikko");
                 boksi.Show();
             }
         }
 
         private void paivitaTekstit()
         {
-            this.Text = Localizer.Translate("Kassatapahtumatlomake", "form_otsikko");
-            this.label_kassassa.Text = Localizer.Translate("Kassatapahtumatlomake", "label_kassassa");
-            this.label_aikavali.Text = Localizer.Translate("Kassatapahtumatlomake", "label_aikavali");
-            this.button_hae.Text = Localizer.Translate("Kassatapahtumatlomake", "button_hae");
-            this.button_sulje.Text = Localizer.Translate("Kassatapahtumatlomake", "button_sulje");
-            this.dataGridView1.Columns["Column_paiva"].HeaderText = Localizer.Translate("Kassatapahtumatlomake", "sarake_paiva");
-            this.dataGridView1.Columns["Column_summa"].HeaderText = Localizer.Translate("Kassatapahtumatlomake", "sarake_summa");
-            this.dataGridView1.Columns["Column_selite"].HeaderText = Localizer.Translate("Kassatapahtumatlomake", "sarake_selite");
-            this.dataGridView1.Columns["Column_poistettu"].HeaderText = Localizer.Translate("Kassatapahtumatlomake", "sarake_poistettu");
-            this.dataGridView1.Columns["Column_id"].HeaderText = Localizer.Translate("Kassatapahtumatlomake", "sarake_id");
-            this.toolTip1.SetToolTip(this.pictureCsv, Localizer.Translate("Kassatapahtumatlomake", "tooltip_csv"));
+            this.Text = Language.Translate("Kassatapahtumatlomake", "form_otsikko");
+            this.label_kassassa.Text = Language.Translate("Kassatapahtumatlomake", "label_kassassa");
+            this.label_aikavali.Text = Language.Translate("Kassatapahtumatlomake", "label_aikavali");
+            this.button_hae.Text = Language.Translate("Kassatapahtumatlomake", "button_hae");
+            this.button_sulje.Text = Language.Translate("Kassatapahtumatlomake", "button_sulje");
+            this.dataGridView1.Columns["Column_paiva"].HeaderText = Language.Translate("Kassatapahtumatlomake", "sarake_paiva");
+            this.dataGridView1.Columns["Column_summa"].HeaderText = Language.Translate("Kassatapahtumatlomake", "sarake_summa");
+            this.dataGridView1.Columns["Column_selite"].HeaderText = Language.Translate("Kassatapahtumatlomake", "sarake_selite");
+            this.dataGridView1.Columns["Column_poistettu"].HeaderText = Language.Translate("Kassatapahtumatlomake", "sarake_poistettu");
+            this.dataGridView1.Columns["Column_id"].HeaderText = Language.Translate("Kassatapahtumatlomake", "sarake_id");
+            this.toolTip1.SetToolTip(this.pictureCsv, Language.Translate("Kassatapahtumatlomake", "tooltip_csv"));
         }
 
         private void suoritaHaku()
@@ -280,14 +280,14 @@ namespace asiakashallinta
             this.dataGridView1.Rows.Clear();
             try
             {
-                IMaksusuoritusDAO raportti = ServiceLocator.GetMaksusuoritusDAO();
+                IMaksusuoritusDAO raportti = SessionManager.annaMaksusuoritusDAO();
                 DateTime alku = this.dateTimePicker_alku.Value.Date;
                 // The end is pushed to the last second of its day, so picking day D searches up to
                 // D 23:59:59 and includes that whole day. Times of day in the pickers are ignored.
                 DateTime loppu = this.dateTimePicker_loppu.Value.Date.AddDays(1.0).AddSeconds(-1.0);
                 List<Maksusuoritus> list = raportti.haeKassatapahtumat(alku, loppu);
                 // Rows are added in the order the list has after this in-place sort.
-                DocumentHelper.JarjestaMaksusuoritukset(list);
+                AppHelpers.JarjestaMaksusuoritukset(list);
                 foreach (Maksusuoritus maksusuoritus in list)
                 {
                     DataGridViewRow row = this.dataGridView1.Rows[this.dataGridView1.Rows.Add()];
@@ -300,11 +300,11 @@ namespace asiakashallinta
                     // marked with the translated "kylla" text and greyed out.
                     if (maksusuoritus.Poistettu == 1)
                     {
-                        str = Localizer.Translate("Yleiset", "kylla");
+                        str = Language.Translate("Yleiset", "kylla");
                     }
                     else
                     {
-                        str = Localizer.Translate("Yleiset", "ei");
+                        str = Language.Translate("Yleiset", "ei");
                     }
                     cell.Value = str;
                     row.Cells["Column_id"].Value = maksusuoritus.Id;

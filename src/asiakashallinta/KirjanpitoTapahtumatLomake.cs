@@ -524,7 +524,7 @@ namespace asiakashallinta
       if (dataGridView1.SelectedRows.Count > 0) {
         KirjanpitoTapahtuma tapahtuma = (KirjanpitoTapahtuma) dataGridView1.SelectedRows[0].Cells["ColumnOlio"].Value;
         
-        var mbex = SessionManager.MessageBoxExYesNo();
+        var mbex = SessionManager.CreateQuestionBox();
 				mbex.Caption = Language.Translate("KirjanpitoTapahtumatLomake", "vahvista_poisto_otsikko");
 				mbex.Text = Language.Translate("KirjanpitoTapahtumatLomake", "vahvista_poisto");
 				// Only the "ei" answer cancels; any other result goes on to delete.

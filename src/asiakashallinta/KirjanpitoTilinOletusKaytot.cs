@@ -8,7 +8,7 @@ namespace asiakashallinta {
 			// Ten default-use labels, with keys oletuskaytto_0 to oletuskaytto_9; a list index
 			// equals the default-use number.
 			for (int i = 0; i < 10; i++) {
-				this.Add(Localizer.Translate("KirjanpitoTili", "oletuskaytto_" + i));
+				this.Add(Language.Translate("KirjanpitoTili", "oletuskaytto_" + i));
 			}
 			
 		}

@@ -27,7 +27,7 @@ namespace asiakashallinta {
 		/// </summary>
 		public static List<KirjanpitoTili> AnnaTilit() {
 			if (tilit == null) {
-                IGeneerinenDAO<KirjanpitoTili> dao = ServiceLocator.annaYleisDAO<KirjanpitoTili>();
+                IGeneerinenDAO<KirjanpitoTili> dao = SessionManager.annaYleisDAO<KirjanpitoTili>();
 				tilit = dao.annaKaikki( false );
 				tilit.Sort(delegate(KirjanpitoTili t1, KirjanpitoTili t2) { return t1.Numero.CompareTo(t2.Numero); });
 				

@@ -74,7 +74,7 @@ namespace asiakashallinta
         {
             // Uses the table registered for Laakari, so the row has the same columns as the stored
             // table.
-            return annaDataRow(ServiceLocator.annaTaulu(this.GetType()));
+            return annaDataRow(SessionManager.annaTaulu(this.GetType()));
         }
         /**
          * Palauttaa tämän olion sisällön DataRownkan annettua taulua vastaavien sarakkeiden mukaisesti.
@@ -157,7 +157,7 @@ namespace asiakashallinta
             }
             set
             {
-                laakari_id = DocumentHelper.NullSafeSetter(value);
+                laakari_id = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -169,7 +169,7 @@ namespace asiakashallinta
             }
             set
             {
-                sv_numero = DocumentHelper.NullSafeSetter(value);
+                sv_numero = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -181,7 +181,7 @@ namespace asiakashallinta
             }
             set
             {
-                nimi = DocumentHelper.NullSafeSetter(value);
+                nimi = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -193,7 +193,7 @@ namespace asiakashallinta
             }
             set
             {
-                puhelin = DocumentHelper.NullSafeSetter(value);
+                puhelin = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -205,7 +205,7 @@ namespace asiakashallinta
             }
             set
             {
-                aikatunniste = DocumentHelper.NullSafeSetter(value);
+                aikatunniste = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -217,7 +217,7 @@ namespace asiakashallinta
             }
             set
             {
-                poistettu = DocumentHelper.NullSafeSetter(value);
+                poistettu = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -229,7 +229,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti1 = DocumentHelper.NullSafeSetter(value);
+                teksti1 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -241,7 +241,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti2 = DocumentHelper.NullSafeSetter(value);
+                teksti2 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -253,7 +253,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti3 = DocumentHelper.NullSafeSetter(value);
+                teksti3 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -265,7 +265,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti4 = DocumentHelper.NullSafeSetter(value);
+                teksti4 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -277,7 +277,7 @@ namespace asiakashallinta
             }
             set
             {
-                luku1 = DocumentHelper.NullSafeSetter(value);
+                luku1 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -289,7 +289,7 @@ namespace asiakashallinta
             }
             set
             {
-                luku2 = DocumentHelper.NullSafeSetter(value);
+                luku2 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -301,7 +301,7 @@ namespace asiakashallinta
             }
             set
             {
-                paiva1 = DocumentHelper.NullSafeSetter(value);
+                paiva1 = AppHelpers.NullSafeSetter(value);
             }
         }
     }

@@ -76,7 +76,7 @@ namespace asiakashallinta
         {
             if (taulu == null)
             {
-                taulu = ServiceLocator.annaTaulu(this.GetType());
+                taulu = SessionManager.annaTaulu(this.GetType());
             }
             DataRow rivi = taulu.NewRow();
             rivi["id"] = this.id;
@@ -173,15 +173,15 @@ namespace asiakashallinta
         #region Ominaisuudet
 
 
-        public int Id { get { return id; } set { id = DocumentHelper.NullSafeSetter(value); } }
-        public int Toimenpide_id { get { return toimenpide_id; } set { toimenpide_id = DocumentHelper.NullSafeSetter(value); } }
-        public int Lahete_id { get { return lahete_id; } set { lahete_id = DocumentHelper.NullSafeSetter(value); } }
-        public string Koodi { get { return koodi; } set { koodi = DocumentHelper.NullSafeSetter(value); } }
-        public string Nimi { get { return nimi; } set { nimi = DocumentHelper.NullSafeSetter(value); } }
-        public double Korvaus { get { return korvaus; } set { korvaus = DocumentHelper.NullSafeSetter(value); } }
-        public int Kappalemaara { get { return kappalemaara; } set { kappalemaara = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Aikatunniste { get { return aikatunniste; } set { aikatunniste = DocumentHelper.NullSafeSetter(value); } }
-        public int Poistettu { get { return poistettu; } set { poistettu = DocumentHelper.NullSafeSetter(value); } }
+        public int Id { get { return id; } set { id = AppHelpers.NullSafeSetter(value); } }
+        public int Toimenpide_id { get { return toimenpide_id; } set { toimenpide_id = AppHelpers.NullSafeSetter(value); } }
+        public int Lahete_id { get { return lahete_id; } set { lahete_id = AppHelpers.NullSafeSetter(value); } }
+        public string Koodi { get { return koodi; } set { koodi = AppHelpers.NullSafeSetter(value); } }
+        public string Nimi { get { return nimi; } set { nimi = AppHelpers.NullSafeSetter(value); } }
+        public double Korvaus { get { return korvaus; } set { korvaus = AppHelpers.NullSafeSetter(value); } }
+        public int Kappalemaara { get { return kappalemaara; } set { kappalemaara = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Aikatunniste { get { return aikatunniste; } set { aikatunniste = AppHelpers.NullSafeSetter(value); } }
+        public int Poistettu { get { return poistettu; } set { poistettu = AppHelpers.NullSafeSetter(value); } }
 
         #endregion
     }

@@ -10,6 +10,17 @@ namespace asiakashallinta
     /// </summary>
     public class Laskutapahtuma : Tietotyyppi
     {
+        // Tyyppi values, as the DAO queries use them (1, 2, 3 and 7 link Tapahtuma_id to the
+        // source event). A row added by hand on the invoice is a free row (0); the
+        // reimbursement row the invoice form builds is 6.
+        public const int TAPAHTUMA_TUNTEMATON = 0;
+        public const int MOVE_KAYNTI = 1;
+        public const int MOVE_VARASTOTAPAHTUMA = 2;
+        public const int MOVE_VARAUS = 3;
+        public const int KORVAUS = 6;
+        public const int MOVE_PALVELUN_TOIMENPIDE = 7;
+        public const int POISTETTU_TOSI = 1;
+
         private int laskutapahtuma_id;
         private int lasku_id;
         private int asiakas_id;

@@ -30,17 +30,17 @@ namespace asiakashallinta {
 		
 		public int Varaus_id {
 			get { return varaus_id; }
-			set { varaus_id = DocumentHelper.NullSafeSetter(value); }
+			set { varaus_id = AppHelpers.NullSafeSetter(value); }
 		}
 		
 		public int Toimipiste_id {
 			get { return toimipiste_id; }
-			set { toimipiste_id = DocumentHelper.NullSafeSetter(value); }
+			set { toimipiste_id = AppHelpers.NullSafeSetter(value); }
 		}
 		
 		public int Maksettu {
 			get { return maksettu; }
-			set { maksettu = DocumentHelper.NullSafeSetter(value); }
+			set { maksettu = AppHelpers.NullSafeSetter(value); }
 		}
 	}
 }

@@ -119,7 +119,7 @@ namespace asiakashallinta
         {
             // Uses the table registered for this type, so the row has the same columns as the
             // stored table.
-            return annaDataRow(ServiceLocator.annaTaulu(this.GetType()));
+            return annaDataRow(SessionManager.annaTaulu(this.GetType()));
         }
         /**
          * Palauttaa tämän olion sisällön DataRownkan annettua taulua vastaavien sarakkeiden mukaisesti.
@@ -284,7 +284,7 @@ namespace asiakashallinta
             }
             set
             {
-                lausunto_id = DocumentHelper.NullSafeSetter(value);
+                lausunto_id = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -296,7 +296,7 @@ namespace asiakashallinta
             }
             set
             {
-                asiakas_id = DocumentHelper.NullSafeSetter(value);
+                asiakas_id = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -308,7 +308,7 @@ namespace asiakashallinta
             }
             set
             {
-                paivamaara = DocumentHelper.NullSafeSetter(value);
+                paivamaara = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -320,7 +320,7 @@ namespace asiakashallinta
             }
             set
             {
-                poistettu = DocumentHelper.NullSafeSetter(value);
+                poistettu = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -332,7 +332,7 @@ namespace asiakashallinta
             }
             set
             {
-                aikatunniste = DocumentHelper.NullSafeSetter(value);
+                aikatunniste = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -344,7 +344,7 @@ namespace asiakashallinta
             }
             set
             {
-                tyontekija_id = DocumentHelper.NullSafeSetter(value);
+                tyontekija_id = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -356,7 +356,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti1 = DocumentHelper.NullSafeSetter(value);
+                teksti1 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -368,7 +368,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti2 = DocumentHelper.NullSafeSetter(value);
+                teksti2 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -380,7 +380,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti3 = DocumentHelper.NullSafeSetter(value);
+                teksti3 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -392,7 +392,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti4 = DocumentHelper.NullSafeSetter(value);
+                teksti4 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -404,7 +404,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti5 = DocumentHelper.NullSafeSetter(value);
+                teksti5 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -416,7 +416,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti6 = DocumentHelper.NullSafeSetter(value);
+                teksti6 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -428,7 +428,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti7 = DocumentHelper.NullSafeSetter(value);
+                teksti7 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -440,7 +440,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti8 = DocumentHelper.NullSafeSetter(value);
+                teksti8 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -452,7 +452,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti9 = DocumentHelper.NullSafeSetter(value);
+                teksti9 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -464,7 +464,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti10 = DocumentHelper.NullSafeSetter(value);
+                teksti10 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -476,7 +476,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti11 = DocumentHelper.NullSafeSetter(value);
+                teksti11 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -488,7 +488,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti12 = DocumentHelper.NullSafeSetter(value);
+                teksti12 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -500,7 +500,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti13 = DocumentHelper.NullSafeSetter(value);
+                teksti13 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -512,7 +512,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti14 = DocumentHelper.NullSafeSetter(value);
+                teksti14 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -524,7 +524,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti15 = DocumentHelper.NullSafeSetter(value);
+                teksti15 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -536,7 +536,7 @@ namespace asiakashallinta
             }
             set
             {
-                teksti16 = DocumentHelper.NullSafeSetter(value);
+                teksti16 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -548,7 +548,7 @@ namespace asiakashallinta
             }
             set
             {
-                isoteksti1 = DocumentHelper.NullSafeSetter(value);
+                isoteksti1 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -560,7 +560,7 @@ namespace asiakashallinta
             }
             set
             {
-                isoteksti2 = DocumentHelper.NullSafeSetter(value);
+                isoteksti2 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -572,7 +572,7 @@ namespace asiakashallinta
             }
             set
             {
-                luku1 = DocumentHelper.NullSafeSetter(value);
+                luku1 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -584,7 +584,7 @@ namespace asiakashallinta
             }
             set
             {
-                luku2 = DocumentHelper.NullSafeSetter(value);
+                luku2 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -596,7 +596,7 @@ namespace asiakashallinta
             }
             set
             {
-                luku3 = DocumentHelper.NullSafeSetter(value);
+                luku3 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -608,7 +608,7 @@ namespace asiakashallinta
             }
             set
             {
-                paiva1 = DocumentHelper.NullSafeSetter(value);
+                paiva1 = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -620,7 +620,7 @@ namespace asiakashallinta
             }
             set
             {
-                paiva2 = DocumentHelper.NullSafeSetter(value);
+                paiva2 = AppHelpers.NullSafeSetter(value);
             }
         }
     }

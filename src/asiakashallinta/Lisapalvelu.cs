@@ -70,7 +70,7 @@ namespace asiakashallinta
         {
             if (taulu == null)
             {
-                taulu = ServiceLocator.annaTaulu(this.GetType());
+                taulu = SessionManager.annaTaulu(this.GetType());
             }
             DataRow row = taulu.NewRow();
             row["lisapalvelu_id"] = this.lisapalvelu_id;
@@ -92,7 +92,7 @@ namespace asiakashallinta
         /// </summary>
         public override string ToString()
         {
-            Palvelu palvelu = ServiceLocator.annaPalvelu(this.Palvelu_id);
+            Palvelu palvelu = SessionManager.annaPalvelu(this.Palvelu_id);
             return palvelu.Nimi + " " + hinta.ToString("f2") + " €";
         }
 
@@ -175,35 +175,35 @@ namespace asiakashallinta
         /// <summary>
         /// Lisäpalvelun yksilöivä pääavain
         /// </summary>
-        public int Lisapalvelu_id { get { return lisapalvelu_id; } set { lisapalvelu_id = DocumentHelper.NullSafeSetter(value); } }
+        public int Lisapalvelu_id { get { return lisapalvelu_id; } set { lisapalvelu_id = AppHelpers.NullSafeSetter(value); } }
         /// <summary>
         /// Tapahtuman, johon tämä lisäpalvelu kuuluu yksilöivä pääavain 
         /// </summary>
-        public int Tapahtuma_id { get { return tapahtuma_id; } set { tapahtuma_id = DocumentHelper.NullSafeSetter(value); } }
+        public int Tapahtuma_id { get { return tapahtuma_id; } set { tapahtuma_id = AppHelpers.NullSafeSetter(value); } }
         /// <summary>
         /// Palvelun, joka lisätään tapahtumalle yksilöivä pääavain
         /// </summary>
-        public int Palvelu_id { get { return palvelu_id; } set { palvelu_id = DocumentHelper.NullSafeSetter(value); } }
+        public int Palvelu_id { get { return palvelu_id; } set { palvelu_id = AppHelpers.NullSafeSetter(value); } }
         /// <summary>
         /// Tapahtuman tyyppi. Tämä olio on aina joko KAYNTI (1) tai VARAUS (2)
         /// </summary>
         public int Tapahtuma_tyyppi
         {
             get { return tapahtuma_tyyppi; }
-            set { tapahtuma_tyyppi = DocumentHelper.NullSafeSetter(value); }
+            set { tapahtuma_tyyppi = AppHelpers.NullSafeSetter(value); }
         }
         /// <summary>
         /// Viimeisin muokkauspäivämäärä. Käytetään verkkosynkronoinnin apuna.
         /// </summary>
-        public DateTime Aikatunniste { get { return aikatunniste; } set { aikatunniste = DocumentHelper.NullSafeSetter(value); } }
+        public DateTime Aikatunniste { get { return aikatunniste; } set { aikatunniste = AppHelpers.NullSafeSetter(value); } }
         /// <summary>
         /// Sarake poistettu. Jos poistettu = 0, niin tietue on edelleen voimassa, muutoin tietue on poistettu.
         /// </summary>
-        public int Poistettu { get { return poistettu; } set { poistettu = DocumentHelper.NullSafeSetter(value); } }
+        public int Poistettu { get { return poistettu; } set { poistettu = AppHelpers.NullSafeSetter(value); } }
         /// <summary>
         /// Tämän lisäpalvelun veloitettava hinta. 
         /// </summary>
-        public double Hinta { get { return hinta; } set { hinta = DocumentHelper.NullSafeSetter(value); } }
+        public double Hinta { get { return hinta; } set { hinta = AppHelpers.NullSafeSetter(value); } }
 
         public List<LahetteenToimenpide> LahetteenToimenpideLista
         {

@@ -10,6 +10,9 @@ namespace asiakashallinta
     /// </summary>
     public class Maksuhuomautus : Tietotyyppi
     {
+        // Poistettu value of a deleted row.
+        public const int POISTETTU_TOSI = 1;
+
         private Int32 id;
         private Int32 lasku_id;
         private DateTime paiva = DateTime.Now;

@@ -10,6 +10,9 @@ namespace asiakashallinta
 	/// </summary>
 	public class Maksusuoritus : Tietotyyppi
 	{
+		// Poistettu value of a deleted row.
+		public const int POISTETTU_TOSI = 1;
+
 		#region Muuttujat
 		private int id;
         
@@ -95,7 +98,7 @@ namespace asiakashallinta
         
         public override System.Data.DataRow annaDataRow ()
         {
-            return annaDataRow(ServiceLocator.annaTaulu(GetType()));
+            return annaDataRow(SessionManager.annaTaulu(GetType()));
         }
         
         public override System.Data.DataRow annaDataRow (System.Data.DataTable taulu)
@@ -208,73 +211,73 @@ namespace asiakashallinta
 		public int Id
 		{
 			get{ return this.id; }
-			set{ this.id =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.id =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Lasku_id
 		{
 			get{ return this.lasku_id; }
-			set{ this.lasku_id =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.lasku_id =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Maksutapa_id
 		{
 			get{ return this.maksutapa_id; }
-			set{ this.maksutapa_id =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.maksutapa_id =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Maksaja_id
 		{
 			get{ return this.maksaja_id; }
-			set{ this.maksaja_id =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.maksaja_id =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public DateTime Kirjaus_paiva
 		{
 			get{ return this.kirjaus_paiva; }
-			set{ this.kirjaus_paiva =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.kirjaus_paiva =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public DateTime Maksu_paiva
 		{
 			get{ return this.maksu_paiva; }
-			set{ this.maksu_paiva =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.maksu_paiva =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public double Summa
 		{
 			get{ return this.summa; }
-			set{ this.summa =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.summa =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public string Arkistointitunnus
 		{
 			get{ return this.arkistointitunnus; }
-			set{ this.arkistointitunnus =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.arkistointitunnus =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public string Selite
 		{
 			get{ return this.selite; }
-			set{ this.selite =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.selite =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Kassa
 		{
 			get{ return this.kassa; }
-			set{ this.kassa =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.kassa =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public DateTime Aikatunniste
 		{
 			get{ return this.aikatunniste; }
-			set{ this.aikatunniste =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.aikatunniste =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Poistettu
 		{
 			get{ return this.poistettu; }
-			set{ this.poistettu =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.poistettu =  AppHelpers.NullSafeSetter(value); }
 		}
 		#endregion
 	}

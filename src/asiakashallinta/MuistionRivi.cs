@@ -45,7 +45,7 @@ namespace asiakashallinta
         public override DataRow annaDataRow(DataTable taulu)
         {
             if (taulu is null)
-                taulu = ServiceLocator.annaTaulu(GetType());
+                taulu = SessionManager.annaTaulu(GetType());
             DataRow rivi = taulu.NewRow();
             rivi["id"] = id;
             rivi["jarjestys"] = jarjestys;
@@ -89,7 +89,7 @@ namespace asiakashallinta
             }
             set
             {
-                id = DocumentHelper.NullSafeSetter(value);
+                id = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -101,7 +101,7 @@ namespace asiakashallinta
             }
             set
             {
-                jarjestys = DocumentHelper.NullSafeSetter(value);
+                jarjestys = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -113,7 +113,7 @@ namespace asiakashallinta
             }
             set
             {
-                aikatunniste = DocumentHelper.NullSafeSetter(value);
+                aikatunniste = AppHelpers.NullSafeSetter(value);
             }
         }
 		
@@ -125,7 +125,7 @@ namespace asiakashallinta
 			}
 			set
 			{
-				poistettu = DocumentHelper.NullSafeSetter(value);
+				poistettu = AppHelpers.NullSafeSetter(value);
 			}
 		}
 	}

@@ -45,7 +45,7 @@ namespace asiakashallinta
         public override DataRow annaDataRow(DataTable taulu)
         {
             if (taulu is null)
-                taulu = ServiceLocator.annaTaulu(GetType());
+                taulu = SessionManager.annaTaulu(GetType());
             DataRow rivi = taulu.NewRow();
             rivi["id"] = id;
             rivi["jarjestys"] = jarjestys;
@@ -98,7 +98,7 @@ namespace asiakashallinta
             }
             set
             {
-                id = DocumentHelper.NullSafeSetter(value);
+                id = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -110,7 +110,7 @@ namespace asiakashallinta
             }
             set
             {
-                jarjestys = DocumentHelper.NullSafeSetter(value);
+                jarjestys = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -120,10 +120,10 @@ namespace asiakashallinta
             {
                 return nimi;
             }
-            // Passes the value through DocumentHelper.NullSafeSetter like the other properties.
+            // Passes the value through AppHelpers.NullSafeSetter like the other properties.
             set
             {
-                nimi = DocumentHelper.NullSafeSetter(value);
+                nimi = AppHelpers.NullSafeSetter(value);
             }
         }
 
@@ -135,7 +135,7 @@ namespace asiakashallinta
             }
             set
             {
-                aikatunniste = DocumentHelper.NullSafeSetter(value);
+                aikatunniste = AppHelpers.NullSafeSetter(value);
             }
         }
 		
@@ -147,7 +147,7 @@ namespace asiakashallinta
 			}
 			set
 			{
-				poistettu = DocumentHelper.NullSafeSetter(value);
+				poistettu = AppHelpers.NullSafeSetter(value);
 			}
 		}
 	}

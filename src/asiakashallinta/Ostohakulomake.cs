@@ -20,33 +20,33 @@ namespace asiakashallinta
 		
 		private void paivitaTekstit()
 		{
-			this.Text = Localizer.Translate("Ostohakulomake","form_otsikko");
-			groupHaku.Text = Localizer.Translate("Ostohakulomake","group_haku");
-			groupValitut.Text = Localizer.Translate("Ostohakulomake","group_valitut");
-			buttonHaku.Text = Localizer.Translate("Ostohakulomake","button_haku");
-			buttonMaksetuksi.Text = Localizer.Translate("Ostohakulomake","button_maksetuksi");
-			buttonNayta.Text = Localizer.Translate("Ostohakulomake","button_nayta");
-			buttonPoistaValinnat.Text = Localizer.Translate("Ostohakulomake","button_poista_valinnat");
-			buttonSulje.Text = Localizer.Translate("Ostohakulomake","button_sulje");
-			buttonValitseKaikki.Text = Localizer.Translate("Ostohakulomake","button_valitse_kaikki");
-			buttonPoista.Text = Localizer.Translate("Ostohakulomake","button_poista");
-			labelMaksettavaaInfo.Text = Localizer.Translate("Ostohakulomake","label_maksettavaa");
-			checkAikavali.Text = Localizer.Translate("Ostohakulomake","check_aikavali");
-			checkMaksettu.Text = Localizer.Translate("Ostohakulomake","check_maksettu");
-			radioErapaiva.Text = Localizer.Translate("Ostohakulomake","radio_erapaiva");
-			radioPaivamaara.Text = Localizer.Translate("Ostohakulomake","radio_paivamaara");
+			this.Text = Language.Translate("Ostohakulomake","form_otsikko");
+			groupHaku.Text = Language.Translate("Ostohakulomake","group_haku");
+			groupValitut.Text = Language.Translate("Ostohakulomake","group_valitut");
+			buttonHaku.Text = Language.Translate("Ostohakulomake","button_haku");
+			buttonMaksetuksi.Text = Language.Translate("Ostohakulomake","button_maksetuksi");
+			buttonNayta.Text = Language.Translate("Ostohakulomake","button_nayta");
+			buttonPoistaValinnat.Text = Language.Translate("Ostohakulomake","button_poista_valinnat");
+			buttonSulje.Text = Language.Translate("Ostohakulomake","button_sulje");
+			buttonValitseKaikki.Text = Language.Translate("Ostohakulomake","button_valitse_kaikki");
+			buttonPoista.Text = Language.Translate("Ostohakulomake","button_poista");
+			labelMaksettavaaInfo.Text = Language.Translate("Ostohakulomake","label_maksettavaa");
+			checkAikavali.Text = Language.Translate("Ostohakulomake","check_aikavali");
+			checkMaksettu.Text = Language.Translate("Ostohakulomake","check_maksettu");
+			radioErapaiva.Text = Language.Translate("Ostohakulomake","radio_erapaiva");
+			radioPaivamaara.Text = Language.Translate("Ostohakulomake","radio_paivamaara");
 			// suoritaHaku reads index 0 as unpaid and any other index as paid, so this order must
 			// stay. Calling this method again would add the items twice.
-			comboMaksettu.Items.Add(Localizer.Translate("Yleiset","ei"));
-			comboMaksettu.Items.Add(Localizer.Translate("Yleiset","kylla"));
+			comboMaksettu.Items.Add(Language.Translate("Yleiset","ei"));
+			comboMaksettu.Items.Add(Language.Translate("Yleiset","kylla"));
 			comboMaksettu.SelectedIndex = 0;
-			ColumnPaiva.HeaderText = Localizer.Translate("Ostohakulomake","column_paivamaara");
-			ColumnErapaiva.HeaderText = Localizer.Translate("Ostohakulomake","column_erapaiva");
-			ColumnViitenro.HeaderText = Localizer.Translate("Ostohakulomake","column_viitenumero");
-			ColumnSumma.HeaderText = Localizer.Translate("Ostohakulomake","column_summa");
-			ColumnMaksettu.HeaderText = Localizer.Translate("Ostohakulomake","column_maksettu");
-			ColumnSaaja.HeaderText = Localizer.Translate("Ostohakulomake","column_saaja");
-			ColumnValinta.HeaderText = Localizer.Translate("Ostohakulomake","column_valinta");
+			ColumnPaiva.HeaderText = Language.Translate("Ostohakulomake","column_paivamaara");
+			ColumnErapaiva.HeaderText = Language.Translate("Ostohakulomake","column_erapaiva");
+			ColumnViitenro.HeaderText = Language.Translate("Ostohakulomake","column_viitenumero");
+			ColumnSumma.HeaderText = Language.Translate("Ostohakulomake","column_summa");
+			ColumnMaksettu.HeaderText = Language.Translate("Ostohakulomake","column_maksettu");
+			ColumnSaaja.HeaderText = Language.Translate("Ostohakulomake","column_saaja");
+			ColumnValinta.HeaderText = Language.Translate("Ostohakulomake","column_valinta");
 		}
 		
 		private void lisaaGridiin(Ostolasku lasku, List<Ostomaksutapahtuma> maksut)
@@ -70,7 +70,7 @@ namespace asiakashallinta
 			dataGridView1.Rows.Clear();
 			try
 			{
-				IOstolaskuDAO OstolaskuDAO = ServiceLocator.annaOstolaskuDAO();
+				IOstolaskuDAO OstolaskuDAO = SessionManager.annaOstolaskuDAO();
 				List<Ostolasku> laskut;
 				if(checkAikavali.Checked)
 				{
@@ -87,7 +87,7 @@ namespace asiakashallinta
 				decimal summa = 0;
 				if(laskut.Count > 0)
 				{
-					IOstomaksutapahtumaDAO OstomaksutapahtumaDAO = ServiceLocator.annaOstomaksutapahtumaDAO();
+					IOstomaksutapahtumaDAO OstomaksutapahtumaDAO = SessionManager.annaOstomaksutapahtumaDAO();
 					// Payments are kept in the field because the mark-paid and delete handlers
 					// reuse them. They are fetched only when the search returns invoices.
 					maksut = OstomaksutapahtumaDAO.haeOstolaskuilla(laskut);
@@ -152,15 +152,15 @@ namespace asiakashallinta
 			}
 			if(valitut.Count == 0)
 				return;
-			MessageBoxEx dz = ServiceLocator.dz();
-			dz.Caption = Localizer.Translate("Ostohakulomake","merkitse_maksetuksi_otsikko");
-			dz.Text = String.Format(Localizer.Translate("Ostohakulomake","merkitse_maksetuksi"),valitut.Count);
+			MessageBoxEx dz = SessionManager.CreateQuestionBox();
+			dz.Caption = Language.Translate("Ostohakulomake","merkitse_maksetuksi_otsikko");
+			dz.Text = String.Format(Language.Translate("Ostohakulomake","merkitse_maksetuksi"),valitut.Count);
 			// The dialog returns a button name, and "ei" cancels.
 			if(dz.Show() == "ei")
 				return;
 			try
 			{
-				IOstomaksutapahtumaDAO OstomaksutapahtumaDAO = ServiceLocator.annaOstomaksutapahtumaDAO();
+				IOstomaksutapahtumaDAO OstomaksutapahtumaDAO = SessionManager.annaOstomaksutapahtumaDAO();
 				foreach(Ostolasku lasku in valitut)
 				{
 					// Fully paid invoices get no new payment. Others get one payment for their
@@ -200,14 +200,14 @@ namespace asiakashallinta
 			// returned invoices.
 			if(valitut.Count == 0 || maksut == null)
 				return;
-			MessageBoxEx dz = ServiceLocator.dz();
-			dz.Caption = Localizer.Translate("Ostohakulomake","vahvista_poisto_otsikko");
-			dz.Text = String.Format(Localizer.Translate("Ostohakulomake","vahvista_poisto"),valitut.Count);
+			MessageBoxEx dz = SessionManager.CreateQuestionBox();
+			dz.Caption = Language.Translate("Ostohakulomake","vahvista_poisto_otsikko");
+			dz.Text = String.Format(Language.Translate("Ostohakulomake","vahvista_poisto"),valitut.Count);
 			if(dz.Show() == "ei")
 				return;
 			try
 			{
-				IOstolaskuDAO OstolaskuDAO = ServiceLocator.annaOstolaskuDAO();
+				IOstolaskuDAO OstolaskuDAO = SessionManager.annaOstolaskuDAO();
 				foreach(Ostolasku lasku in valitut)
 				{
 					// Invoices are only flagged, not removed. suoritaHaku lists only rows whose

@@ -57,7 +57,7 @@ namespace asiakashallinta
             }
             else
             {
-                return DocumentHelper.dataTableOstolaskulistaksi(taulu);
+                return AppHelpers.dataTableOstolaskulistaksi(taulu);
             }
         }
 
@@ -95,7 +95,7 @@ namespace asiakashallinta
             }
             else
             {
-                return DocumentHelper.dataTableOstolaskulistaksi(taulu);
+                return AppHelpers.dataTableOstolaskulistaksi(taulu);
             }
         }
 
@@ -141,7 +141,7 @@ namespace asiakashallinta
 
             try
             {
-                session = ServiceLocator.Session;
+                session = SessionManager.CurrentSession;
 
                 for (int yritys = 0; yritys < 2; yritys++)
                 {
@@ -153,7 +153,7 @@ namespace asiakashallinta
                     catch (Exception e)
                     {
                         log.Error(e.Message);
-                        SessionRecovery.Instance.Recover();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
 
@@ -203,7 +203,7 @@ namespace asiakashallinta
             }
             catch (Exception e)
             {
-                ServiceLocator.CloseTransaction();
+                SessionManager.ResetSession();
                 if (transaction != null)
                 {
                     transaction.Rollback();
@@ -212,7 +212,7 @@ namespace asiakashallinta
             }
             finally
             {
-                ServiceLocator.CloseSession();
+                SessionManager.CloseSession();
             }
         }
 
@@ -226,7 +226,7 @@ namespace asiakashallinta
 
             try
             {
-                session = ServiceLocator.Session;
+                session = SessionManager.CurrentSession;
 
                 for (int yritys = 0; yritys < 2; yritys++)
                 {
@@ -238,7 +238,7 @@ namespace asiakashallinta
                     catch (Exception e)
                     {
                         log.Error(e.Message);
-                        SessionRecovery.Instance.Recover();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
 
@@ -263,7 +263,7 @@ namespace asiakashallinta
             }
             catch (Exception e)
             {
-                ServiceLocator.CloseTransaction();
+                SessionManager.ResetSession();
                 if (transaction != null)
                 {
                     transaction.Rollback();
@@ -272,7 +272,7 @@ namespace asiakashallinta
             }
             finally
             {
-                ServiceLocator.CloseSession();
+                SessionManager.CloseSession();
             }
         }
 

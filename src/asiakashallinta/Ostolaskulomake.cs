@@ -1018,7 +1018,7 @@ namespace asiakashallinta {
 				pohja.Summa = Convert.ToDecimal(textSumma.Text);
 				pohja.Alv_osuus = Convert.ToDecimal(textAlv.Text);
 			} catch (Exception) {
-				MessageBoxEx varoitus = SessionManager.Ilmoitus_MessageBox();
+				MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 				varoitus.Caption = Language.Translate("Ostolaskulomake", "virheellinen_summa_otsikko");
 				varoitus.Text = Language.Translate("Ostolaskulomake", "virheellinen_summa");
 				varoitus.Show();
@@ -1205,7 +1205,7 @@ namespace asiakashallinta {
 				// A fully paid invoice takes no further payment. For example, sum 100 with 100
 				// already paid stops here.
 				if (maksettuYhteensa() >= summa) {
-					MessageBoxEx varoitus = SessionManager.Ilmoitus_MessageBox();
+					MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 					varoitus.Caption = Language.Translate("Ostolaskulomake", "maksettu_kokonaan_otsikko");
 					varoitus.Text = Language.Translate("Ostolaskulomake", "maksettu_kokonaan");
 					varoitus.Show();
@@ -1222,7 +1222,7 @@ namespace asiakashallinta {
 					throw new FormatException("Virheellinen summa.");
 				}
 			} catch (Exception) {
-				MessageBoxEx varoitus = SessionManager.Ilmoitus_MessageBox();
+				MessageBoxEx varoitus = SessionManager.CreateMessageBox();
 				varoitus.Caption = Language.Translate("Ostolaskulomake", "virheellinen_summa_otsikko");
 				varoitus.Text = Language.Translate("Ostolaskulomake", "virheellinen_summa");
 				varoitus.Show();
@@ -1233,7 +1233,7 @@ namespace asiakashallinta {
 			// 50 gives an excess of 10 in the message.
 			if (tulevaMaksu + maksettuYhteensa() > summa) {
 				decimal ylitys = (tulevaMaksu + maksettuYhteensa() - summa);
-				MessageBoxEx kyselyOK = SessionManager.Kyllae_MessageBox();
+				MessageBoxEx kyselyOK = SessionManager.CreateQuestionBox();
 				kyselyOK.Caption = Language.Translate("Ostolaskulomake", "summa_ylittyy_otsikko");
 				kyselyOK.Text = string.Format(Language.Translate("Ostolaskulomake", "summa_ylittyy"), ylitys);
 				if (kyselyOK.Show() == "ei") {
@@ -1317,7 +1317,7 @@ namespace asiakashallinta {
 			if (AppSettings.Sulje_lomakkeet_tallennettaessa) {
 				this.Close();
 			} else {
-				MessageBoxEx ilmoitus = SessionManager.Ilmoitus_MessageBox();
+				MessageBoxEx ilmoitus = SessionManager.CreateMessageBox();
 				ilmoitus.Caption = Language.Translate("Ostolaskulomake", "tallennus_ok_otsikko");
 				ilmoitus.Text = Language.Translate("Ostolaskulomake", "tallennus_ok");
 				ilmoitus.Show();
@@ -1328,7 +1328,7 @@ namespace asiakashallinta {
 			if (vanhaLasku == null) {
 				return;
 			}
-			MessageBoxEx kyselyOK = SessionManager.Kyllae_MessageBox();
+			MessageBoxEx kyselyOK = SessionManager.CreateQuestionBox();
 			kyselyOK.Caption = Language.Translate("Ostolaskulomake", "poisto_otsikko");
 			kyselyOK.Text = Language.Translate("Ostolaskulomake", "poisto");
 			if (kyselyOK.Show() == "ei") {

@@ -80,7 +80,7 @@ namespace asiakashallinta
         {
             // The default table is looked up by this object's runtime type, so a subclass would
             // get its own table.
-            return annaDataRow(ServiceLocator.annaTaulu(this.GetType()));
+            return annaDataRow(SessionManager.annaTaulu(this.GetType()));
         }
 
         /// <summary>
@@ -201,57 +201,57 @@ namespace asiakashallinta
         /// </summary>
         public int Id
         {
-            // Every setter passes its value through DocumentHelper.NullSafeSetter, which covers
+            // Every setter passes its value through AppHelpers.NullSafeSetter, which covers
             // both lueDataRow and direct assignment.
-            set { id = DocumentHelper.NullSafeSetter<int>(value); }
+            set { id = AppHelpers.NullSafeSetter<int>(value); }
             get { return id; }
         }
 
         public int Ostolasku_id
         {
-            set { ostolasku_id = DocumentHelper.NullSafeSetter<int>(value); }
+            set { ostolasku_id = AppHelpers.NullSafeSetter<int>(value); }
             get { return ostolasku_id; }
         }
 
         public int Maksutapa
         {
-            set { maksutapa = DocumentHelper.NullSafeSetter<int>(value); }
+            set { maksutapa = AppHelpers.NullSafeSetter<int>(value); }
             get { return maksutapa; }
         }
 
         public decimal Summa
         {
-            set { summa = DocumentHelper.NullSafeSetter<decimal>(value); }
+            set { summa = AppHelpers.NullSafeSetter<decimal>(value); }
             get { return summa; }
         }
 
         public string Arkistointitunnus
         {
-            set { arkistointitunnus = DocumentHelper.NullSafeSetter<string>(value); }
+            set { arkistointitunnus = AppHelpers.NullSafeSetter<string>(value); }
             get { return arkistointitunnus; }
         }
 
         public string Lisatiedot
         {
-            set { lisatiedot = DocumentHelper.NullSafeSetter<string>(value); }
+            set { lisatiedot = AppHelpers.NullSafeSetter<string>(value); }
             get { return lisatiedot; }
         }
 
         public DateTime Paivamaara
         {
-            set { paivamaara = DocumentHelper.NullSafeSetter<DateTime>(value); }
+            set { paivamaara = AppHelpers.NullSafeSetter<DateTime>(value); }
             get { return paivamaara; }
         }
 
         public DateTime Aikatunniste
         {
-            set { aikatunniste = DocumentHelper.NullSafeSetter<DateTime>(value); }
+            set { aikatunniste = AppHelpers.NullSafeSetter<DateTime>(value); }
             get { return aikatunniste; }
         }
 
         public int Poistettu
         {
-            set { poistettu = DocumentHelper.NullSafeSetter<int>(value); }
+            set { poistettu = AppHelpers.NullSafeSetter<int>(value); }
             get { return poistettu; }
         }
 

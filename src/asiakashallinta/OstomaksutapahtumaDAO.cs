@@ -48,7 +48,7 @@ namespace asiakashallinta
             }
             else
             {
-                return DocumentHelper.dataTableOstomaksutapahtumalistaksi(taulu);
+                return AppHelpers.dataTableOstomaksutapahtumalistaksi(taulu);
             }
         }
     }
@@ -75,7 +75,7 @@ namespace asiakashallinta
 
             try
             {
-                session = ServiceLocator.Session;
+                session = SessionManager.CurrentSession;
 
                 for (int yritys = 0; yritys < 2; yritys++)
                 {
@@ -87,7 +87,7 @@ namespace asiakashallinta
                     catch (Exception e)
                     {
                         log.Error(e.Message);
-                        SessionRecovery.Instance.Recover();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
 
@@ -117,7 +117,7 @@ namespace asiakashallinta
             }
             catch (Exception e)
             {
-                ServiceLocator.CloseTransaction();
+                SessionManager.ResetSession();
                 if (transaction != null)
                 {
                     transaction.Rollback();
@@ -126,7 +126,7 @@ namespace asiakashallinta
             }
             finally
             {
-                ServiceLocator.CloseSession();
+                SessionManager.CloseSession();
             }
         }
     }

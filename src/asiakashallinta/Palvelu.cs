@@ -224,7 +224,7 @@ namespace asiakashallinta
                 // stored name is returned.
                 if ((Palvelutyyppi_id != 0) && (Palvelutyyppi_id != -1))
                 {
-                    foreach (Palvelutyyppi pt in Valimuisti.Palvelutyypit)
+                    foreach (Palvelutyyppi pt in ServiceTypeForm.ServiceTypes)
                     {
                         if (Palvelutyyppi_id == pt.Palvelutyyppi_id)
                         {
@@ -247,7 +247,7 @@ namespace asiakashallinta
                 // while the type is in the cache.
                 if ((Palvelutyyppi_id != 0) && (Palvelutyyppi_id != -1))
                 {
-                    foreach (Palvelutyyppi pt in Valimuisti.Palvelutyypit)
+                    foreach (Palvelutyyppi pt in ServiceTypeForm.ServiceTypes)
                     {
                         if (Palvelutyyppi_id == pt.Palvelutyyppi_id)
                         {
@@ -270,7 +270,7 @@ namespace asiakashallinta
                 // stored hinta still goes into the table row unchanged.
                 if ((Palvelutyyppi_id != 0) && (Palvelutyyppi_id != -1))
                 {
-                    foreach (Palvelutyyppi pt in Valimuisti.Palvelutyypit)
+                    foreach (Palvelutyyppi pt in ServiceTypeForm.ServiceTypes)
                     {
                         if (Palvelutyyppi_id == pt.Palvelutyyppi_id)
                         {
@@ -298,7 +298,7 @@ namespace asiakashallinta
                 // Same rule as Nimi: the linked type's VAT overrides the stored value.
                 if ((Palvelutyyppi_id != 0) && (Palvelutyyppi_id != -1))
                 {
-                    foreach (Palvelutyyppi pt in Valimuisti.Palvelutyypit)
+                    foreach (Palvelutyyppi pt in ServiceTypeForm.ServiceTypes)
                     {
                         if (Palvelutyyppi_id == pt.Palvelutyyppi_id)
                         {
@@ -332,7 +332,7 @@ namespace asiakashallinta
                 // Same rule as Nimi: the linked type's ordering overrides the stored ordering.
                 if ((Palvelutyyppi_id != 0) && (Palvelutyyppi_id != -1))
                 {
-                    foreach (Palvelutyyppi pt in Valimuisti.Palvelutyypit)
+                    foreach (Palvelutyyppi pt in ServiceTypeForm.ServiceTypes)
                     {
                         if (Palvelutyyppi_id == pt.Palvelutyyppi_id)
                         {

@@ -63,7 +63,7 @@ namespace asiakashallinta
         {
             // The row follows the table layout returned for this type, so a column missing from
             // that table makes the indexer below throw.
-            return annaDataRow(ServiceLocator.annaTaulu(this.GetType()));
+            return annaDataRow(SessionManager.annaTaulu(this.GetType()));
         }
 
         /// <summary>
@@ -201,43 +201,43 @@ namespace asiakashallinta
         public DateTime Aikatunniste
         {
             get { return aikatunniste; } 
-            set { aikatunniste = DocumentHelper.NullSafeSetter(value); } 
+            set { aikatunniste = AppHelpers.NullSafeSetter(value); } 
         }
 
         public string Lisatietoja
         {
             get { return lisatietoja; }
-            set { lisatietoja = DocumentHelper.NullSafeSetter(value); }
+            set { lisatietoja = AppHelpers.NullSafeSetter(value); }
         }
 
         public DateTime Alkaa
         {
             get { return alkaa; }
-            set { alkaa = DocumentHelper.NullSafeSetter(value); }
+            set { alkaa = AppHelpers.NullSafeSetter(value); }
         }
 
         public DateTime Paattyy
         {
             get { return paattyy; }
-            set { paattyy = DocumentHelper.NullSafeSetter(value); }
+            set { paattyy = AppHelpers.NullSafeSetter(value); }
         }
 
         public int Tyontekija_id
         {
             get { return tyontekija_id; }
-            set { tyontekija_id = DocumentHelper.NullSafeSetter(value); }
+            set { tyontekija_id = AppHelpers.NullSafeSetter(value); }
         }
 
         public int Poissaolo_id
         {
             get { return poissaolo_id; }
-            set { poissaolo_id = DocumentHelper.NullSafeSetter(value); }
+            set { poissaolo_id = AppHelpers.NullSafeSetter(value); }
         }
 
         public int Poistettu
         {
             get { return poistettu; }
-            set { poistettu = DocumentHelper.NullSafeSetter(value); }
+            set { poistettu = AppHelpers.NullSafeSetter(value); }
         }
         #endregion
     }

@@ -74,7 +74,7 @@ namespace asiakashallinta
         
         public override System.Data.DataRow annaDataRow ()
         {
-            return annaDataRow(ServiceLocator.annaTaulu(GetType()));
+            return annaDataRow(SessionManager.annaTaulu(GetType()));
         }
         
         public override System.Data.DataRow annaDataRow (System.Data.DataTable taulu)
@@ -187,73 +187,73 @@ namespace asiakashallinta
 		public int Suorakorvaus_id
 		{
 			get{ return this.suorakorvaus_id; }
-			set{ this.suorakorvaus_id =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.suorakorvaus_id =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public string Antaja_nimi_puh
 		{
 			get{ return this.antaja_nimi_puh; }
-			set{ this.antaja_nimi_puh =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.antaja_nimi_puh =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public string Osoite
 		{
 			get{ return this.osoite; }
-			set{ this.osoite =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.osoite =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public string Iban_tilinro
 		{
 			get{ return this.iban_tilinro; }
-			set{ this.iban_tilinro =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.iban_tilinro =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public string Tunniste
 		{
 			get{ return this.tunniste; }
-			set{ this.tunniste =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.tunniste =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public string Laatija_nimi_puh
 		{
 			get{ return this.laatija_nimi_puh; }
-			set{ this.laatija_nimi_puh =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.laatija_nimi_puh =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public string Bic_pankkitunniste
 		{
 			get{ return this.bic_pankkitunniste; }
-			set{ this.bic_pankkitunniste =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.bic_pankkitunniste =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public string Viitenro
 		{
 			get{ return this.viitenro; }
-			set{ this.viitenro =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.viitenro =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public DateTime Paivamaara
 		{
 			get{ return this.paivamaara; }
-			set{ this.paivamaara =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.paivamaara =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Lukittu
 		{
 			get{ return this.lukittu; }
-			set{ this.lukittu =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.lukittu =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public DateTime Aikatunniste
 		{
 			get{ return this.aikatunniste; }
-			set{ this.aikatunniste =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.aikatunniste =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Poistettu
 		{
 			get{ return this.poistettu; }
-			set{ this.poistettu =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.poistettu =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         /// <summary>

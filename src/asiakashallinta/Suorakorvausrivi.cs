@@ -79,7 +79,7 @@ namespace asiakashallinta
         
         public override System.Data.DataRow annaDataRow ()
         {
-            return annaDataRow(ServiceLocator.annaTaulu(GetType()));
+            return annaDataRow(SessionManager.annaTaulu(GetType()));
         }
         
         public override System.Data.DataRow annaDataRow (System.Data.DataTable taulu)
@@ -174,79 +174,79 @@ namespace asiakashallinta
 		public int Suorakorvausrivi_id
 		{
 			get{ return this.suorakorvausrivi_id; }
-			set{ this.suorakorvausrivi_id =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.suorakorvausrivi_id =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Suorakorvaus_id
 		{
 			get{ return this.suorakorvaus_id; }
-			set{ this.suorakorvaus_id =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.suorakorvaus_id =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Asiakas_id
 		{
 			get{ return this.asiakas_id; }
-			set{ this.asiakas_id =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.asiakas_id =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Tapahtuma_id
 		{
 			get{ return this.tapahtuma_id; }
-			set{ this.tapahtuma_id =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.tapahtuma_id =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Tyyppi
 		{
 			get{ return this.tyyppi; }
-			set{ this.tyyppi =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.tyyppi =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Numero
 		{
 			get{ return this.numero; }
-			set{ this.numero =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.numero =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public DateTime Kateismaksu_paiva
 		{
 			get{ return this.kateismaksu_paiva; }
-			set{ this.kateismaksu_paiva =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.kateismaksu_paiva =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public DateTime Tilisiirron_erapaiva
 		{
 			get{ return this.tilisiirron_erapaiva; }
-			set{ this.tilisiirron_erapaiva =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.tilisiirron_erapaiva =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public double Kustannukset
 		{
 			get{ return this.kustannukset; }
-			set{ this.kustannukset =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.kustannukset =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public double Korvaus
 		{
 			get{ return this.korvaus; }
-			set{ this.korvaus =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.korvaus =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public double Omavastuu
 		{
 			get{ return this.omavastuu; }
-			set{ this.omavastuu =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.omavastuu =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public DateTime Aikatunniste
 		{
 			get{ return this.aikatunniste; }
-			set{ this.aikatunniste =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.aikatunniste =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         public int Poistettu
 		{
 			get{ return this.poistettu; }
-			set{ this.poistettu =  DocumentHelper.NullSafeSetter(value); }
+			set{ this.poistettu =  AppHelpers.NullSafeSetter(value); }
 		}
 		
         /// <summary>

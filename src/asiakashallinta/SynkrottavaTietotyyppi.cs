@@ -107,7 +107,7 @@ namespace asiakashallinta
             if (this.synkrottavat.Count == 0)
             {
                 this.synkroSuoritettu = true;
-                SessionRecovery.NotifyComplete();
+                SessionRecovery.RefreshProgressForm();
                 return;
             }
             // Returns without marking done, so a later call retries once dependencies have
@@ -154,7 +154,7 @@ namespace asiakashallinta
             // above leaves the buffered rows in place for another attempt.
             this.lokaaliDao.tyhjennaPuskuri(); // need to clear original local buffer
             this.synkroSuoritettu = true;
-            SessionRecovery.NotifyComplete();
+            SessionRecovery.RefreshProgressForm();
         }
 
         /// <summary>
@@ -220,12 +220,12 @@ namespace asiakashallinta
         /// <returns></returns>
         private List<ISynchronizable> annaTastaRiippuvat()
         {
-            // Dependents are resolved once and cached; types added to SyncManager.Dependents later
+            // Dependents are resolved once and cached; types added to SyncManager.SyncTypes later
             // are not picked up.
             if (this.tastaRiippuvat == null)
             {
                 this.tastaRiippuvat = new List<ISynchronizable>();
-                foreach (ISynchronizable luokka in SyncManager.Dependents)
+                foreach (ISynchronizable luokka in SyncManager.SyncTypes)
                 {
                     // A type that lists its own type as a dependency appears here too, which
                     // tyhjennaPuskuri checks for.
@@ -250,8 +250,8 @@ namespace asiakashallinta
             List<T> lista;
             try
             {
-                // ForceLocal sends reads to the local store even while online.
-                if(!SessionManager.IsOnline || AppSettings.ForceLocal){
+                // The "offline" start argument sends reads to the local store even while online.
+                if(!SessionManager.IsOnline || StartupArguments.IsOfflineMode){
                     lista = this.lokaaliDao.annaRiippuvuudella(tyyppi, id);
                 }
                 else
@@ -278,7 +278,7 @@ namespace asiakashallinta
         {
             try
             {
-                if (!SessionManager.IsOnline||AppSettings.ForceLocal)
+                if (!SessionManager.IsOnline||StartupArguments.IsOfflineMode)
                 {
                     this.lokaaliDao.paivita((T)olio);
                 }

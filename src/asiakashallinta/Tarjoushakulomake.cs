@@ -56,9 +56,9 @@ namespace asiakashallinta
             // When changes are locked, the mark-sent and delete buttons are disabled. Access level
             // 1 with AllowEditsWhenLocked keeps them enabled, because the return skips only the
             // two lines below.
-            if (!ServiceLocator.ChangesAllowed)
+            if (!SessionManager.Onko_SuperUser)
             {
-                if (CompanySettings.AccessLevel == 1 && CompanySettings.AllowEditsWhenLocked)
+                if (AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing)
                 {
                     return;
                 }
@@ -73,55 +73,55 @@ namespace asiakashallinta
         /// </summary>
         private void paivitaTekstit()
         {
-            Text = Localizer.Translate("Tarjoushakulomake", "form_otsikko");
-            label_haku_ohje.Text = Localizer.Translate("Tarjoushakulomake", "label_haku_ohje");
-            group_haku.Text = Localizer.Translate("Tarjoushakulomake", "group_haku");
-            group_muokkaa.Text = Localizer.Translate("Tarjoushakulomake", "group_muokkaa");
-            checkAikavali.Text = Localizer.Translate("Tarjoushakulomake", "check_aikavali");
-            check_lahetetyt.Text = Localizer.Translate("Tarjoushakulomake", "check_lahetetyt");
-            check_tilatut.Text = Localizer.Translate("Tarjoushakulomake", "check_tilatut");
-            button_hae.Text = Localizer.Translate("Tarjoushakulomake", "button_hae");
-            button_lahetetyiksi.Text = Localizer.Translate("Tarjoushakulomake", "button_lahetetyiksi");
-            button_tulosta.Text = Localizer.Translate("Tarjoushakulomake", "button_tulosta");
-            button_poista.Text = Localizer.Translate("Tarjoushakulomake", "button_poista");
-            button_nayta.Text = Localizer.Translate("Tarjoushakulomake", "button_nayta");
-            button_sulje.Text = Localizer.Translate("Tarjoushakulomake", "button_sulje");
-            button_valitse_kaikki.Text = Localizer.Translate("Tarjoushakulomake", "button_valitse_kaikki");
-            buttonPoistaValinnat.Text = Localizer.Translate("Tarjoushakulomake", "button_poista_valinnat");
-            button_yhteenveto.Text = Localizer.Translate("Tarjoushakulomake", "button_yhteenveto");
-            buttonPdf.Text = Localizer.Translate("Tarjoushakulomake", "button_pdf");
-            buttonMail.Text = Localizer.Translate("Tarjoushakulomake", "button_email");
+            Text = Language.Translate("Tarjoushakulomake", "form_otsikko");
+            label_haku_ohje.Text = Language.Translate("Tarjoushakulomake", "label_haku_ohje");
+            group_haku.Text = Language.Translate("Tarjoushakulomake", "group_haku");
+            group_muokkaa.Text = Language.Translate("Tarjoushakulomake", "group_muokkaa");
+            checkAikavali.Text = Language.Translate("Tarjoushakulomake", "check_aikavali");
+            check_lahetetyt.Text = Language.Translate("Tarjoushakulomake", "check_lahetetyt");
+            check_tilatut.Text = Language.Translate("Tarjoushakulomake", "check_tilatut");
+            button_hae.Text = Language.Translate("Tarjoushakulomake", "button_hae");
+            button_lahetetyiksi.Text = Language.Translate("Tarjoushakulomake", "button_lahetetyiksi");
+            button_tulosta.Text = Language.Translate("Tarjoushakulomake", "button_tulosta");
+            button_poista.Text = Language.Translate("Tarjoushakulomake", "button_poista");
+            button_nayta.Text = Language.Translate("Tarjoushakulomake", "button_nayta");
+            button_sulje.Text = Language.Translate("Tarjoushakulomake", "button_sulje");
+            button_valitse_kaikki.Text = Language.Translate("Tarjoushakulomake", "button_valitse_kaikki");
+            buttonPoistaValinnat.Text = Language.Translate("Tarjoushakulomake", "button_poista_valinnat");
+            button_yhteenveto.Text = Language.Translate("Tarjoushakulomake", "button_yhteenveto");
+            buttonPdf.Text = Language.Translate("Tarjoushakulomake", "button_pdf");
+            buttonMail.Text = Language.Translate("Tarjoushakulomake", "button_email");
 
-            dataGridView1.Columns["Column_paiva"].HeaderText = Localizer.Translate("Tarjoushakulomake", "column_paiva");
-            dataGridView1.Columns["Column_lasku_nro"].HeaderText = Localizer.Translate("Tarjoushakulomake", "column_laskun_nro");
-            dataGridView1.Columns["Column_veroton"].HeaderText = Localizer.Translate("Tarjoushakulomake", "column_veroton");
-            dataGridView1.Columns["Column_summa"].HeaderText = Localizer.Translate("Tarjoushakulomake", "column_summa");
-            dataGridView1.Columns["Column_asiakas"].HeaderText = Localizer.Translate("Tarjoushakulomake", "column_asiakas");
-            dataGridView1.Columns["Column_maksaja"].HeaderText = Localizer.Translate("Tarjoushakulomake", "column_maksaja");
-            dataGridView1.Columns["Column_lahetystapa"].HeaderText = Localizer.Translate("Tarjoushakulomake", "column_lahetystapa");
-            dataGridView1.Columns["Column_lahetetty"].HeaderText = Localizer.Translate("Tarjoushakulomake", "column_lahetetty");
-            dataGridView1.Columns["Column_valinta"].HeaderText = Localizer.Translate("Tarjoushakulomake", "column_valinta");
-            dataGridView1.Columns["tilattu"].HeaderText = Localizer.Translate("Tarjoushakulomake", "column_tilattu");
+            dataGridView1.Columns["Column_paiva"].HeaderText = Language.Translate("Tarjoushakulomake", "column_paiva");
+            dataGridView1.Columns["Column_lasku_nro"].HeaderText = Language.Translate("Tarjoushakulomake", "column_laskun_nro");
+            dataGridView1.Columns["Column_veroton"].HeaderText = Language.Translate("Tarjoushakulomake", "column_veroton");
+            dataGridView1.Columns["Column_summa"].HeaderText = Language.Translate("Tarjoushakulomake", "column_summa");
+            dataGridView1.Columns["Column_asiakas"].HeaderText = Language.Translate("Tarjoushakulomake", "column_asiakas");
+            dataGridView1.Columns["Column_maksaja"].HeaderText = Language.Translate("Tarjoushakulomake", "column_maksaja");
+            dataGridView1.Columns["Column_lahetystapa"].HeaderText = Language.Translate("Tarjoushakulomake", "column_lahetystapa");
+            dataGridView1.Columns["Column_lahetetty"].HeaderText = Language.Translate("Tarjoushakulomake", "column_lahetetty");
+            dataGridView1.Columns["Column_valinta"].HeaderText = Language.Translate("Tarjoushakulomake", "column_valinta");
+            dataGridView1.Columns["tilattu"].HeaderText = Language.Translate("Tarjoushakulomake", "column_tilattu");
             // 0 = Ei ja 1 = Kyllä
-            comboLahetetyt.Items.Add(Localizer.Translate("Yleiset", "ei"));
-            comboLahetetyt.Items.Add(Localizer.Translate("Yleiset", "kylla"));
+            comboLahetetyt.Items.Add(Language.Translate("Yleiset", "ei"));
+            comboLahetetyt.Items.Add(Language.Translate("Yleiset", "kylla"));
             // Index 0 is the default, so ticking a filter checkbox first filters on "no".
             comboLahetetyt.SelectedIndex = 0;
-            comboTilatut.Items.Add(Localizer.Translate("Yleiset", "ei"));
-            comboTilatut.Items.Add(Localizer.Translate("Yleiset", "kylla"));
+            comboTilatut.Items.Add(Language.Translate("Yleiset", "ei"));
+            comboTilatut.Items.Add(Language.Translate("Yleiset", "kylla"));
             comboTilatut.SelectedIndex = 0;
-            toolTip1.SetToolTip(pictureCsv, Localizer.Translate("Tarjoushakulomake", "tooltip_csv"));
-            toolTip1.SetToolTip(label_haku_ohje, Localizer.Translate("Tarjoushakulomake", "tooltip_haku_lisavalinnat"));
-            toolTip1.SetToolTip(text_haku, Localizer.Translate("Tarjoushakulomake", "tooltip_haku_lisavalinnat"));
+            toolTip1.SetToolTip(pictureCsv, Language.Translate("Tarjoushakulomake", "tooltip_csv"));
+            toolTip1.SetToolTip(label_haku_ohje, Language.Translate("Tarjoushakulomake", "tooltip_haku_lisavalinnat"));
+            toolTip1.SetToolTip(text_haku, Language.Translate("Tarjoushakulomake", "tooltip_haku_lisavalinnat"));
             // The menu item offers the opposite of the current setting: turning it off when it is
             // on, and on when it is off.
-            if (CompanySettings.Lomake_hae_myos_osoitteesta)
+            if (AppSettings.Lomake_hae_myos_osoitteesta)
             {
-                haeosoitteestaToolStripMenuItem.Text = Localizer.Translate("Tarjoushakulomake", "ala_hae_osoitteesta");
+                haeosoitteestaToolStripMenuItem.Text = Language.Translate("Tarjoushakulomake", "ala_hae_osoitteesta");
             }
             else
             {
-                haeosoitteestaToolStripMenuItem.Text = Localizer.Translate("Tarjoushakulomake", "hae_osoitteesta");
+                haeosoitteestaToolStripMenuItem.Text = Language.Translate("Tarjoushakulomake", "hae_osoitteesta");
             }
         }
         
@@ -133,7 +133,7 @@ namespace asiakashallinta
             List<YleisTarjous> tarjoukset;
             try
             {
-                IYleisTarjousDAO tarjousDAO = ServiceLocator.annaYleisTarjousDAO();
+                IYleisTarjousDAO tarjousDAO = SessionManager.annaYleisTarjousDAO();
                 if (checkAikavali.Checked)
                 {
                     // The end date is taken at midnight and 1439 minutes are added, so the window
@@ -152,7 +152,7 @@ namespace asiakashallinta
                 // as it was.
                 if (tarjoukset.Count > 0)
                 {
-                    var yleisRiviDAO = ServiceLocator.annaYleisTarjousRiviDAO();
+                    var yleisRiviDAO = SessionManager.annaYleisTarjousRiviDAO();
                     rivit = yleisRiviDAO.haeTarjouksilla(tarjoukset);
                 }
             }
@@ -202,7 +202,7 @@ namespace asiakashallinta
             double veroinenSumma = tarjous.kokonaisSumma(rivit);
             uusiRivi.Cells["Column_summa"].Value = veroinenSumma;
             
-            CustomerLookup toimisto = new CustomerLookup();
+            IAsiakasDAO toimisto = SessionManager.GetCustomerDao();
             
             Asiakas asiakas = toimisto.annaIdlla(tarjous.Asiakas_id);
             if (asiakas == null)
@@ -232,10 +232,10 @@ namespace asiakashallinta
 
             // The key is built from the send method, so for example a value of 2 is looked up as
             // "lahetystapa_2" under the Laskulomake section.
-            uusiRivi.Cells["Column_lahetystapa"].Value = Localizer.Translate("Laskulomake", "lahetystapa_" + tarjous.Lahetystapa);
+            uusiRivi.Cells["Column_lahetystapa"].Value = Language.Translate("Laskulomake", "lahetystapa_" + tarjous.Lahetystapa);
 
-            uusiRivi.Cells["Column_lahetetty"].Value = (tarjous.Lahetetty == 0 ? Localizer.Translate("Yleiset", "ei") : Localizer.Translate("Yleiset", "kylla"));
-            uusiRivi.Cells["tilattu"].Value = (tarjous.Tilattu == 0 ? Localizer.Translate("Yleiset", "ei") : Localizer.Translate("Yleiset", "kylla"));
+            uusiRivi.Cells["Column_lahetetty"].Value = (tarjous.Lahetetty == 0 ? Language.Translate("Yleiset", "ei") : Language.Translate("Yleiset", "kylla"));
+            uusiRivi.Cells["tilattu"].Value = (tarjous.Tilattu == 0 ? Language.Translate("Yleiset", "ei") : Language.Translate("Yleiset", "kylla"));
             // Convert.ToBoolean reads the string "False" as false, so the selection tests work on
             // this value as well as on the bools set by the select buttons.
             uusiRivi.Cells["Column_valinta"].Value = "False";
@@ -276,7 +276,7 @@ namespace asiakashallinta
                 if (yleistarjous != null)
                 {
                     Tarjouslomake tarjous = new Tarjouslomake(yleistarjous);
-                    tarjous.MdiParent = ServiceLocator.annaLomake();
+                    tarjous.MdiParent = SessionManager.GetMainForm();
                     tarjous.ShowCascaded();
                 }
             }
@@ -291,7 +291,7 @@ namespace asiakashallinta
         {
             // Offers are saved one at a time. On a failure the loop stops, so offers before it
             // stay marked as sent while later ones are left unchanged.
-            IYleisTarjousDAO tarjousDAO = ServiceLocator.annaYleisTarjousDAO();
+            IYleisTarjousDAO tarjousDAO = SessionManager.annaYleisTarjousDAO();
             foreach (DataGridViewRow rivi in dataGridView1.Rows)
             {
                 if (Convert.ToBoolean(rivi.Cells["Column_valinta"].Value))
@@ -312,7 +312,7 @@ namespace asiakashallinta
                             return;
                         }
                         // The grid shows the offer as sent only once its save has gone through.
-                        rivi.Cells["Column_lahetetty"].Value = Localizer.Translate("Yleiset", "kylla");
+                        rivi.Cells["Column_lahetetty"].Value = Language.Translate("Yleiset", "kylla");
                     }
                 }
             }
@@ -376,7 +376,7 @@ namespace asiakashallinta
             // example, with offer A of two pages and offer B of one page there are three calls: A
             // page 1 (more), A page 2 (done, move to B, more), and B page 1 (last, stop).
             YleisTarjous tarjous = tulostettavat[tulostettava];
-            IAsiakasDAO toimisto = ServiceLocator.annaAsiakasDAO();
+            IAsiakasDAO toimisto = SessionManager.GetCustomerDao();
             Asiakas maksaja = null;
             if (tarjous.Maksaja_id != 0 && tarjous.Maksaja_id != -1)
             {
@@ -433,16 +433,16 @@ namespace asiakashallinta
             }
             if (tapahtumat.Count == 0) return;
 
-            MessageBoxEx kysymysPoisto = ServiceLocator.luoKysymysLaatikko();
-            kysymysPoisto.Caption = Localizer.Translate("Tarjoushakulomake", "poisto_otsikko");
-            kysymysPoisto.Text = Localizer.Translate("Tarjoushakulomake", "poisto_1") + tapahtumat.Count + Localizer.Translate("Tarjoushakulomake", "poisto_2");
+            MessageBoxEx kysymysPoisto = SessionManager.CreateQuestionBox();
+            kysymysPoisto.Caption = Language.Translate("Tarjoushakulomake", "poisto_otsikko");
+            kysymysPoisto.Text = Language.Translate("Tarjoushakulomake", "poisto_1") + tapahtumat.Count + Language.Translate("Tarjoushakulomake", "poisto_2");
             // Any answer other than "ei" goes ahead with the deletion.
             if (kysymysPoisto.Show() == "ei")
             {
                 return;
             }
 
-            IYleisTarjousDAO tarjousDAO = ServiceLocator.annaYleisTarjousDAO();
+            IYleisTarjousDAO tarjousDAO = SessionManager.annaYleisTarjousDAO();
             foreach (YleisTarjous tapahtu in tapahtumat)
             {
                 try
@@ -480,7 +480,7 @@ namespace asiakashallinta
                 if (yleistarjous != null)
                 {
                     Tarjouslomake tarjous = new Tarjouslomake(yleistarjous);
-                    tarjous.MdiParent = ServiceLocator.annaLomake();
+                    tarjous.MdiParent = SessionManager.GetMainForm();
                     tarjous.ShowCascaded();
                 }
             }
@@ -502,7 +502,7 @@ namespace asiakashallinta
                     // Rows are fetched only when the list is not empty.
                     if (liitettavat.Count > 0)
                     {
-                        var yleisRiviDAO = ServiceLocator.annaYleisTarjousRiviDAO();
+                        var yleisRiviDAO = SessionManager.annaYleisTarjousRiviDAO();
                         rivit = yleisRiviDAO.haeTarjouksilla(liitettavat);
                     }
                 }
@@ -571,9 +571,9 @@ namespace asiakashallinta
                     // whole batch, and that offer's id is named in the message.
                     if (puuttuu.annaSahkoposti().IndexOf('@') < 0)
                     {
-                        MessageBoxEx postiHylkaa = ServiceLocator.luoIlmoitusLaatikko();
-                        postiHylkaa.Caption = Localizer.Translate("Tarjoushakulomake", "mail_ei_mailia_otsikko");
-                        postiHylkaa.Text = Localizer.Translate("Tarjoushakulomake", "mail_ei_mailia_1") + puuttuu.annaNaytettavaId() + Localizer.Translate("Tarjoushakulomake", "mail_ei_mailia_2");
+                        MessageBoxEx postiHylkaa = SessionManager.CreateMessageBox();
+                        postiHylkaa.Caption = Language.Translate("Tarjoushakulomake", "mail_ei_mailia_otsikko");
+                        postiHylkaa.Text = Language.Translate("Tarjoushakulomake", "mail_ei_mailia_1") + puuttuu.annaNaytettavaId() + Language.Translate("Tarjoushakulomake", "mail_ei_mailia_2");
                         postiHylkaa.Show();
                         return null;
                     }
@@ -582,7 +582,7 @@ namespace asiakashallinta
 
             try
             {
-                IYleisTarjousDAO yleisTarjousDAO = ServiceLocator.annaYleisTarjousDAO();
+                IYleisTarjousDAO yleisTarjousDAO = SessionManager.annaYleisTarjousDAO();
                 foreach (YleisTarjous tarjous in tulostettavat)
                 {
                     tarjous.Lahetetty = 1;
@@ -593,7 +593,7 @@ namespace asiakashallinta
                 {
                     if (Convert.ToBoolean(rivi2.Cells["Column_valinta"].Value))
                     {
-                        rivi2.Cells["Column_lahetetty"].Value = Localizer.Translate("Yleiset", "kylla");
+                        rivi2.Cells["Column_lahetetty"].Value = Language.Translate("Yleiset", "kylla");
                     }
                 }
             }
@@ -617,7 +617,7 @@ namespace asiakashallinta
             // The access check comes first, so without access nothing is marked as sent.
             if (!ConnectionState.HasAccess)
             {
-                ServiceLocator.NaytaEiOikeuksiaMessageBox();
+                SessionManager.NaytaEiOikeuksiaMessageBox();
                 return;
             }
             luoXpsPdf(false);
@@ -632,7 +632,7 @@ namespace asiakashallinta
         {
             if (!ConnectionState.HasAccess)
             {
-                ServiceLocator.NaytaEiOikeuksiaMessageBox();
+                SessionManager.NaytaEiOikeuksiaMessageBox();
                 return;
             }
             // A null result means nothing was selected or the problem has already been shown, so
@@ -699,20 +699,20 @@ namespace asiakashallinta
                 fd.Filter = "Csv-tiedostot (*.csv)|*.csv|Tekstitiedostot (*.txt)|*.txt|Kaikki tiedostot (*.*)|*.*";
                 if (fd.ShowDialog() == DialogResult.OK)
                 {
-                    DocumentHelper.DataGridViewCSVTiedostiin(dataGridView1, fd.FileName, valitut);
-                    MessageBoxEx ilmoitus = ServiceLocator.luoIlmoitusLaatikko();
+                    AppHelpers.DataGridViewCSVTiedostiin(dataGridView1, fd.FileName, valitut);
+                    MessageBoxEx ilmoitus = SessionManager.CreateMessageBox();
                     // The chosen file name goes into the {0} placeholder of the message.
-                    ilmoitus.Text = String.Format(Localizer.Translate("Tarjoushakulomake", "csv_onnistui"), fd.FileName);
-                    ilmoitus.Caption = Localizer.Translate("Tarjoushakulomake", "csv_otsikko");
+                    ilmoitus.Text = String.Format(Language.Translate("Tarjoushakulomake", "csv_onnistui"), fd.FileName);
+                    ilmoitus.Caption = Language.Translate("Tarjoushakulomake", "csv_otsikko");
                     ilmoitus.Show();
                 }
             }
             catch (Exception er)
             {
                 log.Error(er.ToString());
-                MessageBoxEx ilmoitus = ServiceLocator.luoIlmoitusLaatikko();
-                ilmoitus.Text = Localizer.Translate("Tarjoushakulomake", "csv_virhe");
-                ilmoitus.Caption = Localizer.Translate("Tarjoushakulomake", "csv_otsikko");
+                MessageBoxEx ilmoitus = SessionManager.CreateMessageBox();
+                ilmoitus.Text = Language.Translate("Tarjoushakulomake", "csv_virhe");
+                ilmoitus.Caption = Language.Translate("Tarjoushakulomake", "csv_otsikko");
                 ilmoitus.Show();
             }
         }
@@ -737,15 +737,15 @@ namespace asiakashallinta
         {
             // This flips the company-wide setting and saves it at once. The menu text then offers
             // the opposite action.
-            CompanySettings.Lomake_hae_myos_osoitteesta = !CompanySettings.Lomake_hae_myos_osoitteesta;
-            CompanySettings.SaveSettings();
-            if (CompanySettings.Lomake_hae_myos_osoitteesta)
+            AppSettings.Lomake_hae_myos_osoitteesta = !AppSettings.Lomake_hae_myos_osoitteesta;
+            AppSettings.SaveSettings();
+            if (AppSettings.Lomake_hae_myos_osoitteesta)
             {
-                haeosoitteestaToolStripMenuItem.Text = Localizer.Translate("Tarjoushakulomake", "ala_hae_osoitteesta");
+                haeosoitteestaToolStripMenuItem.Text = Language.Translate("Tarjoushakulomake", "ala_hae_osoitteesta");
             }
             else
             {
-                haeosoitteestaToolStripMenuItem.Text = Localizer.Translate("Tarjoushakulomake", "hae_osoitteesta");
+                haeosoitteestaToolStripMenuItem.Text = Language.Translate("Tarjoushakulomake", "hae_osoitteesta");
             }
         }
 

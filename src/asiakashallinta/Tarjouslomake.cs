@@ -1224,7 +1224,7 @@ namespace asiakashallinta
 			// && binds tighter than ||, so changes are allowed when the session allows them, or
 			// when the security level is 1 and invoicing changes are permitted. Checking the box
 			// fires CheckedChanged, which unlocks the controls.
-			if (SessionManager.ChangesAllowed || AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing) {
+			if (SessionManager.Onko_SuperUser || AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing) {
 				check_salli_muutokset.Checked = true;
 			} else {
 				salliMuutokset(false);
@@ -1247,7 +1247,7 @@ namespace asiakashallinta
 			}
 			
 			CustomerForm asl = new CustomerForm();
-			asl.MdiParent = SessionManager.annaPaalomake();
+			asl.MdiParent = SessionManager.GetMainForm();
 			if (combo_asiakas.SelectedIndex < 0) {
 				asl.alustaTarjous(this, false);
 			} else {
@@ -1314,7 +1314,7 @@ namespace asiakashallinta
 		{
 			if (tarjous == null) return;
 			
-			Utils.MessageBoxExLib.MessageBoxEx myMB = SessionManager.luoKyllaEiMessageBox();
+			Utils.MessageBoxExLib.MessageBoxEx myMB = SessionManager.CreateQuestionBox();
 			myMB.Caption =  Language.Translate("Tarjouslomake", "vahvista_poisto_otsikko");
 			myMB.Text =  Language.Translate("Tarjouslomake", "vahvista_poisto");
 			string result = myMB.Show();
@@ -1378,7 +1378,7 @@ namespace asiakashallinta
 				}
 			} catch (Exception) {
 				SessionManager.PiilotaOdotuslomake();
-				Utils.MessageBoxExLib.MessageBoxEx myMB = SessionManager.luoOkMessageBox();
+				Utils.MessageBoxExLib.MessageBoxEx myMB = SessionManager.CreateMessageBox();
 				myMB.Caption = Language.Translate("Tarjouslomake", "virhe_otsikko");
 				myMB.Text = Language.Translate("Tarjouslomake", "virhe");
 				myMB.Show();
@@ -1488,7 +1488,7 @@ namespace asiakashallinta
 			
 			SessionManager.PiilotaOdotuslomake();
 			if (naytaMessageBox) {
-				Utils.MessageBoxExLib.MessageBoxEx myMB = SessionManager.luoOkMessageBox();
+				Utils.MessageBoxExLib.MessageBoxEx myMB = SessionManager.CreateMessageBox();
 				myMB.Caption = Language.Translate("Tarjouslomake", "tallennus_otsikko");
 				myMB.Text = Language.Translate("Tarjouslomake", "tallennus");
 				myMB.Show();
@@ -1821,7 +1821,7 @@ namespace asiakashallinta
 					
 					rivit = riviDAO.annaTarjouksella(tarjous.Id);
 					
-					IAsiakasDAO asiakasdao = SessionManager.annaAsiakasDAO();
+					IAsiakasDAO asiakasdao = SessionManager.GetCustomerDao();
 					
 					if (tarjous.Asiakas_id != 0 && tarjous.Asiakas_id != -1) {
 						Asiakas asiak = asiakasdao.annaIdlla(tarjous.Asiakas_id);
@@ -1924,8 +1924,8 @@ namespace asiakashallinta
 			// Tyhjä tarjouslomake
 			if (tarjous == null) {
 				// A new offer is prefilled with the customer selected in the session.
-				if (SessionManager.annaValittuAsiakas() != null) {
-					liitaAsiakas(SessionManager.annaValittuAsiakas());
+				if (SessionManager.GetActiveCustomer() != null) {
+					liitaAsiakas(SessionManager.GetActiveCustomer());
 				}
 			}
 			
@@ -1946,7 +1946,7 @@ namespace asiakashallinta
 			}
 			
 			CustomerForm asl = new CustomerForm();
-			asl.MdiParent = SessionManager.annaPaalomake();
+			asl.MdiParent = SessionManager.GetMainForm();
 			if (maksaja == null) {
 				asl.alustaTarjous(this, true);
 			} else {
@@ -2175,7 +2175,7 @@ namespace asiakashallinta
 			// The address must contain '@': the payer's when one is set, otherwise the customer's.
 			if ((maksaja != null && maksaja.Sahkoposti.IndexOf('@') < 0)
 			    || (maksaja == null && ((Asiakas)combo_asiakas.SelectedItem).Sahkoposti.IndexOf('@') < 0)) {
-				Utils.MessageBoxExLib.MessageBoxEx myMB = SessionManager.luoOkMessageBox();
+				Utils.MessageBoxExLib.MessageBoxEx myMB = SessionManager.CreateMessageBox();
 				myMB.Caption = Language.Translate("Tarjouslomake","mail_ei_mailia_otsikko");
 				myMB.Text = Language.Translate("Tarjouslomake","mail_ei_mailia");
 				myMB.Show();

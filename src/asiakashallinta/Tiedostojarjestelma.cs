@@ -134,8 +134,8 @@ namespace asiakashallinta
             processStartInfo.FileName = Application.StartupPath + "\\AdminUtils.exe";
             processStartInfo.UseShellExecute = true;
             processStartInfo.Arguments = "change_save_directory " + ((int)kohde).ToString();
-            // Elevation is requested only when ServiceLocator.uusiWindows() is true.
-            if (ServiceLocator.uusiWindows())
+            // Elevation is requested only when SessionManager.uusiWindows() is true.
+            if (SessionManager.uusiWindows())
             {
                 processStartInfo.Verb = "runas";
             }
@@ -217,7 +217,7 @@ namespace asiakashallinta
             // Gives built-in Users full control over files created in the shared folder, so
             // non-admin users can write to files an admin created. InheritOnly applies the rule to
             // the contents, not to the folder itself.
-            if (ServiceLocator.adminKayttaja() && Tiedostojarjestelma.KaytettavaKansio == Tiedostojarjestelma.Kansiot.Yhteinen)
+            if (SessionManager.adminKayttaja() && Tiedostojarjestelma.KaytettavaKansio == Tiedostojarjestelma.Kansiot.Yhteinen)
             {
                 DirectoryInfo directoryInfo = new DirectoryInfo(Tiedostojarjestelma.AnnaKaytettavaKansio());
                 SecurityIdentifier identity = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);

@@ -15,7 +15,7 @@ namespace asiakashallinta
 			NHibernate.ITransaction tx = null;
 			System.Collections.IList tiedot = null;
 			try {
-				s = ServiceLocator.Session;
+				s = SessionManager.CurrentSession;
 				// Same two-attempt transaction start as in the other DAOs; a tx still null after
 				// this makes Commit throw.
 				for (int i = 0; i < 2; i++) {
@@ -24,18 +24,18 @@ namespace asiakashallinta
 						break;
 					} catch (System.Exception e) {
 						log.Error(e.Message);
-						SessionRecovery.Instance.Recover();
+						SessionRecovery.Instance.Reconnect();
 					}
 				}
 				string hqlQuery = "from asiakashallinta.TilattuTuote as tr where tr.Tilaus_id = " + tilaus_id;
 				tiedot = s.CreateQuery(hqlQuery).List();
 				tx.Commit();
 			} catch (System.Exception e) {
-				ServiceLocator.ResetSession();
+				SessionManager.ResetSession();
 				if (tx != null) tx.Rollback();
 				throw e;
 			} finally {
-				ServiceLocator.CloseSession();
+				SessionManager.CloseSession();
 			}
 			foreach (TilattuTuote tt in tiedot) {
 				lista.Add(tt);
@@ -57,14 +57,14 @@ namespace asiakashallinta
 			NHibernate.ITransaction tx = null;
 			System.Collections.IList tiedot = null;
 			try {
-				s = ServiceLocator.Session;
+				s = SessionManager.CurrentSession;
 				for (int i = 0; i < 2; i++) {
 					try {
 						tx = s.BeginTransaction();
 						break;
 					} catch (System.Exception e) {
 						log.Error(e.Message);
-						SessionRecovery.Instance.Recover();
+						SessionRecovery.Instance.Reconnect();
 					}
 				}
 				// Integer ids are joined into the HQL. A very long list makes a correspondingly
@@ -79,11 +79,11 @@ namespace asiakashallinta
 				tiedot = s.CreateQuery(hqlQuery).List();
 				tx.Commit();
 			} catch (System.Exception e) {
-				ServiceLocator.ResetSession();
+				SessionManager.ResetSession();
 				if (tx != null) tx.Rollback();
 				throw e;
 			} finally {
-				ServiceLocator.CloseSession();
+				SessionManager.CloseSession();
 			}
 			foreach (TilattuTuote tt in tiedot) {
 				tulos_lista.Add(tt);

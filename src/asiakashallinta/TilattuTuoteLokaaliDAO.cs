@@ -15,10 +15,10 @@ namespace asiakashallinta
         {
             List<string> lista = new List<string>();
             string info = "SELECT DISTINCT tr.lisatieto FROM " +
-                ServiceLocator.annaTaulu(typeof(TilattuTuote)).TableName + " AS tr INNER JOIN " +
-                ServiceLocator.annaTaulu(typeof(Tilaus)).TableName + " AS t ON t.id = tr.tilaus_id WHERE tr.lisatieto LIKE '" +
+                SessionManager.annaTaulu(typeof(TilattuTuote)).TableName + " AS tr INNER JOIN " +
+                SessionManager.annaTaulu(typeof(Tilaus)).TableName + " AS t ON t.id = tr.tilaus_id WHERE tr.lisatieto LIKE '" +
                 alku.Replace("'", "''") + "%' AND t.poistettu = 0 AND tr.poistettu = 0 AND t.paivamaara >= '" + 
-                DateTime.Now.AddMonths(-CompanySettings.Lasku_selite_ehdotukset_kk).ToString("s") + 
+                DateTime.Now.AddMonths(-AppSettings.Lasku_selite_ehdotukset_kk).ToString("s") + 
                 "' ORDER BY tr.lisatieto LIMIT 10";
             SqliteTableAccess db = new SqliteTableAccess(typeof(TilattuTuote));
             DataTable ehdotukset = db.QueryTable(info);
@@ -45,7 +45,7 @@ namespace asiakashallinta
             if (kyselyn_tulos.Rows.Count == 0)
                 return lista;
 
-            return DocumentHelper.dataTableTilattuTuotelistaksi(kyselyn_tulos);
+            return AppHelpers.dataTableTilattuTuotelistaksi(kyselyn_tulos);
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace asiakashallinta
             if (kyselyn_tulos.Rows.Count == 0)
                 return tulos_lista;
 
-            return DocumentHelper.dataTableTilattuTuotelistaksi(kyselyn_tulos);
+            return AppHelpers.dataTableTilattuTuotelistaksi(kyselyn_tulos);
         }
     }
 }

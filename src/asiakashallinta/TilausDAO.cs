@@ -17,7 +17,7 @@ namespace asiakashallinta
 			NHibernate.ITransaction tx = null;
 			System.Collections.IList tiedot = null;
 			try {
-				s = ServiceLocator.Session;
+				s = SessionManager.CurrentSession;
 				// Two attempts to begin the transaction, with a recovery between them. If both
 				// fail, tx stays null and tx.Commit below throws.
 				for (int i = 0; i < 2; i++) {
@@ -26,7 +26,7 @@ namespace asiakashallinta
 						break;
 					} catch (Exception e) {
 						log.Error(e.Message);
-						SessionRecovery.Instance.Recover();
+						SessionRecovery.Instance.Reconnect();
 					}
 				}
 				string hqlQuery = "from asiakashallinta.Tilaus as tt where tt.Paivamaara >= :alku and tt.Paivamaara <= :loppu";
@@ -48,11 +48,11 @@ namespace asiakashallinta
 			} catch (Exception e) {
 				// The session is reset before rollback. The caught exception is rethrown, so
 				// callers see the failure.
-				ServiceLocator.ResetSession();
+				SessionManager.ResetSession();
 				if (tx != null) tx.Rollback();
 				throw e;
 			} finally {
-				ServiceLocator.CloseSession();
+				SessionManager.CloseSession();
 			}
 			// The list is copied only after the session is closed, so a failure never returns a
 			// partial list.
@@ -72,14 +72,14 @@ namespace asiakashallinta
 			NHibernate.ITransaction tx = null;
 			System.Collections.IList tiedot = null;
 			try {
-				s = ServiceLocator.Session;
+				s = SessionManager.CurrentSession;
 				for (int i = 0; i < 2; i++) {
 					try {
 						tx = s.BeginTransaction();
 						break;
 					} catch (Exception e) {
 						log.Error(e.Message);
-						SessionRecovery.Instance.Recover();
+						SessionRecovery.Instance.Reconnect();
 					}
 				}
 				string hqlQuery = "from asiakashallinta.Tilaus as tt";
@@ -93,11 +93,11 @@ namespace asiakashallinta
 				tiedot = q.List();
 				tx.Commit();
 			} catch (Exception e) {
-				ServiceLocator.ResetSession();
+				SessionManager.ResetSession();
 				if (tx != null) tx.Rollback();
 				throw e;
 			} finally {
-				ServiceLocator.CloseSession();
+				SessionManager.CloseSession();
 			}
 			foreach (Tilaus tt in tiedot) {
 				lista.Add(tt);
@@ -118,7 +118,7 @@ namespace asiakashallinta
 				string tarkka = ":tarkka" + i;
 				// With the setting on, the street address, postal code and post office are
 				// searched as well. Teksti7 and the postal code must match exactly.
-				if (CompanySettings.Lomake_hae_myos_osoitteesta) {
+				if (AppSettings.Lomake_hae_myos_osoitteesta) {
 					hqlQuery += " ( tt.Asiakas_id in ( select asiakas.Asiakas_id " +
 						" from asiakashallinta.Asiakas as asiakas where asiakas.Etunimi like " + haku +
 						" or asiakas.Sukunimi like " + haku +

@@ -36,7 +36,7 @@ namespace asiakashallinta
             }
             else
             {
-                return DocumentHelper.dataTableTilauslistaksi(taulu);
+                return AppHelpers.dataTableTilauslistaksi(taulu);
             }
         }
 
@@ -69,7 +69,7 @@ namespace asiakashallinta
             }
             else
             {
-                return DocumentHelper.dataTableTilauslistaksi(taulu);
+                return AppHelpers.dataTableTilauslistaksi(taulu);
             }
         }
 
@@ -91,17 +91,17 @@ namespace asiakashallinta
                 // With this setting the street address and post office are also searched by
                 // substring, and Postinumero must equal the word exactly, so a partial postal code
                 // finds nothing.
-                if (CompanySettings.Lomake_hae_myos_osoitteesta)
+                if (AppSettings.Lomake_hae_myos_osoitteesta)
                 {
                     // Customer and payer subqueries are ORed inside one bracket, so a word found
                     // on either party is enough for that word.
                     ehto = ehto + " ( Asiakas_id in ( select asiakas.Asiakas_id from "
-                    + ServiceLocator.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + kentta + "%' or asiakas.Sukunimi like '%" + kentta + "%'" 
+                    + SessionManager.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + kentta + "%' or asiakas.Sukunimi like '%" + kentta + "%'" 
                     + " or asiakas.Teksti6 like '%" + kentta + "%'" 
                     + " or asiakas.Teksti7 = '" + kentta + "'" 
                     + " or asiakas.Lahiosoite like '%" + kentta+ "%' or asiakas.Postinumero = '" + kentta + "' or asiakas.Postipaikka like '%" + kentta + "%' ) " 
                     + " or Maksaja_id in ( select asiakas.Asiakas_id from "
-                    + ServiceLocator.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + kentta + "%' or asiakas.Sukunimi like '%" + kentta + "%'" 
+                    + SessionManager.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + kentta + "%' or asiakas.Sukunimi like '%" + kentta + "%'" 
                     + " or asiakas.Teksti6 like '%" + kentta + "%'" 
                     + " or asiakas.Teksti7 = '" + kentta + "'" 
                     + " or asiakas.Lahiosoite like '%" + kentta + "%' or asiakas.Postinumero = '" + kentta + "' or asiakas.Postipaikka like '%" + kentta + "%' ) ) ";
@@ -109,10 +109,10 @@ namespace asiakashallinta
                 else
                 {
                     ehto = ehto + " ( Asiakas_id in ( select asiakas.Asiakas_id from "
-                    + ServiceLocator.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + kentta + "%' or asiakas.Sukunimi like '%" + kentta + "%'" 
+                    + SessionManager.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + kentta + "%' or asiakas.Sukunimi like '%" + kentta + "%'" 
                     + " or asiakas.Teksti6 like '%" + kentta + "%'" + " or asiakas.Teksti7 = '" + kentta + "' ) " 
                     + " or Maksaja_id in ( select asiakas.Asiakas_id from "
-                    + ServiceLocator.annaTaulu(typeof(Asiakas)).TableName+ " as asiakas where asiakas.Etunimi like '%" + kentta + "%' or asiakas.Sukunimi like '%" + kentta + "%'" 
+                    + SessionManager.annaTaulu(typeof(Asiakas)).TableName+ " as asiakas where asiakas.Etunimi like '%" + kentta + "%' or asiakas.Sukunimi like '%" + kentta + "%'" 
                     + " or asiakas.Teksti6 like '%" + kentta + "%'" + " or asiakas.Teksti7 = '" + kentta + "' ) ) ";
                 }
 

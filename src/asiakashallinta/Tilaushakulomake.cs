@@ -36,8 +36,8 @@ namespace asiakashallinta
 			date_loppu.Value=DateTime.Now;
 			
 			//poistaminen on vain admin-käyttäjille sallittua
-			if (!ServiceLocator.ChangesAllowed)
-				if (CompanySettings.AccessLevel!=1 || !CompanySettings.AllowEditsWhenLocked) {
+			if (!SessionManager.Onko_SuperUser)
+				if (AppSettings.SecurityLevel!=1 || !AppSettings.SecChangeInvoicing) {
 					// When changes are locked, these buttons stay enabled only for access level 1
 					// with AllowEditsWhenLocked set.
 					button_lahetetyiksi.Enabled=false;
@@ -46,58 +46,58 @@ namespace asiakashallinta
 		}
 		
 		private void paivitaTekstit() {
-			Text = Localizer.Translate("Tilaushakulomake","form_otsikko");
-			label_haku_ohje.Text= Localizer.Translate("Tilaushakulomake","label_haku_ohje");
-			group_haku.Text=Localizer.Translate("Tilaushakulomake","group_haku");
-			group_muokkaa.Text=Localizer.Translate("Tilaushakulomake","group_muokkaa");
-			checkAikavali.Text=Localizer.Translate("Tilaushakulomake","check_aikavali");
-			check_lahetetyt.Text=Localizer.Translate("Tilaushakulomake","check_lahetetyt");
-			check_tilatut.Text=Localizer.Translate("Tilaushakulomake", "check_kasitelty");
-			button_hae.Text=Localizer.Translate("Tilaushakulomake","button_hae");
-			button_lahetetyiksi.Text=Localizer.Translate("Tilaushakulomake","button_lahetetyiksi");
-			button_tulosta.Text=Localizer.Translate("Tilaushakulomake","button_tulosta");
-			button_poista.Text=Localizer.Translate("Tilaushakulomake","button_poista");
-			button_nayta.Text=Localizer.Translate("Tilaushakulomake","button_nayta");
-			button_sulje.Text=Localizer.Translate("Tilaushakulomake","button_sulje");
-			button_valitse_kaikki.Text=Localizer.Translate("Tilaushakulomake","button_valitse_kaikki");
-			buttonPoistaValinnat.Text=Localizer.Translate("Tilaushakulomake","button_poista_valinnat");
-			button_yhteenveto.Text=Localizer.Translate("Tilaushakulomake","button_yhteenveto");
-			buttonPdf.Text=Localizer.Translate("Tilaushakulomake","button_pdf");
-			buttonMail.Text=Localizer.Translate("Tilaushakulomake","button_email");
-			dataGridView1.Columns["Column_paiva"].HeaderText= Localizer.Translate("Tilaushakulomake","column_paiva");
-			dataGridView1.Columns["Column_lasku_nro"].HeaderText= Localizer.Translate("Tilaushakulomake","column_laskun_nro");
-			dataGridView1.Columns["Column_veroton"].HeaderText= Localizer.Translate("Tilaushakulomake","column_veroton");
-			dataGridView1.Columns["Column_summa"].HeaderText= Localizer.Translate("Tilaushakulomake","column_summa");
-			dataGridView1.Columns["Column_asiakas"].HeaderText= Localizer.Translate("Tilaushakulomake","column_asiakas");
-			dataGridView1.Columns["Column_maksaja"].HeaderText= Localizer.Translate("Tilaushakulomake","column_maksaja");
-			dataGridView1.Columns["Column_lahetystapa"].HeaderText= Localizer.Translate("Tilaushakulomake","column_lahetystapa");
-			dataGridView1.Columns["Column_lahetetty"].HeaderText= Localizer.Translate("Tilaushakulomake","column_lahetetty");
-			dataGridView1.Columns["Column_valinta"].HeaderText= Localizer.Translate("Tilaushakulomake","column_valinta");
-			dataGridView1.Columns["tilattu"].HeaderText= Localizer.Translate("Tilaushakulomake","column_kasitelty");
+			Text = Language.Translate("Tilaushakulomake","form_otsikko");
+			label_haku_ohje.Text= Language.Translate("Tilaushakulomake","label_haku_ohje");
+			group_haku.Text=Language.Translate("Tilaushakulomake","group_haku");
+			group_muokkaa.Text=Language.Translate("Tilaushakulomake","group_muokkaa");
+			checkAikavali.Text=Language.Translate("Tilaushakulomake","check_aikavali");
+			check_lahetetyt.Text=Language.Translate("Tilaushakulomake","check_lahetetyt");
+			check_tilatut.Text=Language.Translate("Tilaushakulomake", "check_kasitelty");
+			button_hae.Text=Language.Translate("Tilaushakulomake","button_hae");
+			button_lahetetyiksi.Text=Language.Translate("Tilaushakulomake","button_lahetetyiksi");
+			button_tulosta.Text=Language.Translate("Tilaushakulomake","button_tulosta");
+			button_poista.Text=Language.Translate("Tilaushakulomake","button_poista");
+			button_nayta.Text=Language.Translate("Tilaushakulomake","button_nayta");
+			button_sulje.Text=Language.Translate("Tilaushakulomake","button_sulje");
+			button_valitse_kaikki.Text=Language.Translate("Tilaushakulomake","button_valitse_kaikki");
+			buttonPoistaValinnat.Text=Language.Translate("Tilaushakulomake","button_poista_valinnat");
+			button_yhteenveto.Text=Language.Translate("Tilaushakulomake","button_yhteenveto");
+			buttonPdf.Text=Language.Translate("Tilaushakulomake","button_pdf");
+			buttonMail.Text=Language.Translate("Tilaushakulomake","button_email");
+			dataGridView1.Columns["Column_paiva"].HeaderText= Language.Translate("Tilaushakulomake","column_paiva");
+			dataGridView1.Columns["Column_lasku_nro"].HeaderText= Language.Translate("Tilaushakulomake","column_laskun_nro");
+			dataGridView1.Columns["Column_veroton"].HeaderText= Language.Translate("Tilaushakulomake","column_veroton");
+			dataGridView1.Columns["Column_summa"].HeaderText= Language.Translate("Tilaushakulomake","column_summa");
+			dataGridView1.Columns["Column_asiakas"].HeaderText= Language.Translate("Tilaushakulomake","column_asiakas");
+			dataGridView1.Columns["Column_maksaja"].HeaderText= Language.Translate("Tilaushakulomake","column_maksaja");
+			dataGridView1.Columns["Column_lahetystapa"].HeaderText= Language.Translate("Tilaushakulomake","column_lahetystapa");
+			dataGridView1.Columns["Column_lahetetty"].HeaderText= Language.Translate("Tilaushakulomake","column_lahetetty");
+			dataGridView1.Columns["Column_valinta"].HeaderText= Language.Translate("Tilaushakulomake","column_valinta");
+			dataGridView1.Columns["tilattu"].HeaderText= Language.Translate("Tilaushakulomake","column_kasitelty");
 			
-			comboLahetetyt.Items.Add(Localizer.Translate("Yleiset","ei"));
-			comboLahetetyt.Items.Add(Localizer.Translate("Yleiset","kylla"));
+			comboLahetetyt.Items.Add(Language.Translate("Yleiset","ei"));
+			comboLahetetyt.Items.Add(Language.Translate("Yleiset","kylla"));
 			comboLahetetyt.SelectedIndex=0;
 			
-			comboTilatut.Items.Add(Localizer.Translate("Yleiset","ei"));
-			comboTilatut.Items.Add(Localizer.Translate("Yleiset","kylla"));
+			comboTilatut.Items.Add(Language.Translate("Yleiset","ei"));
+			comboTilatut.Items.Add(Language.Translate("Yleiset","kylla"));
 			comboTilatut.SelectedIndex=0;
 			
-			toolTip1.SetToolTip(pictureCsv, Localizer.Translate("Tilaushakulomake","tooltip_csv"));
-			toolTip1.SetToolTip(label_haku_ohje, Localizer.Translate("Tilaushakulomake","tooltip_haku_lisavalinnat"));
-			toolTip1.SetToolTip(text_haku, Localizer.Translate("Tilaushakulomake","tooltip_haku_lisavalinnat"));
+			toolTip1.SetToolTip(pictureCsv, Language.Translate("Tilaushakulomake","tooltip_csv"));
+			toolTip1.SetToolTip(label_haku_ohje, Language.Translate("Tilaushakulomake","tooltip_haku_lisavalinnat"));
+			toolTip1.SetToolTip(text_haku, Language.Translate("Tilaushakulomake","tooltip_haku_lisavalinnat"));
 			// The menu text names the action the click will take, so it shows the opposite of the
 			// current setting.
-			if (CompanySettings.Lomake_hae_myos_osoitteesta)
-				haeosoitteestaToolStripMenuItem.Text=Localizer.Translate("Tilaushakulomake","ala_hae_osoitteesta");
+			if (AppSettings.Lomake_hae_myos_osoitteesta)
+				haeosoitteestaToolStripMenuItem.Text=Language.Translate("Tilaushakulomake","ala_hae_osoitteesta");
 			else
-				haeosoitteestaToolStripMenuItem.Text=Localizer.Translate("Tilaushakulomake","hae_osoitteesta");
+				haeosoitteestaToolStripMenuItem.Text=Language.Translate("Tilaushakulomake","hae_osoitteesta");
 		}
 		
 		private void suoritaHaku() {
 			List<Tilaus> loydetyt;
 			try {
-				ITilausDAO dao = ServiceLocator.annaTilausDAO();
+				ITilausDAO dao = SessionManager.annaTilausDAO();
 				if (checkAikavali.Checked) {
 					// Adding 23*60+59 = 1439 minutes moves the end date to 23:59 of the chosen
 					// day, so orders made during the end day are included.
@@ -106,7 +106,7 @@ namespace asiakashallinta
 					loydetyt=dao.haeHakusanalla(text_haku.Text.Trim());
 				}
 				if (loydetyt.Count>0) {
-					ITilattuTuoteDAO tuoteDAO = ServiceLocator.annaTilattuTuoteDAO();
+					ITilattuTuoteDAO tuoteDAO = SessionManager.annaTilattuTuoteDAO();
 					// rivit holds the product lines of all loaded orders. Grid totals and printing
 					// pick their own lines from it, so it must be filled before lisaaGridiin runs.
 					rivit=tuoteDAO.haeTilauksilla(loydetyt);
@@ -152,7 +152,7 @@ namespace asiakashallinta
 			double summa = tarjous.kokonaisSumma(rivit);
 			rivi.Cells["Column_summa"].Value=summa;
 			
-			CustomerLookup dao = new CustomerLookup();
+			IAsiakasDAO dao = SessionManager.GetCustomerDao();
 			Asiakas asiakas = dao.annaIdlla(tarjous.Asiakas_id);
 			if (asiakas == null) {
 				rivi.Cells["Column_asiakas"].Value="";
@@ -173,10 +173,10 @@ namespace asiakashallinta
 			}
 			
 			rivi.Cells["Column_lahetystapa"].Value=
-				Localizer.Translate("Laskulomake","lahetystapa_"+tarjous.Lahetystapa);
+				Language.Translate("Laskulomake","lahetystapa_"+tarjous.Lahetystapa);
 			
-			rivi.Cells["Column_lahetetty"].Value = tarjous.Lahetetty==0?Localizer.Translate("Yleiset","ei"):Localizer.Translate("Yleiset","kylla");
-			rivi.Cells["tilattu"].Value = tarjous.Tila != 2?Localizer.Translate("Yleiset","ei"):Localizer.Translate("Yleiset","kylla");
+			rivi.Cells["Column_lahetetty"].Value = tarjous.Lahetetty==0?Language.Translate("Yleiset","ei"):Language.Translate("Yleiset","kylla");
+			rivi.Cells["tilattu"].Value = tarjous.Tila != 2?Language.Translate("Yleiset","ei"):Language.Translate("Yleiset","kylla");
 			// The string "False" is read back through Convert.ToBoolean in every selection loop,
 			// which parses it as false, just like a bool written by the checkbox.
 			rivi.Cells["Column_valinta"].Value="False";
@@ -200,7 +200,7 @@ namespace asiakashallinta
 				Tilaus tarjous = dataGridView1.SelectedRows[0].Cells["Column_tarjous"].Value as Tilaus;
 				if (tarjous != null) {
 					Tilauslomake lomake = new Tilauslomake(tarjous);
-					lomake.MdiParent=ServiceLocator.annaYlaMdi();
+					lomake.MdiParent=SessionManager.GetMainForm();
 					lomake.ShowCascaded();
 				}
 			}
@@ -208,7 +208,7 @@ namespace asiakashallinta
 		
 		void Button_lahetetyiksiClick(object sender, EventArgs e)
 		{
-			ITilausDAO dao = ServiceLocator.annaTilausDAO();
+			ITilausDAO dao = SessionManager.annaTilausDAO();
 			foreach (DataGridViewRow rivi in dataGridView1.Rows) {
 				// Rows are saved one by one. The first failure stops the loop, so earlier rows
 				// stay saved and later ones are left as they were.
@@ -225,7 +225,7 @@ namespace asiakashallinta
 							return;
 						}
 						// The grid text changes only after the save succeeds.
-						rivi.Cells["Column_lahetetty"].Value=Localizer.Translate("Yleiset","kylla");
+						rivi.Cells["Column_lahetetty"].Value=Language.Translate("Yleiset","kylla");
 					}
 				}
 			}
@@ -264,7 +264,7 @@ namespace asiakashallinta
 		/// </summary>
 		void tulostaTarjoukset(object sender, System.Drawing.Printing.PrintPageEventArgs e) {
 			Tilaus tarjous = tulostettavat[tulostettava];
-			IAsiakasDAO dao = ServiceLocator.annaAsiakasDAO();
+			IAsiakasDAO dao = SessionManager.GetCustomerDao();
 			Asiakas maksaja = null;
 			// As in the grid, 0 and -1 mean no payer, and tulostaTilaus then gets a null payer.
 			if (tarjous.Maksaja_id!=0 && tarjous.Maksaja_id != -1) {
@@ -308,14 +308,14 @@ namespace asiakashallinta
 				}
 			}
 			if (poistettavat.Count==0) return;
-			MessageBoxEx msgBox = ServiceLocator.annaKyllaEiMessageBox();
-			msgBox.Caption=Localizer.Translate("Tilaushakulomake","poisto_otsikko");
-			msgBox.Text=Localizer.Translate("Tilaushakulomake","poisto_1")+poistettavat.Count+Localizer.Translate("Tilaushakulomake","poisto_2");
+			MessageBoxEx msgBox = SessionManager.CreateQuestionBox();
+			msgBox.Caption=Language.Translate("Tilaushakulomake","poisto_otsikko");
+			msgBox.Text=Language.Translate("Tilaushakulomake","poisto_1")+poistettavat.Count+Language.Translate("Tilaushakulomake","poisto_2");
 			// Only the "ei" answer cancels. Any other result from the dialog goes on to delete.
 			if (msgBox.Show()=="ei") {
 				return;
 			}
-			ITilausDAO dao = ServiceLocator.annaTilausDAO();
+			ITilausDAO dao = SessionManager.annaTilausDAO();
 			foreach (Tilaus tarjous in poistettavat) {
 				try {
 					// Deleting only sets Poistettu and saves the order, and suoritaHaku then skips
@@ -340,7 +340,7 @@ namespace asiakashallinta
 				Tilaus tarjous = dataGridView1.Rows[e.RowIndex].Cells["Column_tarjous"].Value as Tilaus;
 				if (tarjous != null) {
 					Tilauslomake lomake = new Tilauslomake(tarjous);
-					lomake.MdiParent=ServiceLocator.annaYlaMdi();
+					lomake.MdiParent=SessionManager.GetMainForm();
 					lomake.ShowCascaded();
 				}
 			}
@@ -353,7 +353,7 @@ namespace asiakashallinta
 			if (liitettavat != null) {
 				try {
 					if (liitettavat.Count>0) {
-						ITilattuTuoteDAO dao = ServiceLocator.annaTilattuTuoteDAO();
+						ITilattuTuoteDAO dao = SessionManager.annaTilattuTuoteDAO();
 						rivit=dao.haeTilauksilla(liitettavat);
 					}
 				} catch (Exception tarjouksetException) {
@@ -408,16 +408,16 @@ namespace asiakashallinta
 					// With postita set, every selected order needs an address containing '@'. The
 					// first order without one stops the whole run before anything is saved.
 					if (tarjous.annaSahkoposti().IndexOf('@')<0) {
-						MessageBoxEx msgBox = ServiceLocator.annaOkMessageBox();
-						msgBox.Caption=Localizer.Translate("Tilaushakulomake","mail_ei_mailia_otsikko");
-						msgBox.Text=Localizer.Translate("Tilaushakulomake","mail_ei_mailia_1")+tarjous.annaNaytettavaId()+Localizer.Translate("Tilaushakulomake","mail_ei_mailia_2");
+						MessageBoxEx msgBox = SessionManager.CreateMessageBox();
+						msgBox.Caption=Language.Translate("Tilaushakulomake","mail_ei_mailia_otsikko");
+						msgBox.Text=Language.Translate("Tilaushakulomake","mail_ei_mailia_1")+tarjous.annaNaytettavaId()+Language.Translate("Tilaushakulomake","mail_ei_mailia_2");
 						msgBox.Show();
 						return null;
 					}
 				}
 			}
 			try {
-				ITilausDAO dao = ServiceLocator.annaTilausDAO();
+				ITilausDAO dao = SessionManager.annaTilausDAO();
 				foreach (Tilaus tarjous in tulostettavat) {
 					// Every selected order is saved as sent before any document is made. The first
 					// failed save stops the method, leaving the earlier orders saved as sent and
@@ -428,7 +428,7 @@ namespace asiakashallinta
 				// The grid's sent column is changed only after all saves have succeeded.
 				foreach (DataGridViewRow rivi in dataGridView1.Rows) {
 					if (Convert.ToBoolean(rivi.Cells["Column_valinta"].Value) ) {
-						rivi.Cells["Column_lahetetty"].Value=Localizer.Translate("Yleiset","kylla");
+						rivi.Cells["Column_lahetetty"].Value=Language.Translate("Yleiset","kylla");
 					}
 				}
 			} catch (Exception tarjoustenPoistoException) {
@@ -443,13 +443,13 @@ namespace asiakashallinta
 		void ButtonPdfClick(object sender, EventArgs e)
 		{
 			// Access is checked before luoXpsPdf, which marks orders as sent.
-			if (!ConnectionState.HasAccess) {ServiceLocator.NaytaEiOikeuksiaMessageBox(); return;}
+			if (!ConnectionState.HasAccess) {SessionManager.NaytaEiOikeuksiaMessageBox(); return;}
 			luoXpsPdf(false);
 		}
 		
 		void ButtonMailClick(object sender, EventArgs e)
 		{
-					if (!ConnectionState.HasAccess) {ServiceLocator.NaytaEiOikeuksiaMessageBox(); return;}
+					if (!ConnectionState.HasAccess) {SessionManager.NaytaEiOikeuksiaMessageBox(); return;}
 			string[,] arr =luoXpsPdf(true);
 			if (arr!=null) {
 				EmailSendForm lomake = new EmailSendForm(arr,EmailSendForm.Toiminnot.TilaustenLahetys);
@@ -493,17 +493,17 @@ namespace asiakashallinta
 				tallenna.RestoreDirectory = true;
 				tallenna.Filter = "Csv-tiedostot (*.csv)|*.csv|Tekstitiedostot (*.txt)|*.txt|Kaikki tiedostot (*.*)|*.*";
 				if (tallenna.ShowDialog()==DialogResult.OK) {
-					DocumentHelper.DataGridViewCSVTiedostiin(dataGridView1,tallenna.FileName,rows);
-					MessageBoxEx msgBox = ServiceLocator.annaOkMessageBox();
-					msgBox.Text = string.Format(Localizer.Translate("Tilaushakulomake", "csv_onnistui"),tallenna.FileName);
-					msgBox.Caption = Localizer.Translate("Tilaushakulomake","csv_otsikko");
+					AppHelpers.DataGridViewCSVTiedostiin(dataGridView1,tallenna.FileName,rows);
+					MessageBoxEx msgBox = SessionManager.CreateMessageBox();
+					msgBox.Text = string.Format(Language.Translate("Tilaushakulomake", "csv_onnistui"),tallenna.FileName);
+					msgBox.Caption = Language.Translate("Tilaushakulomake","csv_otsikko");
 					msgBox.Show();
 				}
 			} catch (Exception e2) {
 				log.Error(e2.ToString());
-				MessageBoxEx msgBox = ServiceLocator.annaOkMessageBox();
-				msgBox.Text = Localizer.Translate("Tilaushakulomake", "csv_virhe");
-				msgBox.Caption = Localizer.Translate("Tilaushakulomake","csv_otsikko");
+				MessageBoxEx msgBox = SessionManager.CreateMessageBox();
+				msgBox.Text = Language.Translate("Tilaushakulomake", "csv_virhe");
+				msgBox.Caption = Language.Translate("Tilaushakulomake","csv_otsikko");
 				msgBox.Show();
 			}
 		}
@@ -516,12 +516,12 @@ namespace asiakashallinta
 		void HaeosoitteestaToolStripMenuItemClick(object sender, EventArgs e)
 		{
 			// The toggle is saved right away, so it persists beyond this form.
-			CompanySettings.Lomake_hae_myos_osoitteesta=!CompanySettings.Lomake_hae_myos_osoitteesta;
-			CompanySettings.SaveSettings();
-			if (CompanySettings.Lomake_hae_myos_osoitteesta)
-				haeosoitteestaToolStripMenuItem.Text=Localizer.Translate("Tilaushakulomake","ala_hae_osoitteesta");
+			AppSettings.Lomake_hae_myos_osoitteesta=!AppSettings.Lomake_hae_myos_osoitteesta;
+			AppSettings.SaveSettings();
+			if (AppSettings.Lomake_hae_myos_osoitteesta)
+				haeosoitteestaToolStripMenuItem.Text=Language.Translate("Tilaushakulomake","ala_hae_osoitteesta");
 			else
-				haeosoitteestaToolStripMenuItem.Text=Localizer.Translate("Tilaushakulomake","hae_osoitteesta");
+				haeosoitteestaToolStripMenuItem.Text=Language.Translate("Tilaushakulomake","hae_osoitteesta");
 		}
 		
 		void DataGridView1CurrentCellDirtyStateChanged(object sender, EventArgs e)

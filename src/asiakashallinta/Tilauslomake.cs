@@ -6,7 +6,6 @@ using System.Drawing.Printing;
 using System.IO.Compression;
 using NHibernate;
 using log4net;
-using crm_reservations;
 
 namespace asiakashallinta
 {
@@ -35,7 +34,7 @@ namespace asiakashallinta
 
 			System.Collections.Generic.List<Tyontekija> tyontekijat = null;
 			try {
-				ITyontekijaDAO tyontekijaDao = SessionManager.annaKayttajaDAO();
+				ITyontekijaDAO tyontekijaDao = SessionManager.annaTyontekijaDAO();
 				tyontekijat = tyontekijaDao.annaKaikki();
 				
 			} catch (Exception ex) {
@@ -304,7 +303,7 @@ namespace asiakashallinta
 		{
 			// Changes are enabled by session permission or by security level 1 with invoice
 			// changes allowed. Otherwise the form stays read-only and the checkbox is locked.
-			if (SessionManager.ChangesAllowed || (AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing)) {
+			if (SessionManager.Onko_SuperUser || (AppSettings.SecurityLevel == 1 && AppSettings.SecChangeInvoicing)) {
 				check_salli_muutokset.Checked = true;	
 			} else {
 				salliMuutokset(false);
@@ -326,7 +325,7 @@ namespace asiakashallinta
 			if (asiakaslomake_avattu == true) return;
 			
 			CustomerForm form = new CustomerForm();
-			form.MdiParent = SessionManager.getMainMDI();
+			form.MdiParent = SessionManager.GetMainForm();
 			if (combo_asiakas.SelectedIndex < 0){
 				form.alustaTilaus(this, false);
 			} else {
@@ -375,7 +374,7 @@ namespace asiakashallinta
 		{
 			if (tarjous == null) return;
 			
-			Utils.MessageBoxExLib.MessageBoxEx msgBox = SessionManager.checkPoistoMessageBox();
+			Utils.MessageBoxExLib.MessageBoxEx msgBox = SessionManager.CreateQuestionBox();
 			msgBox.Caption = Language.Translate("Tilauslomake","vahvista_poisto_otsikko");
 			msgBox.Text = Language.Translate("Tilauslomake","vahvista_poisto");
 			// The delete is a soft delete (Poistettu = 1). The form closes even when the update
@@ -423,7 +422,7 @@ namespace asiakashallinta
 				}
 			} catch (Exception) {
 				SessionManager.PiilotaOdotuslomake();
-				Utils.MessageBoxExLib.MessageBoxEx msgBox = SessionManager.InfoMessageBox();
+				Utils.MessageBoxExLib.MessageBoxEx msgBox = SessionManager.CreateMessageBox();
 				msgBox.Caption = Language.Translate("Tilauslomake","virhe_otsikko");
 				msgBox.Text = Language.Translate("Tilauslomake","virhe");
 				msgBox.Show();
@@ -530,7 +529,7 @@ namespace asiakashallinta
 			button_poista.Enabled = true;
 			SessionManager.PiilotaOdotuslomake();
 			if (naytaMessageBox) {
-				Utils.MessageBoxExLib.MessageBoxEx msgBox = SessionManager.InfoMessageBox();
+				Utils.MessageBoxExLib.MessageBoxEx msgBox = SessionManager.CreateMessageBox();
 				msgBox.Caption = Language.Translate("Tilauslomake", "tallennus_otsikko");
 				msgBox.Text = Language.Translate("Tilauslomake", "tallennus");
 				msgBox.Show();
@@ -780,7 +779,7 @@ namespace asiakashallinta
 					ITilattuTuoteDAO ttdao = SessionManager.annaTilattuTuoteDAO();
 					ITuoteDao tdao = SessionManager.annaTuoteDAO();
 					tuotteet = ttdao.annaTilauksella((int)tarjous.Id);
-					IAsiakasDAO adao = SessionManager.annaAsiakasDAO();
+					IAsiakasDAO adao = SessionManager.GetCustomerDao();
 					if ((tarjous.Asiakas_id != 0)&&(tarjous.Asiakas_id != -1)) {
 						Asiakas asia = adao.annaIdlla(tarjous.Asiakas_id);
 						if (asia != null) {
@@ -827,7 +826,7 @@ namespace asiakashallinta
 						// Työntekijää ei löytynyt!
 						// Eli ei kuulu tälle toimipisteelle!
 						try {
-							ITyontekijaDAO tyontekijaDao = SessionManager.annaKayttajaDAO();
+							ITyontekijaDAO tyontekijaDao = SessionManager.annaTyontekijaDAO();
 							Tyontekija uusi = tyontekijaDao.annaTyontekija(tarjous.Tyontekija_id);
 							if (uusi != null) {
 								combo_tyontekijat.Items.Add(uusi);
@@ -878,8 +877,8 @@ namespace asiakashallinta
 			tarkistaMuutokset();
 			laskeYhteensa();
 			// A customer preselected in the session is attached only to a new order.
-			if (tarjous == null && SessionManager.getValittuAsiakas() != null) {
-				liitaAsiakas(SessionManager.getValittuAsiakas());
+			if (tarjous == null && SessionManager.GetActiveCustomer() != null) {
+				liitaAsiakas(SessionManager.GetActiveCustomer());
 			}
 		}
 		
@@ -895,7 +894,7 @@ namespace asiakashallinta
 			if (asiakaslomake_avattu == true) return;
 			
 			CustomerForm form = new CustomerForm();
-			form.MdiParent = SessionManager.getMainMDI();
+			form.MdiParent = SessionManager.GetMainForm();
 			if (maksaja == null) {
 				form.alustaTilaus(this, true);	
 			} else {
@@ -1087,7 +1086,7 @@ namespace asiakashallinta
 			// Tarkistetaan sähköpostiosoitteen olemassaolo
 			if ((maksaja != null && maksaja.Sahkoposti.IndexOf('@') < 0)
 				|| (maksaja == null && ((Asiakas)combo_asiakas.SelectedItem).Sahkoposti.IndexOf('@') < 0)) {
-				Utils.MessageBoxExLib.MessageBoxEx msgBox = SessionManager.InfoMessageBox();
+				Utils.MessageBoxExLib.MessageBoxEx msgBox = SessionManager.CreateMessageBox();
 				msgBox.Caption = Language.Translate("Tilauslomake", "mail_ei_mailia_otsikko");
 				msgBox.Text = Language.Translate("Tilauslomake", "mail_ei_mailia");
 				msgBox.Show();

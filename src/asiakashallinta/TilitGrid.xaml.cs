@@ -28,9 +28,9 @@ namespace asiakashallinta
         /// </summary>
         private void paivitaTekstit()
         {
-            dataGrid1.Columns[0].Header = Language.Translate("TilitLomake", "sarake_numero");
-            dataGrid1.Columns[1].Header = Language.Translate("TilitLomake", "sarake_nimi");
-            dataGrid1.Columns[2].Header = Language.Translate("TilitLomake", "sarake_oletus_kaytto");
+            dataGrid1.Columns[0].Header = global::Language.Translate("TilitLomake", "sarake_numero");
+            dataGrid1.Columns[1].Header = global::Language.Translate("TilitLomake", "sarake_nimi");
+            dataGrid1.Columns[2].Header = global::Language.Translate("TilitLomake", "sarake_oletus_kaytto");
         }
 
         // Funktio, jota käytetään kirjanpidon tilien syöttämiseen tähän kirjanpidon tilien näkymään

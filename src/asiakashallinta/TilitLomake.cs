@@ -45,14 +45,14 @@ namespace asiakashallinta
 
         void haeTileja1_HakuSuoritettu(
             object sender, HaeTilejaEventArgs e) {
-            tilitGrid1.AsetaTilit(DocumentHelper.ListaTarkkailtavaksi<KirjanpitoTili>(e.Tilit));
+            tilitGrid1.AsetaTilit(AppHelpers.ListaTarkkailtavaksi<KirjanpitoTili>(e.Tilit));
             pictureBox1.Visible = false;
         }
 
         private void paivitaTekstit() {
-            this.Text = Localizer.Translate("TilitLomake", "form_otsikko");
-            buttonTallenna.Text = Localizer.Translate("TilitLomake", "nappi_tallenna");
-            buttonSulje.Text = Localizer.Translate("TilitLomake", "nappi_sulje");
+            this.Text = Language.Translate("TilitLomake", "form_otsikko");
+            buttonTallenna.Text = Language.Translate("TilitLomake", "nappi_tallenna");
+            buttonSulje.Text = Language.Translate("TilitLomake", "nappi_sulje");
         }
 
         private void buttonSulje_Click(object sender, EventArgs e) {
@@ -62,7 +62,7 @@ namespace asiakashallinta
         private void buttonTallenna_Click(object sender, EventArgs e) {
             try {
                 IGeneerinenDAO<KirjanpitoTili> gDAO =
-                    ServiceLocator.annaYleisDAO<KirjanpitoTili>();
+                    SessionManager.annaYleisDAO<KirjanpitoTili>();
                 IList<KirjanpitoTili> tilit =
                     tilitGrid1.AnnaTilit();
                 // All grid rows are saved first. The removed ones are then soft-deleted by setting
@@ -86,7 +86,7 @@ namespace asiakashallinta
             }
             // The company setting chooses between closing the form and running the search again to
             // refresh the grid from storage.
-            if(CompanySettings.Sulje_lomakkeet_tallennettaessa) {
+            if(AppSettings.Sulje_lomakkeet_tallennettaessa) {
                 Close();
                 return;
             }

@@ -94,9 +94,9 @@ namespace asiakashallinta
             catch (Exception ex)
             {
                 log.Error(ex.ToString());
-                MessageBoxEx mboxex = ServiceLocator.CreateMessageBox();
-                mboxex.Caption = Localizer.Translate("Toimenpide", "luku_virhe_otsikko");
-                mboxex.Text = Localizer.Translate("Toimenpide", "luku_virhe");
+                MessageBoxEx mboxex = SessionManager.CreateMessageBox();
+                mboxex.Caption = Language.Translate("Toimenpide", "luku_virhe_otsikko");
+                mboxex.Text = Language.Translate("Toimenpide", "luku_virhe");
                 mboxex.Show();
 
             }
@@ -146,7 +146,7 @@ namespace asiakashallinta
             // With no table passed in, the table registered for the runtime type is used, so a
             // subclass gets its own table.
             if (taulu == null)
-                taulu = ServiceLocator.annaTaulu(this.GetType());
+                taulu = SessionManager.annaTaulu(this.GetType());
             
             DataRow dr = taulu.NewRow();
 
@@ -211,36 +211,36 @@ namespace asiakashallinta
         public int Id
         {
             get { return id; }
-            set { id = DocumentHelper.NullSafeSetter(value); }
+            set { id = AppHelpers.NullSafeSetter(value); }
         }
         public String Koodi
         {
             get { return koodi; }
-            set { koodi = DocumentHelper.NullSafeSetter(value); }
+            set { koodi = AppHelpers.NullSafeSetter(value); }
         }
 
         public String Nimi
         {
             get { return nimi; }
-            set { nimi = DocumentHelper.NullSafeSetter(value); }
+            set { nimi = AppHelpers.NullSafeSetter(value); }
         }
 
         public double Korvaus
         {
             get { return korvaus; }
-            set { korvaus = DocumentHelper.NullSafeSetter(value); }
+            set { korvaus = AppHelpers.NullSafeSetter(value); }
         }
 
         public DateTime Aikatunniste
         {
             get { return aikatunniste; }
-            set { aikatunniste = DocumentHelper.NullSafeSetter(value); }
+            set { aikatunniste = AppHelpers.NullSafeSetter(value); }
         }
 
         public int Poistettu
         {
             get { return poistettu; }
-            set { poistettu = DocumentHelper.NullSafeSetter(value); }
+            set { poistettu = AppHelpers.NullSafeSetter(value); }
         }
 
     }

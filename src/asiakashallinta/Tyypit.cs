@@ -13,7 +13,23 @@ namespace asiakashallinta
         VainElaimet,
         MaarittelemattomatJaHenkilot,
         MaarittelemattomatJaYritykset,
-        MaarittelemattomatJaElaimet
+        MaarittelemattomatJaElaimet,
+
+        // The same values under the names the customer DAOs switch on (Tyyppi 0-3).
+        Asiakkaat = VainMaarittelemattomat,
+        Yhteistyotahot = VainHenkilot,
+        Lahettavat = VainYritykset,
+        Maksajat = VainElaimet,
+        Asiakkaat_ja_yhteystyotahot = MaarittelemattomatJaHenkilot,
+        Asiakkaat_ja_lahettavat = MaarittelemattomatJaYritykset,
+        Asiakkaat_ja_maksajat = MaarittelemattomatJaElaimet,
+        Maksaja = VainMaarittelemattomat,
+        Omistaja = VainHenkilot,
+        Potilas = VainYritykset,
+        Tyontekija = VainElaimet,
+        Muu = MaarittelemattomatJaHenkilot,
+        Maksaja_Potilas = MaarittelemattomatJaYritykset,
+        Maksaja_Tyontekija = MaarittelemattomatJaElaimet
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ namespace asiakashallinta
 			NHibernate.ITransaction tx = null;
 			System.Collections.IList tiedot = null;
 			try {
-				s = ServiceLocator.Session;
+				s = SessionManager.CurrentSession;
 				// Two attempts to begin the transaction. If both fail, tx is null and Commit
 				// throws, which the outer handler rethrows.
 				for (int i = 0; i < 2; i++) {
@@ -26,7 +26,7 @@ namespace asiakashallinta
 						break;
 					} catch (Exception e) {
 						log.Error(e.Message);
-						SessionRecovery.Instance.Recover();
+						SessionRecovery.Instance.Reconnect();
 					}
 				}
 				string hqlQuery = "from asiakashallinta.VarausKommentti as kommentti where kommentti.Paivamaara >= :alku and kommentti.Paivamaara < :loppu";
@@ -38,11 +38,11 @@ namespace asiakashallinta
 			} catch (Exception e) {
 				// The session is reset and closed in every failure case, and the exception
 				// propagates to the caller.
-				ServiceLocator.ResetSession();
+				SessionManager.ResetSession();
 				if (tx != null) tx.Rollback();
 				throw e;
 			} finally {
-				ServiceLocator.CloseSession();
+				SessionManager.CloseSession();
 			}
 			foreach (VarausKommentti tt in tiedot) {
 				lista.Add(tt);

@@ -18,7 +18,7 @@ namespace asiakashallinta
 		        return lista;
 		    if (tiedot.Rows.Count == 0)
 		        return lista;
-		    return DocumentHelper.dataTableVarausKommenttiListaksi(tiedot);
+		    return AppHelpers.dataTableVarausKommenttiListaksi(tiedot);
 		}
 	}
 }

@@ -28,7 +28,7 @@ namespace asiakashallinta
             string viivakoodi = "4";
             viivakoodi += iban_tili.Substring(2); // kaksi ensimmäistä ovat FI
             viivakoodi += Math.Truncate(summa).ToString("000000");
-            viivakoodi += DocumentHelper.AnnaLuvunSadasosat(summa);
+            viivakoodi += AppHelpers.AnnaLuvunSadasosat(summa);
             viivakoodi += "000";
             viivakoodi += viite;
             viivakoodi += erapaiva.ToString("yyMMdd");
@@ -57,7 +57,7 @@ namespace asiakashallinta
             object[] arvot = new object[4];
 
             arvot[0] = viivakoodi.Substring(1, 16);
-            arvot[1] = DocumentHelper.AnnaLuku(viivakoodi.Substring(17, 8));
+            arvot[1] = AppHelpers.AnnaLuku(viivakoodi.Substring(17, 8));
             arvot[2] = viivakoodi.Substring(28, 20);
             // The due year is assumed to fall in the 2000s. A non-numeric or invalid date throws
             // instead of returning null.

@@ -173,7 +173,7 @@ namespace asiakashallinta
                     if (a4 == null)
                     {
                         log.Error("XPS/PDF tulostus: ei A4 paperia");
-                        MessageBoxEx viesti = SessionManager.annaMessageBox();
+                        MessageBoxEx viesti = SessionManager.CreateMessageBox();
                         viesti.Caption = Language.Translate("YleisTarjous", "xpspdf_ei_a4_otsikko");
                         viesti.Text = Language.Translate("YleisTarjous", "xpspdf_ei_a4");
                         viesti.Show();
@@ -185,7 +185,7 @@ namespace asiakashallinta
                 catch (Exception)
                 {
                     log.Error("XPS/PDF tulostus: ei XPS tulostinta");
-                    MessageBoxEx virheViesti = SessionManager.annaMessageBox();
+                    MessageBoxEx virheViesti = SessionManager.CreateMessageBox();
                     virheViesti.Caption = Language.Translate("YleisTarjous", "xpspdf_ei_ole_otsikko");
                     virheViesti.Text = Language.Translate("YleisTarjous", "xpspdf_ei_ole");
                     virheViesti.Show();
@@ -209,7 +209,7 @@ namespace asiakashallinta
                 catch (Exception exception)
                 {
                     log.Error(exception.ToString());
-                    MessageBoxEx muunnosViesti = SessionManager.annaMessageBox();
+                    MessageBoxEx muunnosViesti = SessionManager.CreateMessageBox();
                     muunnosViesti.Caption = Language.Translate("YleisTarjous", "xpspdf_muunnosvirhe_otsikko");
                     muunnosViesti.Text = Language.Translate("YleisTarjous", "xpspdf_muunnosvirhe");
                     muunnosViesti.Show();
@@ -223,7 +223,7 @@ namespace asiakashallinta
             // gets just the file list.
             if (!postita)
             {
-                MessageBoxEx valmisViesti = SessionManager.annaMessageBox();
+                MessageBoxEx valmisViesti = SessionManager.CreateMessageBox();
                 valmisViesti.Caption = Language.Translate("YleisTarjous", "xpspdf_valmis_otsikko");
                 valmisViesti.Text = Language.Translate("YleisTarjous", "xpspdf_valmis") + kansio;
                 valmisViesti.Show();

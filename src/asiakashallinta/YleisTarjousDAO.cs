@@ -28,7 +28,7 @@ namespace asiakashallinta
 
             try
             {
-                session = SessionManager.session;
+                session = SessionManager.CurrentSession;
 
                 // jos transaktiota ei saada aloitettua, yritetään uudelleen
                 for (int i = 0; i < 2; i++)
@@ -41,7 +41,7 @@ namespace asiakashallinta
                     catch (Exception ex)
                     {
                         log.Error(ex.Message);
-                        SessionRecovery.Instance.errori();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
 
@@ -70,7 +70,7 @@ namespace asiakashallinta
             }
             catch (Exception ex)
             {
-                SessionManager.resetSession();
+                SessionManager.ResetSession();
                 if (transaction != null)
                 {
                     transaction.Rollback();
@@ -79,7 +79,7 @@ namespace asiakashallinta
             }
             finally
             {
-                SessionManager.commitSession();
+                SessionManager.CloseSession();
             }
 
             foreach (YleisTarjous tarjous in result)
@@ -102,7 +102,7 @@ namespace asiakashallinta
 
             try
             {
-                session = SessionManager.session;
+                session = SessionManager.CurrentSession;
 
                 // jos transaktiota ei saada aloitettua, yritetään uudelleen
                 for (int i = 0; i < 2; i++)
@@ -115,7 +115,7 @@ namespace asiakashallinta
                     catch (Exception ex)
                     {
                         log.Error(ex.Message);
-                        SessionRecovery.Instance.errori();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
 
@@ -136,7 +136,7 @@ namespace asiakashallinta
             }
             catch (Exception ex)
             {
-                SessionManager.resetSession();
+                SessionManager.ResetSession();
                 if (transaction != null)
                 {
                     transaction.Rollback();
@@ -145,7 +145,7 @@ namespace asiakashallinta
             }
             finally
             {
-                SessionManager.commitSession();
+                SessionManager.CloseSession();
             }
 
             foreach (YleisTarjous tarjous in result)

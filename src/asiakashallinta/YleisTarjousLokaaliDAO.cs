@@ -31,7 +31,7 @@ namespace asiakashallinta
 		    {
 		        return lista;
 		    }
-		    return DocumentHelper.dataTableYleisTarjouslistaksi(tiedot);
+		    return AppHelpers.dataTableYleisTarjouslistaksi(tiedot);
 		}
 
 
@@ -58,7 +58,7 @@ namespace asiakashallinta
 		    {
 		        return lista;
 		    }
-		    return DocumentHelper.dataTableYleisTarjouslistaksi(tiedot);
+		    return AppHelpers.dataTableYleisTarjouslistaksi(tiedot);
 		}
 
 
@@ -76,13 +76,13 @@ namespace asiakashallinta
 		        string temp2 = temp[i].Replace("'", "''");
 		        // Local column names are Lahiosoite, Postinumero and Postipaikka, not the
 		        // Db-prefixed names used in HQL.
-		        if (CompanySettings.Lomake_hae_myos_osoitteesta)
+		        if (AppSettings.Lomake_hae_myos_osoitteesta)
 		        {
-		            hqlQuery = hqlQuery + " ( Asiakas_id in ( select asiakas.Asiakas_id " + " from " + ServiceLocator.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + temp2 + "%' " + " or asiakas.Sukunimi like '%" + temp2 + "%' " + " or asiakas.Teksti6 like '%" + temp2 + "%' " + " or asiakas.Teksti7 = '" + temp2 + "' " + " or asiakas.Lahiosoite like '%" + temp2 + "%' " + " or asiakas.Postinumero = '" + temp2 + "' " + " or asiakas.Postipaikka like '%" + temp2 + "%' ) " + " or Maksaja_id in ( select asiakas.Asiakas_id " + " from " + ServiceLocator.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + temp2 + "%' " + " or asiakas.Sukunimi like '%" + temp2 + "%' " + " or asiakas.Teksti6 like '%" + temp2 + "%' " + " or asiakas.Teksti7 = '" + temp2 + "' " + " or asiakas.Lahiosoite like '%" + temp2 + "%' " + " or asiakas.Postinumero = '" + temp2 + "' " + " or asiakas.Postipaikka like '%" + temp2 + "%' ) ) ";
+		            hqlQuery = hqlQuery + " ( Asiakas_id in ( select asiakas.Asiakas_id " + " from " + SessionManager.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + temp2 + "%' " + " or asiakas.Sukunimi like '%" + temp2 + "%' " + " or asiakas.Teksti6 like '%" + temp2 + "%' " + " or asiakas.Teksti7 = '" + temp2 + "' " + " or asiakas.Lahiosoite like '%" + temp2 + "%' " + " or asiakas.Postinumero = '" + temp2 + "' " + " or asiakas.Postipaikka like '%" + temp2 + "%' ) " + " or Maksaja_id in ( select asiakas.Asiakas_id " + " from " + SessionManager.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + temp2 + "%' " + " or asiakas.Sukunimi like '%" + temp2 + "%' " + " or asiakas.Teksti6 like '%" + temp2 + "%' " + " or asiakas.Teksti7 = '" + temp2 + "' " + " or asiakas.Lahiosoite like '%" + temp2 + "%' " + " or asiakas.Postinumero = '" + temp2 + "' " + " or asiakas.Postipaikka like '%" + temp2 + "%' ) ) ";
 		        }
 		        else
 		        {
-		            hqlQuery = hqlQuery + " ( Asiakas_id in ( select asiakas.Asiakas_id " + " from " + ServiceLocator.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + temp2 + "%' " + " or asiakas.Sukunimi like '%" + temp2 + "%' " + " or asiakas.Teksti6 like '%" + temp2 + "%' " + " or asiakas.Teksti7 = '" + temp2 + "' ) " + " or Maksaja_id in ( select asiakas.Asiakas_id " + " from " + ServiceLocator.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + temp2 + "%' " + " or asiakas.Sukunimi like '%" + temp2 + "%' " + " or asiakas.Teksti6 like '%" + temp2 + "%' " + " or asiakas.Teksti7 = '" + temp2 + "' ) ) ";
+		            hqlQuery = hqlQuery + " ( Asiakas_id in ( select asiakas.Asiakas_id " + " from " + SessionManager.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + temp2 + "%' " + " or asiakas.Sukunimi like '%" + temp2 + "%' " + " or asiakas.Teksti6 like '%" + temp2 + "%' " + " or asiakas.Teksti7 = '" + temp2 + "' ) " + " or Maksaja_id in ( select asiakas.Asiakas_id " + " from " + SessionManager.annaTaulu(typeof(Asiakas)).TableName + " as asiakas where asiakas.Etunimi like '%" + temp2 + "%' " + " or asiakas.Sukunimi like '%" + temp2 + "%' " + " or asiakas.Teksti6 like '%" + temp2 + "%' " + " or asiakas.Teksti7 = '" + temp2 + "' ) ) ";
 		        }
 		        if (i < temp.Length - 1)
 		        {

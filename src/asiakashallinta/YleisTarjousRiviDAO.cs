@@ -27,7 +27,7 @@ namespace asiakashallinta
 
             try
             {
-                session = SessionManager.session;
+                session = SessionManager.CurrentSession;
 
                 // jos transaktiota ei saada aloitettua, yritetään uudelleen
                 for (int i = 0; i < 2; i++)
@@ -40,7 +40,7 @@ namespace asiakashallinta
                     catch (Exception ex)
                     {
                         log.Error(ex.Message);
-                        SessionRecovery.Instance.errori();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
 
@@ -53,7 +53,7 @@ namespace asiakashallinta
             {
                 // The session is reset before the rollback, so the rollback runs on a transaction
                 // from the reset session.
-                SessionManager.resetSession();
+                SessionManager.ResetSession();
                 if (transaction != null)
                 {
                     transaction.Rollback();
@@ -63,7 +63,7 @@ namespace asiakashallinta
             finally
             {
                 // Runs on success and failure alike, after the rollback in the failure path.
-                SessionManager.commitSession();
+                SessionManager.CloseSession();
             }
 
             // Copying happens after the session work, so the rows are handed out as a typed list.
@@ -93,7 +93,7 @@ namespace asiakashallinta
 
             try
             {
-                session = SessionManager.session;
+                session = SessionManager.CurrentSession;
 
                 // jos transaktiota ei saada aloitettua, yritetään uudelleen
                 for (int i = 0; i < 2; i++)
@@ -106,7 +106,7 @@ namespace asiakashallinta
                     catch (Exception ex)
                     {
                         log.Error(ex.Message);
-                        SessionRecovery.Instance.errori();
+                        SessionRecovery.Instance.Reconnect();
                     }
                 }
 
@@ -130,7 +130,7 @@ namespace asiakashallinta
             }
             catch (Exception ex)
             {
-                SessionManager.resetSession();
+                SessionManager.ResetSession();
                 if (transaction != null)
                 {
                     transaction.Rollback();
@@ -139,7 +139,7 @@ namespace asiakashallinta
             }
             finally
             {
-                SessionManager.commitSession();
+                SessionManager.CloseSession();
             }
 
             foreach (YleisTarjousRivi rivi in result)
@@ -148,6 +148,70 @@ namespace asiakashallinta
             }
 
             return tarjousrivit;
+        }
+
+        /// <summary>
+        /// Returns at most 10 distinct descriptions starting with alku, from undeleted rows of
+        /// undeleted offers dated within the last Lasku_selite_ehdotukset_kk months, as the local
+        /// DAO does.
+        /// </summary>
+        public List<string> haeSeliteEhdotukset(string alku)
+        {
+            List<string> lista = new List<string>();
+            ISession session = null;
+            ITransaction transaction = null;
+            IList result;
+
+            try
+            {
+                session = SessionManager.CurrentSession;
+
+                // jos transaktiota ei saada aloitettua, yritetään uudelleen
+                for (int i = 0; i < 2; i++)
+                {
+                    try
+                    {
+                        transaction = session.BeginTransaction();
+                        break;
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(ex.Message);
+                        SessionRecovery.Instance.Reconnect();
+                    }
+                }
+
+                string hql = "select distinct tr.Selite from asiakashallinta.YleisTarjousRivi as tr, asiakashallinta.YleisTarjous as t" +
+                    " where t.Id = tr.Yleis_tarjous_id and tr.Selite like :alku and t.Poistettu = 0 and tr.Poistettu = 0" +
+                    " and t.Paivamaara >= :raja order by tr.Selite";
+
+                result = session.CreateQuery(hql)
+                    .SetString("alku", alku + "%")
+                    .SetDateTime("raja", DateTime.Now.AddMonths(-AppSettings.Lasku_selite_ehdotukset_kk))
+                    .SetMaxResults(10)
+                    .List();
+                transaction.Commit();
+            }
+            catch (Exception ex)
+            {
+                SessionManager.ResetSession();
+                if (transaction != null)
+                {
+                    transaction.Rollback();
+                }
+                throw ex;
+            }
+            finally
+            {
+                SessionManager.CloseSession();
+            }
+
+            foreach (string selite in result)
+            {
+                lista.Add(selite);
+            }
+
+            return lista;
         }
     }
 }

@@ -15,10 +15,10 @@ namespace asiakashallinta
         {
             List<string> lista = new List<string>();
             string info = "SELECT DISTINCT tr.selite FROM " +
-                ServiceLocator.annaTaulu(typeof(YleisTarjousRivi)).TableName + " AS tr INNER JOIN " +
-                ServiceLocator.annaTaulu(typeof(YleisTarjous)).TableName + " AS t ON t.id = tr.yleis_tarjous_id WHERE tr.selite LIKE '" +
+                SessionManager.annaTaulu(typeof(YleisTarjousRivi)).TableName + " AS tr INNER JOIN " +
+                SessionManager.annaTaulu(typeof(YleisTarjous)).TableName + " AS t ON t.id = tr.yleis_tarjous_id WHERE tr.selite LIKE '" +
                  alku.Replace("'", "''") + "%' AND t.poistettu = 0 AND tr.poistettu = 0 AND t.paivamaara >= '" +
-                 DateTime.Now.AddMonths(-CompanySettings.Lasku_selite_ehdotukset_kk).ToString("s") + "' ORDER BY tr.selite LIMIT 10";
+                 DateTime.Now.AddMonths(-AppSettings.Lasku_selite_ehdotukset_kk).ToString("s") + "' ORDER BY tr.selite LIMIT 10";
             SqliteTableAccess db = new SqliteTableAccess(typeof(YleisTarjousRivi));
             DataTable ehdotukset = db.QueryTable(info);
             foreach (DataRow rivi in ehdotukset.Rows)
@@ -48,7 +48,7 @@ namespace asiakashallinta
                 return lista;
             }
 
-            return DocumentHelper.dataTableYleisTarjousRivilistaksi(kyselyn_tulos);
+            return AppHelpers.dataTableYleisTarjousRivilistaksi(kyselyn_tulos);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace asiakashallinta
 		    {
 		        return tulos_lista;
 		    }
-		    return DocumentHelper.dataTableYleisTarjousRivilistaksi(kyselyn_tulos);
+		    return AppHelpers.dataTableYleisTarjousRivilistaksi(kyselyn_tulos);
 		}
     }
 }

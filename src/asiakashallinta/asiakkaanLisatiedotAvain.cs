@@ -43,7 +43,7 @@ namespace asiakashallinta
         {
             if (taulu == null)
             {
-                taulu = ServiceLocator.annaTaulu(this.GetType());
+                taulu = SessionManager.annaTaulu(this.GetType());
             }
             DataRow row = taulu.NewRow();
             row["id"] = this.id;
@@ -93,14 +93,14 @@ namespace asiakashallinta
         }
 
         //setterit
-        public int Id { get { return this.id; } set { id = DocumentHelper.NullSafeSetter(value); } }
+        public int Id { get { return this.id; } set { id = AppHelpers.NullSafeSetter(value); } }
         /// <summary>
         /// Unlike the other properties, this setter assigns the value directly without
         /// NullSafeSetter.
         /// </summary>
         public AvainTyypit Tyyppi { get { return this.tyyppi; } set { tyyppi = value; } }
-        public string Nimi { get { return this.nimi; } set { nimi = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Aikatunniste { get { return this.aikatunniste; } set { aikatunniste = DocumentHelper.NullSafeSetter(value); } }
-        public int Poistettu { get { return this.poistettu; } set { poistettu = DocumentHelper.NullSafeSetter(value); } }
+        public string Nimi { get { return this.nimi; } set { nimi = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Aikatunniste { get { return this.aikatunniste; } set { aikatunniste = AppHelpers.NullSafeSetter(value); } }
+        public int Poistettu { get { return this.poistettu; } set { poistettu = AppHelpers.NullSafeSetter(value); } }
     }
 }

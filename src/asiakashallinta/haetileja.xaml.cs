@@ -55,7 +55,7 @@ namespace asiakashallinta
             // This runs on a worker thread, so the conditions are built beforehand on the UI
             // thread and no controls are read here.
             Hakuluokka h = (Hakuluokka)e.Argument;
-            IGeneerinenDAO<KirjanpitoTili> tdao = ServiceLocator.annaYleisDAO<KirjanpitoTili>();
+            IGeneerinenDAO<KirjanpitoTili> tdao = SessionManager.annaYleisDAO<KirjanpitoTili>();
             List<KirjanpitoTili> tilit = tdao.haeEhdoilla(h.Teksti, (Object[,])h.Olio);
             e.Result = tilit;
         }

@@ -115,7 +115,7 @@ namespace asiakashallinta
         public override DataRow annaDataRow()
         {
             // Builds the row against the table that ServiceLocator registers for this type.
-            return annaDataRow(ServiceLocator.annaTaulu(this.GetType()));
+            return annaDataRow(SessionManager.annaTaulu(this.GetType()));
         }
 
         /// <summary>
@@ -287,42 +287,44 @@ namespace asiakashallinta
         }
 
         /// <summary>
-        /// Every setter passes through DocumentHelper.NullSafeSetter, so what is stored is whatever
+        /// Every setter passes through AppHelpers.NullSafeSetter, so what is stored is whatever
         /// that helper returns for the value.
         /// </summary>
-        public int Lahete_id { get { return this.lahete_id; } set { lahete_id = DocumentHelper.NullSafeSetter(value); } }
-        public int Asiakas_id { get { return this.asiakas_id; } set { asiakas_id = DocumentHelper.NullSafeSetter(value); } }
-        public int Laakari_id { get { return this.laakari_id; } set { laakari_id = DocumentHelper.NullSafeSetter(value); } }
-        public int Maksaja_id { get { return this.maksaja_id; } set { maksaja_id = DocumentHelper.NullSafeSetter(value); } }
-        public string Diagnoosit { get { return this.diagnoosit; } set { diagnoosit = DocumentHelper.NullSafeSetter(value); } }
-        public string Toimenpiteet { get { return this.toimenpiteet; } set { toimenpiteet = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Paivamaara { get { return this.paivamaara; } set { paivamaara = DocumentHelper.NullSafeSetter(value); } }
-        public string Tavoite { get { return this.tavoite; } set { tavoite = DocumentHelper.NullSafeSetter(value); } }
-        public string Vasta_aiheet { get { return this.vasta_aiheet; } set { vasta_aiheet = DocumentHelper.NullSafeSetter(value); } }
-        public int Maksusitoumus { get { return this.maksusitoumus; } set { maksusitoumus = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Maksu_paiva { get { return this.maksu_paiva; } set { maksu_paiva = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Maksu_alku { get { return this.maksu_alku; } set { maksu_alku = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Maksu_loppu { get { return this.maksu_loppu; } set { maksu_loppu = DocumentHelper.NullSafeSetter(value); } }
-        public string Vakuutus_nro { get { return this.vakuutus_nro; } set { vakuutus_nro = DocumentHelper.NullSafeSetter(value); } }
-        public string Vahinko_nro { get { return this.vahinko_nro; } set { vahinko_nro = DocumentHelper.NullSafeSetter(value); } }
-        public double Hinta_yhteensa { get { return this.hinta_yhteensa; } set { hinta_yhteensa = DocumentHelper.NullSafeSetter(value); } }
-        public double Omavastuu { get { return this.omavastuu; } set { omavastuu = DocumentHelper.NullSafeSetter(value); } }
-        public int Kaynti_maara { get { return this.kaynti_maara; } set { kaynti_maara = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Aikatunniste { get { return this.aikatunniste; } set { aikatunniste = DocumentHelper.NullSafeSetter(value); } }
-        public int Poistettu { get { return this.poistettu; } set { poistettu = DocumentHelper.NullSafeSetter(value); } }
+        public int Lahete_id { get { return this.lahete_id; } set { lahete_id = AppHelpers.NullSafeSetter(value); } }
+        public int Asiakas_id { get { return this.asiakas_id; } set { asiakas_id = AppHelpers.NullSafeSetter(value); } }
+        public int Laakari_id { get { return this.laakari_id; } set { laakari_id = AppHelpers.NullSafeSetter(value); } }
+        public int Maksaja_id { get { return this.maksaja_id; } set { maksaja_id = AppHelpers.NullSafeSetter(value); } }
+        public string Diagnoosit { get { return this.diagnoosit; } set { diagnoosit = AppHelpers.NullSafeSetter(value); } }
+        public string Toimenpiteet { get { return this.toimenpiteet; } set { toimenpiteet = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Paivamaara { get { return this.paivamaara; } set { paivamaara = AppHelpers.NullSafeSetter(value); } }
+        // The referral date under the name the customer card sorts by; not a column of its own.
+        public DateTime Lahetepaivamaara { get { return this.paivamaara; } }
+        public string Tavoite { get { return this.tavoite; } set { tavoite = AppHelpers.NullSafeSetter(value); } }
+        public string Vasta_aiheet { get { return this.vasta_aiheet; } set { vasta_aiheet = AppHelpers.NullSafeSetter(value); } }
+        public int Maksusitoumus { get { return this.maksusitoumus; } set { maksusitoumus = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Maksu_paiva { get { return this.maksu_paiva; } set { maksu_paiva = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Maksu_alku { get { return this.maksu_alku; } set { maksu_alku = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Maksu_loppu { get { return this.maksu_loppu; } set { maksu_loppu = AppHelpers.NullSafeSetter(value); } }
+        public string Vakuutus_nro { get { return this.vakuutus_nro; } set { vakuutus_nro = AppHelpers.NullSafeSetter(value); } }
+        public string Vahinko_nro { get { return this.vahinko_nro; } set { vahinko_nro = AppHelpers.NullSafeSetter(value); } }
+        public double Hinta_yhteensa { get { return this.hinta_yhteensa; } set { hinta_yhteensa = AppHelpers.NullSafeSetter(value); } }
+        public double Omavastuu { get { return this.omavastuu; } set { omavastuu = AppHelpers.NullSafeSetter(value); } }
+        public int Kaynti_maara { get { return this.kaynti_maara; } set { kaynti_maara = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Aikatunniste { get { return this.aikatunniste; } set { aikatunniste = AppHelpers.NullSafeSetter(value); } }
+        public int Poistettu { get { return this.poistettu; } set { poistettu = AppHelpers.NullSafeSetter(value); } }
 
-        public string Teksti1 { get { return this.teksti1; } set { teksti1 = DocumentHelper.NullSafeSetter(value); } }
-        public string Teksti2 { get { return this.teksti2; } set { teksti2 = DocumentHelper.NullSafeSetter(value); } }
-        public string Teksti3 { get { return this.teksti3; } set { teksti3 = DocumentHelper.NullSafeSetter(value); } }
-        public string Teksti4 { get { return this.teksti4; } set { teksti4 = DocumentHelper.NullSafeSetter(value); } }
-        public string Teksti5 { get { return this.teksti5; } set { teksti5 = DocumentHelper.NullSafeSetter(value); } }
-        public string Teksti6 { get { return this.teksti6; } set { teksti6 = DocumentHelper.NullSafeSetter(value); } }
+        public string Teksti1 { get { return this.teksti1; } set { teksti1 = AppHelpers.NullSafeSetter(value); } }
+        public string Teksti2 { get { return this.teksti2; } set { teksti2 = AppHelpers.NullSafeSetter(value); } }
+        public string Teksti3 { get { return this.teksti3; } set { teksti3 = AppHelpers.NullSafeSetter(value); } }
+        public string Teksti4 { get { return this.teksti4; } set { teksti4 = AppHelpers.NullSafeSetter(value); } }
+        public string Teksti5 { get { return this.teksti5; } set { teksti5 = AppHelpers.NullSafeSetter(value); } }
+        public string Teksti6 { get { return this.teksti6; } set { teksti6 = AppHelpers.NullSafeSetter(value); } }
 
-        public int ExtraNumber1 { get { return this.luku1; } set { luku1 = DocumentHelper.NullSafeSetter(value); } }
-        public int ExtraNumber2 { get { return this.luku2; } set { luku2 = DocumentHelper.NullSafeSetter(value); } }
-        public int ExtraNumber3 { get { return this.luku3; } set { luku3 = DocumentHelper.NullSafeSetter(value); } }
+        public int ExtraNumber1 { get { return this.luku1; } set { luku1 = AppHelpers.NullSafeSetter(value); } }
+        public int ExtraNumber2 { get { return this.luku2; } set { luku2 = AppHelpers.NullSafeSetter(value); } }
+        public int ExtraNumber3 { get { return this.luku3; } set { luku3 = AppHelpers.NullSafeSetter(value); } }
 
-        public DateTime Paiva1 { get { return this.paiva1; } set { paiva1 = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Paiva2 { get { return this.paiva2; } set { paiva2 = DocumentHelper.NullSafeSetter(value); } }
+        public DateTime Paiva1 { get { return this.paiva1; } set { paiva1 = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Paiva2 { get { return this.paiva2; } set { paiva2 = AppHelpers.NullSafeSetter(value); } }
     }
 }

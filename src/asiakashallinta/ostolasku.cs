@@ -86,7 +86,7 @@ namespace asiakashallinta
 
         public override DataRow annaDataRow()
         {
-            return annaDataRow(ServiceLocator.annaTaulu(this.GetType()));
+            return annaDataRow(SessionManager.annaTaulu(this.GetType()));
         }
 
         /// <summary>
@@ -198,20 +198,20 @@ namespace asiakashallinta
             return Saaja_id > -2 && Tyontekija_id > -2;
         }
 
-        public int Id { get { return id; } set { id = DocumentHelper.NullSafeSetter(value); } }
-        public int Saaja_id { get { return saaja_id; } set { saaja_id = DocumentHelper.NullSafeSetter(value); } }
-        public int Tyontekija_id { get { return tyontekija_id; } set { tyontekija_id = DocumentHelper.NullSafeSetter(value); } }
-        public int Maksutapa { get { return maksutapa; } set { maksutapa = DocumentHelper.NullSafeSetter(value); } }
-        public decimal Summa { get { return summa; } set { summa = DocumentHelper.NullSafeSetter(value); } }
-        public decimal Alv_osuus { get { return alv_osuus; } set { alv_osuus = DocumentHelper.NullSafeSetter(value); } }
-        public string Saaja { get { return saaja; } set { saaja = DocumentHelper.NullSafeSetter(value); } }
-        public string Tilinumero { get { return tilinumero; } set { tilinumero = DocumentHelper.NullSafeSetter(value); } }
-        public string Viitenumero { get { return viitenumero; } set { viitenumero = DocumentHelper.NullSafeSetter(value); } }
-        public string Laskun_numero { get { return laskun_numero; } set { laskun_numero = DocumentHelper.NullSafeSetter(value); } }
-        public string Lisatiedot { get { return lisatiedot; } set { lisatiedot = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Paivamaara { get { return paivamaara; } set { paivamaara = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Erapaiva { get { return erapaiva; } set { erapaiva = DocumentHelper.NullSafeSetter(value); } }
-        public DateTime Aikatunniste { get { return aikatunniste; } set { aikatunniste = DocumentHelper.NullSafeSetter(value); } }
-        public int Poistettu { get { return poistettu; } set { poistettu = DocumentHelper.NullSafeSetter(value); } }
+        public int Id { get { return id; } set { id = AppHelpers.NullSafeSetter(value); } }
+        public int Saaja_id { get { return saaja_id; } set { saaja_id = AppHelpers.NullSafeSetter(value); } }
+        public int Tyontekija_id { get { return tyontekija_id; } set { tyontekija_id = AppHelpers.NullSafeSetter(value); } }
+        public int Maksutapa { get { return maksutapa; } set { maksutapa = AppHelpers.NullSafeSetter(value); } }
+        public decimal Summa { get { return summa; } set { summa = AppHelpers.NullSafeSetter(value); } }
+        public decimal Alv_osuus { get { return alv_osuus; } set { alv_osuus = AppHelpers.NullSafeSetter(value); } }
+        public string Saaja { get { return saaja; } set { saaja = AppHelpers.NullSafeSetter(value); } }
+        public string Tilinumero { get { return tilinumero; } set { tilinumero = AppHelpers.NullSafeSetter(value); } }
+        public string Viitenumero { get { return viitenumero; } set { viitenumero = AppHelpers.NullSafeSetter(value); } }
+        public string Laskun_numero { get { return laskun_numero; } set { laskun_numero = AppHelpers.NullSafeSetter(value); } }
+        public string Lisatiedot { get { return lisatiedot; } set { lisatiedot = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Paivamaara { get { return paivamaara; } set { paivamaara = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Erapaiva { get { return erapaiva; } set { erapaiva = AppHelpers.NullSafeSetter(value); } }
+        public DateTime Aikatunniste { get { return aikatunniste; } set { aikatunniste = AppHelpers.NullSafeSetter(value); } }
+        public int Poistettu { get { return poistettu; } set { poistettu = AppHelpers.NullSafeSetter(value); } }
     }
 }

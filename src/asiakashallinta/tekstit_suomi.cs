@@ -14,6 +14,9 @@ namespace asiakashallinta
     /// </summary>
     public class TilattuTuote : Tietotyyppi
     {
+        // Poistettu values of an ordered product row.
+        public enum PoistoTila { Aktiivinen = 0, Poistettu = 1 };
+
         private int id, tuote_id, tilaus_id, toistuva_tuote_id, tarjous_id,
     ale_prosentti, kokeilujakso, laskutus_jakso, laskutus_vali,
     laskutus_paiva, etukateislaskutus, tarkista_kentat_laskua_luotaessa, poistettu;

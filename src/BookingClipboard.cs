@@ -1,0 +1,27 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using asiakashallinta;
+
+/// <summary>
+/// Small window that shows the booking cut from the calendar until it is pasted.
+/// </summary>
+public class BookingClipboard : CascadingForm
+{
+	private Label label_varaus;
+
+	public BookingClipboard(Varaus leikattu)
+	{
+		label_varaus = new Label();
+		label_varaus.Dock = DockStyle.Fill;
+		label_varaus.Padding = new Padding(5);
+		label_varaus.Text = leikattu.annaTietoString();
+		Controls.Add(label_varaus);
+		ClientSize = new Size(260, 90);
+		FormBorderStyle = FormBorderStyle.FixedToolWindow;
+		MaximizeBox = false;
+		MinimizeBox = false;
+		Text = Language.Translate("Varausnakyma", "leikepoyta_otsikko");
+	}
+}
+

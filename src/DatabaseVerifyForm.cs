@@ -1,0 +1,13 @@
+using System;
+using asiakashallinta;
+
+/// <summary>
+/// Database check and backup.
+/// </summary>
+public class DatabaseVerifyForm : CascadingForm
+{
+    public DatabaseVerifyForm()
+    {
+        throw new NotImplementedException();
+    }
+}

@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using asiakashallinta;
+
+/// <summary>
+/// Prints the visible rows and columns of a DataGridView over the pages of a PrintDocument. A grid
+/// wider than the page is shrunk to the page width. Cells holding a booking are filled with its
+/// colour, and its text is printed in the first cell only.
+/// </summary>
+public class GridPrinter
+{
+	private DataGridView grid;
+	private PrintDocument dokumentti;
+	private bool keskita;
+	private bool otsikollinen;
+	private string otsikko;
+	private Font otsikonFontti;
+	private Color otsikonVari;
+	private bool sivunumerot;
+
+	private List<DataGridViewColumn> sarakkeet = new List<DataGridViewColumn>();
+	private List<DataGridViewRow> rivit = new List<DataGridViewRow>();
+	private float skaala = 1;
+	private int seuraavaRivi = 0;
+	private int sivu = 0;
+
+	public GridPrinter(DataGridView grid, PrintDocument dokumentti, bool keskita, bool otsikollinen, string otsikko, Font otsikonFontti, Color otsikonVari, bool sivunumerot)
+	{
+		this.grid = grid;
+		this.dokumentti = dokumentti;
+		this.keskita = keskita;
+		this.otsikollinen = otsikollinen;
+		this.otsikko = otsikko;
+		this.otsikonFontti = otsikonFontti;
+		this.otsikonVari = otsikonVari;
+		this.sivunumerot = sivunumerot;
+
+		foreach (DataGridViewColumn c in grid.Columns) {
+			if (c.Visible) sarakkeet.Add(c);
+		}
+		sarakkeet.Sort(delegate(DataGridViewColumn a, DataGridViewColumn b) { return a.DisplayIndex.CompareTo(b.DisplayIndex); });
+		foreach (DataGridViewRow r in grid.Rows) {
+			if (r.Visible) rivit.Add(r);
+		}
+	}
+
+	private int rivinOtsikonLeveys()
+	{
+		return grid.RowHeadersVisible ? grid.RowHeadersWidth : 0;
+	}
+
+	/// <summary>
+	/// Draws the next page. Returns true while pages remain; after the last page the printer starts
+	/// over, so the same document can be printed again.
+	/// </summary>
+	public bool DrawDocument(Graphics g)
+	{
+		Rectangle alue = dokumentti.DefaultPageSettings.Bounds;
+		Margins reunat = dokumentti.DefaultPageSettings.Margins;
+		float vasen = alue.Left + reunat.Left;
+		float yla = alue.Top + reunat.Top;
+		float leveys = alue.Width - reunat.Left - reunat.Right;
+		float ala = alue.Bottom - reunat.Bottom;
+
+		float taulunLeveys = rivinOtsikonLeveys();
+		foreach (DataGridViewColumn c in sarakkeet) taulunLeveys += c.Width;
+		skaala = (taulunLeveys > leveys && taulunLeveys > 0) ? leveys / taulunLeveys : 1;
+		float x0 = vasen;
+		if (keskita) x0 = vasen + (leveys - taulunLeveys * skaala) / 2;
+
+		Font fontti = grid.DefaultCellStyle.Font != null ? grid.DefaultCellStyle.Font : grid.Font;
+		Font solufontti = new Font(fontti.FontFamily, Math.Max(4f, fontti.Size * skaala), fontti.Style);
+		float y = yla;
+		sivu++;
+
+		if (otsikollinen && sivu == 1) {
+			SizeF koko = g.MeasureString(otsikko, otsikonFontti, (int)leveys);
+			float ox = keskita ? vasen + (leveys - koko.Width) / 2 : vasen;
+			g.DrawString(otsikko, otsikonFontti, new SolidBrush(otsikonVari), new RectangleF(ox, y, leveys, koko.Height));
+			y += koko.Height + 5;
+		}
+
+		// Column headers on every page
+		float otsikkoKorkeus = g.MeasureString("Ag", solufontti).Height + 4;
+		float x = x0 + rivinOtsikonLeveys() * skaala;
+		foreach (DataGridViewColumn c in sarakkeet) {
+			RectangleF r = new RectangleF(x, y, c.Width * skaala, otsikkoKorkeus);
+			g.FillRectangle(Brushes.LightGray, r);
+			g.DrawRectangle(Pens.Black, r.X, r.Y, r.Width, r.Height);
+			g.DrawString(c.HeaderText, solufontti, Brushes.Black, r);
+			x += r.Width;
+		}
+		y += otsikkoKorkeus;
+
+		while (seuraavaRivi < rivit.Count) {
+			DataGridViewRow rivi = rivit[seuraavaRivi];
+			float korkeus = rivi.Height * skaala;
+			if (y + korkeus > ala && seuraavaRivi > 0 && y > yla + otsikkoKorkeus) {
+				break;
+			}
+			x = x0;
+			if (grid.RowHeadersVisible) {
+				RectangleF r = new RectangleF(x, y, rivinOtsikonLeveys() * skaala, korkeus);
+				g.FillRectangle(Brushes.LightGray, r);
+				g.DrawRectangle(Pens.Black, r.X, r.Y, r.Width, r.Height);
+				g.DrawString(Convert.ToString(rivi.HeaderCell.Value), solufontti, Brushes.Black, r);
+				x += r.Width;
+			}
+			foreach (DataGridViewColumn c in sarakkeet) {
+				RectangleF r = new RectangleF(x, y, c.Width * skaala, korkeus);
+				piirraSolu(g, rivi.Cells[c.Index], r, solufontti);
+				x += r.Width;
+			}
+			y += korkeus;
+			seuraavaRivi++;
+		}
+
+		if (sivunumerot) {
+			g.DrawString(sivu.ToString(), solufontti, Brushes.Black, vasen + leveys / 2, ala + 5);
+		}
+
+		if (seuraavaRivi < rivit.Count) {
+			return true;
+		}
+		seuraavaRivi = 0;
+		sivu = 0;
+		return false;
+	}
+
+	private void piirraSolu(Graphics g, DataGridViewCell solu, RectangleF r, Font fontti)
+	{
+		Varaus varaus = solu.Value as Varaus;
+		if (varaus != null) {
+			g.FillRectangle(new SolidBrush(varaus.TaustanVari), r);
+			// A booking fills several cells; its text goes only in the first of them.
+			if (!onEdellisessaSolussa(solu, varaus)) {
+				g.DrawString(varaus.toStringTeksti(false), fontti, new SolidBrush(varaus.TekstinVari), r);
+			}
+		} else {
+			g.FillRectangle(new SolidBrush(solu.InheritedStyle.BackColor), r);
+			g.DrawString(Convert.ToString(solu.FormattedValue), fontti, new SolidBrush(solu.InheritedStyle.ForeColor), r);
+		}
+		g.DrawRectangle(Pens.Gray, r.X, r.Y, r.Width, r.Height);
+	}
+
+	private bool onEdellisessaSolussa(DataGridViewCell solu, Varaus varaus)
+	{
+		if (AppSettings.HorizontalView) {
+			return solu.ColumnIndex > 0 && grid.Rows[solu.RowIndex].Cells[solu.ColumnIndex - 1].Value == varaus;
+		}
+		return solu.RowIndex > 0 && grid.Rows[solu.RowIndex - 1].Cells[solu.ColumnIndex].Value == varaus;
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+using asiakashallinta;
+
+/// <summary>
+/// Branches (toimipisteet).
+/// </summary>
+public class toimipisteet : CascadingForm
+{
+    public toimipisteet()
+    {
+        throw new NotImplementedException();
+    }
+}
