@@ -38,7 +38,7 @@ public partial class LicenseForm : CascadingForm {
         string hardDriveIdSha1 = asiakashallinta.BralerioActivation.ReadHardDriveId(false);
 
         tietokoneen_tunniste = asiakashallinta.BralerioActivation.GenerateComputerId(motherbSerial, motherbSerialSha1, CPUId, CPUIdSha1, hardDriveId, hardDriveIdSha1);
-        } catch (NotImplementedException) {
+        } catch (Exception) {
         }
     }
 

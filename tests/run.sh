@@ -5,6 +5,8 @@ cd "$(dirname "$0")/.."
 packages=${NUGET_PACKAGES:-$HOME/.nuget/packages}
 dotnet build tests/tests.csproj -nologo -v q
 out=tests/bin/Debug/net48
+# The runner sits beside the program, so that Application.StartupPath holds lang/ as beside the exe.
+cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* "$out/"
 cp "$packages/system.data.sqlite.core/1.0.111/runtimes/linux-x64/native/netstandard2.0/SQLite.Interop.dll" "$out/"
 if [ -z "${DISPLAY:-}" ]; then
   Xvfb :97 -screen 0 1280x1024x24 >/dev/null 2>&1 &
@@ -17,7 +19,7 @@ fi
 export HOME=$(mktemp -d)
 export MONO_IOMAP=all
 set +e
-mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" "$out/tests.dll" -noshadow -parallel none -xml "$HOME/result.xml"
+mono "$out/xunit.console.exe" "$out/tests.dll" -noshadow -parallel none -xml "$HOME/result.xml" "$@"
 rc=$?
 set -e
 python3 - "$HOME/result.xml" <<'PY' || true
