@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+
+/// <summary>
+/// Test helpers: the program's start up to its data (as MainFormShown does it), and a UI thread
+/// on which forms run and modal dialogs are answered as a user would.
+/// </summary>
+public static class Ohjelma
+{
+    private static readonly object lukko = new object();
+    private static SessionRecovery paaikkuna;
+
+    /// <summary>
+    /// Once per test run: Program.Alusta (language, settings, licence), the main window (not
+    /// shown), the local database and the start data, in the order MainFormShown uses.
+    /// </summary>
+    public static SessionRecovery Alusta()
+    {
+        lock (lukko)
+        {
+            if (paaikkuna == null)
+                Aja(() =>
+                {
+                    Program.Alusta(new string[0]);
+                    paaikkuna = new SessionRecovery();
+                    SessionManager.OpenDatabase();
+                    paaikkuna.LoadInitialData();
+                    if (AppSettings.SecurityLevel == 0)
+                        SessionManager.LoginAsAdmin();
+                });
+            return paaikkuna;
+        }
+    }
+
+    /// <summary>
+    /// Runs toiminto on an STA thread. Every modal window that opens meanwhile is passed to
+    /// vastaa (if given); when vastaa returns false or is null, its accept button is clicked
+    /// (the first button of a MessageBoxEx box), or it is closed.
+    /// </summary>
+    public static void Aja(Action toiminto, Func<Form, bool> vastaa = null)
+    {
+        Exception virhe = null;
+        var saie = new Thread(() =>
+        {
+            var ajastin = new System.Windows.Forms.Timer { Interval = 50 };
+            ajastin.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    if (vastaa != null && vastaa(f))
+                        continue;
+                    if (f.AcceptButton is Button b)
+                        b.PerformClick();
+                    else
+                        f.Close();
+                }
+            };
+            ajastin.Start();
+            try { toiminto(); }
+            catch (Exception e) { virhe = e; }
+            ajastin.Stop();
+        });
+        saie.SetApartmentState(ApartmentState.STA);
+        saie.Start();
+        if (!saie.Join(TimeSpan.FromMinutes(2)))
+            throw new TimeoutException("UI thread did not finish");
+        if (virhe != null)
+            ExceptionDispatchInfo.Capture(virhe).Throw();
+    }
+
+    /// <summary>
+    /// Clicks the button with the given text in a modal window; for use inside vastaa.
+    /// </summary>
+    public static bool Klikkaa(Form lomake, string teksti)
+    {
+        var nappi = lomake.Controls.OfType<Button>().FirstOrDefault(b => b.Text == teksti);
+        if (nappi == null)
+            return false;
+        nappi.PerformClick();
+        return true;
+    }
+}
