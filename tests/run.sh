@@ -9,10 +9,11 @@ out=tests/bin/Debug/net48
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* "$out/"
 cp "$packages/system.data.sqlite.core/1.0.111/runtimes/linux-x64/native/netstandard2.0/SQLite.Interop.dll" "$out/"
 if [ -z "${DISPLAY:-}" ]; then
-  Xvfb :97 -screen 0 1280x1024x24 >/dev/null 2>&1 &
+  n=97; while [ -e /tmp/.X$n-lock ]; do n=$((n+1)); done
+  Xvfb :$n -screen 0 1280x1024x24 >/dev/null 2>&1 &
   xvfb=$!
-  trap 'kill $xvfb' EXIT
-  export DISPLAY=:97
+  trap 'kill $xvfb 2>/dev/null || true' EXIT
+  export DISPLAY=:$n
   sleep 1
 fi
 # A fresh home: the program starts as on a first start, with no settings, licence or database.
