@@ -524,7 +524,7 @@ public partial class CustomerForm : CascadingForm
 
 
       /// Jos nimikenttä tyhjänä, emme tallenna asiakasta!
-      if (boxi_etunimi.Text == "" || boxi_sukunimi.Text == "")
+      if (liittyy != null && (boxi_etunimi.Text == "" || boxi_sukunimi.Text == ""))
       {
         if (kayntiMaksaja)
         {

@@ -339,7 +339,7 @@ public partial class CustomerForm : CascadingForm
     {
         SqliteTableAccess asetukset = new SqliteTableAccess(typeof(Asiakas));
         Hakuluokka ennustus_haku = (Hakuluokka)e.Argument;
-        DataTable taulu =asetukset.Select(ennustus_haku.Teksti);
+        DataTable taulu =asetukset.Select(ennustus_haku.Teksti, (object[,])ennustus_haku.Olio);
         Hakuluokka ennustus_tulos = new Hakuluokka();
         ennustus_tulos.Luku = ennustus_haku.Luku;
         ennustus_tulos.Olio = taulu;

@@ -264,6 +264,10 @@ public class CustomerFormController
         {
             adao.paivita(asiakas);
             lomake.ShowNormalStatus();
+            if (!onkoPoisto)
+            {
+                lomake.AsiakasTallennettiin(asiakas);
+            }
             // tallennetaan onnistuneen tallennuksen jälkeen, ulkopuoliselle muutospyynnölle asetettu arvo väliaikaiselle taulun tiedolle
             if (this.liittyy != null)
             {
@@ -430,6 +434,7 @@ public class CustomerFormController
             // The generated id is written back before any caller gets the customer, so caller
             // forms receive a customer with its database id.
             asiakas.Asiakas_id = id;
+            lomake.AsiakasTallennettiin(asiakas);
             // tallennetaan onnistuneen tallennuksen jälkeen, ulkopuoliselle muutospyynnölle asetettu arvo väliaikaiselle taulun tiedolle
             if (this.liittyy != null)
             {

@@ -1143,10 +1143,12 @@ public class CustomerListForm:CascadingForm {
 	}
 
 	/// <summary>
-	/// Rows.Find needs a primary key on the bound table, and dataGridiin must already be bound.
+	/// Rows.Find needs a primary key on the bound table.
 	/// </summary>
 	public void RemoveCustomer(Asiakas poistettu) {
-		DataRow nape = dataGridiin.Rows.Find(poistettu.Asiakas_id);
+		// The list may be empty or show other customers than the one deleted on a card.
+		DataRow nape = dataGridiin != null ? dataGridiin.Rows.Find(poistettu.Asiakas_id) : null;
+		if (nape == null) return;
 		dataGridiin.Rows.Remove(nape);
 		this.nappula_valitse.Enabled = false;
 	}

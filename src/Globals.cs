@@ -21,8 +21,8 @@ public class SyncManager
     //Alustetaan synkronoitavat tietotyypit, kutsutaan yleensä kun ohjelma käynnistetään ja synkroikkuna avataan
         public static void alustaLista()
         {
-            // The list is built only once; later calls keep the same instances and just reset
-            // their state.
+            // The list is built only once; every call resets the state of its instances and makes
+            // their DAOs, which open the local database.
             if (SyncTypes == null)
             {
                 SyncTypes = new List<ISynchronizable>();
@@ -74,14 +74,11 @@ public class SyncManager
                 SyncTypes.Add(new SynkrottavaTietotyyppi<KirjanpitoTapahtuma>(new KirjanpitoTapahtuma().annaRiippuvuudet()));
                 SyncTypes.Add(new SynkrottavaTietotyyppi<KirjanpitoTapahtumaRivi>(new KirjanpitoTapahtumaRivi().annaRiippuvuudet()));
             }
-            else
+            //nollataan edellisen synkronoinnin tiedot; uudet tyypit saavat tässä DAO:nsa
+            foreach (ISynchronizable sync in SyncTypes)
             {
-                //jos jo alustettu, nollataan edellisen synkronoinnin tiedot
-                foreach (ISynchronizable sync in SyncTypes)
-                {
-                    sync.nollaaTilanne();
-                }
-            } 
+                sync.nollaaTilanne();
+            }
         }
 
     //Synkronoidaan tietotyypit

@@ -13,12 +13,12 @@ public class LocalOpeningHoursDao : GeneerinenLokaaliDAO<Aukiolo>, IOpeningHours
     /// <returns>Returns 1 onnistui, 0 epäonnistui.</returns>
     public override int tallenna(Aukiolo aukiolo)
     {
-        // The record is saved first, then every non-deleted opening-hours record of the same
-        // branch is soft-deleted. The Aukiolo_id of the new record is not excluded in this loop.
+        // The record is saved first, then every other non-deleted opening-hours record of the
+        // same branch is soft-deleted.
         int palaute = base.tallenna(aukiolo);
         foreach (Aukiolo a in annaKaikki())
         {
-            if (a.Poistettu != 1 && a.Toimipiste_id == aukiolo.Toimipiste_id)
+            if (a.Poistettu != 1 && a.Toimipiste_id == aukiolo.Toimipiste_id && a.Aukiolo_id != aukiolo.Aukiolo_id)
             {
                 a.Poistettu = 1;
                 // The base update is called directly to avoid recursing into this override.

@@ -16,12 +16,11 @@ public class OpeningHoursDao : GeneerinenDAO<Aukiolo>, IOpeningHoursDao, IGeneer
     /// <returns>Returns 1 onnistui, 0 epäonnistui.</returns>
     public override int tallenna(Aukiolo aukiolo)
     {
-        // Saves the record, then soft-deletes all active records of the same branch. The loop does
-        // not skip the Aukiolo_id of the record just saved.
+        // Saves the record, then soft-deletes the other active records of the same branch.
         int palaute = base.tallenna(aukiolo);
         foreach (Aukiolo a in annaKaikki())
         {
-            if (a.Poistettu != 1 && a.Toimipiste_id == aukiolo.Toimipiste_id)
+            if (a.Poistettu != 1 && a.Toimipiste_id == aukiolo.Toimipiste_id && a.Aukiolo_id != aukiolo.Aukiolo_id)
             {
                 a.Poistettu = 1;
                 // base.paivita is called so that this class's paivita override does not run again

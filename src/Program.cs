@@ -24,6 +24,7 @@ public static class Program
     /// </summary>
     public static bool Alusta(string[] args)
     {
+        WpfKorvike.Asenna();
         StartupArguments.ParseArguments(args);
         Application.ThreadException += new ThreadExceptionHandler().OnThreadException;
         AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionHandler().OnUnhandledException;

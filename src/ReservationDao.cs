@@ -200,9 +200,9 @@ public class ReservationDao : GeneerinenLokaaliDAO<Varaus>, IVarausDAO
         if (dt.Rows.Count == 0)
             return vlist;
 
-        // The "a" prefix selects the columns of the booking alias, since the join also returns
-        // absence or booking columns.
-        return AppHelpers.ToVarausList(dt, "a");
+        // Only the columns of "a" are selected, and ExecuteSelect names them as in the booking
+        // table, without the alias.
+        return AppHelpers.ToVarausList(dt);
     }
 
     private string muodostaHakustring(string[] sanat, bool haeTyontekijaa, bool poistetut)

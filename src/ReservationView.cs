@@ -215,7 +215,8 @@ public partial class ReservationView : CascadingForm
 				continue;
 			}
 			palvelu = SessionManager.annaPalvelu(palvelu_id);
-			rivi["palvelu"] = palvelu.ToString();
+			// A booking without a service (Palvelu_id 0) finds none.
+			rivi["palvelu"] = (palvelu == null) ? "" : palvelu.ToString();
 			
 			asiakas_id = Convert.ToInt32(rivi["asiakas_id"].ToString());
 			Asiakas asiakas = null;

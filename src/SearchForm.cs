@@ -92,9 +92,10 @@ public partial class SearchForm : CascadingForm {
     }
 
     public void RemoveVisitRow(Kaynti poistettu) {
-        // Rows.Find needs a primary key on the bound table that matches kaynti_id.
-        DataRow poistettava = dataGridiin.Rows.Find(poistettu.Kaynti_id) ;
-        dataGridiin.Rows.Remove(poistettava);
+        // Rows.Find needs a primary key on the bound table that matches kaynti_id. A visit deleted
+        // elsewhere (e.g. from the customer card) may not be in the list.
+        DataRow poistettava = dataGridiin == null ? null : dataGridiin.Rows.Find(poistettu.Kaynti_id) ;
+        if (poistettava != null) dataGridiin.Rows.Remove(poistettava);
     }
 
     public static SearchForm Instance {

@@ -40,7 +40,12 @@ public static partial class SessionManager
         get {
             lock (tehdasLukko) {
                 if (istuntotehdas == null) {
-                    istuntotehdas = luoKonfiguraatio().BuildSessionFactory();
+                    ISessionFactory tehdas = luoKonfiguraatio().BuildSessionFactory();
+                    // The product texts by language (GeneerinenDAO) have no entity of their own.
+                    using (ISession s = tehdas.OpenSession()) {
+                        s.CreateSQLQuery("CREATE TABLE IF NOT EXISTS varasto_tuotteen_kielet (tuote_id INT NOT NULL, lang VARCHAR(10) NOT NULL, nimi TEXT, lisatiedot TEXT, PRIMARY KEY (tuote_id, lang))").ExecuteUpdate();
+                    }
+                    istuntotehdas = tehdas;
                 }
                 return istuntotehdas;
             }
@@ -52,7 +57,63 @@ public static partial class SessionManager
     /// AppSettings.BuildConnectionString() and the mappings of every entity.
     /// </summary>
     private static NHibernate.Cfg.Configuration luoKonfiguraatio() {
-        throw new NotImplementedException();
+        NHibernate.Cfg.Configuration konfiguraatio = new NHibernate.Cfg.Configuration();
+        konfiguraatio.SetProperty(NHibernate.Cfg.Environment.Dialect, typeof(NHibernate.Dialect.MySQL5Dialect).AssemblyQualifiedName);
+        konfiguraatio.SetProperty(NHibernate.Cfg.Environment.ConnectionDriver, typeof(NHibernate.Driver.MySqlDataDriver).AssemblyQualifiedName);
+        konfiguraatio.SetProperty(NHibernate.Cfg.Environment.ConnectionString, AppSettings.BuildConnectionString());
+        // The server schema is made from these mappings when the factory is built: missing tables
+        // and columns are added (NHibernate SchemaUpdate).
+        konfiguraatio.SetProperty(NHibernate.Cfg.Environment.Hbm2ddlAuto, "update");
+        konfiguraatio.AddXmlString(luoMappaukset());
+        return konfiguraatio;
+    }
+
+    /// <summary>
+    /// One class mapping per entry of Taulumaarittelyt, so the server has the same tables and
+    /// columns as the local database. The ids are AUTO_INCREMENT; the server stamps aikatunniste
+    /// itself (the default on insert, NOW() after an update), so a local far-future stamp never
+    /// reaches it.
+    /// </summary>
+    private static string luoMappaukset() {
+        System.Text.StringBuilder xml = new System.Text.StringBuilder();
+        xml.Append("<hibernate-mapping xmlns=\"urn:nhibernate-mapping-2.2\" default-lazy=\"false\">");
+        foreach (Taulumaarittely taulu in Taulumaarittelyt) {
+            xml.Append("<class name=\"" + taulu.Tyyppi.FullName + ", " + taulu.Tyyppi.Assembly.GetName().Name + "\" table=\"" + taulu.Nimi + "\">");
+            xml.Append("<id " + mapattavaJasen(taulu.Tyyppi, taulu.IdSarake) + " column=\"" + taulu.IdSarake + "\"><generator class=\"native\"/></id>");
+            foreach (KeyValuePair<string, Type> sarake in taulu.Sarakkeet) {
+                if (sarake.Key == taulu.IdSarake) continue;
+                string sqlTyyppi = sarake.Value == typeof(String) ? "TEXT" : sarake.Value == typeof(DateTime) ? "DATETIME" : sarake.Value == typeof(Double) ? "DOUBLE" : "INT";
+                if (sarake.Key == "aikatunniste") {
+                    xml.Append("<property " + mapattavaJasen(taulu.Tyyppi, sarake.Key) + " insert=\"false\" update=\"false\"><column name=\"aikatunniste\" sql-type=\"DATETIME\" default=\"CURRENT_TIMESTAMP\"/></property>");
+                } else {
+                    xml.Append("<property " + mapattavaJasen(taulu.Tyyppi, sarake.Key) + "><column name=\"" + sarake.Key + "\" sql-type=\"" + sqlTyyppi + "\"/></property>");
+                }
+            }
+            xml.Append("</class>");
+        }
+        xml.Append("</hibernate-mapping>");
+        return xml.ToString();
+    }
+
+    /// <summary>
+    /// The member a column is stored through, as the HQL of the DAOs names it: a Db property
+    /// (Asiakas.DbLahiosoite for lahiosoite), else the property of the same name without regard to
+    /// case or underscores (Asiakas_id, LahetteenToimenpide_id), else the field of the column's
+    /// name (Lahete.luku1).
+    /// </summary>
+    private static string mapattavaJasen(Type tyyppi, string sarake) {
+        string avain = sarake.Replace("_", "").ToLowerInvariant();
+        PropertyInfo loydetty = null;
+        foreach (PropertyInfo ominaisuus in tyyppi.GetProperties()) {
+            if (!ominaisuus.CanRead || !ominaisuus.CanWrite) continue;
+            string nimi = ominaisuus.Name.Replace("_", "").ToLowerInvariant();
+            if (nimi == "db" + avain) return "name=\"" + ominaisuus.Name + "\"";
+            if (nimi == avain) loydetty = ominaisuus;
+        }
+        if (loydetty != null) return "name=\"" + loydetty.Name + "\"";
+        if (tyyppi.GetField(sarake, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) != null)
+            return "name=\"" + sarake + "\" access=\"field\"";
+        throw new MappingException(tyyppi.Name + ": no property or field for column " + sarake);
     }
 
     /// <summary>
@@ -111,11 +172,16 @@ public static partial class SessionManager
 
     /// <summary>
     /// Asks the server for its time. The mode is online after an answer and offline after an
-    /// error, which is passed on.
+    /// error, which is passed on. On the way from offline to online, the bookings made offline
+    /// that overlap the server's bookings are kept in PendingOverlaps before the sync uploads them.
     /// </summary>
     public static void PingDatabase() {
         try {
             new GeneerinenDAO<Asiakas>().testaaYhteys();
+            if (!IsOnline) {
+                List<Varaus> paallekkaiset = new VarausDao().haePaallekkaiset(new GeneerinenLokaaliDAO<Varaus>().haeUudemmat(new DateTime(3000, 1, 1)), true);
+                if (paallekkaiset.Count > 0) PendingOverlaps = paallekkaiset;
+            }
             IsOnline = true;
         } catch (Exception) {
             IsOnline = false;
@@ -161,7 +227,9 @@ public static partial class SessionManager
             } catch (TargetInvocationException e) {
                 throw e.InnerException;
             }
-            ajat.Add(palvelimenAika);
+            // The stamps have whole seconds and the next reload reads rows stamped after this
+            // time, so a row changed later in the same second is read then, not lost.
+            ajat.Add(palvelimenAika.AddSeconds(-1));
         }
         SynkronHistoria.KirjoitaTiedostoon(ajat);
     }
@@ -349,6 +417,16 @@ public static partial class SessionManager
     public static IDoctorDao GetDoctorDao() {
         if (Verkossa) return new LaakariDAO();
         return new DoctorDao();
+    }
+
+    public static ILahetteenToimenpideDAO annaLahetteenToimenpideDAO() {
+        if (Verkossa) return new ConsignmentProcedureDao();
+        return new LocalConsignmentProcedureDao();
+    }
+
+    public static IToimenpideDAO annaToimenpideDAO() {
+        if (Verkossa) return new ToimenpideDAO();
+        return new ToimenpideLokaaliDAO();
     }
 
     public static ITuoteDao annaTuoteDAO() {

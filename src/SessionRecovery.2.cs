@@ -34,4 +34,11 @@ public partial class SessionRecovery
         if (istunto.IsConnected) istunto.Disconnect();
         istunto.Reconnect();
     }
+
+    /// <summary>
+    /// Shows or hides the icon bar as the settings say; the general settings call it after a save.
+    /// </summary>
+    public void ApplyIconBar() {
+        toolStrip1.Visible = AppSettings.ShowIconBar;
+    }
 }

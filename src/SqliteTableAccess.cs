@@ -503,7 +503,9 @@ public class SqliteTableAccess {
             trans.Commit();
         } catch (SQLiteException poikkeus) {
             // The connection is released before Update(row) runs, because Update takes the
-            // connection again itself.
+            // connection again itself. The failed transaction is ended first: left open, it would
+            // hold every later write on the shared connection uncommitted.
+            trans.Rollback();
             ReleaseConnection();
             // Primary key oli ei-negatiivinen ja se oli olemassa, yritetään tehdä päivitys siinä tapauksessa
             if (id >= 0 && poikkeus.ErrorCode == (int)SQLiteErrorCode.Constraint) {

@@ -62,14 +62,14 @@ public class StartupSyncForm : asiakashallinta.BrivavikFormPohja
     #endregion
 
     /// <summary>
-    /// The bar has one step per synchronized data type. SyncManager.alustaLista is meant to be
-    /// called when the sync window opens; it builds the list once and resets it on later calls.
+    /// The bar has one step per synchronized data type: one per table, as SyncManager.alustaLista
+    /// has one entry per table. The list itself is not made here, since its DAOs would open the
+    /// local database before the start has decrypted it.
     /// </summary>
     public StartupSyncForm() {
         InitializeComponent();
         this.Text = Language.Translate("StartupSyncForm", "form_otsikko");
-        SyncManager.alustaLista();
-        this.progressBar1.Maximum = SyncManager.SyncTypes.Count;
+        this.progressBar1.Maximum = SessionManager.Taulumaarittelyt.Count;
     }
 
     /// <summary>

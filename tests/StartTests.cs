@@ -25,9 +25,12 @@ public class StartTests
                 var ajastin = new System.Windows.Forms.Timer { Interval = 200 };
                 ajastin.Tick += (s, e) =>
                 {
-                    // The demo notice is modal: a user would click it away.
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                        if (f is StartupNoticeForm)
+                    // The demo notice (and any other notice of the start) is modal: a user would
+                    // click it away.
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        if (f.AcceptButton is Button b)
+                            b.PerformClick();
+                        else
                             f.Close();
                     kalenteri = ikkuna.MdiChildren.OfType<BookingTabsForm>().FirstOrDefault();
                     if (kalenteri != null)

@@ -153,8 +153,22 @@ namespace asiakashallinta
         }
 
         /// <summary>
-        /// A reference at -2 or lower blocks the sync. No filter override is given here, so lookups
-        /// by dependency use the Tietotyyppi default.
+        /// The values of one customer (used when customers are merged).
+        /// </summary>
+        public override string[] annaRiippuvuudellaWhere(Type tyyppi, int id)
+        {
+            if (tyyppi == typeof(Asiakas))
+            {
+                string[] wherelauseet = new string[2];
+                wherelauseet[0] = "Asiakas_id = " + id;
+                wherelauseet[1] = "olio.Asiakas_id = " + id;
+                return wherelauseet;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A reference at -2 or lower blocks the sync.
         /// </summary>
         public override bool onkoSynkronoitavissa()
         {

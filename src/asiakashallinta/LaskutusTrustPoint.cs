@@ -17,8 +17,8 @@ namespace asiakashallinta
     /// </summary>
     public class LaskutusTrustPoint : ILaskutuspalvelu
     {
-        string key_url = "https://www.trustpoint.fi/API/requirekey.php";
-        string data_url = "https://www.trustpoint.fi/API/committransfer.php";
+        string key_url = AppSettings.Laskutuspalvelu_osoite + "requirekey.php";
+        string data_url = AppSettings.Laskutuspalvelu_osoite + "committransfer.php";
         Byte[] buffer = new Byte[2048];
 
         /// <summary>

@@ -598,6 +598,21 @@ namespace asiakashallinta
             return list;
         }
 
+        /// <summary>
+        /// The customer is matched as the customer or the payer (used when customers are merged).
+        /// </summary>
+        public override string[] annaRiippuvuudellaWhere(Type tyyppi, int id)
+        {
+            if (tyyppi == typeof(Asiakas))
+            {
+                string[] wherelauseet = new string[2];
+                wherelauseet[0] = "Asiakas_id = " + id + " OR Maksaja_id = " + id;
+                wherelauseet[1] = "olio.Asiakas_id = " + id + " OR olio.Maksaja_id = " + id;
+                return wherelauseet;
+            }
+            return null;
+        }
+
         public override void asetaAikatunniste(DateTime uusiAikatunniste)
         {
             this.aikatunniste = uusiAikatunniste;

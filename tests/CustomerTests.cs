@@ -1,0 +1,727 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using asiakashallinta;
+using Xunit;
+
+/// <summary>
+/// Customers: the customer card, the customer search, groups, extra-info keys, import, the active
+/// customer and the remote control, run through the program's own forms on the local database
+/// (demo licence). Every test removes the customers it made, since the demo limit counts them.
+/// </summary>
+public class CustomerTests
+{
+    private readonly SessionRecovery paaikkuna;
+    private readonly List<string> viestit = new List<string>();
+
+    public CustomerTests()
+    {
+        paaikkuna = Ohjelma.Alusta();
+    }
+
+    [Fact]
+    public void UusiAsiakasTallentuuKortilta()
+    {
+        Asiakas tallennettu = null;
+        try
+        {
+            Aja(() =>
+            {
+                Kasittele(paaikkuna, "Nappula_lisaa_asiakasClick");
+                CustomerForm kortti = CustomerForm.OpenCustomerForms.Last();
+                Kirjoita(kortti, "boxi_etunimi", "Matti");
+                Kirjoita(kortti, "boxi_sukunimi", "Korhonen");
+                Kirjoita(kortti, "boxi_puhelinnumero", "040 123");
+                Kirjoita(kortti, "boxi_osoite", "Kotikatu 1");
+                Kirjoita(kortti, "text_pnumero", "00100");
+                Kirjoita(kortti, "text_ppaikka", "Helsinki");
+                Kasittele(kortti, "Nappula_talletaClick");
+
+                tallennettu = Hae("Korhonen").Single();
+                // The saved customer is shown again on a card of its own.
+                Assert.True(kortti.IsDisposed || !kortti.Visible);
+                Assert.Contains(CustomerForm.OpenCustomerForms, k => k.CurrentCustomer != null && k.CurrentCustomer.Asiakas_id == tallennettu.Asiakas_id);
+                SuljeKortit();
+            });
+            Assert.Equal("Matti", tallennettu.Etunimi);
+            Assert.Equal("040 123", tallennettu.Puhelinnumero);
+            Assert.Equal("Kotikatu 1, 00100 Helsinki", tallennettu.KokoOsoite);
+            Assert.Equal(0, tallennettu.Poistettu);
+            Assert.DoesNotContain(viestit, v => v.StartsWith("ErrorDialog"));
+        }
+        finally
+        {
+            Poista(tallennettu);
+        }
+    }
+
+    [Fact]
+    public void TyhjaSukunimiNayttaaVirheenEikaTallenna()
+    {
+        int ennen = Maara();
+        Aja(() =>
+        {
+            CustomerForm kortti = new CustomerForm();
+            kortti.MdiParent = paaikkuna;
+            kortti.ShowNew();
+            Kirjoita(kortti, "boxi_etunimi", "Liisa");
+            Kasittele(kortti, "Nappula_talletaClick");
+            Assert.False(kortti.IsDisposed);
+            SuljeKortit();
+        });
+        Assert.Equal(ennen, Maara());
+        Assert.Contains(viestit, v => v.Contains("sukunimi_puuttuu"));
+    }
+
+    [Fact]
+    public void MuokkausJaRyhmaTallentuvatKortilta()
+    {
+        Asiakasryhma ryhma = new Asiakasryhma { Nimi = "Vakioasiakkaat" };
+        SessionManager.GetCustomerGroupDao().tallenna(ryhma);
+        Asiakas asiakas = Lisaa("Anna", "Lehtonen");
+        try
+        {
+            Aja(() =>
+            {
+                CustomerForm kortti = new CustomerForm();
+                kortti.AvaaAsiakkaalla(asiakas, true);
+                Odota(() => Kentta<bool>(kortti, "FormShown"));
+                // The fields are read-only until editing is allowed.
+                Assert.True(Kentta<TextBox>(kortti, "boxi_puhelinnumero").ReadOnly);
+                Kentta<CheckBox>(kortti, "checkBox1").Checked = true;
+                Assert.False(Kentta<TextBox>(kortti, "boxi_puhelinnumero").ReadOnly);
+                Kirjoita(kortti, "boxi_puhelinnumero", "050 999");
+                ComboBox ryhmat = Kentta<ComboBox>(kortti, "combo_asiakasryhma");
+                ryhmat.SelectedItem = ryhmat.Items.OfType<Asiakasryhma>().Single(r => r.Asiakasryhma_id == ryhma.Asiakasryhma_id);
+                Kasittele(kortti, "Nappula_talletaClick");
+                SuljeKortit();
+            });
+            Asiakas tallennettu = SessionManager.GetCustomerDao().annaIdlla(asiakas.Asiakas_id);
+            Assert.Equal("050 999", tallennettu.Puhelinnumero);
+            Assert.Equal("Lehtonen", tallennettu.Sukunimi);
+            Assert.Equal(ryhma.Asiakasryhma_id, tallennettu.Luku2);
+            Assert.Equal(1, Hae("Lehtonen").Count);
+            Assert.DoesNotContain(viestit, v => v.StartsWith("ErrorDialog"));
+        }
+        finally
+        {
+            new SqliteTableAccess(typeof(Asiakasryhma)).Delete("asiakasryhma_id = " + ryhma.Asiakasryhma_id);
+            Poista(asiakas);
+        }
+    }
+
+    [Fact]
+    public void PoistoKortiltaMerkitseeAsiakkaanPoistetuksi()
+    {
+        Asiakas asiakas = Lisaa("Pekka", "Poistuva");
+        try
+        {
+            Aja(() =>
+            {
+                CustomerForm kortti = AppHelpers.avaaAsiakaskortti(asiakas);
+                Kasittele(kortti, "Nappula_poistaClick");
+                Assert.True(kortti.IsDisposed || !kortti.Visible);
+                SuljeKortit();
+            });
+            Assert.Equal(1, SessionManager.GetCustomerDao().annaIdlla(asiakas.Asiakas_id).Poistettu);
+            Assert.Contains(viestit, v => v.Contains("haluatko_poistaa"));
+        }
+        finally
+        {
+            Poista(asiakas);
+        }
+    }
+
+    [Fact]
+    public void DemoRajaEstaaUudenAsiakkaanKunRajaOnTaynna()
+    {
+        Assert.True(LicenseForm.IsDemo);
+        List<Asiakas> taytteet = new List<Asiakas>();
+        try
+        {
+            while (Maara() < LicenseForm.DemoCustomerLimit)
+                taytteet.Add(Lisaa("Täyte", "Asiakas" + taytteet.Count));
+            Aja(() =>
+            {
+                CustomerForm kortti = new CustomerForm();
+                kortti.MdiParent = paaikkuna;
+                kortti.ShowNew();
+                Kirjoita(kortti, "boxi_etunimi", "Yli");
+                Kirjoita(kortti, "boxi_sukunimi", "Rajan");
+                Kasittele(kortti, "Nappula_talletaClick");
+                SuljeKortit();
+            });
+            Assert.Equal(10, LicenseForm.DemoCustomerLimit);
+            Assert.Equal(LicenseForm.DemoCustomerLimit, Maara());
+            Assert.Empty(Hae("Rajan"));
+            Assert.Contains(viestit, v => v.Contains("ei_oikeuksia"));
+        }
+        finally
+        {
+            Poista(taytteet.ToArray());
+        }
+    }
+
+    [Fact]
+    public void HakuLoytaaNimenOsilla()
+    {
+        Asiakas matti = Lisaa("Matti", "Virtanen");
+        Asiakas maija = Lisaa("Maija", "Virtala");
+        try
+        {
+            Aja(() =>
+            {
+                CustomerListForm haku = AvaaHaku();
+                Assert.Equal(new[] { matti.Asiakas_id }, Hakutulos(haku, "virt mat"));
+                Assert.Equal(new[] { maija.Asiakas_id, matti.Asiakas_id }.OrderBy(i => i), Hakutulos(haku, "Virt").OrderBy(i => i));
+                Assert.Empty(Hakutulos(haku, "Virtanen Maija"));
+                haku.Close();
+            });
+        }
+        finally
+        {
+            Poista(matti, maija);
+        }
+    }
+
+    [Fact]
+    public void YhdistaminenSiirtaaKaikkiViittauksetKohdeasiakkaalle()
+    {
+        Asiakas kohde = Lisaa("Eero", "Kaksonen");
+        Asiakas kopio = Lisaa("Eero", "Kaksonen");
+        Kaynti kaynti = new Kaynti { Asiakas_id = kopio.Asiakas_id, Maksaja_id = kopio.Asiakas_id, Paivamaara = DateTime.Today };
+        Varaus varaus = new Varaus { Asiakas_id = kopio.Asiakas_id, Maksaja_id = kopio.Asiakas_id };
+        Lasku lasku = new Lasku { Asiakas_id = kopio.Asiakas_id, Maksaja_id = kopio.Asiakas_id, Paivamaara = DateTime.Today };
+        AsiakkaanLisatiedotArvo arvo = new AsiakkaanLisatiedotArvo { Asiakas_id = kopio.Asiakas_id, Avain = "Huom", Arvo = "x" };
+        SessionManager.annaYleisDAO<Kaynti>().tallenna(kaynti);
+        SessionManager.annaYleisDAO<Varaus>().tallenna(varaus);
+        SessionManager.annaYleisDAO<Lasku>().tallenna(lasku);
+        SessionManager.annaYleisDAO<AsiakkaanLisatiedotArvo>().tallenna(arvo);
+        bool asetus = AppSettings.Asiakaskorttien_yhdistaminen;
+        AppSettings.Asiakaskorttien_yhdistaminen = true;
+        try
+        {
+            Aja(() =>
+            {
+                CustomerListForm haku = AvaaHaku();
+                Hakutulos(haku, "Kaksonen");
+                DataGridView grid = Kentta<DataGridView>(haku, "dataGrid_asiakas");
+                foreach (DataGridViewRow rivi in grid.Rows)
+                {
+                    int id = Convert.ToInt32(rivi.Cells["asiakas_id"].Value);
+                    rivi.Cells["valinta"].Value = id == kopio.Asiakas_id;
+                    rivi.Selected = id == kohde.Asiakas_id;
+                }
+                Kasittele(haku, "ButtonYhdistaClick");
+                haku.Close();
+            });
+            Assert.Equal(kohde.Asiakas_id, SessionManager.annaYleisDAO<Kaynti>().annaIdlla(kaynti.Kaynti_id).Asiakas_id);
+            Assert.Equal(kohde.Asiakas_id, SessionManager.annaYleisDAO<Kaynti>().annaIdlla(kaynti.Kaynti_id).Maksaja_id);
+            Assert.Equal(kohde.Asiakas_id, SessionManager.annaYleisDAO<Varaus>().annaIdlla(varaus.Varaus_id).Asiakas_id);
+            Assert.Equal(kohde.Asiakas_id, SessionManager.annaYleisDAO<Varaus>().annaIdlla(varaus.Varaus_id).Maksaja_id);
+            Assert.Equal(kohde.Asiakas_id, SessionManager.annaYleisDAO<Lasku>().annaIdlla(lasku.Lasku_id).Asiakas_id);
+            Assert.Equal(kohde.Asiakas_id, SessionManager.annaYleisDAO<Lasku>().annaIdlla(lasku.Lasku_id).Maksaja_id);
+            Assert.Equal(kohde.Asiakas_id, SessionManager.annaYleisDAO<AsiakkaanLisatiedotArvo>().annaIdlla(arvo.Id).Asiakas_id);
+            Assert.Equal(1, SessionManager.GetCustomerDao().annaIdlla(kopio.Asiakas_id).Poistettu);
+            Assert.Equal(0, SessionManager.GetCustomerDao().annaIdlla(kohde.Asiakas_id).Poistettu);
+        }
+        finally
+        {
+            AppSettings.Asiakaskorttien_yhdistaminen = asetus;
+            new SqliteTableAccess(typeof(Kaynti)).Delete("kaynti_id = " + kaynti.Kaynti_id);
+            new SqliteTableAccess(typeof(Varaus)).Delete("varaus_id = " + varaus.Varaus_id);
+            new SqliteTableAccess(typeof(Lasku)).Delete("lasku_id = " + lasku.Lasku_id);
+            new SqliteTableAccess(typeof(AsiakkaanLisatiedotArvo)).Delete("id = " + arvo.Id);
+            Poista(kohde, kopio);
+        }
+    }
+
+    [Fact]
+    public void PoistoJaPalautusHakulomakkeelta()
+    {
+        Asiakas asiakas = Lisaa("Ville", "Valittava");
+        try
+        {
+            Aja(() =>
+            {
+                CustomerListForm haku = AvaaHaku();
+                Hakutulos(haku, "Valittava");
+                Kasittele(haku, "Button_valitse_kaikkiClick");
+                Kasittele(haku, "Button_poista_asiakkaatClick");
+                OdotaHaku(haku);
+                Assert.Equal(1, SessionManager.GetCustomerDao().annaIdlla(asiakas.Asiakas_id).Poistettu);
+
+                Kentta<CheckBox>(haku, "check_poistetut").Checked = true;
+                Assert.Single(Hakutulos(haku, "Valittava"));
+                Kasittele(haku, "Button_valitse_kaikkiClick");
+                Kasittele(haku, "ButtonPalautaClick");
+                OdotaHaku(haku);
+                haku.Close();
+                Assert.Equal(0, SessionManager.GetCustomerDao().annaIdlla(asiakas.Asiakas_id).Poistettu);
+            });
+            Assert.Equal(0, SessionManager.GetCustomerDao().annaIdlla(asiakas.Asiakas_id).Poistettu);
+        }
+        finally
+        {
+            Poista(asiakas);
+        }
+    }
+
+    [Fact]
+    public void RyhmaAsetetaanValituilleHakulomakkeelta()
+    {
+        Asiakasryhma ryhma = new Asiakasryhma { Nimi = "Kanta-asiakkaat" };
+        SessionManager.GetCustomerGroupDao().tallenna(ryhma);
+        Asiakas asiakas = Lisaa("Kaisa", "Ryhmalainen");
+        try
+        {
+            Aja(() =>
+            {
+                CustomerListForm haku = AvaaHaku();
+                Hakutulos(haku, "Ryhmalainen");
+                Kasittele(haku, "Button_valitse_kaikkiClick");
+                ComboBox ryhmat = Kentta<ComboBox>(haku, "combo_asiakasryhma");
+                ryhmat.SelectedItem = ryhmat.Items.OfType<Asiakasryhma>().Single(r => r.Asiakasryhma_id == ryhma.Asiakasryhma_id);
+                Kasittele(haku, "ButtonAsiakasryhmaClick");
+                haku.Close();
+            });
+            Assert.Equal(ryhma.Asiakasryhma_id, SessionManager.GetCustomerDao().annaIdlla(asiakas.Asiakas_id).Luku2);
+        }
+        finally
+        {
+            new SqliteTableAccess(typeof(Asiakasryhma)).Delete("asiakasryhma_id = " + ryhma.Asiakasryhma_id);
+            Poista(asiakas);
+        }
+    }
+
+    [Fact]
+    public void CsvVientiOnEstettyDemossa()
+    {
+        Aja(() =>
+        {
+            CustomerListForm haku = AvaaHaku();
+            Kasittele(haku, "PictureCsvClick");
+            haku.Close();
+        });
+        Assert.Equal(new[] { "ei_oikeuksia_otsikko|ei_oikeuksia" }, viestit);
+    }
+
+    [Fact]
+    public void SahkopostiAvautuuValituilleJoillaOnOsoite()
+    {
+        Asiakas osoitteellinen = Lisaa("Sanna", "Postinen", "sanna@example.com");
+        Asiakas osoitteeton = Lisaa("Olli", "Postinen");
+        EmailSendForm posti = null;
+        try
+        {
+            Aja(() =>
+            {
+                CustomerListForm haku = AvaaHaku();
+                Hakutulos(haku, "Postinen");
+                Kasittele(haku, "Button_valitse_kaikkiClick");
+                Kasittele(haku, "ButtonEmailClick");
+                posti = paaikkuna.MdiChildren.OfType<EmailSendForm>().LastOrDefault();
+                if (posti != null) posti.Close();
+                haku.Close();
+            });
+            if (!LicenseForm.AllowsLegacyInvoice)
+            {
+                Assert.Null(posti);
+                Assert.Contains(viestit, v => v.Contains("ei_oikeuksia"));
+                return;
+            }
+            Assert.NotNull(posti);
+            // The customer without an address is named in the question before the form opens.
+            Assert.Contains(viestit, v => v.Contains("asiakkaita_joilla_ei_sahkoposteja") && v.Contains(osoitteeton.ToString()));
+        }
+        finally
+        {
+            Poista(osoitteellinen, osoitteeton);
+        }
+    }
+
+    [Fact]
+    public void RyhmanLisaysJaMaksajanValintaKortilta()
+    {
+        Asiakas maksaja = Lisaa("Paula", "Maksaja");
+        Asiakasryhma ryhma = null;
+        try
+        {
+            Aja(() =>
+            {
+                // Shown on its own (the main window is not shown here), so the card it opens is
+                // visible and lists its suggestions.
+                GroupForm lomake = new GroupForm();
+                lomake.ShowCascaded();
+                Kirjoita(lomake, "text_nimi", "Yritykset");
+                Kasittele(lomake, "Button_lisaaClick");
+
+                // The payer is picked on a customer card opened for the group form: the name typed
+                // into the card lists the stored customer, a double click shows it and the link
+                // button hands it back.
+                Kasittele(lomake, "PictureValitseMaksajaClick");
+                CustomerForm kortti = CustomerForm.OpenCustomerForms.Last();
+                Kirjoita(kortti, "boxi_sukunimi", "Maksa");
+                ListBox ehdotukset = Kentta<ListBox>(kortti, "boxi_asiakaslista");
+                Odota(() => ehdotukset.Items.Count > 0 && !Kentta<System.ComponentModel.BackgroundWorker>(kortti, "backgroundWorker1").IsBusy);
+                Assert.Equal(maksaja.ToString(), ehdotukset.GetItemText(ehdotukset.Items[0]));
+                ehdotukset.SelectedIndex = 0;
+                Kasittele(kortti, "asiakasListaTuplaClick");
+                Assert.Equal("button_liita", Kentta<Button>(kortti, "nappula_tallenna").Text);
+                Kasittele(kortti, "Nappula_talletaClick");
+                Assert.Equal(maksaja.ToString(), Kentta<TextBox>(lomake, "textMaksaja").Text);
+
+                Kasittele(lomake, "Button_tallennaClick");
+                lomake.Close();
+                SuljeKortit();
+            });
+            ryhma = SessionManager.GetCustomerGroupDao().annaKaikki().Single(r => r.Nimi == "Yritykset");
+            Assert.Equal(maksaja.Asiakas_id, ryhma.Maksaja_id);
+            Assert.DoesNotContain(viestit, v => v.StartsWith("ErrorDialog"));
+        }
+        finally
+        {
+            if (ryhma != null)
+                new SqliteTableAccess(typeof(Asiakasryhma)).Delete("asiakasryhma_id = " + ryhma.Asiakasryhma_id);
+            Poista(maksaja);
+        }
+    }
+
+    [Fact]
+    public void LisatietoavainLisataanJaHakuLoytaaSenArvolla()
+    {
+        Asiakas asiakas = Lisaa("Heikki", "Harrastaja");
+        AsiakkaanLisatiedotAvain avain = null;
+        AsiakkaanLisatiedotArvo arvo = null;
+        try
+        {
+            Aja(() =>
+            {
+                AsiakkaanLisatietoAvaimetLomake lomake = new AsiakkaanLisatietoAvaimetLomake();
+                lomake.ShowCascaded();
+                Kirjoita(lomake, "textNimi", "Harrastus");
+                Kasittele(lomake, "ButtonLisaaClick");
+                lomake.Close();
+                avain = SessionManager.annaAsiakkaanLisatiedotAvainDAO().annaKaikki().Single(a => a.Nimi == "Harrastus");
+                arvo = new AsiakkaanLisatiedotArvo { Asiakas_id = asiakas.Asiakas_id, Avain_id = avain.Id, Arvo = "suunnistus" };
+                SessionManager.annaAsiakkaanLisatiedotArvoDAO().tallenna(arvo);
+
+                CustomerListForm haku = AvaaHaku();
+                try
+                {
+                    ComboBox kentat = Kentta<ComboBox>(haku, "comboLisatietokentat");
+                    kentat.SelectedItem = kentat.Items.OfType<AsiakkaanLisatiedotAvain>().Single(a => a.Id == avain.Id);
+                    Kirjoita(haku, "boxi_hakuteksti", "suunn");
+                    Kasittele(haku, "buttonLisatietoHaku_Click");
+                    OdotaHaku(haku);
+                    DataRow rivi = Kentta<DataTable>(haku, "dataGridiin").Rows.Cast<DataRow>().Single();
+                    Assert.Equal(asiakas.Asiakas_id, Convert.ToInt32(rivi["asiakas_id"]));
+                    Assert.Equal("suunnistus", rivi["lisatieto"]);
+                }
+                finally
+                {
+                    haku.Close();
+                }
+            });
+        }
+        finally
+        {
+            if (arvo != null)
+                new SqliteTableAccess(typeof(AsiakkaanLisatiedotArvo)).Delete("id = " + arvo.Id);
+            if (avain != null)
+                new SqliteTableAccess(typeof(AsiakkaanLisatiedotAvain)).Delete("id = " + avain.Id);
+            Poista(asiakas);
+        }
+    }
+
+    [Fact]
+    public void LisatiedotOvatKortillaVainLisenssilla()
+    {
+        Assert.False(LicenseForm.SalliAsiakkaanLisatiedot);
+        Aja(() =>
+        {
+            Kasittele(paaikkuna, "LisatietoavaimetToolStripMenuItemClick");
+            CustomerForm kortti = new CustomerForm();
+            kortti.ShowNew();
+            Kasittele(kortti, "ButtonLisaaKenttaClick");
+            Assert.Empty(Kentta<DataTable>(kortti, "lisatiedotTaulu").Rows);
+            SuljeKortit();
+        });
+        Assert.Equal(2, viestit.Count(v => v == "ei_oikeuksia_otsikko|ei_oikeuksia"));
+        Assert.DoesNotContain(paaikkuna.MdiChildren, f => f is AsiakkaanLisatietoAvaimetLomake);
+    }
+
+    [Fact]
+    public void TuontiTallentaaTiedostonAsiakkaat()
+    {
+        string tiedosto = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllText(tiedosto, "1 2 0 4\nTuomas\tTuotu\tohitettava\t0401\n\nTiina\tTuotu\tx\t0402\n");
+        List<Asiakas> tuodut = new List<Asiakas>();
+        try
+        {
+            Aja(() => Kasittele(paaikkuna, "tuoAsiakkaita", tiedosto));
+            tuodut = Hae("Tuotu");
+            Assert.Equal(new[] { "Tiina 0402", "Tuomas 0401" }, tuodut.Select(a => a.Etunimi + " " + a.Puhelinnumero).OrderBy(s => s));
+            Assert.Contains(viestit, v => v.Contains("import_valmis"));
+        }
+        finally
+        {
+            System.IO.File.Delete(tiedosto);
+            Poista(tuodut.ToArray());
+        }
+    }
+
+    [Fact]
+    public void AktiivinenAsiakasValitaanJaVapautetaanAlapalkista()
+    {
+        Asiakas asiakas = Lisaa("Aino", "Aktiivinen");
+        try
+        {
+            Aja(() =>
+            {
+                Button nappi = Kentta<Button>(paaikkuna, "button_aktiivinenAsiakas");
+                Kasittele(paaikkuna, "Button_aktiivinenAsiakasClick", nappi, EventArgs.Empty);
+                PikaAsiakasHakuForm pikahaku = Kentta<PikaAsiakasHakuForm>(paaikkuna, "pikahaku");
+                Assert.True(pikahaku.Visible);
+                Kirjoita(pikahaku.PikaAsiakasHaku, "text_asiakas_haku", "Aktiiv");
+                Assert.Equal(asiakas.ToString(), Kentta<Label>(pikahaku.AsiakasEsikatselu, "label_nimi_sis").Text);
+                Kasittele(pikahaku.PikaAsiakasHaku, "Button_valitseClick");
+                Assert.Equal(asiakas.Asiakas_id, SessionManager.GetActiveCustomer().Asiakas_id);
+                Assert.False(pikahaku.Visible);
+
+                Kasittele(paaikkuna, "Button_vapauta_asiakasClick");
+                Assert.Null(SessionManager.GetActiveCustomer());
+            });
+        }
+        finally
+        {
+            Poista(asiakas);
+        }
+    }
+
+    [Fact]
+    public void EtaohjausTallentaaJaAvaaAsiakkaan()
+    {
+        int portti = AppSettings.RemoteControlPort;
+        AppSettings.RemoteControlPort = 47000 + Process.GetCurrentProcess().Id % 1000;
+        List<Asiakas> saadut = new List<Asiakas>();
+        try
+        {
+            Aja(() =>
+            {
+                // The listener hands each command to the thread of the main window. Each test runs
+                // on a thread of its own, so a main window made on this one takes the commands.
+                SessionRecovery ikkuna = new SessionRecovery();
+                Assert.NotEqual(IntPtr.Zero, ikkuna.Handle);
+                CustomerSocketListener.StartListener();
+                string viesti = "<Asiakas><Komento>0</Komento><Henkilotunnus>010101-123A</Henkilotunnus>"
+                    + "<Etunimi>Erkki</Etunimi><Sukunimi>Etainen</Sukunimi><Puhelin>0409</Puhelin></Asiakas>";
+                Thread lahettaja = new Thread(() =>
+                {
+                    Thread.Sleep(200);
+                    using (var yhteys = new System.Net.Sockets.TcpClient("127.0.0.1", AppSettings.RemoteControlPort))
+                    {
+                        byte[] tavut = System.Text.Encoding.UTF8.GetBytes(viesti);
+                        yhteys.GetStream().Write(tavut, 0, tavut.Length);
+                    }
+                });
+                lahettaja.Start();
+                Odota(() => CustomerForm.OpenCustomerForms.Any(k => k.CurrentCustomer != null && k.CurrentCustomer.Sukunimi == "Etainen"), 20000);
+                saadut = Hae("Etainen");
+                Assert.Single(saadut);
+                Assert.Equal("010101-123A", saadut[0].Teksti5);
+
+                // The same identity number again opens the stored customer instead of a new one.
+                lahettaja = new Thread(() =>
+                {
+                    using (var yhteys = new System.Net.Sockets.TcpClient("127.0.0.1", AppSettings.RemoteControlPort))
+                    {
+                        byte[] tavut = System.Text.Encoding.UTF8.GetBytes(viesti.Replace("Erkki", "Toinen"));
+                        yhteys.GetStream().Write(tavut, 0, tavut.Length);
+                    }
+                });
+                int kortteja = CustomerForm.OpenCustomerForms.Count;
+                lahettaja.Start();
+                Odota(() => CustomerForm.OpenCustomerForms.Count > kortteja, 20000);
+                Assert.Equal("Erkki", CustomerForm.OpenCustomerForms.Last().CurrentCustomer.Etunimi);
+                CustomerSocketListener.StopListener();
+                SuljeKortit();
+            });
+            Assert.Single(Hae("Etainen"));
+        }
+        finally
+        {
+            SessionRecovery.Instance = paaikkuna;
+            AppSettings.RemoteControlPort = portti;
+            Poista(saadut.ToArray());
+        }
+    }
+
+    // ---- helpers ----
+
+    /// <summary>
+    /// Runs the steps on a UI thread; every dialog that opens is noted (type, caption and texts)
+    /// and answered with its first button.
+    /// </summary>
+    private void Aja(Action toiminto)
+    {
+        try
+        {
+            Ohjelma.Aja(() =>
+            {
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(jono);
+                toiminto();
+            }, f =>
+            {
+                lock (viestit)
+                    viestit.Add(f is ErrorDialog ? "ErrorDialog|" + string.Join("|", f.Controls.OfType<Control>().Select(c => c.Text))
+                        : f.Text + "|" + string.Join("|", f.Controls.OfType<Label>().Select(l => l.Text)));
+                return false;
+            });
+        }
+        catch (Exception e)
+        {
+            throw new Exception(e.Message + " [dialogs: " + string.Join(" / ", viestit) + "]", e);
+        }
+    }
+
+    private static void Odota(Func<bool> ehto, int ms = 10000)
+    {
+        Stopwatch kello = Stopwatch.StartNew();
+        while (!ehto() && kello.ElapsedMilliseconds < ms)
+        {
+            Application.DoEvents();
+            jono.Suorita();
+            Thread.Sleep(20);
+        }
+    }
+
+    /// <summary>
+    /// Every test runs on a new UI thread, but Mono's forms context sends the results of the
+    /// forms' background searches to the first UI thread of the process. The steps therefore run
+    /// with this context (and the forms do not put theirs in its place), whose posts Odota runs
+    /// on the test's thread.
+    /// </summary>
+    private class Jono : SynchronizationContext
+    {
+        private readonly System.Collections.Concurrent.ConcurrentQueue<Action> tehtavat = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            tehtavat.Enqueue(() => d(state));
+        }
+
+        public void Suorita()
+        {
+            Action tehtava;
+            while (tehtavat.TryDequeue(out tehtava))
+                tehtava();
+        }
+    }
+
+    private static readonly Jono jono = new Jono();
+
+    private static T Kentta<T>(object olio, string nimi)
+    {
+        for (Type t = olio.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(nimi, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            if (f != null) return (T)f.GetValue(olio);
+        }
+        throw new MissingFieldException(olio.GetType().Name, nimi);
+    }
+
+    private static void Kirjoita(object lomake, string kentta, string teksti)
+    {
+        Kentta<TextBox>(lomake, kentta).Text = teksti;
+    }
+
+    /// <summary>
+    /// Calls a private method of the form as the program does; a click handler gets (null, Empty).
+    /// </summary>
+    private static void Kasittele(object olio, string metodi, params object[] parametrit)
+    {
+        MethodInfo m = olio.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+            .First(x => x.Name == metodi && (parametrit.Length > 0 ? x.GetParameters().Length == parametrit.Length : true));
+        if (parametrit.Length == 0 && m.GetParameters().Length == 2)
+            parametrit = new object[] { null, EventArgs.Empty };
+        try
+        {
+            m.Invoke(olio, parametrit);
+        }
+        catch (TargetInvocationException e)
+        {
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+        }
+    }
+
+    private CustomerListForm AvaaHaku()
+    {
+        // A search form that a failed test left open would keep the place of the single one.
+        CustomerListForm.CurrentInstance = null;
+        // As Nappula_hae_asiakastaClick opens it, but on its own: the main window is not shown
+        // here, and the grid of a form that is not shown does not follow its data.
+        CustomerListForm haku = new CustomerListForm();
+        haku.ShowCascaded();
+        return haku;
+    }
+
+    /// <summary>
+    /// Types the words into the search box, clicks search and returns the customer ids listed.
+    /// </summary>
+    private static List<int> Hakutulos(CustomerListForm haku, string sanat)
+    {
+        Kirjoita(haku, "boxi_hakuteksti", sanat);
+        Kasittele(haku, "Nappula_haeClick");
+        OdotaHaku(haku);
+        DataTable taulu = Kentta<DataTable>(haku, "dataGridiin");
+        return taulu == null ? new List<int>() : taulu.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["asiakas_id"])).ToList();
+    }
+
+    /// <summary>
+    /// The search runs in the background; the status text leaves "status_haku" when its result
+    /// is in the grid.
+    /// </summary>
+    private static void OdotaHaku(CustomerListForm haku)
+    {
+        var tyo = Kentta<System.ComponentModel.BackgroundWorker>(haku, "bgWorker");
+        ToolStripStatusLabel tila = Kentta<ToolStripStatusLabel>(haku, "toolStripStatusLabel1");
+        Odota(() => !tyo.IsBusy && tila.Text != "status_haku");
+    }
+
+    private static void SuljeKortit()
+    {
+        foreach (CustomerForm kortti in CustomerForm.OpenCustomerForms.ToList())
+            kortti.Close();
+    }
+
+    private static Asiakas Lisaa(string etunimi, string sukunimi, string sahkoposti = "")
+    {
+        Asiakas a = new Asiakas { Etunimi = etunimi, Sukunimi = sukunimi, Sahkoposti = sahkoposti, Tyyppi = 1 };
+        SessionManager.GetCustomerDao().tallenna(a);
+        return a;
+    }
+
+    private static List<Asiakas> Hae(string sukunimi)
+    {
+        return SessionManager.GetCustomerDao().annaKaikki().Where(a => a.Sukunimi == sukunimi).ToList();
+    }
+
+    private static int Maara()
+    {
+        return new SqliteTableAccess(typeof(Asiakas)).CountRows();
+    }
+
+    private static void Poista(params Asiakas[] asiakkaat)
+    {
+        foreach (Asiakas a in asiakkaat)
+            if (a != null)
+                new SqliteTableAccess(typeof(Asiakas)).Delete("asiakas_id = " + a.Asiakas_id);
+    }
+}
