@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using asiakashallinta;
 
 /// <summary>
-/// Absence days of one employee; AbsencePresenter drives it. The days are chosen in the calendar
-/// (a range gives one absence per day); adding them checks the employee's bookings on those days
+/// Absence days of one employee; AbsencePresenter drives it. The days are chosen as a first and a
+/// last day (one absence per day); adding them checks the employee's bookings on those days
 /// and reports the ones that overlap, which stay as they are. The employee form's absence summary
 /// and the booking calendar follow every change.
 /// </summary>
@@ -18,7 +18,10 @@ public class AbsenceForm : CascadingForm
 	private List<Poissaolo> poissaolot;
 
 	private Label label_tyontekija;
-	private MonthCalendar kalenteri;
+	private Label label_alku;
+	private DateTimePicker paiva_alku;
+	private Label label_loppu;
+	private DateTimePicker paiva_loppu;
 	private Label label_lisatiedot;
 	private TextBox text_lisatiedot;
 	private Label label_poissaolot;
@@ -37,6 +40,8 @@ public class AbsenceForm : CascadingForm
 		InitializeComponent();
 		Text = Language.Translate("Poissaololomake", "form_otsikko");
 		label_tyontekija.Text = tyontekija.ToString();
+		label_alku.Text = Language.Translate("Poissaololomake", "label_alku");
+		label_loppu.Text = Language.Translate("Poissaololomake", "label_loppu");
 		label_lisatiedot.Text = Language.Translate("Poissaololomake", "label_lisatiedot");
 		label_poissaolot.Text = Language.Translate("Poissaololomake", "label_poissaolot");
 		nappula_lisaa.Text = Language.Translate("Poissaololomake", "button_lisaa");
@@ -48,19 +53,16 @@ public class AbsenceForm : CascadingForm
 	}
 
 	/// <summary>
-	/// Lists the absence days in date order and marks them in the calendar.
+	/// Lists the absence days in date order.
 	/// </summary>
 	public void alustaPoissaOlot(List<Poissaolo> poissaolot)
 	{
 		this.poissaolot = poissaolot;
 		poissaolot.Sort(delegate(Poissaolo a, Poissaolo b) { return a.Alkaa.CompareTo(b.Alkaa); });
 		lista_poissaolot.Items.Clear();
-		List<DateTime> paivat = new List<DateTime>();
 		foreach (Poissaolo poissaolo in poissaolot) {
 			lista_poissaolot.Items.Add(poissaolo);
-			paivat.Add(poissaolo.Alkaa.Date);
 		}
-		kalenteri.BoldedDates = paivat.ToArray();
 	}
 
 	public void suoritetaanToimintoa(int edistyminen, string tila)
@@ -95,14 +97,14 @@ public class AbsenceForm : CascadingForm
 	}
 
 	/// <summary>
-	/// Adds an absence for every chosen day that has none yet, then checks them against the
+	/// Adds an absence for every day from the first to the last that has none yet, then checks them against the
 	/// employee's bookings.
 	/// </summary>
 	private void Nappula_lisaaClick(object sender, EventArgs e)
 	{
 		List<Poissaolo> uudet = new List<Poissaolo>();
 		try {
-			for (DateTime paiva = kalenteri.SelectionStart.Date; paiva <= kalenteri.SelectionEnd.Date; paiva = paiva.AddDays(1)) {
+			for (DateTime paiva = paiva_alku.Value.Date; paiva <= paiva_loppu.Value.Date; paiva = paiva.AddDays(1)) {
 				if (poissaolot.Exists(delegate(Poissaolo p) { return p.Alkaa.Date == paiva; })) {
 					continue;
 				}
@@ -157,7 +159,10 @@ public class AbsenceForm : CascadingForm
 	private void InitializeComponent()
 	{
 		this.label_tyontekija = new Label();
-		this.kalenteri = new MonthCalendar();
+		this.label_alku = new Label();
+		this.paiva_alku = new DateTimePicker();
+		this.label_loppu = new Label();
+		this.paiva_loppu = new DateTimePicker();
 		this.label_lisatiedot = new Label();
 		this.text_lisatiedot = new TextBox();
 		this.label_poissaolot = new Label();
@@ -174,14 +179,25 @@ public class AbsenceForm : CascadingForm
 		this.label_tyontekija.Font = new Font("Tahoma", 9.75F, FontStyle.Bold);
 		this.label_tyontekija.Location = new Point(12, 9);
 		this.label_tyontekija.Size = new Size(380, 20);
-		// kalenteri
-		this.kalenteri.Location = new Point(12, 36);
-		this.kalenteri.MaxSelectionCount = 62;
+		// label_alku
+		this.label_alku.Location = new Point(12, 36);
+		this.label_alku.Size = new Size(200, 18);
+		// paiva_alku
+		this.paiva_alku.Format = DateTimePickerFormat.Short;
+		this.paiva_alku.Location = new Point(12, 56);
+		this.paiva_alku.Size = new Size(200, 20);
+		// label_loppu
+		this.label_loppu.Location = new Point(12, 86);
+		this.label_loppu.Size = new Size(200, 18);
+		// paiva_loppu
+		this.paiva_loppu.Format = DateTimePickerFormat.Short;
+		this.paiva_loppu.Location = new Point(12, 106);
+		this.paiva_loppu.Size = new Size(200, 20);
 		// label_lisatiedot
-		this.label_lisatiedot.Location = new Point(12, 206);
+		this.label_lisatiedot.Location = new Point(12, 136);
 		this.label_lisatiedot.Size = new Size(200, 18);
 		// text_lisatiedot
-		this.text_lisatiedot.Location = new Point(12, 226);
+		this.text_lisatiedot.Location = new Point(12, 156);
 		this.text_lisatiedot.Size = new Size(200, 20);
 		// label_poissaolot
 		this.label_poissaolot.Location = new Point(240, 36);
@@ -207,7 +223,10 @@ public class AbsenceForm : CascadingForm
 		// AbsenceForm
 		this.ClientSize = new Size(402, 318);
 		this.Controls.Add(this.label_tyontekija);
-		this.Controls.Add(this.kalenteri);
+		this.Controls.Add(this.label_alku);
+		this.Controls.Add(this.paiva_alku);
+		this.Controls.Add(this.label_loppu);
+		this.Controls.Add(this.paiva_loppu);
 		this.Controls.Add(this.label_lisatiedot);
 		this.Controls.Add(this.text_lisatiedot);
 		this.Controls.Add(this.label_poissaolot);

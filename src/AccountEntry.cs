@@ -6,16 +6,28 @@ using System;
 /// </summary>
 public class AccountEntry
 {
+	private string serviceId;
+	private string fileKey;
+
 	public AccountEntry(string serviceId, string fileKey)
 	{
-		throw new NotImplementedException();
+		this.serviceId = serviceId;
+		this.fileKey = fileKey;
 	}
 
 	/// <summary>
-	/// The request parameters for downloading this file.
+	/// The request parameters for downloading this file: its FileReference.
 	/// </summary>
 	public string ᢉᙃ
 	{
-		get { throw new NotImplementedException(); }
+		get { return fileKey; }
+	}
+
+	/// <summary>
+	/// Shown in the account list: the account (ServiceId) and the file.
+	/// </summary>
+	public override string ToString()
+	{
+		return serviceId + " " + fileKey;
 	}
 }

@@ -264,6 +264,8 @@ public static class AppSettings
     private static bool laskutuspalvelu_debug = true;
     // Address of the billing service's API folder; LaskutusTrustPoint adds the request names to it.
     private static string laskutuspalvelu_osoite = "https://www.trustpoint.fi/API/";
+    // Host of the licence activation server (BralerioActivation, port 4444).
+    private static string aktivointipalvelin = "activation.example";
     private static int pankki_kaytossa = 0;
     private static string pankki_client_cert_serial = "";
     private static string pankki_server_cert_serial = "";
@@ -802,6 +804,11 @@ public static class AppSettings
         }
 
         try { laskutuspalvelu_osoite = Convert.ToString(asetukset["laskutuspalvelu_osoite"]); }
+        catch (ArgumentException)
+        {
+        }
+
+        try { aktivointipalvelin = Convert.ToString(asetukset["aktivointipalvelin"]); }
         catch (ArgumentException)
         {
         }
@@ -1680,6 +1687,7 @@ public static class AppSettings
         DataColumn laskutuspalvelu_salasana = new DataColumn("laskutuspalvelu_salasana", System.Type.GetType("System.String"));
         DataColumn laskutuspalvelu_debug = new DataColumn("laskutuspalvelu_debug", System.Type.GetType("System.Boolean"));
         DataColumn laskutuspalvelu_osoite = new DataColumn("laskutuspalvelu_osoite", System.Type.GetType("System.String"));
+        DataColumn aktivointipalvelin = new DataColumn("aktivointipalvelin", System.Type.GetType("System.String"));
         DataColumn esta_offline_muutokset = new DataColumn("esta_offline_muutokset", System.Type.GetType("System.Boolean"));
         DataColumn maksuhuomautuslisa = new DataColumn("maksuhuomautuslisa", System.Type.GetType("System.Double"));
         DataColumn luo_toistuvista_laskutapahtumat = new DataColumn("luo_toistuvista_laskutapahtumat", System.Type.GetType("System.Boolean"));
@@ -1908,6 +1916,7 @@ public static class AppSettings
         asetukset.Columns.Add(laskutuspalvelu_salasana);
         asetukset.Columns.Add(laskutuspalvelu_debug);
         asetukset.Columns.Add(laskutuspalvelu_osoite);
+        asetukset.Columns.Add(aktivointipalvelin);
         asetukset.Columns.Add(esta_offline_muutokset);
         asetukset.Columns.Add(maksuhuomautuslisa);
         asetukset.Columns.Add(luo_toistuvista_laskutapahtumat);
@@ -2138,6 +2147,7 @@ public static class AppSettings
         asetus_rivi["laskutuspalvelu_salasana"] = AppSettings.laskutuspalvelu_salasana;
         asetus_rivi["laskutuspalvelu_debug"] = AppSettings.laskutuspalvelu_debug;
         asetus_rivi["laskutuspalvelu_osoite"] = AppSettings.laskutuspalvelu_osoite;
+        asetus_rivi["aktivointipalvelin"] = AppSettings.aktivointipalvelin;
         asetus_rivi["esta_offline_muutokset"] = AppSettings.esta_offline_muutokset;
         asetus_rivi["maksuhuomautuslisa"] = AppSettings.maksuhuomautuslisa;
         asetus_rivi["luo_toistuvista_laskutapahtumat"] = AppSettings.luo_toistuvista_laskutapahtumat;
@@ -2347,6 +2357,7 @@ public static class AppSettings
     public static string Laskutuspalvelu_salasana { get { return laskutuspalvelu_salasana; } set { laskutuspalvelu_salasana = value; } }
     public static bool Laskutuspalvelu_debug { get { return laskutuspalvelu_debug; } set { laskutuspalvelu_debug = value; } }
     public static string Laskutuspalvelu_osoite { get { return laskutuspalvelu_osoite; } set { laskutuspalvelu_osoite = value; } }
+    public static string Aktivointipalvelin { get { return aktivointipalvelin; } set { aktivointipalvelin = value; } }
     public static bool Esta_offline_muutokset { get { return esta_offline_muutokset; } set { esta_offline_muutokset = value; } }
     public static bool Luo_toistuvista_laskutapahtumat { get { return luo_toistuvista_laskutapahtumat; } set { luo_toistuvista_laskutapahtumat = value; } }
     public static bool Asiakaskorttien_yhdistaminen { get { return asiakaskorttien_yhdistaminen; } set { asiakaskorttien_yhdistaminen = value; } }

@@ -276,6 +276,9 @@ using asiakashallinta;
 				
 				BookingMenuControl uusi_tab = new BookingMenuControl(paikka.Toimipiste_id, kontrolleri);
 				TabPage tp = new TabPage(paikka.Nimi);
+				// The page gets its size in the tab control first: under Mono a view docked into
+				// a smaller page keeps the anchor distances it had there.
+				tp.Bounds = tabControl1.DisplayRectangle;
 				tp.Controls.Add(uusi_tab);
 				
 				tabControl1.TabPages.Add(tp);

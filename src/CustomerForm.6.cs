@@ -93,14 +93,16 @@ public partial class CustomerForm : CascadingForm
     }
 
     /// <summary>
-    /// Shows the given customer again with the visits already loaded. A null customer means the
-    /// card was opened for a new customer, and the controller has already shown the list.
+    /// Shows the customer again with the visits already loaded, as the controller read it from
+    /// the database (the given object may be older). A null customer means the card was opened for
+    /// a new customer, and the controller has already shown the list; the controller also leaves
+    /// the field empty when the customer no longer exists.
     /// </summary>
     public void ShowCustomer(Asiakas asiakas)
     {
-        if (asiakas != null)
+        if (asiakas != null && this.asiakas != null)
         {
-            ShowCustomer(asiakas, kayntilista);
+            ShowCustomer(this.asiakas, kayntilista);
         }
     }
 

@@ -131,8 +131,6 @@ public class SyncManager
 //Virheikkunan avaamiseen tarvitaan CTRL + D -näppäinyhdistelmän siepotus
 public class ShortcutFilter : System.Windows.Forms.IMessageFilter
 {
-    [DllImport("user32.dll",CharSet=CharSet.Auto)]
-    private static extern short GetKeyState(int nVirtKey);
     public bool PreFilterMessage(ref System.Windows.Forms.Message m) {
     int WM_KEYDOWN = 0x100; //implementation specific
     int VK_CONTROL = 0x11; //implementation specific
@@ -140,9 +138,9 @@ public class ShortcutFilter : System.Windows.Forms.IMessageFilter
     
     if (m.Msg == WM_KEYDOWN) {
             IntPtr mWP = m.WParam;
-            // Bit 0x8000 of GetKeyState is set while the key is held down, so D counts only while
-            // Ctrl is pressed.
-            if ((mWP.ToInt32() == VK_D) && ((GetKeyState(VK_CONTROL) & 0x8000) == 0x8000) && AppContext.virheUI != null)
+            // D counts only while Ctrl is held down (Control.ModifierKeys: user32's GetKeyState
+            // is not there under Mono).
+            if ((mWP.ToInt32() == VK_D) && ((System.Windows.Forms.Control.ModifierKeys & System.Windows.Forms.Keys.Control) == System.Windows.Forms.Keys.Control) && AppContext.virheUI != null)
             {
                 //virheikkuna aloitus näppäimillä CTRL + D
                 AppContext.virheUI.MisalioasiakasMainWindow.lisaaVirhe();

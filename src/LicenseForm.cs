@@ -303,7 +303,8 @@ public partial class LicenseForm : CascadingForm {
             return false;
         }
         #endregion
-        if (tallenna) {
+        // A code that fails the check changes no flag.
+        if (tallenna && lisenssi_ok) {
             toimiala = toimiala_arvo;
             salli_online = onlineVaraukset;
             toimipisteet = ajanvaraukset;
@@ -318,10 +319,6 @@ public partial class LicenseForm : CascadingForm {
             bits3 = lisenssiBitit3_arvo;
             bits4 = lisenssiBitit4_arvo;
     #endregion
-
-            if (!lisenssi_ok) {
-                return false;
-            }
 
             demo = false;
             if (mainform != null) { mainform.ᣭᙂ(true); }

@@ -50,6 +50,9 @@ public class MainForm : CascadingForm
 			combo_kesto.Items.Add(kesto);
 		}
 		combo_kesto.SelectedIndex = 0;
+		// The fields start with the values of a new service.
+		text_hinta.Text = "0";
+		numeric_alv.Value = AppSettings.ServiceVat;
 
 		try {
 			Toimipiste kaikki = new Toimipiste();

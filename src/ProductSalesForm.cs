@@ -1005,7 +1005,7 @@ using log4net;
 			if(kassalle==true)
 			{
 				Maksupaatelomake mpl=new Maksupaatelomake(laskutapahtumat,valittu_asiakas);
-				mpl.MdiParent=this.MdiParent;
+				mpl.MdiParent=(Form)SessionManager.GetMainForm();
 				mpl.ShowCascaded();
 			}
 			//muuten katsotaan ollaanko kirjoittamassa laskuttamalla

@@ -28,9 +28,7 @@ public static class Program
         StartupArguments.ParseArguments(args);
         Application.ThreadException += new ThreadExceptionHandler().OnThreadException;
         AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionHandler().OnUnhandledException;
-        // ShortcutFilter asks user32.dll for the Ctrl key, which exists on Windows only.
-        if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-            Application.AddMessageFilter(new ShortcutFilter());
+        Application.AddMessageFilter(new ShortcutFilter());
 
         Tiedostojarjestelma.LueKansioRekisterista();
         if (!Language.CheckLanguageFiles(false))

@@ -40,11 +40,9 @@ public static partial class SessionManager
         get {
             lock (tehdasLukko) {
                 if (istuntotehdas == null) {
-                    ISessionFactory tehdas = luoKonfiguraatio().BuildSessionFactory();
-                    // The product texts by language (GeneerinenDAO) have no entity of their own.
-                    using (ISession s = tehdas.OpenSession()) {
-                        s.CreateSQLQuery("CREATE TABLE IF NOT EXISTS varasto_tuotteen_kielet (tuote_id INT NOT NULL, lang VARCHAR(10) NOT NULL, nimi TEXT, lisatiedot TEXT, PRIMARY KEY (tuote_id, lang))").ExecuteUpdate();
-                    }
+                    NHibernate.Cfg.Configuration konfiguraatio = luoKonfiguraatio();
+                    ISessionFactory tehdas = konfiguraatio.BuildSessionFactory();
+                    luoPalvelimenTaulut(konfiguraatio, tehdas);
                     istuntotehdas = tehdas;
                 }
                 return istuntotehdas;
@@ -61,11 +59,28 @@ public static partial class SessionManager
         konfiguraatio.SetProperty(NHibernate.Cfg.Environment.Dialect, typeof(NHibernate.Dialect.MySQL5Dialect).AssemblyQualifiedName);
         konfiguraatio.SetProperty(NHibernate.Cfg.Environment.ConnectionDriver, typeof(NHibernate.Driver.MySqlDataDriver).AssemblyQualifiedName);
         konfiguraatio.SetProperty(NHibernate.Cfg.Environment.ConnectionString, AppSettings.BuildConnectionString());
-        // The server schema is made from these mappings when the factory is built: missing tables
-        // and columns are added (NHibernate SchemaUpdate).
-        konfiguraatio.SetProperty(NHibernate.Cfg.Environment.Hbm2ddlAuto, "update");
         konfiguraatio.AddXmlString(luoMappaukset());
         return konfiguraatio;
+    }
+
+    /// <summary>
+    /// The server schema, made from the mappings when the program first goes online: NHibernate's
+    /// create script, with every table created only if it is missing, and the table of the product
+    /// texts by language that GeneerinenDAO writes (it has no entity of its own).
+    /// </summary>
+    private static void luoPalvelimenTaulut(NHibernate.Cfg.Configuration konfiguraatio, ISessionFactory tehdas) {
+        List<string> lauseet = new List<string>();
+        foreach (string lause in konfiguraatio.GenerateSchemaCreationScript(NHibernate.Dialect.Dialect.GetDialect(konfiguraatio.Properties))) {
+            lauseet.Add(lause.Replace("create table ", "create table if not exists "));
+        }
+        lauseet.Add("create table if not exists varasto_tuotteen_kielet (tuote_id INT NOT NULL, lang VARCHAR(10) NOT NULL, nimi TEXT, lisatiedot TEXT, primary key (tuote_id, lang))");
+        using (ISession s = tehdas.OpenSession()) {
+            foreach (string lause in lauseet) {
+                IDbCommand komento = s.Connection.CreateCommand();
+                komento.CommandText = lause;
+                komento.ExecuteNonQuery();
+            }
+        }
     }
 
     /// <summary>

@@ -374,6 +374,7 @@ public partial class SessionRecovery : asiakashallinta.BrivavikFormPohja
         // further down must also be reset here. Otherwise it would stay enabled after a logout or
         // a licence change.
         avaaTallennuskansioToolStripMenuItem.Enabled = false;
+        valikko_tiedosto_varmennus.Enabled = false;
         valikko_asetukset_yleis.Enabled = false;
         lisenssiToolStripMenuItem.Enabled = false;
         valikko_asetukset_yhteystila.Enabled = false;

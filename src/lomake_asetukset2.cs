@@ -27,7 +27,8 @@ public class lomake_asetukset2 : CascadingForm
 			"tietokanta_saie_viive", "DbThreadDelay",
 			"esta_offline_muutokset", "Esta_offline_muutokset",
 			"paivitykset", "AutoUpdates",
-			"update_hae_beta_versiot", "CheckBetaUpdates" },
+			"update_hae_beta_versiot", "CheckBetaUpdates",
+			"aktivointipalvelin", "Aktivointipalvelin" },
 		new string[] { "tab_yritys",
 			"yrityksen_nimi", "CompanyName",
 			"yrityksen_osoite", "CompanyAddress",
@@ -423,19 +424,19 @@ public class lomake_asetukset2 : CascadingForm
 		this.valilehdet.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 		this.valilehdet.Location = new Point(12, 12);
 		this.valilehdet.Multiline = true;
-		this.valilehdet.Size = new Size(570, 440);
+		this.valilehdet.Size = new Size(570, 286);
 		// nappula_tallenna
 		this.nappula_tallenna.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-		this.nappula_tallenna.Location = new Point(376, 462);
+		this.nappula_tallenna.Location = new Point(376, 306);
 		this.nappula_tallenna.Size = new Size(100, 25);
 		this.nappula_tallenna.Click += new EventHandler(this.Nappula_tallennaClick);
 		// nappula_peruuta
 		this.nappula_peruuta.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-		this.nappula_peruuta.Location = new Point(482, 462);
+		this.nappula_peruuta.Location = new Point(482, 306);
 		this.nappula_peruuta.Size = new Size(100, 25);
 		this.nappula_peruuta.Click += new EventHandler(this.Nappula_peruutaClick);
 		// lomake_asetukset2
-		this.ClientSize = new Size(594, 499);
+		this.ClientSize = new Size(594, 343);
 		this.Controls.Add(this.valilehdet);
 		this.Controls.Add(this.nappula_tallenna);
 		this.Controls.Add(this.nappula_peruuta);

@@ -28,6 +28,7 @@ public class CustomerTests
     public void UusiAsiakasTallentuuKortilta()
     {
         Asiakas tallennettu = null;
+        DataTable sivussa = SiirraSivuun(1);
         try
         {
             Aja(() =>
@@ -57,25 +58,34 @@ public class CustomerTests
         finally
         {
             Poista(tallennettu);
+            Palauta(sivussa);
         }
     }
 
     [Fact]
     public void TyhjaSukunimiNayttaaVirheenEikaTallenna()
     {
-        int ennen = Maara();
-        Aja(() =>
+        DataTable sivussa = SiirraSivuun(1);
+        try
         {
-            CustomerForm kortti = new CustomerForm();
-            kortti.MdiParent = paaikkuna;
-            kortti.ShowNew();
-            Kirjoita(kortti, "boxi_etunimi", "Liisa");
-            Kasittele(kortti, "Nappula_talletaClick");
-            Assert.False(kortti.IsDisposed);
-            SuljeKortit();
-        });
-        Assert.Equal(ennen, Maara());
-        Assert.Contains(viestit, v => v.Contains("sukunimi_puuttuu"));
+            int ennen = Maara();
+            Aja(() =>
+            {
+                CustomerForm kortti = new CustomerForm();
+                kortti.MdiParent = paaikkuna;
+                kortti.ShowNew();
+                Kirjoita(kortti, "boxi_etunimi", "Liisa");
+                Kasittele(kortti, "Nappula_talletaClick");
+                Assert.False(kortti.IsDisposed);
+                SuljeKortit();
+            });
+            Assert.Equal(ennen, Maara());
+            Assert.Contains(viestit, v => v.Contains("sukunimi_puuttuu"));
+        }
+        finally
+        {
+            Palauta(sivussa);
+        }
     }
 
     [Fact]
@@ -138,6 +148,30 @@ public class CustomerTests
     }
 
     [Fact]
+    public void KortinTiedotTulostuvat()
+    {
+        Asiakas asiakas = Lisaa("Tuula", "Tulostettava");
+        try
+        {
+            Aja(() =>
+            {
+                CustomerForm kortti = new CustomerForm();
+                kortti.AvaaAsiakkaalla(asiakas, true);
+                Odota(() => Kentta<bool>(kortti, "FormShown"));
+                Kasittele(kortti, "nappula_tulosta_click");
+                Assert.Equal(1, Kentta<int>(kortti, "sivuNumero"));
+                Assert.True(Kentta<bool>(kortti, "alkuTulostettu"));
+                SuljeKortit();
+            });
+            Assert.DoesNotContain(viestit, v => v.StartsWith("ErrorDialog"));
+        }
+        finally
+        {
+            Poista(asiakas);
+        }
+    }
+
+    [Fact]
     public void DemoRajaEstaaUudenAsiakkaanKunRajaOnTaynna()
     {
         Assert.True(LicenseForm.IsDemo);
@@ -170,16 +204,16 @@ public class CustomerTests
     [Fact]
     public void HakuLoytaaNimenOsilla()
     {
-        Asiakas matti = Lisaa("Matti", "Virtanen");
-        Asiakas maija = Lisaa("Maija", "Virtala");
+        Asiakas matti = Lisaa("Mattias", "Vinkkelinen");
+        Asiakas maija = Lisaa("Maija", "Vinkkala");
         try
         {
             Aja(() =>
             {
                 CustomerListForm haku = AvaaHaku();
-                Assert.Equal(new[] { matti.Asiakas_id }, Hakutulos(haku, "virt mat"));
-                Assert.Equal(new[] { maija.Asiakas_id, matti.Asiakas_id }.OrderBy(i => i), Hakutulos(haku, "Virt").OrderBy(i => i));
-                Assert.Empty(Hakutulos(haku, "Virtanen Maija"));
+                Assert.Equal(new[] { matti.Asiakas_id }, Hakutulos(haku, "vinkk mat"));
+                Assert.Equal(new[] { maija.Asiakas_id, matti.Asiakas_id }.OrderBy(i => i), Hakutulos(haku, "Vinkk").OrderBy(i => i));
+                Assert.Empty(Hakutulos(haku, "Vinkkelinen Maija"));
                 haku.Close();
             });
         }
@@ -256,6 +290,9 @@ public class CustomerTests
                 OdotaHaku(haku);
                 Assert.Equal(1, SessionManager.GetCustomerDao().annaIdlla(asiakas.Asiakas_id).Poistettu);
 
+                // Listing and restoring deleted customers needs licence module 2: in the demo the
+                // box and the button are hidden, and the restore runs here behind them.
+                Assert.False(Kentta<Button>(haku, "buttonPalauta").Visible);
                 Kentta<CheckBox>(haku, "check_poistetut").Checked = true;
                 Assert.Single(Hakutulos(haku, "Valittava"));
                 Kasittele(haku, "Button_valitse_kaikkiClick");
@@ -300,6 +337,30 @@ public class CustomerTests
     }
 
     [Fact]
+    public void OsoitetarratTulostuvatValituille()
+    {
+        Asiakas eka = Lisaa("Terttu", "Tarrala");
+        Asiakas toka = Lisaa("Taisto", "Tarrala");
+        try
+        {
+            Aja(() =>
+            {
+                CustomerListForm haku = AvaaHaku();
+                Hakutulos(haku, "Tarrala");
+                Kasittele(haku, "Button_valitse_kaikkiClick");
+                Kasittele(haku, "Button_osoitetarratClick");
+                Assert.Equal(2, Kentta<int>(haku, "tulostettuYhteensa"));
+                haku.Close();
+            });
+            Assert.DoesNotContain(viestit, v => v.StartsWith("ErrorDialog"));
+        }
+        finally
+        {
+            Poista(eka, toka);
+        }
+    }
+
+    [Fact]
     public void CsvVientiOnEstettyDemossa()
     {
         Aja(() =>
@@ -312,11 +373,9 @@ public class CustomerTests
     }
 
     [Fact]
-    public void SahkopostiAvautuuValituilleJoillaOnOsoite()
+    public void SahkopostiValituilleVaatiiLisenssin()
     {
-        Asiakas osoitteellinen = Lisaa("Sanna", "Postinen", "sanna@example.com");
-        Asiakas osoitteeton = Lisaa("Olli", "Postinen");
-        EmailSendForm posti = null;
+        Asiakas asiakas = Lisaa("Sanna", "Postinen", "sanna@example.com");
         try
         {
             Aja(() =>
@@ -325,23 +384,15 @@ public class CustomerTests
                 Hakutulos(haku, "Postinen");
                 Kasittele(haku, "Button_valitse_kaikkiClick");
                 Kasittele(haku, "ButtonEmailClick");
-                posti = paaikkuna.MdiChildren.OfType<EmailSendForm>().LastOrDefault();
-                if (posti != null) posti.Close();
                 haku.Close();
             });
-            if (!LicenseForm.AllowsLegacyInvoice)
-            {
-                Assert.Null(posti);
-                Assert.Contains(viestit, v => v.Contains("ei_oikeuksia"));
-                return;
-            }
-            Assert.NotNull(posti);
-            // The customer without an address is named in the question before the form opens.
-            Assert.Contains(viestit, v => v.Contains("asiakkaita_joilla_ei_sahkoposteja") && v.Contains(osoitteeton.ToString()));
+            Assert.False(LicenseForm.AllowsLegacyInvoice);
+            Assert.Equal(new[] { "ei_oikeuksia_otsikko|ei_oikeuksia" }, viestit);
+            Assert.DoesNotContain(paaikkuna.MdiChildren, f => f is EmailSendForm);
         }
         finally
         {
-            Poista(osoitteellinen, osoitteeton);
+            Poista(asiakas);
         }
     }
 
@@ -508,8 +559,11 @@ public class CustomerTests
     public void EtaohjausTallentaaJaAvaaAsiakkaan()
     {
         int portti = AppSettings.RemoteControlPort;
-        AppSettings.RemoteControlPort = 47000 + Process.GetCurrentProcess().Id % 1000;
+        int kaytettava = 47000 + Process.GetCurrentProcess().Id % 1000;
         List<Asiakas> saadut = new List<Asiakas>();
+        // Saved, since every quick customer search reloads the settings.
+        AppSettings.RemoteControlPort = kaytettava;
+        AppSettings.SaveSettings();
         try
         {
             Aja(() =>
@@ -519,47 +573,52 @@ public class CustomerTests
                 SessionRecovery ikkuna = new SessionRecovery();
                 Assert.NotEqual(IntPtr.Zero, ikkuna.Handle);
                 CustomerSocketListener.StartListener();
-                string viesti = "<Asiakas><Komento>0</Komento><Henkilotunnus>010101-123A</Henkilotunnus>"
-                    + "<Etunimi>Erkki</Etunimi><Sukunimi>Etainen</Sukunimi><Puhelin>0409</Puhelin></Asiakas>";
-                Thread lahettaja = new Thread(() =>
+                try
                 {
-                    Thread.Sleep(200);
-                    using (var yhteys = new System.Net.Sockets.TcpClient("127.0.0.1", AppSettings.RemoteControlPort))
-                    {
-                        byte[] tavut = System.Text.Encoding.UTF8.GetBytes(viesti);
-                        yhteys.GetStream().Write(tavut, 0, tavut.Length);
-                    }
-                });
-                lahettaja.Start();
-                Odota(() => CustomerForm.OpenCustomerForms.Any(k => k.CurrentCustomer != null && k.CurrentCustomer.Sukunimi == "Etainen"), 20000);
-                saadut = Hae("Etainen");
-                Assert.Single(saadut);
-                Assert.Equal("010101-123A", saadut[0].Teksti5);
+                    string viesti = "<Asiakas><Komento>0</Komento><Henkilotunnus>010101-123A</Henkilotunnus>"
+                        + "<Etunimi>Erkki</Etunimi><Sukunimi>Etainen</Sukunimi><Puhelin>0409</Puhelin></Asiakas>";
+                    Laheta(kaytettava, viesti);
+                    Odota(() => CustomerForm.OpenCustomerForms.Any(k => k.CurrentCustomer != null && k.CurrentCustomer.Sukunimi == "Etainen"), 20000);
+                    saadut = Hae("Etainen");
+                    Assert.Equal("010101-123A", Assert.Single(saadut).Teksti5);
 
-                // The same identity number again opens the stored customer instead of a new one.
-                lahettaja = new Thread(() =>
+                    // The same identity number again opens the stored customer instead of a new one.
+                    int kortteja = CustomerForm.OpenCustomerForms.Count;
+                    Laheta(kaytettava, viesti.Replace("Erkki", "Toinen"));
+                    Odota(() => CustomerForm.OpenCustomerForms.Count > kortteja, 20000);
+                    Assert.Equal(saadut[0].Asiakas_id, CustomerForm.OpenCustomerForms.Last().CurrentCustomer.Asiakas_id);
+                    SuljeKortit();
+                }
+                finally
                 {
-                    using (var yhteys = new System.Net.Sockets.TcpClient("127.0.0.1", AppSettings.RemoteControlPort))
-                    {
-                        byte[] tavut = System.Text.Encoding.UTF8.GetBytes(viesti.Replace("Erkki", "Toinen"));
-                        yhteys.GetStream().Write(tavut, 0, tavut.Length);
-                    }
-                });
-                int kortteja = CustomerForm.OpenCustomerForms.Count;
-                lahettaja.Start();
-                Odota(() => CustomerForm.OpenCustomerForms.Count > kortteja, 20000);
-                Assert.Equal("Erkki", CustomerForm.OpenCustomerForms.Last().CurrentCustomer.Etunimi);
-                CustomerSocketListener.StopListener();
-                SuljeKortit();
+                    CustomerSocketListener.StopListener();
+                }
             });
-            Assert.Single(Hae("Etainen"));
+            Assert.Equal("Erkki", Hae("Etainen").Single().Etunimi);
         }
         finally
         {
             SessionRecovery.Instance = paaikkuna;
             AppSettings.RemoteControlPort = portti;
+            AppSettings.SaveSettings();
             Poista(saadut.ToArray());
         }
+    }
+
+    /// <summary>
+    /// Sends one command as another program would, from a thread of its own.
+    /// </summary>
+    private static void Laheta(int portti, string viesti)
+    {
+        new Thread(() =>
+        {
+            Thread.Sleep(200);
+            using (var yhteys = new System.Net.Sockets.TcpClient("127.0.0.1", portti))
+            {
+                byte[] tavut = System.Text.Encoding.UTF8.GetBytes(viesti);
+                yhteys.GetStream().Write(tavut, 0, tavut.Length);
+            }
+        }).Start();
     }
 
     // ---- helpers ----
@@ -711,6 +770,29 @@ public class CustomerTests
     private static List<Asiakas> Hae(string sukunimi)
     {
         return SessionManager.GetCustomerDao().annaKaikki().Where(a => a.Sukunimi == sukunimi).ToList();
+    }
+
+    /// <summary>
+    /// The demo allows 10 customers in all. Customers that other tests left are set aside while a
+    /// test saves new ones through the card, and put back by Palauta.
+    /// </summary>
+    private static DataTable SiirraSivuun(int tarvitaan)
+    {
+        SqliteTableAccess taulu = new SqliteTableAccess(typeof(Asiakas));
+        DataTable kaikki = taulu.SelectAll();
+        DataTable sivussa = kaikki.Clone();
+        for (int i = 0; i < kaikki.Rows.Count + tarvitaan - LicenseForm.DemoCustomerLimit; i++)
+        {
+            sivussa.ImportRow(kaikki.Rows[i]);
+            taulu.Delete("asiakas_id = " + kaikki.Rows[i]["asiakas_id"]);
+        }
+        return sivussa;
+    }
+
+    private static void Palauta(DataTable sivussa)
+    {
+        foreach (DataRow rivi in sivussa.Rows)
+            new SqliteTableAccess(typeof(Asiakas)).Insert(rivi);
     }
 
     private static int Maara()

@@ -98,7 +98,7 @@ public class InvoiceTests
     /// </summary>
     private static Process KaynnistaSijainen(string polku, int portti, params string[] argumentit)
     {
-        Process p = Process.Start(new ProcessStartInfo("/usr/bin/python3", "\"" + Sijainen(polku) + "\" " + string.Join(" ", argumentit)) { UseShellExecute = false });
+        Process p = Process.Start(new ProcessStartInfo("/usr/bin/python3", "\"" + Sijainen(polku) + "\" " + string.Join(" ", argumentit)) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
         for (int i = 0; i < 100; i++)
         {
             try { new TcpClient("127.0.0.1", portti).Close(); return p; }

@@ -14,8 +14,13 @@ using Xunit;
 /// TESTI_DB_SERVER, TESTI_DB_NAME, TESTI_DB_USER and TESTI_DB_PASSWORD (default: the test
 /// database on localhost).
 /// </summary>
-public class ServerDatabaseTests
+public class ServerDatabaseTests : IDisposable
 {
+    /// <summary>
+    /// The local database as it was before the test; the test runs on an empty one.
+    /// </summary>
+    private readonly List<KeyValuePair<SqliteTableAccess, DataTable>> paikallinen = new List<KeyValuePair<SqliteTableAccess, DataTable>>();
+
     public ServerDatabaseTests()
     {
         Ohjelma.Alusta();
@@ -31,6 +36,21 @@ public class ServerDatabaseTests
             foreach (SessionManager.Taulumaarittely taulu in SessionManager.Taulumaarittelyt)
                 new MySqlCommand("DELETE FROM `" + taulu.Nimi + "`", yhteys).ExecuteNonQuery();
             new MySqlCommand("DELETE FROM varasto_tuotteen_kielet", yhteys).ExecuteNonQuery();
+        }
+        foreach (SessionManager.Taulumaarittely taulu in SessionManager.Taulumaarittelyt)
+        {
+            var taulunKaytto = new SqliteTableAccess(taulu.Tyyppi);
+            paikallinen.Add(new KeyValuePair<SqliteTableAccess, DataTable>(taulunKaytto, taulunKaytto.SelectAll(true)));
+            taulunKaytto.DeleteAll();
+        }
+    }
+
+    public void Dispose()
+    {
+        foreach (var taulu in paikallinen)
+        {
+            taulu.Key.DeleteAll();
+            taulu.Key.Insert(taulu.Value);
         }
     }
 

@@ -11,7 +11,6 @@ namespace asiakashallinta
 	class BralerioActivation
 	{
 		private const int MinInfoLength = 8;
-		private const string ActivationServer = "activation.example";
 		private const int ActivationPort = 4444;
 		private const string CryptKey = "CHANGE_ME_16CHAR";
 
@@ -258,7 +257,7 @@ namespace asiakashallinta
 				ICryptoTransform	decoder = rijn.CreateDecryptor();
 
 				// Connect to activation server
-				TcpClient			client = new TcpClient(ActivationServer, ActivationPort);
+				TcpClient			client = new TcpClient(AppSettings.Aktivointipalvelin, ActivationPort);
 				BinaryWriter		writer = new BinaryWriter(client.GetStream());
 				BinaryReader reader = new BinaryReader(client.GetStream());				
 			

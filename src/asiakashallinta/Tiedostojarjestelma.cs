@@ -216,8 +216,8 @@ namespace asiakashallinta
 
             // Gives built-in Users full control over files created in the shared folder, so
             // non-admin users can write to files an admin created. InheritOnly applies the rule to
-            // the contents, not to the folder itself.
-            if (SessionManager.adminKayttaja() && Tiedostojarjestelma.KaytettavaKansio == Tiedostojarjestelma.Kansiot.Yhteinen)
+            // the contents, not to the folder itself. Windows only: Mono has no file ACLs.
+            if (SessionManager.adminKayttaja() && Tiedostojarjestelma.KaytettavaKansio == Tiedostojarjestelma.Kansiot.Yhteinen && Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 DirectoryInfo directoryInfo = new DirectoryInfo(Tiedostojarjestelma.AnnaKaytettavaKansio());
                 SecurityIdentifier identity = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
