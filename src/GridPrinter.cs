@@ -8,7 +8,7 @@ using asiakashallinta;
 /// <summary>
 /// Prints the visible rows and columns of a DataGridView over the pages of a PrintDocument. A grid
 /// wider than the page is shrunk to the page width. Cells holding a booking are filled with its
-/// colour, and its text is printed in the first cell only.
+/// colour, and its text is printed over its cells.
 /// </summary>
 public class GridPrinter
 {
@@ -95,6 +95,8 @@ public class GridPrinter
 		}
 		y += otsikkoKorkeus;
 
+		// A booking's text goes over all its cells, so it is drawn once the cells are filled.
+		List<KeyValuePair<RectangleF, Varaus>> tekstit = new List<KeyValuePair<RectangleF, Varaus>>();
 		while (seuraavaRivi < rivit.Count) {
 			DataGridViewRow rivi = rivit[seuraavaRivi];
 			float korkeus = rivi.Height * skaala;
@@ -111,11 +113,15 @@ public class GridPrinter
 			}
 			foreach (DataGridViewColumn c in sarakkeet) {
 				RectangleF r = new RectangleF(x, y, c.Width * skaala, korkeus);
-				piirraSolu(g, rivi.Cells[c.Index], r, solufontti);
+				piirraSolu(g, rivi.Cells[c.Index], r, solufontti, tekstit);
 				x += r.Width;
 			}
 			y += korkeus;
 			seuraavaRivi++;
+		}
+		foreach (KeyValuePair<RectangleF, Varaus> t in tekstit) {
+			RectangleF alaRaja = RectangleF.FromLTRB(t.Key.Left, t.Key.Top, t.Key.Right, Math.Min(t.Key.Bottom, y));
+			g.DrawString(t.Value.toStringTeksti(false), solufontti, new SolidBrush(t.Value.TekstinVari), alaRaja);
 		}
 
 		if (sivunumerot) {
@@ -130,14 +136,15 @@ public class GridPrinter
 		return false;
 	}
 
-	private void piirraSolu(Graphics g, DataGridViewCell solu, RectangleF r, Font fontti)
+	private void piirraSolu(Graphics g, DataGridViewCell solu, RectangleF r, Font fontti, List<KeyValuePair<RectangleF, Varaus>> tekstit)
 	{
 		Varaus varaus = solu.Value as Varaus;
 		if (varaus != null) {
 			g.FillRectangle(new SolidBrush(varaus.TaustanVari), r);
-			// A booking fills several cells; its text goes only in the first of them.
+			// A booking fills several cells; its text starts in the first of them and covers the
+			// cells after it.
 			if (!onEdellisessaSolussa(solu, varaus)) {
-				g.DrawString(varaus.toStringTeksti(false), fontti, new SolidBrush(varaus.TekstinVari), r);
+				tekstit.Add(new KeyValuePair<RectangleF, Varaus>(new RectangleF(r.X, r.Y, r.Width, r.Height * solujaVarauksella(solu, varaus)), varaus));
 			}
 		} else {
 			g.FillRectangle(new SolidBrush(solu.InheritedStyle.BackColor), r);
@@ -146,11 +153,18 @@ public class GridPrinter
 		g.DrawRectangle(Pens.Gray, r.X, r.Y, r.Width, r.Height);
 	}
 
+	private int solujaVarauksella(DataGridViewCell solu, Varaus varaus)
+	{
+		int n = 1;
+		while (solu.RowIndex + n < grid.Rows.Count && grid.Rows[solu.RowIndex + n].Cells[solu.ColumnIndex].Value == varaus) n++;
+		return n;
+	}
+
+	/// <summary>
+	/// Only the vertical view is printed: a booking runs down its column.
+	/// </summary>
 	private bool onEdellisessaSolussa(DataGridViewCell solu, Varaus varaus)
 	{
-		if (AppSettings.HorizontalView) {
-			return solu.ColumnIndex > 0 && grid.Rows[solu.RowIndex].Cells[solu.ColumnIndex - 1].Value == varaus;
-		}
 		return solu.RowIndex > 0 && grid.Rows[solu.RowIndex - 1].Cells[solu.ColumnIndex].Value == varaus;
 	}
 }

@@ -76,6 +76,12 @@ public class SuorakorvausForm : CascadingForm
         {
             this.naytaSuorakorvaus();
             this.lisaaRivit(sk.Rivit);
+            // A locked claim has been sent: it can be viewed and printed, not changed.
+            if (sk.Lukittu == 1)
+            {
+                this.button_tallenna.Enabled = false;
+                this.button_lisaa_odottavat.Enabled = false;
+            }
         }
         else
         {
@@ -176,6 +182,10 @@ public class SuorakorvausForm : CascadingForm
                     item.Suorakorvausrivi_id = Convert.ToInt32(currentRow.Cells[9].Value);
                     item.Asiakas_id = Convert.ToInt32(currentRow.Cells[10].Value);
                     item.Asiakas = (Asiakas) currentRow.Cells[11].Value;
+                    // The grid row keeps the row it was added from, so the link to the invoice
+                    // survives the save.
+                    item.Tapahtuma_id = ((SuorakorvausRivi) currentRow.Tag).Tapahtuma_id;
+                    item.Tyyppi = ((SuorakorvausRivi) currentRow.Tag).Tyyppi;
                     this.suorakorvaus.Rivit.Add(item);
                     continue;
                 }
@@ -291,7 +301,7 @@ public class SuorakorvausForm : CascadingForm
                 // The customer is attached to the row object as well as the hidden cell, so a save
                 // and print can show names without another lookup.
                 item.Asiakas = asiakas;
-                this.dataGridView1.Rows.Add(values);
+                this.dataGridView1.Rows[this.dataGridView1.Rows.Add(values)].Tag = item;
             }
         }
     }

@@ -51,7 +51,7 @@ public class Tietoja : BrivavikFormPohja
         this.MaximizeBox = false;
         this.MinimizeBox = false;
         this.ShowInTaskbar = false;
-        this.StartPosition = FormStartPosition.CenterParent;
+        this.StartPosition = FormStartPosition.CenterScreen;
         this.ResumeLayout(false);
     }
 }

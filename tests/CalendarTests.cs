@@ -118,8 +118,10 @@ public class CalendarTests
     {
         public BookingTabsForm Valilehdet;
         public BookingMenuControl Nakyma;
-        public DataGridView Varaukset;
-        public DataGridView Tekijat;
+
+        // A change of view builds the grids again: they are looked up each time.
+        public DataGridView Varaukset { get { return Nakyma.ReservationGrid; } }
+        public DataGridView Tekijat { get { return Kentta<DataGridView>(Nakyma, "dataGridView_Tekijat"); } }
 
         /// <summary>
         /// Vertical day view: the column of the employee.
@@ -151,9 +153,15 @@ public class CalendarTests
             for (int r = Rivi(alku); r <= Rivi(loppu); r++) Varaukset.Rows[r].Cells[Sarake(t)].Selected = true;
         }
 
+        /// <summary>
+        /// The calendar closes only with the program (a user's close minimises it): as then, its
+        /// controller lets go of it.
+        /// </summary>
         public void Sulje()
         {
-            Valilehdet.Close();
+            typeof(AppContext).GetMethod("valilehdetSuljettu", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(AppContext.Current, new object[] { Valilehdet, new FormClosedEventArgs(CloseReason.ApplicationExitCall) });
+            Valilehdet.Dispose();
         }
     }
 
@@ -169,35 +177,812 @@ public class CalendarTests
         k.Nakyma = Kentta<TabControl>(k.Valilehdet, "tabControl1").TabPages.Cast<TabPage>()
             .SelectMany(p => p.Controls.OfType<BookingMenuControl>())
             .Single(n => Kentta<int>(n, "toimipiste") == piste.Toimipiste_id);
-        k.Varaukset = k.Nakyma.ReservationGrid;
-        k.Tekijat = Kentta<DataGridView>(k.Nakyma, "dataGridView_Tekijat");
         AppContext.Current.NavigateToDate(paiva);
         return k;
     }
 
-    private static void Nayta(string v, BookingMenuControl n)
+    /// <summary>
+    /// Opens the booking menu as a right click does.
+    /// </summary>
+    private static void AvaaValikko(Kalenteri k)
     {
-        Console.WriteLine(v + ": ctl " + n.Bounds + " var " + n.ReservationGrid.Bounds + " tek " + Kentta<DataGridView>(n, "dataGridView_Tekijat").Bounds
-            + " paiv " + Kentta<Button>(n, "nappula_paivita").Bounds + " auto " + n.CurrentAutoScaleDimensions + " dock " + n.Dock + " parent " + (n.Parent == null ? "-" : n.Parent.ClientSize.ToString()));
+        Kutsu(k.Nakyma, "VarausvalikkoOpening", null, new System.ComponentModel.CancelEventArgs());
+    }
+
+    private static bool Paalla(Kalenteri k, string kohta)
+    {
+        return Kentta<ToolStripMenuItem>(k.Nakyma, kohta).Enabled;
+    }
+
+    /// <summary>
+    /// Runs toiminto with the given licence bits on (LicenseForm.bits1, bits3), as a licence with
+    /// those features would set them; the demo's bits come back afterwards.
+    /// </summary>
+    private static void Lisenssilla(string kentta, int bitit, Action toiminto)
+    {
+        FieldInfo f = typeof(LicenseForm).GetField(kentta, BindingFlags.NonPublic | BindingFlags.Static);
+        int vanha = (int)f.GetValue(null);
+        f.SetValue(null, vanha | bitit);
+        try { toiminto(); }
+        finally { f.SetValue(null, vanha); }
+    }
+
+    /// <summary>
+    /// Draws the printed pages into bitmaps instead of sending them to the printer.
+    /// </summary>
+    private class KuvaTulostin : System.Drawing.Printing.PrintController
+    {
+        public readonly List<Bitmap> Sivut = new List<Bitmap>();
+
+        public override Graphics OnStartPage(System.Drawing.Printing.PrintDocument dokumentti, System.Drawing.Printing.PrintPageEventArgs e)
+        {
+            Bitmap sivu = new Bitmap(e.PageBounds.Width, e.PageBounds.Height);
+            Sivut.Add(sivu);
+            Graphics g = Graphics.FromImage(sivu);
+            g.Clear(Color.White);
+            return g;
+        }
     }
 
     [Fact]
-    public void Kokeilu()
+    public void CalendarHasOneTabPerBranchWithinTheLicenceOrAPanelWithoutBranches()
     {
         Alusta();
-        DateTime paiva = Tiistai(0);
+        var viestit = new List<string>();
         Ohjelma.Aja(() =>
         {
-            typeof(AppSettings).GetField("vaaka", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
-            Kalenteri k = Avaa(paiva);
-            for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(50); }
-            Nayta("tab", k.Nakyma);
-            System.Diagnostics.Process.Start("import", "-window root /tmp/kal-p2.png").WaitForExit();
-            typeof(AppSettings).GetField("vaaka", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-            k = Avaa(paiva);
-            for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(50); }
-            Nayta("vtab", k.Nakyma);
-            System.Diagnostics.Process.Start("import", "-window root /tmp/kal-p1.png").WaitForExit();
+            Kalenteri k = Avaa(Tiistai(0));
+            TabControl valilehdet = Kentta<TabControl>(k.Valilehdet, "tabControl1");
+            Assert.Equal(piste.Nimi, valilehdet.TabPages[0].Text);
+            Assert.Equal(LicenseForm.BranchCount, valilehdet.TabPages.Count);
+
+            // The demo licence has one branch: the second gets no tab but a notice.
+            viestit.Clear();
+            k.Valilehdet.ClearTabs();
+            k.Valilehdet.LoadBranchTabs(new List<Toimipiste> { new Toimipiste { Toimipiste_id = -9001, Nimi = "Eka" }, new Toimipiste { Toimipiste_id = -9002, Nimi = "Toka" } });
+            Assert.Equal(new[] { "Eka" }, valilehdet.TabPages.Cast<TabPage>().Select(t => t.Text));
+            Assert.Contains(viestit, t => t.Contains("liikaa_toimipisteita"));
+
+            k.Valilehdet.ClearTabs();
+            k.Valilehdet.LoadBranchTabs(new List<Toimipiste>());
+            Assert.IsType<NoBranchPanel>(Assert.Single(Assert.Single(valilehdet.TabPages.Cast<TabPage>()).Controls.Cast<Control>()));
+            k.Sulje();
+        }, f => { viestit.Add(Tekstit(f)); return false; });
+    }
+
+    [Fact]
+    public void DayViewShowsTheDaysBookingsAndTheButtonsAndPickerChangeTheDay()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(1);
+        Ohjelma.Aja(() =>
+        {
+            Varaus aamu = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Varaus huomenna = Tallenna(toka, tiistai.AddDays(1).AddHours(10), tiistai.AddDays(1).AddHours(10.5));
+            Kalenteri k = Avaa(tiistai);
+            Assert.Equal(aamu.Varaus_id, (k.Solu(eka, "09:00").Value as Varaus).Varaus_id);
+            Assert.Equal(aamu.Varaus_id, (k.Solu(eka, "09:45").Value as Varaus).Varaus_id);
+            Assert.Equal(DBNull.Value, k.Solu(eka, "10:00").Value);
+            Assert.Equal(DBNull.Value, k.Solu(toka, "10:00").Value);
+
+            Klikkaa(k.Nakyma, "Nappula_eteenClick");
+            Assert.Equal(tiistai.AddDays(1), AppContext.Current.SelectedDate);
+            Assert.Equal(huomenna.Varaus_id, (k.Solu(toka, "10:15").Value as Varaus).Varaus_id);
+            Assert.Equal(DBNull.Value, k.Solu(eka, "09:00").Value);
+
+            Klikkaa(k.Nakyma, "Nappula_taakseClick");
+            Assert.Equal(tiistai, k.Nakyma.GetSelectedDate());
+            Assert.Equal(aamu.Varaus_id, (k.Solu(eka, "09:00").Value as Varaus).Varaus_id);
+
+            Kentta<DateTimePicker>(k.Nakyma, "dateTimePicker1").Value = tiistai.AddDays(1);
+            Assert.Equal(tiistai.AddDays(1), AppContext.Current.SelectedDate);
+            Assert.Equal(huomenna.Varaus_id, (k.Solu(toka, "10:00").Value as Varaus).Varaus_id);
+
+            Klikkaa(k.Nakyma, "Nappula_vaihda_nykyhetkeenClick");
+            Assert.Equal(DateTime.Today, AppContext.Current.SelectedDate);
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void WeekViewShowsTheWeekOfTheChosenEmployee()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(2);
+        Ohjelma.Aja(() =>
+        {
+            Varaus ekan = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Varaus tokan = Tallenna(toka, tiistai.AddDays(1).AddHours(10), tiistai.AddDays(1).AddHours(10.5));
+            // The view setting rebuilds the calendar through the main window's message queue.
+            IntPtr kahva = Ohjelma.Alusta().Handle;
+            Kalenteri k = Avaa(tiistai);
+            try
+            {
+                Klikkaa(k.Nakyma, "Button_nakymaClick");
+                Application.DoEvents();
+                Assert.True(AppSettings.WeekView);
+                ComboBox tekijat = Kentta<ComboBox>(k.Nakyma, "comboBox_Asiakaspalvelija");
+                Assert.True(tekijat.Visible);
+                tekijat.SelectedItem = tekijat.Items.OfType<Tyontekija>().Single(t => t.Tyontekija_id == eka.Tyontekija_id);
+                // One column per weekday from Monday.
+                Assert.Equal(7, k.Varaukset.Columns.Count);
+                Assert.Equal(ekan.Varaus_id, (k.Varaukset.Rows[k.Rivi("09:00")].Cells[1].Value as Varaus).Varaus_id);
+                Assert.Equal(DBNull.Value, k.Varaukset.Rows[k.Rivi("10:00")].Cells[2].Value);
+
+                tekijat.SelectedItem = tekijat.Items.OfType<Tyontekija>().Single(t => t.Tyontekija_id == toka.Tyontekija_id);
+                Assert.Equal(tokan.Varaus_id, (k.Varaukset.Rows[k.Rivi("10:00")].Cells[2].Value as Varaus).Varaus_id);
+                Assert.Equal(DBNull.Value, k.Varaukset.Rows[k.Rivi("09:00")].Cells[1].Value);
+            }
+            finally
+            {
+                if (AppSettings.WeekView) Klikkaa(k.Nakyma, "Button_nakymaClick");
+                Application.DoEvents();
+            }
+            Assert.False(AppSettings.WeekView);
+            Assert.Equal(ekan.Varaus_id, (k.Solu(eka, "09:00").Value as Varaus).Varaus_id);
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void RefreshButtonAndAutomaticRefreshReloadTheBookings()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(3);
+        Ohjelma.Aja(() =>
+        {
+            Kalenteri k = Avaa(tiistai);
+            Varaus uusi = Tallenna(eka, tiistai.AddHours(13), tiistai.AddHours(14));
+            Assert.Equal(DBNull.Value, k.Solu(eka, "13:00").Value);
+            Klikkaa(k.Nakyma, "Nappula_paivitaClick");
+            Assert.Equal(uusi.Varaus_id, (k.Solu(eka, "13:00").Value as Varaus).Varaus_id);
+
+            ComboBox vali = Kentta<ComboBox>(k.Valilehdet, "combo_paivitys_vali");
+            CheckBox automaattinen = Kentta<CheckBox>(k.Valilehdet, "check_automaattipaivitys");
+            int vanhaVali = AppSettings.RefreshBookingViewDelay;
+            try
+            {
+                vali.SelectedItem = 15;
+                Assert.Equal(15000, Kentta<System.Windows.Forms.Timer>(k.Valilehdet, "timer1").Interval);
+                Assert.Equal(15, AppSettings.RefreshBookingViewDelay);
+                automaattinen.Checked = true;
+                Assert.True(AppSettings.RefreshBookingView);
+                Varaus toinen = Tallenna(toka, tiistai.AddHours(13), tiistai.AddHours(14));
+                Klikkaa(k.Valilehdet, "Timer1Tick");
+                Assert.Equal(toinen.Varaus_id, (k.Solu(toka, "13:00").Value as Varaus).Varaus_id);
+            }
+            finally
+            {
+                automaattinen.Checked = false;
+                vali.SelectedItem = vanhaVali;
+            }
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void AutoScrollShowsTheCurrentTime()
+    {
+        Alusta();
+        Ohjelma.Aja(() =>
+        {
+            Kalenteri k = Avaa(Tiistai(4));
+            k.Nakyma.PaivitaScrollaus(Tiistai(4).AddHours(14));
+            Assert.Equal(k.Rivi("14:00"), k.Varaukset.FirstDisplayedScrollingRowIndex);
+            k.Varaukset.FirstDisplayedScrollingRowIndex = 0;
+            string nyt = DateTime.Now.ToString("HH:mm");
+            Kentta<CheckBox>(k.Nakyma, "check_automaattivieritys").Checked = true;
+            // The last time slot that has begun goes to the top (none before the opening time).
+            int odotettu = Enumerable.Range(0, k.Varaukset.Rows.Count)
+                .Where(r => k.Varaukset.Rows[r].Visible && k.Varaukset.Rows[r].HeaderCell.Value.ToString().CompareTo(nyt) <= 0)
+                .DefaultIfEmpty(0).Max();
+            int ylin = k.Varaukset.FirstDisplayedScrollingRowIndex;
+            Assert.True(ylin <= odotettu && odotettu < ylin + k.Varaukset.DisplayedRowCount(false), "rivi " + odotettu + ", näkyvissä " + ylin);
+            Kentta<CheckBox>(k.Nakyma, "check_automaattivieritys").Checked = false;
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void CommentsCheckboxShowsOrHidesTheComments()
+    {
+        Alusta();
+        Ohjelma.Aja(() =>
+        {
+            Kalenteri k = Avaa(Tiistai(4));
+            CheckBox kommentit = Kentta<CheckBox>(k.Valilehdet, "checkKommentit");
+            bool vanha = kommentit.Checked;
+            kommentit.Checked = true;
+            Assert.True(AppSettings.Lomake_varauskommentit);
+            Assert.True(BookingTabsForm.naytaKommentit());
+            kommentit.Checked = false;
+            Assert.False(AppSettings.Lomake_varauskommentit);
+            Assert.False(BookingTabsForm.naytaKommentit());
+            kommentit.Checked = vanha;
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void OtherWindowsHideBehindTheCalendarAndComeBack()
+    {
+        Alusta();
+        Ohjelma.Aja(() =>
+        {
+            Kalenteri k = Avaa(Tiistai(4));
+            BookingClipboard ikkuna = new BookingClipboard(new Varaus { Aika_alkaa = Tiistai(4), Aika_paattyy = Tiistai(4) });
+            ikkuna.Show();
+            Klikkaa(k.Valilehdet, "Picture_nayta_vnakymaClick");
+            Assert.False(ikkuna.Visible);
+            Assert.Contains(ikkuna, k.Valilehdet.HiddenForms);
+            Assert.True(k.Valilehdet.Visible);
+            Klikkaa(k.Valilehdet, "Picture_nayta_lomakkeetClick");
+            Assert.True(ikkuna.Visible);
+            Assert.Empty(k.Valilehdet.HiddenForms);
+            ikkuna.Close();
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void OpenMenuOpensTheBookingInTheBookingForm()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(5);
+        Ohjelma.Aja(() =>
+        {
+            Varaus varaus = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Kalenteri k = Avaa(tiistai);
+            k.Valitse(eka, "09:15", "09:15");
+            AvaaValikko(k);
+            Assert.True(Paalla(k, "Varausvalikko_avaa"));
+            int ennen = SessionManager.GetMainForm().MdiChildren.OfType<BookingForm>().Count();
+            Klikkaa(k.Nakyma, "Varausvalikko_avaaClick");
+            BookingForm lomake = SessionManager.GetMainForm().MdiChildren.OfType<BookingForm>().Last();
+            Assert.Equal(ennen + 1, SessionManager.GetMainForm().MdiChildren.OfType<BookingForm>().Count());
+            Assert.Equal(tiistai.AddHours(9), Kentta<DateTimePicker>(lomake, "time_alkaa").Value);
+            lomake.Close();
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void DeleteAsksAndDeletesTheBooking()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(6);
+        var viestit = new List<string>();
+        bool kylla = false;
+        Ohjelma.Aja(() =>
+        {
+            Varaus varaus = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Kalenteri k = Avaa(tiistai);
+            k.Valitse(eka, "09:00", "09:00");
+            Klikkaa(k.Nakyma, "Varausvalikko_poistaClick");
+            Assert.Equal(0, Hae(varaus).Poistettu);
+
+            kylla = true;
+            Klikkaa(k.Nakyma, "Varausvalikko_poistaClick");
+            Assert.Equal(1, Hae(varaus).Poistettu);
+            Assert.Equal(DBNull.Value, k.Solu(eka, "09:00").Value);
+            k.Sulje();
+        }, f =>
+        {
+            viestit.Add(Tekstit(f));
+            return !kylla && Ohjelma.Klikkaa(f, "ei");
+        });
+        Assert.Contains(viestit, t => t.Contains("poisto_otsikko"));
+        Assert.Contains(viestit, t => t.Contains("poistettu_otsikko"));
+    }
+
+    [Fact]
+    public void CutBookingIsPastedIntoFreeCellsOfAnotherEmployee()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(7);
+        Ohjelma.Aja(() =>
+        {
+            Varaus varaus = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Kalenteri k = Avaa(tiistai);
+            k.Valitse(eka, "09:00", "09:45");
+            AvaaValikko(k);
+            Assert.True(Paalla(k, "Varausvalikko_leikkaa"));
+            Klikkaa(k.Nakyma, "Varausvalikko_leikkaaClick");
+            BookingClipboard leikepoyta = BookingMenuControl.Clipboard;
+            Assert.True(leikepoyta.Visible);
+            Assert.Equal(varaus.Varaus_id, BookingMenuControl.CutReservation.Varaus_id);
+            // The cut booking leaves its place until it is pasted.
+            Assert.Equal(DBNull.Value, k.Solu(eka, "09:00").Value);
+
+            k.Valitse(toka, "11:00", "11:00");
+            AvaaValikko(k);
+            Assert.True(Paalla(k, "Varausvalikko_liimaa"));
+            Klikkaa(k.Nakyma, "Varausvalikko_liimaaClick");
+
+            Varaus siirretty = Hae(varaus);
+            Assert.Equal(toka.Tyontekija_id, siirretty.Tyontekija_id);
+            Assert.Equal(tiistai.AddHours(11), siirretty.Aika_alkaa);
+            Assert.Equal(tiistai.AddHours(12), siirretty.Aika_paattyy);
+            Assert.Equal(asiakas.Asiakas_id, siirretty.Asiakas_id);
+            Assert.Null(BookingMenuControl.CutReservation);
+            Assert.True(leikepoyta.IsDisposed);
+            Assert.Equal(varaus.Varaus_id, (k.Solu(toka, "11:45").Value as Varaus).Varaus_id);
+            Assert.Equal(DBNull.Value, k.Solu(eka, "09:00").Value);
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void PasteOntoAnOccupiedCellIsRefusedAndClosingTheClipboardGivesTheBookingBack()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(8);
+        var viestit = new List<string>();
+        Varaus varaus = null;
+        Ohjelma.Aja(() =>
+        {
+            varaus = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Varaus este = Tallenna(toka, tiistai.AddHours(9.5), tiistai.AddHours(10));
+            Kalenteri k = Avaa(tiistai);
+            k.Valitse(eka, "09:00", "09:00");
+            Klikkaa(k.Nakyma, "Varausvalikko_leikkaaClick");
+
+            // On the other booking the paste is not offered.
+            k.Valitse(toka, "09:30", "09:30");
+            AvaaValikko(k);
+            Assert.False(Paalla(k, "Varausvalikko_liimaa"));
+            // From a free cell the cut hour would run over it.
+            k.Valitse(toka, "09:00", "09:00");
+            AvaaValikko(k);
+            Assert.True(Paalla(k, "Varausvalikko_liimaa"));
+            Klikkaa(k.Nakyma, "Varausvalikko_liimaaClick");
+            // Nor does it fit before the closing time.
+            k.Valitse(toka, "15:30", "15:30");
+            Klikkaa(k.Nakyma, "Varausvalikko_liimaaClick");
+            Assert.Equal(2, viestit.Count(t => t.Contains("ei_tilaa")));
+            Assert.Equal(eka.Tyontekija_id, Hae(varaus).Tyontekija_id);
+            Assert.Equal(tiistai.AddHours(9), Hae(varaus).Aika_alkaa);
+
+            BookingMenuControl.Clipboard.Close();
+            Assert.Null(BookingMenuControl.CutReservation);
+            Assert.Equal(varaus.Varaus_id, (k.Solu(eka, "09:00").Value as Varaus).Varaus_id);
+            k.Sulje();
+        }, f => { viestit.Add(Tekstit(f)); return false; });
+    }
+
+    [Fact]
+    public void BreaksAreBookedInTheSelectedCellsOnePerEmployee()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(9);
+        Ohjelma.Aja(() =>
+        {
+            Kalenteri k = Avaa(tiistai);
+            k.Valitse(eka, "12:00", "12:15");
+            AvaaValikko(k);
+            Assert.True(Paalla(k, "varausvalikko_varaa_ruokatauko"));
+            Klikkaa(k.Nakyma, "Varausvalikko_varaa_ruokataukoClick");
+            Varaus ruokatauko = Assert.Single(Paivan(eka, tiistai));
+            Assert.Equal(1, ruokatauko.Tauko);
+            Assert.Equal(tiistai.AddHours(12), ruokatauko.Aika_alkaa);
+            Assert.Equal(tiistai.AddHours(12.5), ruokatauko.Aika_paattyy);
+            Assert.Equal("ruokatauko", ruokatauko.Teksti1);
+
+            // Cells of two employees: a break for each.
+            k.Varaukset.ClearSelection();
+            k.Solu(eka, "14:00").Selected = true;
+            k.Solu(toka, "14:00").Selected = true;
+            Klikkaa(k.Nakyma, "Varausvalikko_varaa_taukoClick");
+            Varaus ekan = Assert.Single(Paivan(eka, tiistai), v => v.Tauko == 2);
+            Varaus tokan = Assert.Single(Paivan(toka, tiistai), v => v.Tauko == 2);
+            Assert.Equal(tiistai.AddHours(14.25), ekan.Aika_paattyy);
+            Assert.Equal(tiistai.AddHours(14), tokan.Aika_alkaa);
+
+            // The settings' own entry types go the same way.
+            k.Valitse(toka, "15:00", "15:00");
+            Klikkaa(k.Nakyma, "Valikko_muokattava1Click");
+            Assert.Single(Paivan(toka, tiistai), v => v.Tauko == 3 && v.Aika_alkaa == tiistai.AddHours(15));
+
+            // A break shows in the calendar, and it is not opened as a booking.
+            k.Valitse(eka, "12:00", "12:00");
+            Assert.Equal(ruokatauko.Varaus_id, (k.Solu(eka, "12:15").Value as Varaus).Varaus_id);
+            AvaaValikko(k);
+            Assert.False(Paalla(k, "Varausvalikko_avaa"));
+            Assert.True(Paalla(k, "Varausvalikko_poista"));
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void NoShowFreeFlagAndExtraInfoAreSavedOnTheBooking()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(10);
+        Ohjelma.Aja(() =>
+        {
+            Varaus varaus = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Kalenteri k = Avaa(tiistai);
+            k.Valitse(eka, "09:00", "09:00");
+            AvaaValikko(k);
+            Assert.True(Paalla(k, "varausvalikko_eisaapunut"));
+            Klikkaa(k.Nakyma, "MerkitseEiSaapuneeksiToolStripMenuItemClick");
+            Assert.Equal(1, Hae(varaus).Eisaapunut);
+            Assert.Equal(AppSettings.NotArrivedBackColor, (k.Solu(eka, "09:00").Value as Varaus).TaustanVari);
+            AvaaValikko(k);
+            Assert.False(Paalla(k, "varausvalikko_eisaapunut"));
+
+            Klikkaa(k.Nakyma, "Vapaa1ToolStripMenuItemClick");
+            Assert.True(Hae(varaus).VapaaValintainen(0));
+            Klikkaa(k.Nakyma, "Vapaa1ToolStripMenuItemClick");
+            Assert.False(Hae(varaus).VapaaValintainen(0));
+            Klikkaa(k.Nakyma, "Vapaa3ToolStripMenuItemClick");
+            Assert.True(Hae(varaus).VapaaValintainen(2));
+
+            AvaaValikko(k);
+            Kentta<ToolStripTextBox>(k.Nakyma, "toolStripTextBox_varauksen_lisatiedot").Text = "tuo lähete";
+            Klikkaa(k.Nakyma, "ToolStripMenuItem_tallenna_lisatClick");
+            Assert.Equal("tuo lähete", Hae(varaus).Teksti2);
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void CommentsAreAddedWithTheLicenceAndDeletedFromTheMenu()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(11);
+        var viestit = new List<string>();
+        Ohjelma.Aja(() =>
+        {
+            Kalenteri k = Avaa(tiistai);
+            Func<List<VarausKommentti>> kommentit = () => SessionManager.annaVarausKommenttiDAO().haeValilta(tiistai, tiistai.AddDays(1))
+                .Where(c => c.Tyontekija_id == eka.Tyontekija_id && c.Poistettu != 1).ToList();
+            k.Valitse(eka, "10:00", "10:00");
+            AvaaValikko(k);
+            Kentta<ToolStripTextBox>(k.Nakyma, "kommentitTekstiText").Text = "Soita asiakkaalle";
+            // The demo has no booking comments.
+            Klikkaa(k.Nakyma, "KommentitLuoClick");
+            Assert.Contains(viestit, t => t.Contains("ei_oikeuksia"));
+            Assert.Empty(kommentit());
+
+            Lisenssilla("bits3", 0x10, () => Klikkaa(k.Nakyma, "KommentitLuoClick"));
+            VarausKommentti kommentti = Assert.Single(kommentit());
+            Assert.Equal(tiistai.AddHours(10), kommentti.Paivamaara);
+            Assert.Equal("Soita asiakkaalle", kommentti.Teksti);
+            Assert.Equal(piste.Toimipiste_id, kommentti.Toimipiste_id);
+
+            AvaaValikko(k);
+            ToolStripComboBox lista = Kentta<ToolStripComboBox>(k.Nakyma, "comboKommentit");
+            lista.SelectedItem = lista.Items.OfType<VarausKommentti>().Single(c => c.Id == kommentti.Id);
+            Klikkaa(k.Nakyma, "PoistaKommenttiToolStripMenuItemClick");
+            Assert.Empty(kommentit());
+            k.Sulje();
+        }, f => { viestit.Add(Tekstit(f)); return false; });
+    }
+
+    [Fact]
+    public void MarkPaidMakesAnInvoiceAndAPaymentForTheBooking()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(12);
+        Ohjelma.Aja(() =>
+        {
+            Varaus varaus = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Kalenteri k = Avaa(tiistai);
+            k.Valitse(eka, "09:00", "09:00");
+            AvaaValikko(k);
+            Assert.True(Paalla(k, "merkitseMaksetuksiToolStripMenuItem"));
+            Klikkaa(k.Nakyma, "MerkitseMaksetuksiToolStripMenuItemClick");
+
+            Laskutapahtuma rivi = Assert.Single(SessionManager.annaLaskutapahtumaDAO().haeVarauksella(varaus.Varaus_id));
+            Assert.Equal(3, rivi.Tyyppi);
+            Assert.Equal(palvelu.Hinta, rivi.Hinta);
+            Lasku lasku = SessionManager.annaLaskuDAO().annaKaikki().Single(l => l.Lasku_id == rivi.Lasku_id);
+            Assert.Equal(asiakas.Asiakas_id, lasku.Asiakas_id);
+            Maksusuoritus maksu = Assert.Single(SessionManager.annaMaksusuoritusDAO().haeLaskulla(lasku.Lasku_id));
+            Assert.Equal(lasku.kokonaisSumma(new List<Laskutapahtuma> { rivi }), maksu.Summa, 2);
+
+            // Paid once, it is shown so and not offered again.
+            Assert.Equal(AppSettings.PaidBackColor, (k.Solu(eka, "09:00").Value as Varaus).TaustanVari);
+            AvaaValikko(k);
+            Assert.False(Paalla(k, "merkitseMaksetuksiToolStripMenuItem"));
+            Assert.Equal("valikko_laskuta_varaus_nayta", Kentta<ToolStripMenuItem>(k.Nakyma, "laskutaVarausToolStripMenuItem").Text);
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void InvoiceMenuMakesTheBookingsInvoiceRowForTheInvoiceForm()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(13);
+        var ikkunat = new List<Form>();
+        Ohjelma.Aja(() =>
+        {
+            Varaus varaus = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Kalenteri k = Avaa(tiistai);
+            k.Valitse(eka, "09:00", "09:00");
+            Klikkaa(k.Nakyma, "LaskutaVarausToolStripMenuItemClick");
+            Laskutapahtuma rivi = Assert.Single(SessionManager.annaLaskutapahtumaDAO().haeVarauksella(varaus.Varaus_id));
+            Assert.Equal(3, rivi.Tyyppi);
+            Assert.Equal(0, rivi.Lasku_id);
+            Assert.Equal(asiakas.Asiakas_id, rivi.Asiakas_id);
+            Assert.Equal(palvelu.Hinta, rivi.Hinta);
+            // The row not yet on an invoice is used again.
+            Klikkaa(k.Nakyma, "LaskutaVarausToolStripMenuItemClick");
+            Assert.Single(SessionManager.annaLaskutapahtumaDAO().haeVarauksella(varaus.Varaus_id));
+            foreach (InvoiceForm f in SessionManager.GetMainForm().MdiChildren.OfType<InvoiceForm>()) f.Close();
+            k.Sulje();
+        }, f => { ikkunat.Add(f); return false; });
+        // InvoiceForm holds WPF controls, which do not run under Mono: there it ends in the error
+        // dialog.
+        Assert.All(ikkunat, f => Assert.IsType<ErrorDialog>(f));
+    }
+
+    [Fact]
+    public void CreateVisitOpensTheVisitFormForTheBooking()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(14);
+        Ohjelma.Aja(() =>
+        {
+            Varaus varaus = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Kalenteri k = Avaa(tiistai);
+            k.Valitse(eka, "09:00", "09:00");
+            AvaaValikko(k);
+            Assert.True(Paalla(k, "luoKayntiToolStripMenuItem"));
+            int ennen = SessionManager.GetMainForm().MdiChildren.OfType<VisitForm>().Count();
+            Klikkaa(k.Nakyma, "LuoKayntiToolStripMenuItemClick");
+            VisitForm lomake = SessionManager.GetMainForm().MdiChildren.OfType<VisitForm>().Last();
+            Assert.Equal(ennen + 1, SessionManager.GetMainForm().MdiChildren.OfType<VisitForm>().Count());
+            Assert.True(lomake.AllowSave);
+            lomake.Close();
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void StaffMenuMarksTheEmployeeAbsentForTheDayAndBack()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(15);
+        Ohjelma.Aja(() =>
+        {
+            Kalenteri k = Avaa(tiistai);
+            Func<List<Poissaolo>> poissaolot = () => SessionManager.annaPoissaoloDAO().haePaivanPoissaolot(tiistai).Where(p => p.Tyontekija_id == eka.Tyontekija_id).ToList();
+            Action osoita = () =>
+            {
+                Klikkaa(k.Nakyma, "DataGridView_TekijatMouseEnter");
+                Kutsu(k.Nakyma, "DataGridView_TekijatCellMouseEnter", null, new DataGridViewCellEventArgs(k.Sarake(eka), 0));
+                Kutsu(k.Nakyma, "TekijaValikkoOpening", null, new System.ComponentModel.CancelEventArgs());
+            };
+            osoita();
+            ToolStripMenuItem poissa = Kentta<ToolStripMenuItem>(k.Nakyma, "merkitsePoissaolevaksiToolStripMenuItem");
+            Assert.Equal("merkitse_poissaolevaksi", poissa.Text);
+            Klikkaa(k.Nakyma, "MerkitsePoissaolevaksiToolStripMenuItemClick");
+            Assert.Single(poissaolot());
+            Assert.Equal(AppSettings.AbsenceBackColor, k.Solu(eka, "09:00").Style.BackColor);
+            // No bookings for an absent employee.
+            k.Valitse(eka, "09:00", "09:00");
+            AvaaValikko(k);
+            Assert.False(Paalla(k, "Varausvalikko_varaa_valittuihin"));
+
+            osoita();
+            Assert.Equal("poista_poissaolo", poissa.Text);
+            Klikkaa(k.Nakyma, "MerkitsePoissaolevaksiToolStripMenuItemClick");
+            Assert.Empty(poissaolot());
+            k.Valitse(eka, "09:00", "09:00");
+            AvaaValikko(k);
+            Assert.True(Paalla(k, "Varausvalikko_varaa_valittuihin"));
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void PrintPrintsTheViewAndTheStaffMenuOneEmployee()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(16);
+        var tulostin = new KuvaTulostin();
+        var sarakkeita = new List<int>();
+        Kalenteri k = null;
+        Ohjelma.Aja(() =>
+        {
+            Varaus varaus = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            k = Avaa(tiistai);
+            int kaikki = k.Varaukset.Columns.Count;
+            Klikkaa(k.Nakyma, "Button_tulostaClick");
+            Assert.Equal(kaikki, sarakkeita.Single());
+            Bitmap sivu = Assert.Single(tulostin.Sivut);
+            Color vari = AppSettings.BookingBackColor;
+            Assert.Contains(Enumerable.Range(0, sivu.Width / 4).SelectMany(x => Enumerable.Range(0, sivu.Height / 4).Select(y => sivu.GetPixel(x * 4, y * 4))),
+                c => c.ToArgb() == vari.ToArgb());
+
+            // The staff menu prints the column of the employee under the mouse.
+            Klikkaa(k.Nakyma, "DataGridView_TekijatMouseEnter");
+            Kutsu(k.Nakyma, "DataGridView_TekijatCellMouseEnter", null, new DataGridViewCellEventArgs(k.Sarake(eka), 0));
+            Klikkaa(k.Nakyma, "TulostaVarauksetToolStripMenuItemClick");
+            Assert.Equal(1, sarakkeita.Last());
+            Assert.Equal(2, tulostin.Sivut.Count);
+            // After printing the view is whole again.
+            Assert.Equal(kaikki, k.Varaukset.Columns.Count);
+            k.Sulje();
+        }, f =>
+        {
+            var dokumentti = Kentta<System.Drawing.Printing.PrintDocument>(k.Nakyma, "MyPrintDocument");
+            if (f is Form && dokumentti != null && dokumentti.PrintController != tulostin)
+            {
+                dokumentti.PrintController = tulostin;
+                dokumentti.PrintPage += (s, e) => sarakkeita.Add(k.Varaukset.Columns.Count);
+            }
+            return false;
+        });
+    }
+
+    [Fact]
+    public void CsvExportWritesTheViewOfTheSelectedTab()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(17);
+        string tiedosto = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "kalenteri-" + Guid.NewGuid().ToString("N") + ".csv");
+        var viestit = new List<string>();
+        Varaus varaus = null;
+        Ohjelma.Aja(() =>
+        {
+            varaus = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Kalenteri k = Avaa(tiistai);
+            Klikkaa(Ohjelma.Alusta(), "ValikkotallennaexcelToolStripMenuItemClick");
+            k.Sulje();
+        }, f =>
+        {
+            viestit.Add(Tekstit(f));
+            // The save dialog gets the file name; the question to open the file is answered no.
+            ComboBox nimi = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.Text.EndsWith(".csv"));
+            if (nimi != null) nimi.Text = tiedosto;
+            return Ohjelma.Klikkaa(f, "ei");
+        });
+        string[] rivit = System.IO.File.ReadAllLines(tiedosto, System.Text.Encoding.GetEncoding("ISO-8859-1"));
+        System.IO.File.Delete(tiedosto);
+        Assert.Contains("\"" + eka.ToString() + "\"", rivit[0]);
+        Assert.Contains("\"" + toka.ToString() + "\"", rivit[0]);
+        string yhdeksan = rivit.Single(r => r.StartsWith("\"09:00\""));
+        Assert.Contains(asiakas.Sukunimi, yhdeksan);
+        Assert.DoesNotContain(asiakas.Sukunimi, rivit.Single(r => r.StartsWith("\"10:00\"")));
+        Assert.Contains(viestit, t => t.Contains("tallenna_excel_otsikko"));
+    }
+
+    [Fact]
+    public void QuickBookingBooksTheSelectedCellsForTheChosenCustomer()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(18);
+        var viestit = new List<string>();
+        Ohjelma.Aja(() =>
+        {
+            Kalenteri k = Avaa(tiistai);
+            k.Valitse(toka, "14:00", "14:15");
+            k.Varaukset.Focus();
+            // Typing a letter on the selection opens the quick booking with it.
+            Kutsu(k.Nakyma, "nayta_pikavaraus_valikko", k.Varaukset, new KeyEventArgs(Keys.K));
+            ContextMenuStrip valikko = Kentta<ContextMenuStrip>(k.Nakyma, "pikaVarausValikko");
+            ToolStripTextBox nimi = Kentta<ToolStripTextBox>(k.Nakyma, "pikaVaraus");
+            Assert.True(valikko.Visible);
+            Assert.Equal("K", nimi.Text);
+            nimi.Text = "Kerttu Kalenterin";
+            Kutsu(k.Nakyma, "paivita_ennusteet", nimi, new KeyPressEventArgs('e'));
+            ToolStripComboBox ennusteet = Kentta<ToolStripComboBox>(k.Nakyma, "ennusteBoxi");
+            ennusteet.SelectedItem = ennusteet.Items.OfType<Asiakas>().Single(a => a.Asiakas_id == asiakas.Asiakas_id);
+            Assert.True(Kentta<ToolStripMenuItem>(k.Nakyma, "nappula_pikavaraus_vanha").Enabled);
+            Klikkaa(k.Nakyma, "pikavaraus_valittiin_vanha_asiakas");
+            Assert.False(valikko.Visible);
+
+            Varaus varaus = Assert.Single(Paivan(toka, tiistai));
+            Assert.Equal(asiakas.Asiakas_id, varaus.Asiakas_id);
+            Assert.Equal(tiistai.AddHours(14), varaus.Aika_alkaa);
+            Assert.Equal(tiistai.AddHours(14.5), varaus.Aika_paattyy);
+            Assert.Equal(varaus.Varaus_id, (k.Solu(toka, "14:15").Value as Varaus).Varaus_id);
+            k.Sulje();
+        }, f => { viestit.Add(Tekstit(f)); return false; });
+        Assert.Contains(viestit, t => t.Contains("varaus_onnistunut"));
+    }
+
+    [Fact]
+    public void OutsideTheShiftOrTheWorkGroupNoBookingIsOffered()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(19);
+        Ohjelma.Aja(() =>
+        {
+            // An employee whose group works 09:00-12:00 on Tuesdays.
+            Tyovuorovaihtoehto vuoro = new Tyovuorovaihtoehto { Nimi = "Aamu", Ti_alkaa = new DateTime(2000, 1, 1, 9, 0, 0), Ti_loppuu = new DateTime(2000, 1, 1, 12, 0, 0) };
+            SessionManager.getTyovuorovaihtoehtoDAO().tallenna(vuoro);
+            Tyoryhma ryhma = new Tyoryhma { Ryhma_nimi = "Aamuvuoro" };
+            SessionManager.getTyoryhmaDAO().tallenna(ryhma);
+            SessionManager.getTyovuorolistaDAO().tallenna(new Tyovuorolista { Ryhma_id = ryhma.Ryhma_id, Vaihtoehto_id = vuoro.Vaihtoehto_id, Voimassaolo_alkaa = tiistai.AddDays(-1), Voimassaolo_paattyy = tiistai.AddDays(5) });
+            Tyontekija vuorolainen = new Tyontekija { Etunimi = "Ville", Sukunimi = "Vuorolainen", Toimipiste_id = piste.Toimipiste_id, Tyovuororyhma_id = ryhma.Ryhma_id };
+            SessionManager.annaTyontekijaDAO().tallenna(vuorolainen);
+            SessionManager.LoadEmployees(true, true);
+            Kalenteri k = Avaa(tiistai);
+            bool ilmanRyhmaa = AppSettings.AllowBookingWithoutWorkgroup;
+            try
+            {
+                // Without the feature in the licence nothing is checked.
+                Assert.Equal(0, k.Nakyma.OnkoTyoryhmanUlkopuolella(k.Rivi("12:00"), k.Sarake(vuorolainen)));
+                Lisenssilla("bits1", 0x01, () =>
+                {
+                    Assert.Equal(0, k.Nakyma.OnkoTyoryhmanUlkopuolella(k.Rivi("09:00"), k.Sarake(vuorolainen)));
+                    Assert.Equal(0, k.Nakyma.OnkoTyoryhmanUlkopuolella(k.Rivi("11:45"), k.Sarake(vuorolainen)));
+                    Assert.Equal(1, k.Nakyma.OnkoTyoryhmanUlkopuolella(k.Rivi("12:00"), k.Sarake(vuorolainen)));
+                    Assert.Equal(1, k.Nakyma.OnkoTyoryhmanUlkopuolella(k.Rivi("08:45"), k.Sarake(vuorolainen)));
+                    Assert.Equal(0, BookingMenuControl.OnkoTyoryhmanUlkopuolella(vuorolainen, tiistai.AddHours(9), tiistai.AddHours(11)));
+                    Assert.Equal(1, BookingMenuControl.OnkoTyoryhmanUlkopuolella(vuorolainen, tiistai.AddHours(11), tiistai.AddHours(13)));
+
+                    k.Valitse(vuorolainen, "12:00", "12:00");
+                    AvaaValikko(k);
+                    Assert.False(Paalla(k, "Varausvalikko_varaa_valittuihin"));
+                    k.Valitse(vuorolainen, "10:00", "10:00");
+                    AvaaValikko(k);
+                    Assert.True(Paalla(k, "Varausvalikko_varaa_valittuihin"));
+
+                    // An employee without a work group is booked only when the settings allow it.
+                    AppSettings.AllowBookingWithoutWorkgroup = false;
+                    Assert.Equal(1, k.Nakyma.OnkoTyoryhmanUlkopuolella(k.Rivi("10:00"), k.Sarake(eka)));
+                    AppSettings.AllowBookingWithoutWorkgroup = true;
+                    Assert.Equal(0, k.Nakyma.OnkoTyoryhmanUlkopuolella(k.Rivi("10:00"), k.Sarake(eka)));
+
+                    // A shift closed to web bookings is marked so.
+                    vuoro.Vain_nettivaraus = 2;
+                    SessionManager.getTyovuorovaihtoehtoDAO().paivita(vuoro);
+                    BookingMenuControl.ClearShiftCache();
+                    Assert.Equal(2, k.Nakyma.OnkoTyoryhmanUlkopuolella(k.Rivi("10:00"), k.Sarake(vuorolainen)));
+                });
+            }
+            finally
+            {
+                AppSettings.AllowBookingWithoutWorkgroup = ilmanRyhmaa;
+                vuorolainen.Poistettu = 1;
+                SessionManager.annaTyontekijaDAO().paivita(vuorolainen);
+                SessionManager.LoadEmployees(true, true);
+            }
+            k.Sulje();
+        });
+    }
+
+    [Fact]
+    public void WeekViewOffersNoBookingOnTheDaysTheBranchIsClosed()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(20);
+        Ohjelma.Aja(() =>
+        {
+            IntPtr kahva = Ohjelma.Alusta().Handle;
+            Kalenteri k = Avaa(tiistai);
+            try
+            {
+                Klikkaa(k.Nakyma, "Button_nakymaClick");
+                Application.DoEvents();
+                ComboBox tekijat = Kentta<ComboBox>(k.Nakyma, "comboBox_Asiakaspalvelija");
+                tekijat.SelectedItem = tekijat.Items.OfType<Tyontekija>().Single(t => t.Tyontekija_id == eka.Tyontekija_id);
+                // Saturday (column 5) is closed in the branch's opening hours, Tuesday open.
+                DataGridViewCell lauantai = k.Varaukset.Rows[k.Rivi("10:00")].Cells[5];
+                DataGridViewCell tiistaina = k.Varaukset.Rows[k.Rivi("10:00")].Cells[1];
+                Assert.Equal(AppSettings.ClosedBackColor, lauantai.Style.BackColor);
+                k.Varaukset.ClearSelection();
+                lauantai.Selected = true;
+                AvaaValikko(k);
+                Assert.False(Paalla(k, "Varausvalikko_varaa_valittuihin"));
+                Assert.False(Paalla(k, "Varausvalikko_varaa_tauko"));
+                k.Varaukset.ClearSelection();
+                tiistaina.Selected = true;
+                AvaaValikko(k);
+                Assert.True(Paalla(k, "Varausvalikko_varaa_valittuihin"));
+            }
+            finally
+            {
+                if (AppSettings.WeekView) Klikkaa(k.Nakyma, "Button_nakymaClick");
+                Application.DoEvents();
+            }
+            k.Sulje();
         });
     }
 }

@@ -224,6 +224,31 @@ public class CustomerTests
     }
 
     [Fact]
+    public void LaskuttamattomatRajaaAsiakkaatJoillaOnLaskuttamatonRivi()
+    {
+        Asiakas laskutettava = Lisaa("Lasse", "Laskuttamo");
+        Asiakas muu = Lisaa("Leena", "Laskuttamo");
+        Laskutapahtuma rivi = new Laskutapahtuma { Asiakas_id = laskutettava.Asiakas_id, Lasku_id = 0, Paivamaara = DateTime.Today };
+        SessionManager.annaYleisDAO<Laskutapahtuma>().tallenna(rivi);
+        try
+        {
+            Aja(() =>
+            {
+                CustomerListForm haku = AvaaHaku();
+                Assert.Equal(2, Hakutulos(haku, "Laskuttamo").Count);
+                Kentta<CheckBox>(haku, "check_laskuttamattomat").Checked = true;
+                Assert.Equal(new[] { laskutettava.Asiakas_id }, Hakutulos(haku, "Laskuttamo"));
+                haku.Close();
+            });
+        }
+        finally
+        {
+            new SqliteTableAccess(typeof(Laskutapahtuma)).Delete("tapahtuma_id = " + rivi.annaId());
+            Poista(laskutettava, muu);
+        }
+    }
+
+    [Fact]
     public void YhdistaminenSiirtaaKaikkiViittauksetKohdeasiakkaalle()
     {
         Asiakas kohde = Lisaa("Eero", "Kaksonen");
@@ -552,6 +577,37 @@ public class CustomerTests
         finally
         {
             Poista(asiakas);
+        }
+    }
+
+    [Fact]
+    public void PikahaunUusiAsiakasTuleeAktiiviseksiKunSeTallennetaan()
+    {
+        DataTable sivussa = SiirraSivuun(1);
+        List<Asiakas> uudet = new List<Asiakas>();
+        try
+        {
+            Aja(() =>
+            {
+                Kasittele(paaikkuna, "Button_aktiivinenAsiakasClick", Kentta<Button>(paaikkuna, "button_aktiivinenAsiakas"), EventArgs.Empty);
+                QuickCustomerSearch pikahaku = Kentta<PikaAsiakasHakuForm>(paaikkuna, "pikahaku").PikaAsiakasHaku;
+                Kirjoita(pikahaku, "text_asiakas_haku", "Uuno Uusikainen");
+                Kasittele(pikahaku, "Button_luoClick");
+                // The card opens with the typed name split into first and last name.
+                CustomerForm kortti = CustomerForm.OpenCustomerForms.Last();
+                Assert.Equal("Uusikainen", Kentta<TextBox>(kortti, "boxi_sukunimi").Text);
+                Kasittele(kortti, "Nappula_talletaClick");
+                SuljeKortit();
+            });
+            uudet = Hae("Uusikainen");
+            Assert.Equal("Uuno", Assert.Single(uudet).Etunimi);
+            Assert.Equal(uudet[0].Asiakas_id, SessionManager.GetActiveCustomer().Asiakas_id);
+        }
+        finally
+        {
+            SessionManager.SetActiveCustomer(null);
+            Poista(uudet.ToArray());
+            Palauta(sivussa);
         }
     }
 

@@ -89,6 +89,7 @@ public class ShellTests
         {
             Ohjelma.Aja(() =>
             {
+                SessionManager.LoginAsAdmin();
                 AppSettings.SecurityLevel = 1;
                 AppSettings.SecChangeSettings = false;
                 // Log out from the File menu, answering yes.

@@ -34,7 +34,10 @@ public class StartTests
                             f.Close();
                     kalenteri = ikkuna.MdiChildren.OfType<BookingTabsForm>().FirstOrDefault();
                     if (kalenteri != null)
+                    {
+                        ajastin.Stop();
                         valmis.Set();
+                    }
                 };
                 ajastin.Start();
                 Application.Run(ikkuna);

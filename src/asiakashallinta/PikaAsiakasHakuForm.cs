@@ -28,9 +28,9 @@ namespace asiakashallinta
             this.FormBorderStyle = FormBorderStyle.None;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.Manual;
-            this.AutoSize = true;
-            this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             this.Controls.Add(paneeli);
+            // The window takes the size of its contents, which shrink when the preview is hidden.
+            paneeli.SizeChanged += delegate { ClientSize = paneeli.Size; };
 
             PikaAsiakasHaku = new QuickCustomerSearch();
         }

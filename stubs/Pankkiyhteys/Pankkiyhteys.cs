@@ -9,8 +9,6 @@
 // for "tilit" a c2b:FileDescriptor per file (ServiceId the file name without its extension,
 // FileReference the file name), for "tiliote" the file in c2b:Content as base64. The config file
 // the form writes beside it (Pankkiyhteys.exe.config) is not read.
-// The program's own build compiles stubs/**/*.cs: without PANKKIYHTEYS this file is empty there.
-#if PANKKIYHTEYS
 using System;
 using System.IO;
 using System.Net.Sockets;
@@ -83,4 +81,3 @@ static class Pankkiyhteys
 		return 1;
 	}
 }
-#endif
