@@ -22,6 +22,24 @@ public class BookingClipboard : CascadingForm
 		MaximizeBox = false;
 		MinimizeBox = false;
 		Text = Language.Translate("Varausnakyma", "leikepoyta_otsikko");
+		FormClosed += new FormClosedEventHandler(suljettu);
+	}
+
+	/// <summary>
+	/// Closing the window without pasting gives the cut booking back to its place in the calendar.
+	/// </summary>
+	private void suljettu(object sender, FormClosedEventArgs e)
+	{
+		if (BookingMenuControl.Clipboard != this) {
+			return;
+		}
+		BookingMenuControl.Clipboard = null;
+		if (BookingMenuControl.CutReservation != null) {
+			BookingMenuControl.CutReservation = null;
+			if (AppContext.Current != null) {
+				AppContext.Current.Refresh();
+			}
+		}
 	}
 }
 

@@ -525,6 +525,8 @@ public partial class BookingMenuControl : UserControl
 			{
 				ltapahtuma.Lasku_id = lask.Lasku_id;
 				ltDAO.tallenna(ltapahtuma);
+				// The new row counts in the invoice's total below.
+				laskutapahtumat.Add(ltapahtuma);
 			}
 			
 			List<asiakashallinta.Maksusuoritus> maksut = msDAO.haeLaskulla(lask.Lasku_id);

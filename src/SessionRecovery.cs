@@ -843,6 +843,10 @@ public partial class SessionRecovery : asiakashallinta.BrivavikFormPohja
         log.Info("Debug: EnterFunc MainForm.MainFormShown");
         Refresh();
         tarkistaAlapalkkiNappienSijainnit();
+        // Empty database files are deleted and the file is decrypted before anything reads the
+        // local database (the employee login does). ShutdownApplication encrypts it again at exit.
+        DatabaseFileEncryptor.DeleteEmptyDatabaseFiles();
+        DatabaseFileEncryptor.DecryptDatabaseFile();
         // Login is required when SecurityLevel is 2 and no admin is logged in, or when the level
         // is below 2, employee login is on and nobody is logged in. This dialog runs before the
         // database is opened.
@@ -861,10 +865,6 @@ public partial class SessionRecovery : asiakashallinta.BrivavikFormPohja
             progressForm.Show();
         }
         statusStrip1.Text = Language.Translate("MainForm", "status_palautus");
-        // Empty database files are deleted and the file is decrypted before OpenDatabase.
-        // ShutdownApplication encrypts the file again at exit.
-        DatabaseFileEncryptor.DeleteEmptyDatabaseFiles();
-        DatabaseFileEncryptor.DecryptDatabaseFile();
         SessionManager.OpenDatabase();
         LoadInitialData();
         if (progressForm != null) progressForm.Dispose();

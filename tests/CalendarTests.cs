@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
@@ -159,9 +158,42 @@ public class CalendarTests
         /// </summary>
         public void Sulje()
         {
+            Muista(Nakyma);
             typeof(AppContext).GetMethod("valilehdetSuljettu", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(AppContext.Current, new object[] { Valilehdet, new FormClosedEventArgs(CloseReason.ApplicationExitCall) });
             Valilehdet.Dispose();
+            foreach (ToolStripDropDown valikko in valikot) valikko.Dispose();
+        }
+
+        /// <summary>
+        /// Day or week view from the view button; the views are built again.
+        /// </summary>
+        public void VaihdaNakyma()
+        {
+            Muista(Nakyma);
+            Klikkaa(Nakyma, "Button_nakymaClick");
+            Application.DoEvents();
+            Muista(Nakyma);
+        }
+
+        private readonly List<ToolStripDropDown> valikot = new List<ToolStripDropDown>();
+
+        /// <summary>
+        /// Under Mono a view's context menus and their sub-menus are not disposed with it. Their text
+        /// and combo boxes would be finalized when the test run ends, when they can no longer be
+        /// laid out: they are disposed with the calendar instead.
+        /// </summary>
+        public void Muista(BookingMenuControl nakyma)
+        {
+            var kohdat = new Stack<ToolStripDropDown>(new[] { "Varausvalikko", "tekijaValikko", "pikaVarausValikko" }.Select(n => Kentta<ContextMenuStrip>(nakyma, n)));
+            while (kohdat.Count > 0)
+            {
+                ToolStripDropDown valikko = kohdat.Pop();
+                if (valikot.Contains(valikko)) continue;
+                valikot.Add(valikko);
+                foreach (ToolStripDropDownItem kohta in valikko.Items.OfType<ToolStripDropDownItem>())
+                    if (kohta.HasDropDownItems) kohdat.Push(kohta.DropDown);
+            }
         }
     }
 
@@ -177,6 +209,7 @@ public class CalendarTests
         k.Nakyma = Kentta<TabControl>(k.Valilehdet, "tabControl1").TabPages.Cast<TabPage>()
             .SelectMany(p => p.Controls.OfType<BookingMenuControl>())
             .Single(n => Kentta<int>(n, "toimipiste") == piste.Toimipiste_id);
+        k.Muista(k.Nakyma);
         AppContext.Current.NavigateToDate(paiva);
         return k;
     }
@@ -222,6 +255,11 @@ public class CalendarTests
             g.Clear(Color.White);
             return g;
         }
+
+        public override void OnEndPage(System.Drawing.Printing.PrintDocument dokumentti, System.Drawing.Printing.PrintPageEventArgs e)
+        {
+            e.Graphics.Dispose();
+        }
     }
 
     [Fact]
@@ -238,15 +276,21 @@ public class CalendarTests
 
             // The demo licence has one branch: the second gets no tab but a notice.
             viestit.Clear();
+            BookingMenuControl oma = k.Nakyma;
             k.Valilehdet.ClearTabs();
             k.Valilehdet.LoadBranchTabs(new List<Toimipiste> { new Toimipiste { Toimipiste_id = -9001, Nimi = "Eka" }, new Toimipiste { Toimipiste_id = -9002, Nimi = "Toka" } });
             Assert.Equal(new[] { "Eka" }, valilehdet.TabPages.Cast<TabPage>().Select(t => t.Text));
             Assert.Contains(viestit, t => t.Contains("liikaa_toimipisteita"));
+            k.Nakyma = valilehdet.TabPages[0].Controls.OfType<BookingMenuControl>().Single();
+            k.Muista(k.Nakyma);
 
             k.Valilehdet.ClearTabs();
+            k.Nakyma.Dispose();
+            k.Nakyma = oma;
             k.Valilehdet.LoadBranchTabs(new List<Toimipiste>());
             Assert.IsType<NoBranchPanel>(Assert.Single(Assert.Single(valilehdet.TabPages.Cast<TabPage>()).Controls.Cast<Control>()));
             k.Sulje();
+            oma.Dispose();
         }, f => { viestit.Add(Tekstit(f)); return false; });
     }
 
@@ -298,8 +342,7 @@ public class CalendarTests
             Kalenteri k = Avaa(tiistai);
             try
             {
-                Klikkaa(k.Nakyma, "Button_nakymaClick");
-                Application.DoEvents();
+                k.VaihdaNakyma();
                 Assert.True(AppSettings.WeekView);
                 ComboBox tekijat = Kentta<ComboBox>(k.Nakyma, "comboBox_Asiakaspalvelija");
                 Assert.True(tekijat.Visible);
@@ -315,8 +358,7 @@ public class CalendarTests
             }
             finally
             {
-                if (AppSettings.WeekView) Klikkaa(k.Nakyma, "Button_nakymaClick");
-                Application.DoEvents();
+                if (AppSettings.WeekView) k.VaihdaNakyma();
             }
             Assert.False(AppSettings.WeekView);
             Assert.Equal(ekan.Varaus_id, (k.Solu(eka, "09:00").Value as Varaus).Varaus_id);
@@ -489,7 +531,7 @@ public class CalendarTests
             Assert.True(Paalla(k, "Varausvalikko_leikkaa"));
             Klikkaa(k.Nakyma, "Varausvalikko_leikkaaClick");
             BookingClipboard leikepoyta = BookingMenuControl.Clipboard;
-            Assert.True(leikepoyta.Visible);
+            Assert.Contains(leikepoyta, SessionManager.GetMainForm().MdiChildren);
             Assert.Equal(varaus.Varaus_id, BookingMenuControl.CutReservation.Varaus_id);
             // The cut booking leaves its place until it is pasted.
             Assert.Equal(DBNull.Value, k.Solu(eka, "09:00").Value);
@@ -543,6 +585,8 @@ public class CalendarTests
             Assert.Equal(eka.Tyontekija_id, Hae(varaus).Tyontekija_id);
             Assert.Equal(tiistai.AddHours(9), Hae(varaus).Aika_alkaa);
 
+            // (The test's main window is not shown, so the clipboard window gets its window here.)
+            IntPtr kahva = BookingMenuControl.Clipboard.Handle;
             BookingMenuControl.Clipboard.Close();
             Assert.Null(BookingMenuControl.CutReservation);
             Assert.Equal(varaus.Varaus_id, (k.Solu(eka, "09:00").Value as Varaus).Varaus_id);
@@ -959,8 +1003,7 @@ public class CalendarTests
             Kalenteri k = Avaa(tiistai);
             try
             {
-                Klikkaa(k.Nakyma, "Button_nakymaClick");
-                Application.DoEvents();
+                k.VaihdaNakyma();
                 ComboBox tekijat = Kentta<ComboBox>(k.Nakyma, "comboBox_Asiakaspalvelija");
                 tekijat.SelectedItem = tekijat.Items.OfType<Tyontekija>().Single(t => t.Tyontekija_id == eka.Tyontekija_id);
                 // Saturday (column 5) is closed in the branch's opening hours, Tuesday open.
@@ -979,8 +1022,7 @@ public class CalendarTests
             }
             finally
             {
-                if (AppSettings.WeekView) Klikkaa(k.Nakyma, "Button_nakymaClick");
-                Application.DoEvents();
+                if (AppSettings.WeekView) k.VaihdaNakyma();
             }
             k.Sulje();
         });

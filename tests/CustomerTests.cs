@@ -243,7 +243,7 @@ public class CustomerTests
         }
         finally
         {
-            new SqliteTableAccess(typeof(Laskutapahtuma)).Delete("tapahtuma_id = " + rivi.annaId());
+            new SqliteTableAccess(typeof(Laskutapahtuma)).Delete("laskutapahtuma_id = " + rivi.annaId());
             Poista(laskutettava, muu);
         }
     }

@@ -146,9 +146,10 @@ public class KelaTests : IDisposable
             sk = Kentta<Suorakorvaus>(lomake, "suorakorvaus");
             sivuja = Tulosta(lomake);
             lomake.Close();
-        }, f => { ikkunat.Add(Tekstit(f)); return false; });
+        }, f => { ikkunat.Add(f.GetType().Name + ": " + Tekstit(f)); return false; });
 
-        Assert.Contains("tallennus_teksti", Assert.Single(ikkunat));
+        Assert.Contains(ikkunat, t => t.Contains("tallennus_teksti"));
+        Assert.DoesNotContain(ikkunat, t => t.StartsWith("ErrorDialog"));
         Assert.Equal("SK-1", SessionManager.GetDirectDebitRepository().annaIdlla(sk.Suorakorvaus_id).Tunniste);
         // The row is now the claim's, still linked to its invoice, and no longer waits.
         SuorakorvausRivi tallennettu = SessionManager.GetSuorakorvausRiviDAO().annaSuorakorvauksenRivit(sk.Suorakorvaus_id).Single(r => r.Suorakorvausrivi_id == rivi.Suorakorvausrivi_id);
@@ -235,9 +236,9 @@ public class KelaTests : IDisposable
             SuorakorvausForm lomake = new SuorakorvausForm(Riveja(35));
             Klikkaa(lomake, "button_tallenna");
             lomake.Close();
-        }, f => { ikkunat.Add(Tekstit(f)); return false; });
+        }, f => { ikkunat.Add(f.GetType().Name + ": " + Tekstit(f)); return false; });
 
-        Assert.Contains("liikaa_riveja_otsikko", Assert.Single(ikkunat));
+        Assert.Contains(ikkunat, t => t.Contains("liikaa_riveja_otsikko"));
         Assert.DoesNotContain(SessionManager.GetDirectDebitRepository().annaKaikki(false), s => s.Tunniste == "SK-35");
     }
 

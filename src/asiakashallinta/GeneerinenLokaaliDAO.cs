@@ -100,7 +100,7 @@ namespace asiakashallinta
                 SqliteTableAccess s = new SqliteTableAccess(typeof(T));
                 foreach (T olio in oliot)
                 {
-                    if (olio.annaId() < 0)
+                    if (olio.annaId() <= 0)
                     {
                         olio.asetaId(GeneerinenLokaaliDAO<T>.lokaali_index);
                         olio.asetaAikatunniste(SessionManager.CurrentTimestamp);

@@ -3,8 +3,6 @@
 // in the client's packet form (a 4-byte big-endian length, then the packet encrypted with the
 // client's Rijndael key) and ALWAYS refuses: it answers the packet {0, 1} (refused, error code 1),
 // so it never gives an activation count or a licence code.
-// The program's own build compiles stubs/**/*.cs: without ACTIVATIONSERVER this file is empty there.
-#if ACTIVATIONSERVER
 using System;
 using System.IO;
 using System.Net;
@@ -48,4 +46,3 @@ static class ActivationServer
         }
     }
 }
-#endif

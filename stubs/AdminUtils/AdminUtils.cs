@@ -5,8 +5,6 @@
 // of the program's folder>, where Tiedostojarjestelma.LueKansioRekisterista reads it at the next
 // start. Under Mono that is Mono's own registry store, whose machine part only root may write, as
 // only an administrator may on Windows.
-// The program's own build compiles stubs/**/*.cs: without ADMINUTILS this file is empty there.
-#if ADMINUTILS
 using System;
 using System.IO;
 using Microsoft.Win32;
@@ -24,4 +22,3 @@ static class AdminUtils
         return 0;
     }
 }
-#endif
