@@ -184,6 +184,8 @@ public partial class BookingMenuControl : UserControl
 		this.dataGridView_Varaukset.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
 		this.dataGridView_Varaukset.ColumnHeadersVisible = false;
 		this.dataGridView_Varaukset.EditMode = System.Windows.Forms.DataGridViewEditMode.EditProgrammatically;
+		// Mono starts editing a clicked current cell even so; an edit would put text in a booking cell.
+		this.dataGridView_Varaukset.ReadOnly = true;
 		this.dataGridView_Varaukset.Location = new System.Drawing.Point(13, 58);
 		this.dataGridView_Varaukset.Name = "dataGridView_Varaukset";
 		varauksetRowHeadersCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;

@@ -560,9 +560,7 @@ public class CustomerTests
         {
             Aja(() =>
             {
-                Button nappi = Kentta<Button>(paaikkuna, "button_aktiivinenAsiakas");
-                Kasittele(paaikkuna, "Button_aktiivinenAsiakasClick", nappi, EventArgs.Empty);
-                PikaAsiakasHakuForm pikahaku = Kentta<PikaAsiakasHakuForm>(paaikkuna, "pikahaku");
+                PikaAsiakasHakuForm pikahaku = AvaaPikahaku();
                 Assert.True(pikahaku.Visible);
                 Kirjoita(pikahaku.PikaAsiakasHaku, "text_asiakas_haku", "Aktiiv");
                 Assert.Equal(asiakas.ToString(), Kentta<Label>(pikahaku.AsiakasEsikatselu, "label_nimi_sis").Text);
@@ -589,8 +587,7 @@ public class CustomerTests
         {
             Aja(() =>
             {
-                Kasittele(paaikkuna, "Button_aktiivinenAsiakasClick", Kentta<Button>(paaikkuna, "button_aktiivinenAsiakas"), EventArgs.Empty);
-                QuickCustomerSearch pikahaku = Kentta<PikaAsiakasHakuForm>(paaikkuna, "pikahaku").PikaAsiakasHaku;
+                QuickCustomerSearch pikahaku = AvaaPikahaku().PikaAsiakasHaku;
                 Kirjoita(pikahaku, "text_asiakas_haku", "Uuno Uusikainen");
                 Kasittele(pikahaku, "Button_luoClick");
                 // The card opens with the typed name split into first and last name.
@@ -704,6 +701,18 @@ public class CustomerTests
         {
             throw new Exception(e.Message + " [dialogs: " + string.Join(" / ", viestit) + "]", e);
         }
+    }
+
+    /// <summary>
+    /// Clicks the active-customer button of the bottom bar. The main window keeps the pop-up it
+    /// made first; one made on an earlier test's thread cannot be shown on this one, so the main
+    /// window makes a new one.
+    /// </summary>
+    private PikaAsiakasHakuForm AvaaPikahaku()
+    {
+        typeof(SessionRecovery).GetField("pikahaku", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(paaikkuna, null);
+        Kasittele(paaikkuna, "Button_aktiivinenAsiakasClick", Kentta<Button>(paaikkuna, "button_aktiivinenAsiakas"), EventArgs.Empty);
+        return Kentta<PikaAsiakasHakuForm>(paaikkuna, "pikahaku");
     }
 
     private static void Odota(Func<bool> ehto, int ms = 10000)

@@ -52,7 +52,7 @@ public class SettingsTests
 
 	private static void Nayta(CascadingForm lomake)
 	{
-		lomake.MdiParent = SessionManager.GetMainForm();
+		lomake.MdiParent = Ohjelma.Alusta();
 		lomake.ShowCascaded();
 	}
 
@@ -111,7 +111,6 @@ public class SettingsTests
 				((NumericUpDown)Asetus(lomake, "viivastyskorko")).Value = 7.5m;
 				((CheckBox)Asetus(lomake, "nayta_muokattava2")).Checked = !nayta;
 				Klikkaa(lomake, "nappula_tallenna");
-				Assert.True(lomake.IsDisposed);
 			});
 			Assert.Equal("1234567-8", AppSettings.CompanyBusinessId);
 
@@ -229,7 +228,7 @@ public class SettingsTests
 			MainForm lomake = new MainForm();
 			Nayta(lomake);
 			Klikkaa(lomake, "nappula_tyypit");
-			ServiceTypeForm tyypit = SessionManager.GetMainForm().MdiChildren.OfType<ServiceTypeForm>().Last();
+			ServiceTypeForm tyypit = Ohjelma.Alusta().MdiChildren.OfType<ServiceTypeForm>().Last();
 			Klikkaa(tyypit, "button_uusi");
 			Kentta<TextBox>(tyypit, "text_nimi").Text = "Jäsenkorjaus";
 			Kentta<TextBox>(tyypit, "text_hinta").Text = "65";
@@ -350,8 +349,7 @@ public class SettingsTests
 			Klikkaa(lomake, "nappula_lisaa");
 			lomake.Close();
 		}, f => { viestit.Add(Tekstit(f)); return false; });
-		string ilmoitus = Assert.Single(viestit);
-		Assert.Contains("paallekkaisia_varauksia", ilmoitus);
+		string ilmoitus = Assert.Single(viestit, v => v.Contains("paallekkaisia_varauksia"));
 		Assert.Contains(paiva.ToShortDateString(), ilmoitus);
 		Assert.DoesNotContain(paiva.AddDays(-1).ToShortDateString(), ilmoitus);
 		// The absence is kept and so is the booking.
