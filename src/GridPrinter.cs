@@ -26,6 +26,10 @@ public class GridPrinter
 	private float skaala = 1;
 	private int seuraavaRivi = 0;
 	private int sivu = 0;
+	// Under Mono a printer page's clip is empty, and text in a rectangle shows only when it is not
+	// clipped; LineLimit keeps it to the lines that fit.
+	private StringFormat ilmanRajausta = new StringFormat(StringFormatFlags.NoClip);
+	private StringFormat riveittain = new StringFormat(StringFormatFlags.NoClip | StringFormatFlags.LineLimit);
 
 	public GridPrinter(DataGridView grid, PrintDocument dokumentti, bool keskita, bool otsikollinen, string otsikko, Font otsikonFontti, Color otsikonVari, bool sivunumerot)
 	{
@@ -58,28 +62,35 @@ public class GridPrinter
 	/// </summary>
 	public bool DrawDocument(Graphics g)
 	{
+		// The page is drawn in points: in the printer's own unit (hundredths of an inch) Mono puts
+		// the text elsewhere than the lines.
+		g.PageUnit = GraphicsUnit.Point;
+		const float pisteina = 0.72f;
 		Rectangle alue = dokumentti.DefaultPageSettings.Bounds;
 		Margins reunat = dokumentti.DefaultPageSettings.Margins;
-		float vasen = alue.Left + reunat.Left;
-		float yla = alue.Top + reunat.Top;
-		float leveys = alue.Width - reunat.Left - reunat.Right;
-		float ala = alue.Bottom - reunat.Bottom;
+		float vasen = (alue.Left + reunat.Left) * pisteina;
+		float yla = (alue.Top + reunat.Top) * pisteina;
+		float leveys = (alue.Width - reunat.Left - reunat.Right) * pisteina;
+		float ala = (alue.Bottom - reunat.Bottom) * pisteina;
 
+		// A pixel of the grid is printed as a hundredth of an inch, less when the grid is wider than
+		// the page.
 		float taulunLeveys = rivinOtsikonLeveys();
 		foreach (DataGridViewColumn c in sarakkeet) taulunLeveys += c.Width;
-		skaala = (taulunLeveys > leveys && taulunLeveys > 0) ? leveys / taulunLeveys : 1;
+		float sovitus = (taulunLeveys * pisteina > leveys && taulunLeveys > 0) ? leveys / (taulunLeveys * pisteina) : 1;
+		skaala = sovitus * pisteina;
 		float x0 = vasen;
 		if (keskita) x0 = vasen + (leveys - taulunLeveys * skaala) / 2;
 
 		Font fontti = grid.DefaultCellStyle.Font != null ? grid.DefaultCellStyle.Font : grid.Font;
-		Font solufontti = new Font(fontti.FontFamily, Math.Max(4f, fontti.Size * skaala), fontti.Style);
+		Font solufontti = new Font(fontti.FontFamily, Math.Max(4f, fontti.Size * sovitus), fontti.Style);
 		float y = yla;
 		sivu++;
 
 		if (otsikollinen && sivu == 1) {
 			SizeF koko = g.MeasureString(otsikko, otsikonFontti, (int)leveys);
 			float ox = keskita ? vasen + (leveys - koko.Width) / 2 : vasen;
-			g.DrawString(otsikko, otsikonFontti, new SolidBrush(otsikonVari), new RectangleF(ox, y, leveys, koko.Height));
+			g.DrawString(otsikko, otsikonFontti, new SolidBrush(otsikonVari), new RectangleF(ox, y, leveys, koko.Height), ilmanRajausta);
 			y += koko.Height + 5;
 		}
 
@@ -90,7 +101,7 @@ public class GridPrinter
 			RectangleF r = new RectangleF(x, y, c.Width * skaala, otsikkoKorkeus);
 			g.FillRectangle(Brushes.LightGray, r);
 			g.DrawRectangle(Pens.Black, r.X, r.Y, r.Width, r.Height);
-			g.DrawString(c.HeaderText, solufontti, Brushes.Black, r);
+			g.DrawString(c.HeaderText, solufontti, Brushes.Black, r, riveittain);
 			x += r.Width;
 		}
 		y += otsikkoKorkeus;
@@ -108,7 +119,7 @@ public class GridPrinter
 				RectangleF r = new RectangleF(x, y, rivinOtsikonLeveys() * skaala, korkeus);
 				g.FillRectangle(Brushes.LightGray, r);
 				g.DrawRectangle(Pens.Black, r.X, r.Y, r.Width, r.Height);
-				g.DrawString(Convert.ToString(rivi.HeaderCell.Value), solufontti, Brushes.Black, r);
+				g.DrawString(Convert.ToString(rivi.HeaderCell.Value), solufontti, Brushes.Black, r, riveittain);
 				x += r.Width;
 			}
 			foreach (DataGridViewColumn c in sarakkeet) {
@@ -121,7 +132,7 @@ public class GridPrinter
 		}
 		foreach (KeyValuePair<RectangleF, Varaus> t in tekstit) {
 			RectangleF alaRaja = RectangleF.FromLTRB(t.Key.Left, t.Key.Top, t.Key.Right, Math.Min(t.Key.Bottom, y));
-			g.DrawString(t.Value.toStringTeksti(false), solufontti, new SolidBrush(t.Value.TekstinVari), alaRaja);
+			g.DrawString(t.Value.toStringTeksti(false), solufontti, new SolidBrush(t.Value.TekstinVari), alaRaja, riveittain);
 		}
 
 		if (sivunumerot) {
@@ -148,7 +159,7 @@ public class GridPrinter
 			}
 		} else {
 			g.FillRectangle(new SolidBrush(solu.InheritedStyle.BackColor), r);
-			g.DrawString(Convert.ToString(solu.FormattedValue), fontti, new SolidBrush(solu.InheritedStyle.ForeColor), r);
+			g.DrawString(Convert.ToString(solu.FormattedValue), fontti, new SolidBrush(solu.InheritedStyle.ForeColor), r, riveittain);
 		}
 		g.DrawRectangle(Pens.Gray, r.X, r.Y, r.Width, r.Height);
 	}

@@ -32,7 +32,7 @@ public class CalendarTests
             if (piste != null) return;
             Ohjelma.Aja(() =>
             {
-                piste = SessionManager.GetBranchDao().annaKaikki(false).FirstOrDefault(p => p.Poistettu != 1);
+                piste = SessionManager.GetBranchDao().annaKaikki().FirstOrDefault(p => p.Poistettu != 1);
                 if (piste == null)
                 {
                     piste = new Toimipiste { Nimi = "Kalenteripiste" };

@@ -59,11 +59,11 @@ public class MenuTests
     {
         // Invoices on two days of a range no other test uses, a deleted one and one after the range.
         DateTime paiva = new DateTime(2041, 5, 16, 10, 0, 0);
-        Lasku a = Lasku(paiva, 0, Rivi(124, 24), Rivi(999, 24, 0, 1));
+        Lasku(paiva, 0, Rivi(124, 24), Rivi(999, 24, 0, 1));
         Lasku b = Lasku(paiva.AddHours(8), 0, Rivi(62, 24));
         Lasku c = Lasku(paiva.AddDays(1), 0, Rivi(110, 10, 10));
-        Lasku poistettu = Lasku(paiva.AddDays(1), 1, Rivi(500, 24));
-        Lasku myohemmin = Lasku(paiva.AddDays(3), 0, Rivi(1000, 24));
+        Lasku(paiva.AddDays(1), 1, Rivi(500, 24));
+        Lasku(paiva.AddDays(3), 0, Rivi(1000, 24));
         Maksu(b, 30);
         Maksu(c, 99);
 
