@@ -390,7 +390,23 @@ public class CalendarTests
                 automaattinen.Checked = true;
                 Assert.True(AppSettings.RefreshBookingView);
                 Varaus toinen = Tallenna(toka, tiistai.AddHours(13), tiistai.AddHours(14));
-                Klikkaa(k.Valilehdet, "Timer1Tick");
+                // A booking search or employee form left open (by other tests) would hold the
+                // refresh back, as it does for a user.
+                FieldInfo haku = typeof(AppState).GetField("varaushaku", BindingFlags.NonPublic | BindingFlags.Static);
+                FieldInfo lomakkeet = typeof(AppState).GetField("tyontekijalomakkeet", BindingFlags.NonPublic | BindingFlags.Static);
+                object avoinHaku = haku.GetValue(null);
+                var avoimet = new List<EmployeeForm>((List<EmployeeForm>)lomakkeet.GetValue(null));
+                haku.SetValue(null, null);
+                ((List<EmployeeForm>)lomakkeet.GetValue(null)).Clear();
+                try
+                {
+                    Klikkaa(k.Valilehdet, "Timer1Tick");
+                }
+                finally
+                {
+                    haku.SetValue(null, avoinHaku);
+                    ((List<EmployeeForm>)lomakkeet.GetValue(null)).AddRange(avoimet);
+                }
                 Assert.Equal(toinen.Varaus_id, (k.Solu(toka, "13:00").Value as Varaus).Varaus_id);
             }
             finally
