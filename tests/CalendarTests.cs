@@ -838,6 +838,10 @@ public class CalendarTests
         });
     }
 
+    /// <summary>
+    /// Mono's print dialog and page settings need an installed printer (CUPS, for example its PDF
+    /// printer); the pages themselves go into bitmaps.
+    /// </summary>
     [Fact]
     public void PrintPrintsTheViewAndTheStaffMenuOneEmployee()
     {

@@ -7,7 +7,6 @@ dotnet build tests/tests.csproj -nologo -v q
 out=tests/bin/Debug/net48
 # The runner sits beside the program, so that Application.StartupPath holds lang/ as beside the exe.
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* "$out/"
-cp "$packages/system.data.sqlite.core/1.0.111/runtimes/linux-x64/native/netstandard2.0/SQLite.Interop.dll" "$out/"
 if [ -z "${DISPLAY:-}" ]; then
   n=97; while [ -e /tmp/.X$n-lock ]; do n=$((n+1)); done
   Xvfb :$n -screen 0 1280x1024x24 >/dev/null 2>&1 &
