@@ -19,7 +19,7 @@ fi
 export HOME=$(mktemp -d)
 export MONO_IOMAP=all
 set +e
-mono "$out/xunit.console.exe" "$out/tests.dll" -noshadow -parallel none -xml "$HOME/result.xml" "$@"
+mono "$out/xunit.console.exe" "$out/tests.dll" -noshadow -noappdomain -parallel none -xml "$HOME/result.xml" "$@"
 rc=$?
 set -e
 python3 - "$HOME/result.xml" <<'PY' || true
