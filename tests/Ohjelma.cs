@@ -35,16 +35,38 @@ public static class Ohjelma
         }
     }
 
+    private static Thread uiSaie;
+    private static Control valittaja;
+
     /// <summary>
-    /// Runs toiminto on an STA thread. Every modal window that opens meanwhile is passed to
-    /// vastaa (if given); when vastaa returns false or is null, its accept button is clicked
-    /// (the first button of a MessageBoxEx box), or it is closed.
+    /// Runs toiminto on the one UI thread of the test run (WinForms under Mono draws through one
+    /// X connection, so all forms live on one thread). Every modal window that opens meanwhile is
+    /// passed to vastaa (if given); when vastaa returns false or is null, its accept button is
+    /// clicked (the first button of a MessageBoxEx box), or it is closed.
     /// </summary>
     public static void Aja(Action toiminto, Func<Form, bool> vastaa = null)
     {
+        lock (lukko)
+            if (uiSaie == null)
+            {
+                var alussa = new ManualResetEventSlim();
+                uiSaie = new Thread(() =>
+                {
+                    valittaja = new Control();
+                    valittaja.CreateControl();
+                    alussa.Set();
+                    Application.Run();
+                });
+                uiSaie.IsBackground = true;
+                uiSaie.SetApartmentState(ApartmentState.STA);
+                uiSaie.Start();
+                alussa.Wait();
+            }
         Exception virhe = null;
-        var saie = new Thread(() =>
+        var valmis = new ManualResetEventSlim();
+        MethodInvoker tyo = () =>
         {
+            var konteksti = SynchronizationContext.Current;
             var ajastin = new System.Windows.Forms.Timer { Interval = 50 };
             ajastin.Tick += (s, e) =>
             {
@@ -61,11 +83,19 @@ public static class Ohjelma
             ajastin.Start();
             try { toiminto(); }
             catch (Exception e) { virhe = e; }
-            ajastin.Stop();
-        });
-        saie.SetApartmentState(ApartmentState.STA);
-        saie.Start();
-        if (!saie.Join(TimeSpan.FromMinutes(2)))
+            finally
+            {
+                ajastin.Stop();
+                ajastin.Dispose();
+                SynchronizationContext.SetSynchronizationContext(konteksti);
+                valmis.Set();
+            }
+        };
+        if (Thread.CurrentThread == uiSaie)
+            tyo();
+        else
+            valittaja.BeginInvoke(tyo);
+        if (!valmis.Wait(TimeSpan.FromMinutes(2)))
             throw new TimeoutException("UI thread did not finish");
         if (virhe != null)
             ExceptionDispatchInfo.Capture(virhe).Throw();

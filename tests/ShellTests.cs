@@ -334,8 +334,9 @@ public class ShellTests
                 virheet.Add(Kentta<TextBox>(f, "text_pitka").Text);
             return false;
         });
-        Assert.Single(virheet);
-        Assert.Contains("testivirhe", virheet[0]);
+        // Each start (the test run makes more than one on the UI thread) adds its handler.
+        Assert.NotEmpty(virheet);
+        Assert.All(virheet, v => Assert.Contains("testivirhe", v));
     }
 
     [Fact]
