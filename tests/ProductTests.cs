@@ -10,8 +10,8 @@ using Xunit;
 
 /// <summary>
 /// Products and stock: the product form with its search control, the sales form, the stock levels
-/// per branch, the stock events with their reversal, the demo limit of 10 products and the button
-/// menu's stock buttons. The program runs as a demo on its local database.
+/// per branch, the stock events with their reversal and the demo limit of 10 products. The program
+/// runs as a demo on its local database (the button menu's stock buttons are in MenuTests).
 /// </summary>
 public class ProductTests : IDisposable
 {
@@ -318,32 +318,6 @@ public class ProductTests : IDisposable
         Assert.True(LicenseForm.IsDemo);
         Assert.Contains(viestit, v => v.Contains(Language.Translate("Yleiset", "ei_oikeuksia")));
         Assert.Equal(ennen, dao.Kappalemaara(false));
-    }
-
-    [Fact]
-    public void ButtonMenuStockButtonsOpenTheStockForms()
-    {
-        Ohjelma.Aja(() =>
-        {
-            SessionRecovery paaikkuna = (SessionRecovery)SessionManager.GetMainForm();
-            ButtonMenuForm valikko = new ButtonMenuForm(paaikkuna);
-            Klikkaa(valikko, "buttonMyyTuotteita");
-            Klikkaa(valikko, "buttonVarastotilanne");
-            Klikkaa(valikko, "buttonVarastotapahtumat");
-            Form[] avatut = paaikkuna.MdiChildren;
-            try
-            {
-                Assert.Contains(avatut, f => f is ProductSalesForm);
-                Assert.Contains(avatut, f => f is VarastonHallintaLomake);
-                Assert.Contains(avatut, f => f is StockMovementsForm);
-            }
-            finally
-            {
-                foreach (Form f in avatut.Where(f => f is ProductSalesForm || f is VarastonHallintaLomake || f is StockMovementsForm))
-                    f.Close();
-                valikko.Dispose();
-            }
-        });
     }
 
     /// <summary>
