@@ -873,6 +873,8 @@ public class CalendarTests
             k.Sulje();
         }, f =>
         {
+            if (k == null)
+                return false;
             var dokumentti = Kentta<System.Drawing.Printing.PrintDocument>(k.Nakyma, "MyPrintDocument");
             if (f is Form && dokumentti != null && dokumentti.PrintController != tulostin)
             {

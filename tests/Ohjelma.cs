@@ -72,8 +72,18 @@ public static class Ohjelma
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
                 {
-                    if (vastaa != null && vastaa(f))
+                    try
+                    {
+                        if (vastaa != null && vastaa(f))
+                            continue;
+                    }
+                    catch (Exception poikkeus)
+                    {
+                        // The test's answer failed: the test fails with it, and the window closes.
+                        virhe = virhe ?? poikkeus;
+                        f.Close();
                         continue;
+                    }
                     if (f.AcceptButton is Button b)
                         b.PerformClick();
                     else
@@ -82,7 +92,7 @@ public static class Ohjelma
             };
             ajastin.Start();
             try { toiminto(); }
-            catch (Exception e) { virhe = e; }
+            catch (Exception e) { virhe = virhe ?? e; }
             finally
             {
                 ajastin.Stop();
