@@ -143,6 +143,8 @@ public class VisitTests : IDisposable
 
         Ohjelma.Aja(() =>
         {
+            // The search window is one of a kind: one that another test left open is let go.
+            SearchForm.Instance = null;
             SearchForm haku = new SearchForm();
             haku.MdiParent = SessionManager.GetMainForm();
             haku.ShowCascaded();
@@ -202,6 +204,8 @@ public class VisitTests : IDisposable
 
         Ohjelma.Aja(() =>
         {
+            // The search window is one of a kind: one that another test left open is let go.
+            SearchForm.Instance = null;
             SearchForm haku = new SearchForm();
             try
             {
