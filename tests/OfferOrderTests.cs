@@ -66,9 +66,18 @@ public class OfferOrderTests : IDisposable
         lomake.GetType().GetMethod(kasittelija, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lomake, new object[] { null, EventArgs.Empty });
     }
 
-    private static void Suomeksi()
+    /// <summary>
+    /// Runs toiminto on the UI thread in fi-FI and gives the shared thread its culture back.
+    /// </summary>
+    private static void Suomeksi(Action toiminto)
     {
-        Thread.CurrentThread.CurrentCulture = new CultureInfo("fi-FI");
+        Ohjelma.Aja(() =>
+        {
+            CultureInfo vanha = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("fi-FI");
+            try { toiminto(); }
+            finally { Thread.CurrentThread.CurrentCulture = vanha; }
+        });
     }
 
     /// <summary>
@@ -99,9 +108,8 @@ public class OfferOrderTests : IDisposable
     public void TarjousLaskeeAlennuksenJaVeronJaTallentuuRiveineen()
     {
         YleisTarjous tarjous = null;
-        Ohjelma.Aja(() =>
+        Suomeksi(() =>
         {
-            Suomeksi();
             Tarjouslomake lomake = UusiTarjous();
             // 12.40 with 24 % VAT is 10.00 net; 3 pieces 30.00, less 10 % 27.00, with VAT 33.48.
             Assert.EndsWith("27,00", Kentta<Label>(lomake, "label_veroton_yht").Text);
@@ -123,9 +131,8 @@ public class OfferOrderTests : IDisposable
         Assert.Equal(27.00, tallennettu.kokonaisSummaVeroton(rivit), 2);
 
         // Opened again, the stored row gives the same sums.
-        Ohjelma.Aja(() =>
+        Suomeksi(() =>
         {
-            Suomeksi();
             Tarjouslomake lomake = new Tarjouslomake(tallennettu) { MdiParent = paaikkuna };
             Klikkaa(lomake, "TarjouslomakeShown");
             Assert.Equal(1, Kentta<DataGridView>(lomake, "dataGridView1").Rows.Count);
@@ -138,9 +145,8 @@ public class OfferOrderTests : IDisposable
     public void TarjouksestaTehtyTilausKantaaRivit()
     {
         Tilaus tilaus = null;
-        Ohjelma.Aja(() =>
+        Suomeksi(() =>
         {
-            Suomeksi();
             Tarjouslomake lomake = UusiTarjous();
             Klikkaa(lomake, "ButtonLuoTilausClick");
             Tilauslomake tilauslomake = paaikkuna.MdiChildren.OfType<Tilauslomake>().Single();
@@ -164,9 +170,8 @@ public class OfferOrderTests : IDisposable
     public void TarjoushakuNayttaaMerkitseeLahetetyksiJaPoistaa()
     {
         YleisTarjous tarjous = null;
-        Ohjelma.Aja(() =>
+        Suomeksi(() =>
         {
-            Suomeksi();
             Tarjouslomake lomake = UusiTarjous();
             Klikkaa(lomake, "Button_tallennaClick");
             tarjous = Kentta<YleisTarjous>(lomake, "tarjous");
@@ -199,9 +204,8 @@ public class OfferOrderTests : IDisposable
     public void UusiTilausLoytyyTilaushaullaJaPoistuu()
     {
         Tilaus tilaus = null;
-        Ohjelma.Aja(() =>
+        Suomeksi(() =>
         {
-            Suomeksi();
             Tilauslomake lomake = new Tilauslomake { MdiParent = paaikkuna };
             Klikkaa(lomake, "TilauslomakeShown");
             lomake.liitaAsiakas(asiakas);
