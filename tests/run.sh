@@ -15,16 +15,32 @@ if [ -z "${DISPLAY:-}" ]; then
   export DISPLAY=:$n
   sleep 1
 fi
-# A fresh home: the program starts as on a first start, with no settings, licence or database.
-export HOME=$(mktemp -d)
 export MONO_IOMAP=all
-set +e
-mono "$out/xunit.console.exe" "$out/tests.dll" -noshadow -noappdomain -parallel none -xml "$HOME/result.xml" "$@"
-rc=$?
-set -e
-python3 - "$HOME/result.xml" <<'PY' || true
-import sys, xml.etree.ElementTree as ET
-a = ET.parse(sys.argv[1]).getroot().find('assembly')
-print(f"{a.get('passed')} passed, {a.get('failed')} failed, {a.get('skipped')} skipped")
+# Each test class runs in a process of its own, from a fresh home: the program starts as on a
+# first start, with no settings, licence or database, and no class sees another's windows or data.
+# Extra arguments (e.g. -class X) run one selection instead.
+if [ $# -gt 0 ]; then
+  selections=("$*")
+else
+  selections=()
+  for f in tests/*Tests.cs; do selections+=("-class $(basename "$f" .cs)"); done
+fi
+results=$(mktemp -d)
+rc=0
+i=0
+for selection in "${selections[@]}"; do
+  i=$((i+1))
+  set +e
+  HOME=$(mktemp -d) mono "$out/xunit.console.exe" "$out/tests.dll" -noshadow -noappdomain -parallel none -xml "$results/$i.xml" $selection
+  [ $? -eq 0 ] || rc=1
+  set -e
+done
+python3 - "$results" <<'PY' || rc=1
+import sys, glob, xml.etree.ElementTree as ET
+n = {'passed': 0, 'failed': 0, 'skipped': 0}
+for f in glob.glob(sys.argv[1] + '/*.xml'):
+    a = ET.parse(f).getroot().find('assembly')
+    for k in n: n[k] += int(a.get(k))
+print(f"{n['passed']} passed, {n['failed']} failed, {n['skipped']} skipped")
 PY
 exit $rc
