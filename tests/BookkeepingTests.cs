@@ -202,6 +202,7 @@ public class BookkeepingTests
 		Assert.DoesNotContain(tilit, t => t.Id == a.Id);
 		Assert.Equal(b.Id, KirjanpitoTilit.annaOletusKaytolla(9).Id);
 	}
+
 	private static KirjanpitoTili Tili(int oletusKaytto)
 	{
 		KirjanpitoTili tili = KirjanpitoTilit.annaOletusKaytolla(oletusKaytto);
@@ -310,6 +311,7 @@ public class BookkeepingTests
 		SessionManager.annaYleisDAO<KirjanpitoTapahtuma>().paivita(kp);
 		Assert.DoesNotContain(Tapahtumat(DateTime.Now.AddDays(-14), DateTime.Now), t => t.Id == kp.Id);
 	}
+
 	[Fact]
 	public void KirjanpitoTapahtumanLahdeVaihtuuSynkronoinnissaVainSenTyypille()
 	{
