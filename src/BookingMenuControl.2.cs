@@ -173,7 +173,7 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl {
 	}
 	
 	public void PaivitaScrollaus( DateTime kohta ) {				
-		String aika = kohta.ToString("HH:mm");
+		String aika = kohta.ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture);
 		if ((this.varauksettaulu == null) || (this.varauksettaulu.Columns.Count == 0)) {
 			return;
 		}

@@ -300,7 +300,8 @@ public partial class BookingMenuControl : UserControl
 		}
 			
 		asiakashallinta.Varaus va = dataGridView_Varaukset.SelectedCells[0].Value as asiakashallinta.Varaus;
-	   asiakashallinta.Palvelu pl = SessionManager.annaPalvelu(va.Palvelu_id);
+		// A booking without a service (Palvelu_id 0) takes service 0 at price and VAT 0.
+	   asiakashallinta.Palvelu pl = SessionManager.annaPalvelu(va.Palvelu_id) ?? new asiakashallinta.Palvelu { Alv = 0 };
 			
 		
 		VisitForm lasku = new VisitForm();
@@ -337,7 +338,7 @@ public partial class BookingMenuControl : UserControl
 		}
    			
 		asiakashallinta.Varaus va = dataGridView_Varaukset.SelectedCells[0].Value as asiakashallinta.Varaus;
-	   asiakashallinta.Palvelu pl = SessionManager.annaPalvelu(va.Palvelu_id);
+	   asiakashallinta.Palvelu pl = SessionManager.annaPalvelu(va.Palvelu_id) ?? new asiakashallinta.Palvelu { Alv = 0 };
 
 	   try
 	   {
@@ -438,7 +439,7 @@ public partial class BookingMenuControl : UserControl
 		}
    			
 		asiakashallinta.Varaus va = dataGridView_Varaukset.SelectedCells[0].Value as asiakashallinta.Varaus;
-	   asiakashallinta.Palvelu pl = SessionManager.annaPalvelu(va.Palvelu_id);
+	   asiakashallinta.Palvelu pl = SessionManager.annaPalvelu(va.Palvelu_id) ?? new asiakashallinta.Palvelu { Alv = 0 };
 
 	   try
 	   {   

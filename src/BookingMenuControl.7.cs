@@ -733,4 +733,10 @@ public partial class BookingMenuControl : UserControl
 		if (dataGridView_Varaukset.SelectedCells[0].Value != DBNull.Value)
 			kontrolleri.ToggleFreeOption(0, dataGridView_Varaukset.SelectedCells[0].Value as Varaus);
 	}
+
+	void Varausvalikko_vahvistaNettivarausClick(object sender, EventArgs e)
+	{
+		if (dataGridView_Varaukset.SelectedCells[0].Value != DBNull.Value)
+			kontrolleri.ConfirmWebBooking(dataGridView_Varaukset.SelectedCells[0].Value as Varaus);
+	}
 }

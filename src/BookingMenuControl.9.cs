@@ -450,6 +450,7 @@ public partial class BookingMenuControl : UserControl
 		this.varausvalikko_vahvistaNettivaraus.Name = "varausvalikko_vahvistaNettivaraus";
 		this.varausvalikko_vahvistaNettivaraus.Size = new System.Drawing.Size(260, 22);
 		this.varausvalikko_vahvistaNettivaraus.Text = "Vahvista nettivaraus";
+		this.varausvalikko_vahvistaNettivaraus.Click += new System.EventHandler(this.Varausvalikko_vahvistaNettivarausClick);
 		// 
 		// vapaa1ToolStripMenuItem
 		// 

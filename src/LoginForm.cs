@@ -114,7 +114,9 @@ public partial class LoginForm : BrivavikFormPohja
       if ((AppSettings.SecurityLevel == 2 && !SessionManager.Onko_SuperUser) 
          || (AppSettings.SecurityLevel < 2 && AppSettings.SecEmployeeLogin && SessionManager.LoggedInEmployee == null))
       {
-         Shell.Close();
+         // The shell's own shutdown path: its Close is ignored under Mono while this window is
+         // modal over it.
+         Shell.ShutdownApplication();
       }
       else
       {

@@ -419,7 +419,9 @@ public class ReservationViewController
 		while (min.CompareTo(max) <= 0)
 		{ // luodaan ensin taulu, jossa kaikki sarakkeet 
 			DateTime aika = new DateTime(min.Ticks);
-			string nimi = aika.ToString("HH:mm");
+			// The slots are named with ':' (as "24:00" below), which the calendar reads back, also
+			// where the culture separates the time with '.' (Finnish under Mono).
+			string nimi = aika.ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture);
 			// DateTime formatting would print 00:00 for a full day, so that column is named
 			// explicitly.
 			if (min.Days == 1)
@@ -612,6 +614,26 @@ public class ReservationViewController
 				IVarausDAO dao_varaus = SessionManager.GetVarausDAO();
 				varaus.AsetaVapaaValintainen(numero, !(varaus.VapaaValintainen(numero)));
 				dao_varaus.paivita(varaus);
+			}
+			catch (Exception e)
+			{
+				log.Error(e.ToString());
+				var virhe = new ErrorDialog(e);
+				virhe.ShowDialog();
+			}
+
+			if (AppContext.Current != null) { AppContext.Current.Refresh(); }
+		}
+
+		/// <summary>
+		/// A web booking waiting for confirmation (Poistettu 2) becomes an ordinary booking.
+		/// </summary>
+		public void ConfirmWebBooking(asiakashallinta.Varaus varaus)
+		{
+			try
+			{
+				varaus.Poistettu = 0;
+				SessionManager.GetVarausDAO().paivita(varaus);
 			}
 			catch (Exception e)
 			{

@@ -1017,6 +1017,7 @@ public partial class SessionRecovery : asiakashallinta.BrivavikFormPohja
         LoginForm v;
         if (!SessionManager.Onko_SuperUser) {
             v = new LoginForm();
+            v.Shell = this;
             v.MdiParent = this;
             v.Show();
         } else {

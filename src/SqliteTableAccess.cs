@@ -45,6 +45,8 @@ public class SqliteTableAccess {
                     foreach (KeyValuePair<string, DataTable> otus in SessionManager.tietokannan_taulut) {
                         TeeTauluKantaan(otus.Value);
                     }
+                    // A new database holds one branch, which bookings, employees and stock need.
+                    new GeneerinenLokaaliDAO<Toimipiste>().tallenna(new Toimipiste());
                 }
                 else {
                     // Avataan herãtekantaa ja tarkistetaan ettã sieltã lãytyy oletettu rakenne, jos ei lãydy niin luodaan tarpeelliset taulut.
@@ -664,8 +666,9 @@ public class SqliteTableAccess {
                 try {
                     cmd.ExecuteNonQuery();
                 } catch (SQLiteException poikkeus) {
-                    // Primary key oli ei-negatiivinen ja se oli olemassa, yritetään tehdä päivitys siinä tapauksessa
-                    if (id >= 0 && poikkeus.ErrorCode == (int)SQLiteErrorCode.Constraint) {
+                    // The key was given and it exists (a server id, or a local id from -2 down):
+                    // the row is updated instead.
+                    if (id != -1 && poikkeus.ErrorCode == (int)SQLiteErrorCode.Constraint) {
                         // The conflicting row is copied here and updated after the loop. Its id is
                         // still added to idt now, so idt stays in the same order as taulu.Rows.
                         uusi_taulu.ImportRow(rivi);

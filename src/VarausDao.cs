@@ -370,9 +370,10 @@ public class VarausDao : GeneerinenDAO<Varaus>,  IVarausDAO
             SessionManager.CloseSession();
         }
 
+        // A booking comes once for each clash; it is listed once.
         foreach (Varaus var in results)
         {
-            lista.Add(var);
+            if (!onkoVarausListassa(lista, var.Varaus_id)) lista.Add(var);
         }
 
         return lista;

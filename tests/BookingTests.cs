@@ -469,14 +469,14 @@ public class BookingTests
             Tyontekija tallennettu = SessionManager.annaTyontekijaDAO().annaKaikki().Single(t => t.Tyontekija_id == tekija.Tyontekija_id);
             BookingMenuControl.ClearShiftCache();
             Tyovuorovaihtoehto vuoro = Assert.Single(BookingMenuControl.GetShiftOptions(tallennettu, paiva));
-            Assert.Equal(solut.Rows[0].HeaderCell.Value.ToString(), vuoro.AlkuAika(paiva).ToString("HH:mm"));
+            Assert.Equal(solut.Rows[0].HeaderCell.Value.ToString(), vuoro.AlkuAika(paiva).ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture));
 
             // The next one asks which list it goes to; the list in the choice is kept.
             valitse(2, 5);
             Kutsu(kalenteri, "asetaPikavuoroTekijalle", null, 0, false);
             BookingMenuControl.ClearShiftCache();
             vuoro = Assert.Single(BookingMenuControl.GetShiftOptions(tallennettu, paiva));
-            Assert.Equal(solut.Rows[2].HeaderCell.Value.ToString(), vuoro.AlkuAika(paiva).ToString("HH:mm"));
+            Assert.Equal(solut.Rows[2].HeaderCell.Value.ToString(), vuoro.AlkuAika(paiva).ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture));
             Assert.Single(SessionManager.getTyovuorolistaDAO().annaKaikki(false), l => l.Ryhma_id == tallennettu.Tyovuororyhma_id);
 
             // The shift browser lists it.

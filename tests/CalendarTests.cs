@@ -428,7 +428,7 @@ public class CalendarTests
             k.Nakyma.PaivitaScrollaus(Tiistai(4).AddHours(14));
             Assert.Equal(k.Rivi("14:00"), k.Varaukset.FirstDisplayedScrollingRowIndex);
             k.Varaukset.FirstDisplayedScrollingRowIndex = 0;
-            string nyt = DateTime.Now.ToString("HH:mm");
+            string nyt = DateTime.Now.ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture);
             Kentta<CheckBox>(k.Nakyma, "check_automaattivieritys").Checked = true;
             // The last time slot that has begun goes to the top (none before the opening time).
             int odotettu = Enumerable.Range(0, k.Varaukset.Rows.Count)

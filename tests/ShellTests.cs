@@ -194,7 +194,7 @@ public class ShellTests
     [Fact]
     public void DataFolderChoiceGoesThroughTheAdminHelperToTheRegistry()
     {
-        string avain = "Software\\CRM Reservations\\" + Path.GetFileName(Application.StartupPath);
+        string avain = "Software\\" + AppConstants2.ohjelman_nimi + "\\" + Path.GetFileName(Application.StartupPath);
         string yhteinen = Path.Combine(Application.CommonAppDataPath, Path.GetFileName(Application.StartupPath));
         Tiedostojarjestelma.Kansiot ennen = Tiedostojarjestelma.KaytettavaKansio;
         Registry.LocalMachine.DeleteSubKeyTree(avain, false);
@@ -231,7 +231,7 @@ public class ShellTests
             tekstit.AddRange(f.Controls.OfType<Label>().Select(l => l.Text));
             return false;
         });
-        Assert.Equal(new[] { "Tietoja", "CRM Reservations " + LicenseForm.VuosiVersio, "demo" }, tekstit);
+        Assert.Equal(new[] { "Tietoja", AppConstants2.ohjelman_nimi + " " + LicenseForm.VuosiVersio, "demo" }, tekstit);
     }
 
     [Fact]

@@ -16,6 +16,9 @@ if [ -z "${DISPLAY:-}" ]; then
   sleep 1
 fi
 export MONO_IOMAP=all
+# The program is written for Finnish machines (amounts with a decimal comma); Mono takes the
+# culture from LANG.
+export LANG=fi_FI.UTF-8
 # Each test class runs in a process of its own, from a fresh home: the program starts as on a
 # first start, with no settings, licence or database, and no class sees another's windows or data.
 # Extra arguments (e.g. -class X) run one selection instead.

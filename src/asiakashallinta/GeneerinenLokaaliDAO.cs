@@ -100,7 +100,9 @@ namespace asiakashallinta
                 SqliteTableAccess s = new SqliteTableAccess(typeof(T));
                 foreach (T olio in oliot)
                 {
-                    if (olio.annaId() <= 0)
+                    // Ids 0 and -1 mark an object not stored yet. Local ids run from -2 down, so
+                    // a row stored locally keeps its id and is written over by Insert.
+                    if (olio.annaId() == 0 || olio.annaId() == -1)
                     {
                         olio.asetaId(GeneerinenLokaaliDAO<T>.lokaali_index);
                         olio.asetaAikatunniste(SessionManager.CurrentTimestamp);

@@ -129,6 +129,14 @@ namespace asiakashallinta
             // Result ids are matched to the captured local ids by position, so tallennaLista must
             // return one id per object in input order.
             List<int> vastauksenIdt = this.nettiDao.tallennaLista(this.synkrottavat, false);
+            // The overlap list waiting to be shown holds local copies of bookings uploaded here:
+            // they are swapped for the uploaded ones, which carry the server ids.
+            List<Varaus> paallekkaiset = SessionManager.PendingOverlaps;
+            for (int i = 0; paallekkaiset != null && typeof(T) == typeof(Varaus) && i < paallekkaiset.Count; i++)
+            {
+                int j = vanhatLokaalitId.IndexOf(paallekkaiset[i].Varaus_id);
+                if (j >= 0) paallekkaiset[i] = this.synkrottavat[j] as Varaus;
+            }
             List<ISynchronizable> tastaRiippuvat = this.annaTastaRiippuvat();
             foreach (ISynchronizable riippuja in tastaRiippuvat)
             {

@@ -1145,6 +1145,7 @@ namespace asiakashallinta
 				// false keeps the price from the imported row rather than from a product.
 				lisaaRivi(ttuo, false);
 			}
+			laskeYhteensa();
 		}
 		
 		void PicturePdfClick(object sender, EventArgs e)
