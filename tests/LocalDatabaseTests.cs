@@ -139,6 +139,30 @@ public class LocalDatabaseTests
     }
 
     [Fact]
+    public void SavingAStoredListAgainWritesItsRowsOver()
+    {
+        // The chart of accounts saves its whole list each time; rows stored locally keep their
+        // ids and are not added again.
+        IGeneerinenDAO<KirjanpitoTili> dao = SessionManager.annaYleisDAO<KirjanpitoTili>();
+        List<KirjanpitoTili> tilit = new List<KirjanpitoTili> { new KirjanpitoTili { Numero = 9101, Nimi = "A" }, new KirjanpitoTili { Numero = 9102, Nimi = "B" } };
+        dao.tallenna(tilit);
+        List<int> idt = tilit.Select(t => t.Id).ToList();
+        try
+        {
+            tilit[1].Nimi = "muutettu";
+            dao.tallenna(tilit);
+            Assert.Equal(idt, tilit.Select(t => t.Id));
+            List<KirjanpitoTili> taulussa = dao.annaKaikki(true).Where(t => t.Numero == 9101 || t.Numero == 9102).OrderBy(t => t.Numero).ToList();
+            Assert.Equal(new[] { "A", "muutettu" }, taulussa.Select(t => t.Nimi));
+            Assert.Equal(idt, taulussa.Select(t => t.Id));
+        }
+        finally
+        {
+            idt.Union(tilit.Select(t => t.Id)).ToList().ForEach(id => Poista(typeof(KirjanpitoTili), id));
+        }
+    }
+
+    [Fact]
     public void SavingAnExistingServerIdUpdatesTheRow()
     {
         GeneerinenLokaaliDAO<Asiakasryhma> dao = new GeneerinenLokaaliDAO<Asiakasryhma>();
@@ -199,6 +223,15 @@ public class LocalDatabaseTests
             s.TryExecute("DROP TABLE IF EXISTS " + nimi + ";");
             s.TryExecute("ALTER TABLE sivussa RENAME TO " + nimi + ";");
         }
+    }
+
+    [Fact]
+    public void NewDatabaseHoldsOneBranchWhichTheCacheLoads()
+    {
+        // The test run starts from an empty home: the first start created the file with a branch,
+        // which bookings, employees and stock need. (Other tests remove the branches they add.)
+        Toimipiste toimipiste = Assert.Single(new GeneerinenLokaaliDAO<Toimipiste>().annaKaikki(false));
+        Assert.NotNull(SessionManager.annaToimipiste(toimipiste.Toimipiste_id));
     }
 
     [Fact]

@@ -193,7 +193,8 @@ public class ServerDatabaseTests : IDisposable
 
     /// <summary>
     /// A booking made offline that overlaps a server booking of the same employee is found on the
-    /// way online, before the sync, for the main window to show.
+    /// way online, before the sync, for the main window to show; after the sync the list holds it
+    /// under its server id, with its customer's server id.
     /// </summary>
     [Fact]
     public void GoingOnlineKeepsOfflineBookingsThatOverlapServerBookings()
@@ -201,12 +202,22 @@ public class ServerDatabaseTests : IDisposable
         Assert.False(SessionManager.IsOnline);
         DateTime alku = new DateTime(2024, 5, 6, 9, 0, 0);
         int palvelimella = new VarausDao().tallenna(new Varaus { Tyontekija_id = 5, Aika_alkaa = alku, Aika_paattyy = alku.AddHours(1) });
-        Varaus offline = new Varaus { Tyontekija_id = 5, Aika_alkaa = alku.AddMinutes(30), Aika_paattyy = alku.AddMinutes(90) };
+        Asiakas asiakas = new Asiakas { Etunimi = "Offline", Sukunimi = "Asiakas" };
+        SessionManager.annaYleisDAO<Asiakas>().tallenna(asiakas);
+        Varaus offline = new Varaus { Tyontekija_id = 5, Asiakas_id = asiakas.Asiakas_id, Aika_alkaa = alku.AddMinutes(30), Aika_paattyy = alku.AddMinutes(90) };
         SessionManager.annaYleisDAO<Varaus>().tallenna(offline);
         try
         {
             SessionManager.PingDatabase();
             Assert.Equal(new[] { offline.Varaus_id, palvelimella }, SessionManager.PendingOverlaps.ConvertAll(v => v.Varaus_id));
+
+            // The sync that follows on the way online (TestConnection) uploads the booking.
+            Ohjelma.Aja(() => SyncManager.SynchronizeAll());
+            Varaus ladattu = new VarausDao().annaKaikki().Single(v => v.Varaus_id != palvelimella);
+            Assert.Equal(new[] { ladattu.Varaus_id, palvelimella }, SessionManager.PendingOverlaps.ConvertAll(v => v.Varaus_id));
+            int asiakasPalvelimella = new GeneerinenDAO<Asiakas>().annaKaikki().Single(a => a.Etunimi == "Offline").Asiakas_id;
+            Assert.True(asiakasPalvelimella > 0);
+            Assert.Equal(asiakasPalvelimella, SessionManager.PendingOverlaps[0].Asiakas_id);
         }
         finally
         {
