@@ -426,6 +426,11 @@ public class CustomerTests
     {
         Asiakas maksaja = Lisaa("Paula", "Maksaja");
         Asiakasryhma ryhma = null;
+        // The payer belongs to a group of its own, which picking and linking it must keep.
+        Asiakasryhma oma = new Asiakasryhma { Nimi = "Vakioasiakkaat" };
+        SessionManager.GetCustomerGroupDao().tallenna(oma);
+        maksaja.Luku2 = oma.Asiakasryhma_id;
+        SessionManager.GetCustomerDao().paivita(maksaja);
         try
         {
             Aja(() =>
@@ -458,10 +463,12 @@ public class CustomerTests
             });
             ryhma = SessionManager.GetCustomerGroupDao().annaKaikki().Single(r => r.Nimi == "Yritykset");
             Assert.Equal(maksaja.Asiakas_id, ryhma.Maksaja_id);
+            Assert.Equal(oma.Asiakasryhma_id, SessionManager.GetCustomerDao().annaIdlla(maksaja.Asiakas_id).Luku2);
             Assert.DoesNotContain(viestit, v => v.StartsWith("ErrorDialog"));
         }
         finally
         {
+            new SqliteTableAccess(typeof(Asiakasryhma)).Delete("asiakasryhma_id = " + oma.Asiakasryhma_id);
             if (ryhma != null)
                 new SqliteTableAccess(typeof(Asiakasryhma)).Delete("asiakasryhma_id = " + ryhma.Asiakasryhma_id);
             Poista(maksaja);

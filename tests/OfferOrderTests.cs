@@ -14,7 +14,8 @@ using Xunit;
 /// Offers, orders and notes: the offer form with its rows and sums, an offer turned into an order,
 /// the offer and order searches, and the notes grid with its columns. The menus open these behind
 /// the TarjousJaTilaus / HasSecondaryEdition licence; the tests open the forms directly. The price
-/// cells are parsed as on a Finnish machine (comma decimals), so the UI thread runs in fi-FI.
+/// cells are parsed as on a Finnish machine (comma decimals), so the UI thread runs in fi-FI;
+/// one test runs in the culture the program was started with, which tests/run.sh makes Finnish.
 /// </summary>
 public class OfferOrderTests : IDisposable
 {
@@ -150,6 +151,9 @@ public class OfferOrderTests : IDisposable
             Tarjouslomake lomake = UusiTarjous();
             Klikkaa(lomake, "ButtonLuoTilausClick");
             Tilauslomake tilauslomake = paaikkuna.MdiChildren.OfType<Tilauslomake>().Single();
+            // The order form opens with the offer's sums.
+            Assert.EndsWith("27,00", Kentta<Label>(tilauslomake, "label_veroton_yht").Text);
+            Assert.EndsWith("33,48", Kentta<Label>(tilauslomake, "label_verollinen_yht").Text);
             Klikkaa(tilauslomake, "Button_tallennaClick");
             tilaus = Kentta<Tilaus>(tilauslomake, "tarjous");
             Tyhjenna(lomake);
@@ -164,6 +168,26 @@ public class OfferOrderTests : IDisposable
         Assert.Equal(37.20, rivi.Hinta, 2);
         Assert.Equal(10, rivi.Ale_prosentti);
         Assert.Equal(33.48, tilaus.kokonaisSumma(new List<TilattuTuote> { rivi }), 2);
+    }
+
+    [Fact]
+    public void TarjousrivinMuokkausPitaaHinnatOhjelmanKielella()
+    {
+        // Without Suomeksi: the program reads the cells as Finnish amounts in the culture it was
+        // started with (tests/run.sh sets LANG=fi_FI.UTF-8); under a C locale every row edit
+        // multiplied the prices by 100.
+        Ohjelma.Aja(() =>
+        {
+            Tarjouslomake lomake = UusiTarjous();
+            DataGridViewRow rivi = Kentta<DataGridView>(lomake, "dataGridView1").Rows[0];
+            Assert.Equal("12,40", rivi.Cells["column_verollinen_kplhinta"].Value);
+            Assert.EndsWith("33,48", Kentta<Label>(lomake, "label_verollinen_yht").Text);
+            // A price typed with a point: 15.50 with 24 % VAT is 12.50 net; 3 pieces less 10 % 41.85.
+            rivi.Cells["column_verollinen_kplhinta"].Value = "15.50";
+            Assert.Equal("12,50", rivi.Cells["column_veroton_kplhinta"].Value);
+            Assert.EndsWith("41,85", Kentta<Label>(lomake, "label_verollinen_yht").Text);
+            Tyhjenna(lomake);
+        });
     }
 
     [Fact]
