@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
 using asiakashallinta;
@@ -122,6 +124,76 @@ public class ShellTests
             AppSettings.SecChangeSettings = asetusoikeus;
             Palauta();
         }
+    }
+
+    /// <summary>
+    /// Logged out at level 2, the login window of the File menu closes the program as the one of
+    /// the start does: it too needs the main window.
+    /// </summary>
+    [Fact]
+    public void LoginCloseFromTheFileMenuEndsTheProgram()
+    {
+        OmassaProsessissa(nameof(LoginCloseFromTheFileMenuEndsTheProgram), () => Ohjelma.Aja(() =>
+        {
+            AppSettings.SecurityLevel = 2;
+            SessionManager.Logout();
+            Kasittele(paaikkuna, "Valikko_tiedosto_superuserClick");
+            Kasittele(paaikkuna.MdiChildren.OfType<LoginForm>().Last(), "Nappula_suljeClick");
+        }));
+    }
+
+    /// <summary>
+    /// At level 2 the start asks for the login in a modal window over the main window; its Close
+    /// closes the program, although Mono ignores the main window's Close meanwhile.
+    /// </summary>
+    [Fact]
+    public void LoginCloseAtTheStartEndsTheProgram()
+    {
+        OmassaProsessissa(nameof(LoginCloseAtTheStartEndsTheProgram), () => Ohjelma.Aja(() =>
+        {
+            AppSettings.SecurityLevel = 2;
+            SessionManager.Logout();
+            paaikkuna.Show();
+        }, f =>
+        {
+            Ohjelma.Klikkaa(f, "button_sulje");
+            // The program is still running.
+            Environment.Exit(1);
+            return true;
+        }));
+    }
+
+    /// <summary>
+    /// The connection light at the bottom of the main window: each state shows its one light, in
+    /// its own colour.
+    /// </summary>
+    [Fact]
+    public void StatusLightShowsTheConnectionStateInItsColour()
+    {
+        Ohjelma.Aja(() =>
+        {
+            PictureBox[] valot = { Kentta<PictureBox>(paaikkuna, "pictureGreen"), Kentta<PictureBox>(paaikkuna, "pictureYellow"), Kentta<PictureBox>(paaikkuna, "pictureRed") };
+            // Green, yellow and red: which of red, green and blue are strong.
+            bool[][] varit = { new[] { false, true, false }, new[] { true, true, false }, new[] { true, false, false } };
+            // The lights show on a shown main window only; its first showing runs the start.
+            paaikkuna.Show();
+            try
+            {
+                for (int tila = 0; tila < 3; tila++)
+                {
+                    paaikkuna.SetStatusLight(tila);
+                    Assert.Equal(valot.Select((v, i) => i == tila), valot.Select(v => v.Visible));
+                    Color vari = ((Bitmap)valot[tila].Image).GetPixel(7, 7);
+                    Assert.Equal(255, vari.A);
+                    Assert.Equal(varit[tila], new[] { vari.R > 127, vari.G > 127, vari.B > 127 });
+                }
+            }
+            finally
+            {
+                paaikkuna.SetStatusLight(-1);
+                paaikkuna.Hide();
+            }
+        });
     }
 
     /// <summary>
@@ -401,6 +473,44 @@ public class ShellTests
         finally
         {
             AppSettings.MessageName = nimi;
+        }
+    }
+
+    /// <summary>
+    /// The program ends with Environment.Exit, which would end the test run too: the test runs
+    /// again in a process of its own (this runner and test file, a fresh home), there runs toiminto
+    /// and passes when that process ends with the program's exit code 0 within a minute. A program
+    /// still running after toiminto ends the process with code 1.
+    /// </summary>
+    private static void OmassaProsessissa(string testi, Action toiminto)
+    {
+        const string merkki = "SHELLTESTS_OMA_PROSESSI";
+        if (Environment.GetEnvironmentVariable(merkki) == testi)
+        {
+            toiminto();
+            Environment.Exit(1);
+        }
+        string koti = Path.Combine(Path.GetTempPath(), "shelltests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(koti);
+        ProcessStartInfo alku = new ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\" -noshadow -noappdomain -parallel none -method {2}.{3}",
+            Application.ExecutablePath, typeof(ShellTests).Assembly.Location, nameof(ShellTests), testi))
+        { UseShellExecute = false, RedirectStandardOutput = true };
+        alku.EnvironmentVariables["HOME"] = koti;
+        alku.EnvironmentVariables[merkki] = testi;
+        try
+        {
+            using (Process prosessi = Process.Start(alku))
+            {
+                Task<string> tuloste = prosessi.StandardOutput.ReadToEndAsync();
+                bool loppui = prosessi.WaitForExit(60000);
+                if (!loppui) prosessi.Kill();
+                prosessi.WaitForExit();
+                Assert.True(loppui && prosessi.ExitCode == 0, alku.Arguments + "\n" + tuloste.Result);
+            }
+        }
+        finally
+        {
+            Directory.Delete(koti, true);
         }
     }
 
