@@ -16,7 +16,7 @@ public class Tietoja : BrivavikFormPohja
     {
         InitializeComponent();
         this.Text = Language.Translate("Tietoja", "form_otsikko");
-        this.label_ohjelma.Text = "CRM Reservations " + LicenseForm.VuosiVersio;
+        this.label_ohjelma.Text = AppConstants2.ohjelman_nimi + " " + LicenseForm.VuosiVersio;
         if (LicenseForm.IsDemo)
             this.label_lisenssi.Text = Language.Translate("Tietoja", "demo");
         else
