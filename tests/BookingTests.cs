@@ -347,10 +347,12 @@ public class BookingTests
         Alusta();
         DateTime paiva = Maanantai(8);
         var ids = new List<int>();
+        var viestit = new List<string>();
         Ohjelma.Aja(() =>
         {
             // Stored past the form's own check, as a sync from another workstation would store them.
-            foreach (int tunti in new[] { 9, 10 })
+            // The one at 10 clashes with both others.
+            foreach (int tunti in new[] { 9, 10, 11 })
             {
                 var v = new Varaus { Aika_alkaa = paiva.AddHours(tunti), Aika_paattyy = paiva.AddHours(tunti + 2), Tyontekija_id = tekija.Tyontekija_id, Toimipiste_id = piste.Toimipiste_id };
                 ids.Add(SessionManager.GetVarausDAO().tallenna(v));
@@ -362,9 +364,10 @@ public class BookingTests
             Hae(haku, "Button_paallekClick");
             var loydetyt = Kentta<DataGridView>(haku, "dataGrid_varaus").Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells["varaus_id"].Value).ToList();
             haku.Close();
-            Assert.Contains(ids[0], loydetyt);
-            Assert.Contains(ids[1], loydetyt);
-        });
+            // Each clashing booking once, however many it clashes with (the results are keyed on it).
+            foreach (int id in ids) Assert.Single(loydetyt, l => l == id);
+        }, f => { viestit.Add(Tekstit(f)); return false; });
+        Assert.Empty(viestit);
     }
 
     /// <summary>

@@ -802,6 +802,74 @@ public class CalendarTests
     }
 
     [Fact]
+    public void BookingWithoutAServiceIsVisitedInvoicedAndPaidAtPriceZero()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(21);
+        var ikkunat = new List<Form>();
+        Ohjelma.Aja(() =>
+        {
+            // The quick booking and the booking form allow a booking without a service.
+            Varaus laskutettava = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            Varaus maksettava = Tallenna(toka, tiistai.AddHours(9), tiistai.AddHours(10));
+            foreach (Varaus v in new[] { laskutettava, maksettava })
+            {
+                v.Palvelu_id = 0;
+                SessionManager.GetVarausDAO().paivita(v);
+            }
+            Kalenteri k = Avaa(tiistai);
+            k.Valitse(eka, "09:00", "09:00");
+            Klikkaa(k.Nakyma, "LuoKayntiToolStripMenuItemClick");
+            VisitForm lomake = SessionManager.GetMainForm().MdiChildren.OfType<VisitForm>().Last();
+            Assert.Equal(0.0.ToString("f2"), Kentta<TextBox>(lomake, "text_hinta").Text);
+            lomake.Close();
+            Klikkaa(k.Nakyma, "LaskutaVarausToolStripMenuItemClick");
+            k.Valitse(toka, "09:00", "09:00");
+            Klikkaa(k.Nakyma, "MerkitseMaksetuksiToolStripMenuItemClick");
+            foreach (Varaus v in new[] { laskutettava, maksettava })
+            {
+                Laskutapahtuma rivi = Assert.Single(SessionManager.annaLaskutapahtumaDAO().haeVarauksella(v.Varaus_id));
+                Assert.Equal(3, rivi.Tyyppi);
+                Assert.Equal(0.0, rivi.Hinta);
+                Assert.Equal(0, rivi.Alv);
+            }
+            int lasku = SessionManager.annaLaskutapahtumaDAO().haeVarauksella(maksettava.Varaus_id).Single().Lasku_id;
+            Assert.Equal(0, Assert.Single(SessionManager.annaMaksusuoritusDAO().haeLaskulla(lasku)).Summa, 2);
+            foreach (InvoiceForm f in SessionManager.GetMainForm().MdiChildren.OfType<InvoiceForm>()) f.Close();
+            k.Sulje();
+        }, f => { ikkunat.Add(f); return false; });
+        // Only the invoice form's own error dialog under Mono (as in the invoice menu test).
+        Assert.Single(ikkunat, f => f is ErrorDialog);
+    }
+
+    [Fact]
+    public void ConfirmMenuMakesAWebBookingAnOrdinaryBooking()
+    {
+        Alusta();
+        DateTime tiistai = Tiistai(22);
+        Ohjelma.Aja(() =>
+        {
+            // A web booking waits for confirmation with Poistettu 2.
+            Varaus varaus = Tallenna(eka, tiistai.AddHours(9), tiistai.AddHours(10));
+            varaus.Poistettu = 2;
+            SessionManager.GetVarausDAO().paivita(varaus);
+            Kalenteri k = Avaa(tiistai);
+            string vahvistamaton = Language.Translate("Varausnakyma", "tooltip_nettivaraus_vahvistamaton");
+            Assert.Contains(vahvistamaton, (k.Solu(eka, "09:00").Value as Varaus).tooltip_lisat);
+            k.Valitse(eka, "09:00", "09:00");
+            AvaaValikko(k);
+            Assert.True(Paalla(k, "varausvalikko_vahvistaNettivaraus"));
+            // Clicked as a user does, through the menu item's own click event.
+            Kentta<ToolStripMenuItem>(k.Nakyma, "varausvalikko_vahvistaNettivaraus").PerformClick();
+            Assert.Equal(0, Hae(varaus).Poistettu);
+            Assert.DoesNotContain(vahvistamaton, (k.Solu(eka, "09:00").Value as Varaus).tooltip_lisat);
+            AvaaValikko(k);
+            Assert.False(Paalla(k, "varausvalikko_vahvistaNettivaraus"));
+            k.Sulje();
+        });
+    }
+
+    [Fact]
     public void StaffMenuMarksTheEmployeeAbsentForTheDayAndBack()
     {
         Alusta();
