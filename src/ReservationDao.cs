@@ -201,10 +201,8 @@ public class ReservationDao : GeneerinenLokaaliDAO<Varaus>, IVarausDAO
             return vlist;
 
         // Only the columns of "a" are selected, and ExecuteSelect names them as in the booking
-        // table, without the alias. A booking comes once for each clash; it is listed once.
-        foreach (Varaus varaus in AppHelpers.ToVarausList(dt))
-            if (!vlist.Exists(v => v.Varaus_id == varaus.Varaus_id)) vlist.Add(varaus);
-        return vlist;
+        // table, without the alias.
+        return AppHelpers.ToVarausList(dt);
     }
 
     private string muodostaHakustring(string[] sanat, bool haeTyontekijaa, bool poistetut)

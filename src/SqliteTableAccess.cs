@@ -871,7 +871,9 @@ public class SqliteTableAccess {
                     }
                 }
             }
-            tulos.Rows.Add(rivi);
+            // The result is keyed on the table's id: a row that a join returns more than once
+            // (a booking that clashes with two others) is taken once.
+            if (tulos.Rows.Find(rivi[tulos.PrimaryKey[0]]) == null) tulos.Rows.Add(rivi);
         }
         reader.Close();
         ReleaseConnection();
