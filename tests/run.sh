@@ -9,7 +9,9 @@ out=tests/bin/Debug/net48
 cp "$packages"/xunit.runner.console/2.9.3/tools/net48/* "$out/"
 if [ -z "${DISPLAY:-}" ]; then
   n=97; while [ -e /tmp/.X$n-lock ]; do n=$((n+1)); done
-  Xvfb :$n -screen 0 1280x1024x24 >/dev/null 2>&1 &
+  # -noreset: each test class is a new X client; a server that resets when the last one leaves
+  # refuses the next one while it resets.
+  Xvfb :$n -noreset -screen 0 1280x1024x24 >/dev/null 2>&1 &
   xvfb=$!
   trap 'kill $xvfb 2>/dev/null || true' EXIT
   export DISPLAY=:$n
