@@ -436,18 +436,8 @@ public partial class CustomerForm : CascadingForm
         text_ynimi.Text = asiakas.Teksti6;
         text_ytunnus.Text = asiakas.Teksti7;
 
-        // The group combo shows this customer's group, as AsiakaslomakeShown sets it; index 0 is
-        // "no group".
-        if (combo_asiakasryhma.Items.Count > 0)
-            combo_asiakasryhma.SelectedIndex = 0;
-        foreach (Asiakasryhma ryhma in combo_asiakasryhma.Items)
-        {
-            if (ryhma.Asiakasryhma_id == asiakas.Luku2)
-            {
-                combo_asiakasryhma.SelectedItem = ryhma;
-                break;
-            }
-        }
+        // The group combo shows this customer's group, as AsiakaslomakeShown sets it.
+        valitseAsiakasryhma(asiakas);
     
         boxi_id.Visible = true;
         label12.Visible = true;

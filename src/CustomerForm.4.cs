@@ -740,16 +740,7 @@ public partial class CustomerForm : CascadingForm {
 		foreach (Asiakasryhma ryhma in asiakasryhmalista) {
 			combo_asiakasryhma.Items.Add(ryhma);
 		}
-		combo_asiakasryhma.SelectedIndex = 0;
-		
-		if (asiakas != null) {
-			foreach (Asiakasryhma ryhma in asiakasryhmalista) {
-				if (ryhma.Asiakasryhma_id == asiakas.Luku2) {
-					combo_asiakasryhma.SelectedItem = ryhma;
-					break;
-				}
-			}
-		}
+		valitseAsiakasryhma(asiakas);
 
 		// Set only after the combos are filled, so code that checks FormShown treats the earlier
 		// changes as loading rather than user edits.
@@ -757,6 +748,24 @@ public partial class CustomerForm : CascadingForm {
 		
 		// set asiakaslomakkeelle default focus boxin eka tekstille
 		boxi_etunimi.Focus();
+	}
+
+	/// <summary>
+	/// Selects the customer's group in the group combo: index 0 (no group), then the group whose id
+	/// matches Luku2.
+	/// </summary>
+	private void valitseAsiakasryhma(Asiakas asiakas)
+	{
+		if (combo_asiakasryhma.Items.Count > 0)
+			combo_asiakasryhma.SelectedIndex = 0;
+		if (asiakas == null)
+			return;
+		foreach (Asiakasryhma ryhma in combo_asiakasryhma.Items) {
+			if (ryhma.Asiakasryhma_id == asiakas.Luku2) {
+				combo_asiakasryhma.SelectedItem = ryhma;
+				break;
+			}
+		}
 	}
 
 	public static Asiakas haeValittuAsiakasGlobaalista() { // get client stored in the session
