@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Bank statements (licensed by Module3Enabled/Module3Unrestricted; the forms are called
@@ -33,11 +34,6 @@ public class BankStatementTests
 		int p = ((IPEndPoint)l.LocalEndpoint).Port;
 		l.Stop();
 		return p;
-	}
-
-	private static T Kentta<T>(object olio, string nimi)
-	{
-		return (T)olio.GetType().GetField(nimi, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(olio);
 	}
 
 	/// <summary>

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Booking form, booking search, shifts and opening hours, through the program's own forms,
@@ -61,11 +62,6 @@ public class BookingTests
     private static DateTime Maanantai(int viikko)
     {
         return BookingMenuControl.WeekStart(new DateTime(DateTime.Today.Year + 2, 1, 10)).AddDays(7 * viikko);
-    }
-
-    private static T Kentta<T>(object olio, string nimi)
-    {
-        return (T)olio.GetType().GetField(nimi, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(olio);
     }
 
     private static object Kutsu(object olio, string nimi, params object[] arvot)

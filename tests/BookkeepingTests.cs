@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Purchase invoices and bookkeeping (licensed by OstoReskontra and Kirjanpito; the code is
@@ -20,11 +21,6 @@ public class BookkeepingTests
 	public BookkeepingTests()
 	{
 		Ohjelma.Alusta();
-	}
-
-	private static T Kentta<T>(object olio, string nimi)
-	{
-		return (T)olio.GetType().GetField(nimi, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(olio);
 	}
 
 	/// <summary>

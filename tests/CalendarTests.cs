@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// The booking calendar (BookingTabsForm and BookingMenuControl): its views, menus, print and CSV,
@@ -62,11 +63,6 @@ public class CalendarTests
     private static DateTime Tiistai(int viikko)
     {
         return BookingMenuControl.WeekStart(new DateTime(DateTime.Today.Year + 3, 2, 10)).AddDays(1 + 7 * viikko);
-    }
-
-    private static T Kentta<T>(object olio, string nimi)
-    {
-        return (T)olio.GetType().GetField(nimi, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(olio);
     }
 
     private static object Kutsu(object olio, string nimi, params object[] arvot)

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Customer records: assessments, medical statements, referrals with their procedures and
@@ -325,16 +326,6 @@ public class CustomerRecordTests
     {
         ComboBox combo = Kentta<ComboBox>(lomake, kentta);
         combo.SelectedItem = combo.Items.Cast<Toimenpide>().First(t => t.Id == toimenpide.Id);
-    }
-
-    private static T Kentta<T>(object olio, string nimi)
-    {
-        for (Type t = olio.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(nimi, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            if (f != null) return (T)f.GetValue(olio);
-        }
-        throw new MissingFieldException(olio.GetType().Name, nimi);
     }
 
     private static void Kirjoita(object lomake, string kentta, string teksti)

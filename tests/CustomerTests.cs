@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Customers: the customer card, the customer search, groups, extra-info keys, import, the active
@@ -757,16 +758,6 @@ public class CustomerTests
     }
 
     private static readonly Jono jono = new Jono();
-
-    private static T Kentta<T>(object olio, string nimi)
-    {
-        for (Type t = olio.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(nimi, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            if (f != null) return (T)f.GetValue(olio);
-        }
-        throw new MissingFieldException(olio.GetType().Name, nimi);
-    }
 
     private static void Kirjoita(object lomake, string kentta, string teksti)
     {

@@ -11,6 +11,7 @@ using System.Threading;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Invoicing: the invoice as InvoiceForm stores it (the form hosts WPF and does not open under
@@ -70,11 +71,6 @@ public class InvoiceTests
     private static void Klikkaa(object lomake, string kasittelija)
     {
         lomake.GetType().GetMethod(kasittelija, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lomake, new object[] { null, EventArgs.Empty });
-    }
-
-    private static T Kentta<T>(object lomake, string nimi)
-    {
-        return (T)lomake.GetType().GetField(nimi, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lomake);
     }
 
     private static DataGridView LedgerGrid(LedgerForm lomake, Lasku lasku)

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Kela direct reimbursement (shown when the licence's industry is 4; the program here is a demo,
@@ -21,33 +22,21 @@ public class KelaTests : IDisposable
     /// and they are removed after it.
     /// </summary>
     private static readonly Type[] taulut = { typeof(SuorakorvausRivi), typeof(Suorakorvaus), typeof(Laskutapahtuma), typeof(Lasku), typeof(Asiakas) };
-    private readonly Dictionary<Type, int> alimmat = new Dictionary<Type, int>();
+    private readonly Dictionary<Type, int> alimmat;
 
     private Asiakas asiakas;
 
     public KelaTests()
     {
         Ohjelma.Alusta();
-        foreach (Type t in taulut)
-            alimmat[t] = new SqliteTableAccess(t).SelectAll(true).Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[Avain(t)])).DefaultIfEmpty(0).Min();
+        alimmat = AlimmatIdt(taulut);
         asiakas = new Asiakas { Etunimi = "Kaisa", Sukunimi = "Kelalainen", Teksti5 = "010170-123A" };
         SessionManager.GetCustomerDao().tallenna(asiakas);
     }
 
     public void Dispose()
     {
-        foreach (Type t in taulut)
-            new SqliteTableAccess(t).Delete(Avain(t) + " < " + alimmat[t]);
-    }
-
-    private static string Avain(Type t)
-    {
-        return SessionManager.annaTaulu(t).PrimaryKey[0].ColumnName;
-    }
-
-    private static T Kentta<T>(object olio, string nimi)
-    {
-        return (T)olio.GetType().GetField(nimi, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(olio);
+        PoistaUudemmat(alimmat);
     }
 
     /// <summary>

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Sales statistics from the main menu, and the button start page (ButtonMenuForm) whose buttons
@@ -17,11 +18,6 @@ public class MenuTests
     public MenuTests()
     {
         paaikkuna = Ohjelma.Alusta();
-    }
-
-    private static T Kentta<T>(object olio, string nimi)
-    {
-        return (T)olio.GetType().GetField(nimi, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(olio);
     }
 
     /// <summary>

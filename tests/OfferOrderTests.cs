@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Offers, orders and notes: the offer form with its rows and sums, an offer turned into an order,
@@ -24,7 +25,7 @@ public class OfferOrderTests : IDisposable
     /// start; they are removed after it.
     /// </summary>
     private static readonly Type[] taulut = { typeof(YleisTarjous), typeof(YleisTarjousRivi), typeof(Tilaus), typeof(TilattuTuote), typeof(Tuote), typeof(Asiakas), typeof(MuistionRivi), typeof(MuistionSarake), typeof(MuistionSolu) };
-    private readonly Dictionary<Type, int> alimmat = new Dictionary<Type, int>();
+    private readonly Dictionary<Type, int> alimmat;
     private readonly SessionRecovery paaikkuna;
     private readonly Asiakas asiakas, maksaja;
     private readonly Tuote tuote;
@@ -32,8 +33,7 @@ public class OfferOrderTests : IDisposable
     public OfferOrderTests()
     {
         paaikkuna = Ohjelma.Alusta();
-        foreach (Type t in taulut)
-            alimmat[t] = new SqliteTableAccess(t).SelectAll(true).Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[Avain(t)])).DefaultIfEmpty(0).Min();
+        alimmat = AlimmatIdt(taulut);
         string tunnus = Guid.NewGuid().ToString("N").Substring(0, 8);
         asiakas = new Asiakas { Etunimi = "Tero", Sukunimi = "Tarjous" + tunnus, Sahkoposti = "tero@esimerkki.fi" };
         maksaja = new Asiakas { Etunimi = "Maija", Sukunimi = "Maksaja" + tunnus };
@@ -45,18 +45,7 @@ public class OfferOrderTests : IDisposable
 
     public void Dispose()
     {
-        foreach (Type t in taulut)
-            new SqliteTableAccess(t).Delete(Avain(t) + " < " + alimmat[t]);
-    }
-
-    private static string Avain(Type t)
-    {
-        return SessionManager.annaTaulu(t).PrimaryKey[0].ColumnName;
-    }
-
-    private static T Kentta<T>(object olio, string nimi)
-    {
-        return (T)olio.GetType().GetField(nimi, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(olio);
+        PoistaUudemmat(alimmat);
     }
 
     /// <summary>

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using asiakashallinta;
 
 /// <summary>
 /// Test helpers: the program's start up to its data (as MainFormShown does it), and a UI thread
@@ -121,5 +125,41 @@ public static class Ohjelma
             return false;
         nappi.PerformClick();
         return true;
+    }
+
+    /// <summary>
+    /// A field of a form or control, found in its own type or a base type.
+    /// </summary>
+    public static T Kentta<T>(object olio, string nimi)
+    {
+        for (Type t = olio.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(nimi, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            if (f != null) return (T)f.GetValue(olio);
+        }
+        throw new MissingFieldException(olio.GetType().Name, nimi);
+    }
+
+    /// <summary>
+    /// Local ids go down from -2: the lowest id of each table now, below which lie the rows made
+    /// after it.
+    /// </summary>
+    public static Dictionary<Type, int> AlimmatIdt(Type[] taulut)
+    {
+        return taulut.ToDictionary(t => t, t => new SqliteTableAccess(t).SelectAll(true).Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[Avain(t)])).DefaultIfEmpty(0).Min());
+    }
+
+    /// <summary>
+    /// Removes the rows made since AlimmatIdt.
+    /// </summary>
+    public static void PoistaUudemmat(Dictionary<Type, int> alimmat)
+    {
+        foreach (KeyValuePair<Type, int> taulu in alimmat)
+            new SqliteTableAccess(taulu.Key).Delete(Avain(taulu.Key) + " < " + taulu.Value);
+    }
+
+    private static string Avain(Type t)
+    {
+        return SessionManager.annaTaulu(t).PrimaryKey[0].ColumnName;
     }
 }

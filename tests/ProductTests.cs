@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using asiakashallinta;
 using MySql.Data.MySqlClient;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Products and stock: the product form with its search control, the sales form, the stock levels
@@ -20,15 +21,14 @@ public class ProductTests : IDisposable
     /// those below the lowest id at its start; they are removed after it.
     /// </summary>
     private static readonly Type[] taulut = { typeof(Tuote), typeof(Varasto), typeof(Varastotapahtuma), typeof(Laskutapahtuma), typeof(Asiakas), typeof(Toimipiste) };
-    private readonly Dictionary<Type, int> alimmat = new Dictionary<Type, int>();
+    private readonly Dictionary<Type, int> alimmat;
 
     private Toimipiste toimipiste;
 
     public ProductTests()
     {
         Ohjelma.Alusta();
-        foreach (Type t in taulut)
-            alimmat[t] = new SqliteTableAccess(t).SelectAll(true).Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[Avain(t)])).DefaultIfEmpty(0).Min();
+        alimmat = AlimmatIdt(taulut);
         toimipiste = new Toimipiste { Nimi = "Varastokatu", Osoite = "" };
         SessionManager.GetBranchDao().tallenna(toimipiste);
         SessionManager.LoadBranches(true);
@@ -36,19 +36,8 @@ public class ProductTests : IDisposable
 
     public void Dispose()
     {
-        foreach (Type t in taulut)
-            new SqliteTableAccess(t).Delete(Avain(t) + " < " + alimmat[t]);
+        PoistaUudemmat(alimmat);
         SessionManager.LoadBranches(true);
-    }
-
-    private static string Avain(Type t)
-    {
-        return SessionManager.annaTaulu(t).PrimaryKey[0].ColumnName;
-    }
-
-    private static T Kentta<T>(object olio, string nimi)
-    {
-        return (T)olio.GetType().GetField(nimi, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(olio);
     }
 
     /// <summary>

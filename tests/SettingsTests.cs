@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Settings and master data: the general settings form, the bottom-bar menu, branches, services
@@ -29,11 +30,6 @@ public class SettingsTests
 			ryhma = new Tyoryhma { Ryhma_nimi = "Aamuvuoro" };
 			SessionManager.getTyoryhmaDAO().tallenna(ryhma);
 		});
-	}
-
-	private static T Kentta<T>(object olio, string nimi)
-	{
-		return (T)olio.GetType().GetField(nimi, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(olio);
 	}
 
 	/// <summary>

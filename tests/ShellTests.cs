@@ -14,6 +14,7 @@ using System.Xml;
 using asiakashallinta;
 using Microsoft.Win32;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// The program shell: login and rights, the licence form and activation, the data folder, the
@@ -584,16 +585,6 @@ public class ShellTests
     private ToolStripMenuItem Valikko(string nimi)
     {
         return Kentta<ToolStripMenuItem>(paaikkuna, nimi);
-    }
-
-    private static T Kentta<T>(object olio, string nimi)
-    {
-        for (Type t = olio.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(nimi, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            if (f != null) return (T)f.GetValue(olio);
-        }
-        throw new MissingFieldException(olio.GetType().Name, nimi);
     }
 
     private static void Kirjoita(object lomake, string kentta, string teksti)

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using asiakashallinta;
 using Xunit;
+using static Ohjelma;
 
 /// <summary>
 /// Visits: the visit form (new, edit, from a booking, products sold on it), the visit search, and
@@ -20,7 +21,7 @@ public class VisitTests : IDisposable
     /// the demo limits of 10 customers and 50 visits) see the database as it was.
     /// </summary>
     private static readonly Type[] taulut = { typeof(Kaynti), typeof(Laskutapahtuma), typeof(Varastotapahtuma), typeof(Varasto), typeof(Tuote), typeof(Asiakas), typeof(Palvelu), typeof(Toimipiste), typeof(Tyontekija) };
-    private readonly Dictionary<Type, int> alimmat = new Dictionary<Type, int>();
+    private readonly Dictionary<Type, int> alimmat;
 
     private Toimipiste toimipiste;
     private Palvelu palvelu;
@@ -29,8 +30,7 @@ public class VisitTests : IDisposable
     public VisitTests()
     {
         Ohjelma.Alusta();
-        foreach (Type t in taulut)
-            alimmat[t] = new SqliteTableAccess(t).SelectAll(true).Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[Avain(t)])).DefaultIfEmpty(0).Min();
+        alimmat = AlimmatIdt(taulut);
         toimipiste = new Toimipiste { Nimi = "Keskusta", Osoite = "" };
         SessionManager.GetBranchDao().tallenna(toimipiste);
         palvelu = new Palvelu { Nimi = "Hieronta 60 min", Hinta = 49.5, Toimipiste_id = 0 };
@@ -42,14 +42,8 @@ public class VisitTests : IDisposable
 
     public void Dispose()
     {
-        foreach (Type t in taulut)
-            new SqliteTableAccess(t).Delete(Avain(t) + " < " + alimmat[t]);
+        PoistaUudemmat(alimmat);
         LataaValimuistit();
-    }
-
-    private static string Avain(Type t)
-    {
-        return SessionManager.annaTaulu(t).PrimaryKey[0].ColumnName;
     }
 
     private static void LataaValimuistit()
@@ -64,11 +58,6 @@ public class VisitTests : IDisposable
         Asiakas a = new Asiakas { Etunimi = "Maija", Sukunimi = sukunimi };
         SessionManager.GetCustomerDao().tallenna(a);
         return a;
-    }
-
-    private static T Kentta<T>(object olio, string nimi)
-    {
-        return (T)olio.GetType().GetField(nimi, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(olio);
     }
 
     /// <summary>
