@@ -520,14 +520,19 @@ public partial class BookingMenuControl : UserControl
 				lDAO.paivita(lask);
 			}
 			
-			// Laskutapahtuma_id 0 means the transaction is not stored yet. An existing transaction
-			// keeps its current Lasku_id.
+			// Laskutapahtuma_id 0 means the transaction is not stored yet. A stored transaction on
+			// no invoice goes on this one; one already on an invoice keeps its Lasku_id.
 			if (ltapahtuma.Laskutapahtuma_id == 0)
 			{
 				ltapahtuma.Lasku_id = lask.Lasku_id;
 				ltDAO.tallenna(ltapahtuma);
 				// The new row counts in the invoice's total below.
 				laskutapahtumat.Add(ltapahtuma);
+			}
+			else if (ltapahtuma.Lasku_id == 0)
+			{
+				ltapahtuma.Lasku_id = lask.Lasku_id;
+				ltDAO.paivita(ltapahtuma);
 			}
 			
 			List<asiakashallinta.Maksusuoritus> maksut = msDAO.haeLaskulla(lask.Lasku_id);

@@ -434,9 +434,10 @@ public class ProductForm : CascadingForm
 			textNimi.Text = tuote.Nimi;
 			textTuotekoodi.Text = tuote.Tuotekoodi;
 			textViivakoodi.Text = tuote.Viivakoodi;
+			// The VAT comes first: the price's TextChanged handler computes the net price from it.
+			numericAlv.Value = tuote.Alv;
 			textHinta.Text = tuote.A_hinta.ToString("f2");
 			textLisatiedot.Text = tuote.Lisatiedot;
-			numericAlv.Value = tuote.Alv;
 			if (tuote.Aineellinen == 0)
 			{
 				radio_aineellinen_0.Checked = true;

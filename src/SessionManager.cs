@@ -251,7 +251,7 @@ public static partial class SessionManager
 
     private static void paivitaLokaaliTaulu<T>(DateTime edellinen) where T : Tietotyyppi, new() {
         List<T> muuttuneet = new GeneerinenDAO<T>().haeUudemmat(edellinen);
-        new GeneerinenLokaaliDAO<T>().tallenna(muuttuneet);
+        new GeneerinenLokaaliDAO<T>().tallenna(muuttuneet, false);
     }
 
     public static void ReloadSettings() {

@@ -45,9 +45,12 @@ public class SqliteTableAccess {
                     foreach (KeyValuePair<string, DataTable> otus in SessionManager.tietokannan_taulut) {
                         TeeTauluKantaan(otus.Value);
                     }
-                    // A new database holds one branch, which bookings, employees and stock need,
-                    // named as the branch form names a branch without a name.
-                    new GeneerinenLokaaliDAO<Toimipiste>().tallenna(new Toimipiste { Nimi = Language.Translate("Toimipistelomake", "uusi_toimipiste") });
+                    // A demo's new database holds one branch, which bookings, employees and stock
+                    // need and which a demo cannot make, named as the branch form names a branch
+                    // without a name. A licensed install gets its branches from the server or the
+                    // branch form.
+                    if (LicenseForm.IsDemo)
+                        new GeneerinenLokaaliDAO<Toimipiste>().tallenna(new Toimipiste { Nimi = Language.Translate("Toimipistelomake", "uusi_toimipiste") });
                 }
                 else {
                     // Avataan herãtekantaa ja tarkistetaan ettã sieltã lãytyy oletettu rakenne, jos ei lãydy niin luodaan tarpeelliset taulut.

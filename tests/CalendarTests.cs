@@ -767,6 +767,11 @@ public class CalendarTests
             // The row not yet on an invoice is used again.
             Klikkaa(k.Nakyma, "LaskutaVarausToolStripMenuItemClick");
             Assert.Single(SessionManager.annaLaskutapahtumaDAO().haeVarauksella(varaus.Varaus_id));
+            // Marked paid, the row goes on the new invoice, and the payment covers it.
+            Klikkaa(k.Nakyma, "MerkitseMaksetuksiToolStripMenuItemClick");
+            rivi = Assert.Single(SessionManager.annaLaskutapahtumaDAO().haeVarauksella(varaus.Varaus_id));
+            Assert.NotEqual(0, rivi.Lasku_id);
+            Assert.Equal(palvelu.Hinta, Assert.Single(SessionManager.annaMaksusuoritusDAO().haeLaskulla(rivi.Lasku_id)).Summa, 2);
             foreach (InvoiceForm f in SessionManager.GetMainForm().MdiChildren.OfType<InvoiceForm>()) f.Close();
             k.Sulje();
         }, f => { ikkunat.Add(f); return false; });

@@ -234,6 +234,37 @@ public class LocalDatabaseTests
         Assert.NotNull(SessionManager.annaToimipiste(toimipiste.Toimipiste_id));
     }
 
+    /// <summary>
+    /// A licensed install gets its branches from the server: its new database holds none, so it
+    /// uploads none. (The first start runs again on a new file; the run's file is set aside.)
+    /// </summary>
+    [Fact]
+    public void NewDatabaseOfALicensedInstallHoldsNoBranch()
+    {
+        string kanta = Tiedostojarjestelma.LokaalikantaSelkokielinen;
+        FieldInfo yhteys = typeof(SqliteTableAccess).GetField("sqlite_conn", BindingFlags.NonPublic | BindingFlags.Static);
+        FieldInfo demo = typeof(LicenseForm).GetField("demo", BindingFlags.NonPublic | BindingFlags.Static);
+        object vanha = yhteys.GetValue(null);
+        SqliteTableAccess.CloseConnection();
+        System.IO.File.Move(kanta, kanta + ".sivussa");
+        try
+        {
+            yhteys.SetValue(null, null);
+            demo.SetValue(null, false);
+            typeof(SqliteTableAccess).TypeInitializer.Invoke(null, null);
+            Assert.True(System.IO.File.Exists(kanta));
+            Assert.Empty(new GeneerinenLokaaliDAO<Toimipiste>().annaKaikki(false));
+        }
+        finally
+        {
+            demo.SetValue(null, true);
+            SqliteTableAccess.CloseConnection();
+            yhteys.SetValue(null, vanha);
+            System.IO.File.Delete(kanta);
+            System.IO.File.Move(kanta + ".sivussa", kanta);
+        }
+    }
+
     [Fact]
     public void CachesOfEmployeesBranchesAndServicesLoadFromTheLocalDatabase()
     {

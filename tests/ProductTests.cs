@@ -62,9 +62,9 @@ public class ProductTests : IDisposable
         Kentta<TextBox>(Kentta<TuoteHaku>(lomake, "tuoteHaku1"), "textHaku").Text = teksti;
     }
 
-    private static Tuote UusiTuote(string nimi, string viivakoodi = "", double hinta = 10)
+    private static Tuote UusiTuote(string nimi, string viivakoodi = "", double hinta = 10, int alv = 0)
     {
-        Tuote tuote = new Tuote { Nimi = nimi + " " + Guid.NewGuid().ToString("N").Substring(0, 6), Viivakoodi = viivakoodi, A_hinta = hinta };
+        Tuote tuote = new Tuote { Nimi = nimi + " " + Guid.NewGuid().ToString("N").Substring(0, 6), Viivakoodi = viivakoodi, A_hinta = hinta, Alv = alv };
         SessionManager.annaTuoteDAO().tallenna(tuote);
         return tuote;
     }
@@ -119,8 +119,8 @@ public class ProductTests : IDisposable
     [Fact]
     public void SearchFindsProductByNameAndByBarcode()
     {
-        Tuote geeli = UusiTuote("Kylmägeeli", "6400000000017");
-        Tuote teippi = UusiTuote("Urheiluteippi", "6400000000024");
+        Tuote geeli = UusiTuote("Kylmägeeli", "6400000000017", 12.40, 24);
+        Tuote teippi = UusiTuote("Urheiluteippi", "6400000000024", 11.40, 14);
         Ohjelma.Aja(() =>
         {
             ProductForm lomake = new ProductForm();
@@ -140,6 +140,8 @@ public class ProductTests : IDisposable
             Assert.True(haku.TuoteViivakoodi);
             Assert.Equal(geeli.Tuote_id, valitut.Last().Tuote_id);
             Assert.Equal(1, Kentta<ComboBox>(haku, "comboTuotteet").Items.Count);
+            // The chosen product's net price, at its own VAT (12,40 at 24 %).
+            Assert.Equal(10m.ToString("f2"), Kentta<TextBox>(lomake, "textVerotonHinta").Text);
 
             Hae(lomake, "ei tällaista tuotetta");
             Assert.Null(haku.ValittuTuote);

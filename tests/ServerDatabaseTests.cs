@@ -227,6 +227,43 @@ public class ServerDatabaseTests : IDisposable
     }
 
     /// <summary>
+    /// Offline, the chart of accounts saves its whole list: a row that came from the server is
+    /// stamped for the sync like a new one, and going online uploads both. The reload from the
+    /// server stamps nothing, even when the program was started with "offline".
+    /// </summary>
+    [Fact]
+    public void OfflineListSaveOfServerRowsIsUploadedOnTheWayOnline()
+    {
+        new GeneerinenDAO<KirjanpitoTili>().tallennaLista(new List<KirjanpitoTili> { new KirjanpitoTili { Numero = 1910, Nimi = "Pankkitili" } }, false);
+        try
+        {
+            StartupArguments.IsOfflineMode = true;
+            try
+            {
+                Ohjelma.Aja(() => SessionManager.GoOnline());
+            }
+            finally
+            {
+                StartupArguments.IsOfflineMode = false;
+            }
+            Assert.Equal("Pankkitili", new GeneerinenLokaaliDAO<KirjanpitoTili>().annaKaikki().Single().Nimi);
+            Assert.Empty(new GeneerinenLokaaliDAO<KirjanpitoTili>().haeUudemmat(new DateTime(3000, 1, 1)));
+            Ohjelma.Aja(() => SessionManager.GoOffline());
+
+            List<KirjanpitoTili> tilit = SessionManager.annaYleisDAO<KirjanpitoTili>().annaKaikki();
+            tilit.Single().Nimi = "Pankkitili OP";
+            tilit.Add(new KirjanpitoTili { Numero = 1920, Nimi = "Kassa" });
+            SessionManager.annaYleisDAO<KirjanpitoTili>().tallenna(tilit);
+            Ohjelma.Aja(() => SessionManager.GoOnline());
+            Assert.Equal(new[] { "Pankkitili OP", "Kassa" }, new GeneerinenDAO<KirjanpitoTili>().annaKaikki().OrderBy(t => t.Numero).Select(t => t.Nimi));
+        }
+        finally
+        {
+            Ohjelma.Aja(() => SessionManager.GoOffline());
+        }
+    }
+
+    /// <summary>
     /// The keep-alive thread of the online mode tests the connection and copies the rows changed
     /// on the server into the local database.
     /// </summary>

@@ -86,6 +86,16 @@ namespace asiakashallinta
         /// <exception cref="BusinessException">Jos tietokantaan tallennus ei onnistu</exception>
         public void tallenna(IList<T> oliot)
         {
+            tallenna(oliot, !SessionManager.IsOnline || StartupArguments.IsOfflineMode);
+        }
+
+        /// <summary>
+        /// As tallenna(IList), but leimaa tells whether stored objects are stamped for the sync (as
+        /// paivita stamps them offline); the reload from the server (SessionManager) writes server
+        /// rows with false. New objects are always stamped.
+        /// </summary>
+        internal void tallenna(IList<T> oliot, bool leimaa)
+        {
             if (AppSettings.Esta_offline_muutokset && !SessionManager.IsOnline && ConnectionState.IsOffline)
             {
                 MessageBoxEx viesti = SessionManager.CreateMessageBox();
@@ -107,6 +117,10 @@ namespace asiakashallinta
                         olio.asetaId(GeneerinenLokaaliDAO<T>.lokaali_index);
                         olio.asetaAikatunniste(SessionManager.CurrentTimestamp);
                         GeneerinenLokaaliDAO<T>.lokaali_index--;
+                    }
+                    else if (leimaa)
+                    {
+                        olio.asetaAikatunniste(SessionManager.CurrentTimestamp);
                     }
                     DataRow rivi = olio.annaDataRow(temp_taulu);
                     temp_taulu.Rows.Add(rivi);
