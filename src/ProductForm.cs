@@ -434,9 +434,11 @@ public class ProductForm : CascadingForm
 			textNimi.Text = tuote.Nimi;
 			textTuotekoodi.Text = tuote.Tuotekoodi;
 			textViivakoodi.Text = tuote.Viivakoodi;
-			// The VAT comes first: the price's TextChanged handler computes the net price from it.
+			// The VAT comes first, and the net price is computed from the VAT and the price here too:
+			// the price's TextChanged handler runs only when the price text changes.
 			numericAlv.Value = tuote.Alv;
 			textHinta.Text = tuote.A_hinta.ToString("f2");
+			TextHintaTextChanged(textHinta, EventArgs.Empty);
 			textLisatiedot.Text = tuote.Lisatiedot;
 			if (tuote.Aineellinen == 0)
 			{

@@ -121,6 +121,7 @@ public class ProductTests : IDisposable
     {
         Tuote geeli = UusiTuote("Kylmägeeli", "6400000000017", 12.40, 24);
         Tuote teippi = UusiTuote("Urheiluteippi", "6400000000024", 11.40, 14);
+        Tuote voide = UusiTuote("Jalkavoide", "6400000000031", 12.40, 14);
         Ohjelma.Aja(() =>
         {
             ProductForm lomake = new ProductForm();
@@ -142,6 +143,9 @@ public class ProductTests : IDisposable
             Assert.Equal(1, Kentta<ComboBox>(haku, "comboTuotteet").Items.Count);
             // The chosen product's net price, at its own VAT (12,40 at 24 %).
             Assert.Equal(10m.ToString("f2"), Kentta<TextBox>(lomake, "textVerotonHinta").Text);
+            // The same price at another VAT: the price text does not change, the net price does.
+            Hae(lomake, voide.Viivakoodi);
+            Assert.Equal(10.88m.ToString("f2"), Kentta<TextBox>(lomake, "textVerotonHinta").Text);
 
             Hae(lomake, "ei tällaista tuotetta");
             Assert.Null(haku.ValittuTuote);
