@@ -79,11 +79,11 @@ public class AbsenceDao : GeneerinenDAO<Poissaolo>, IPoissaoloDAO, IGeneerinenDA
                 catch (Exception e) { log.Error(e.Message); SessionRecovery.Instance.Reconnect(); }
             }
 
-            // This matches Alkaa to the exact date and time given, not to the whole day the way
-            // the local SQLite version does. An absence starting at 9:00 matches only when the
-            // parameter is also 9:00.
-            NHibernate.IQuery query = istunto.CreateQuery("from asiakashallinta.Poissaolo as poissaolo where poissaolo.Alkaa  = ?");
-            query.SetParameter(0, paivamaara, NHibernate.NHibernateUtil.DateTime);
+            // This matches Alkaa to the whole day of the given date, the way the local SQLite
+            // version does. An absence starting at any time that day matches.
+            NHibernate.IQuery query = istunto.CreateQuery("from asiakashallinta.Poissaolo as poissaolo where poissaolo.Alkaa >= ? and poissaolo.Alkaa < ?");
+            query.SetParameter(0, paivamaara.Date, NHibernate.NHibernateUtil.DateTime);
+            query.SetParameter(1, paivamaara.Date.AddDays(1), NHibernate.NHibernateUtil.DateTime);
             results = query.List();
             transaktio.Commit();
         }
