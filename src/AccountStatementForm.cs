@@ -62,10 +62,6 @@ public class AccountStatementForm : CascadingForm {
 		try {
 			WriteConfigFile();
 
-			// The helper gets the port to connect back to as its first argument. The arguments are
-			// joined with spaces, so a value that contains a space splits into more arguments.
-			Process.Start( "Pankkiyhteys.exe" , AppSettings.BankPort + " " + AppSettings.BankClientCertSerial + " " + Sanoma + " " + Versiotiedot + " " + Parametrit );
-
 			// The listener is static and created once, so every request reuses the port read here;
 			// a later change to AppSettings.BankPort does not reach it.
 			if ( listener == null ) {
@@ -73,6 +69,10 @@ public class AccountStatementForm : CascadingForm {
 			}
 
 			listener.Start();
+
+			// The helper gets the port to connect back to as its first argument. The arguments are
+			// joined with spaces, so a value that contains a space splits into more arguments.
+			Process.Start( "Pankkiyhteys.exe" , AppSettings.BankPort + " " + AppSettings.BankClientCertSerial + " " + Sanoma + " " + Versiotiedot + " " + Parametrit );
 
 			// Blocks the UI thread until the helper connects. If the helper never connects, the
 			// form stops responding.
@@ -82,16 +82,18 @@ public class AccountStatementForm : CascadingForm {
 			bytes = 0;
 			data1 = new byte[BufferSize];
 
-			// Reads continue while the stream reports DataAvailable, so a reply that arrives in
-			// pieces with a gap between them can end the loop before everything is read.
+			// Reads continue until the helper closes the connection, so a reply that arrives in
+			// pieces is read whole.
+			int read;
 			do {
 				// Keeps at least ReadChunkSize bytes free before each Read, so Read never writes
 				// past the array; the 256 KB buffer doubles to 512 KB once 240 KB have been read.
 				if ( data1.Length - bytes < ReadChunkSize ) {
 					Array.Resize( ref data1 , data1.Length * 2 );
 				}
-				bytes += stream.Read( data1 , bytes , ReadChunkSize );
-			} while ( stream.DataAvailable );
+				read = stream.Read( data1 , bytes , ReadChunkSize );
+				bytes += read;
+			} while ( read > 0 );
 
 			stream.Close();
 			client.Close();
@@ -197,7 +199,16 @@ public class AccountStatementForm : CascadingForm {
 		XmlDocument recvanoma = new XmlDocument();
 		// With XmlResolver set to null, no external resources named in the reply are loaded.
 		recvanoma.XmlResolver = null;
-		recvanoma.LoadXml( vastaussanoma );
+		try {
+			recvanoma.LoadXml( vastaussanoma );
+		} catch ( XmlException err ) {
+			log.Error( err.ToString() );
+			tila_mbox = SessionManager.ᠤᙂ();
+			tila_mbox.Caption = Language.Translate( "KonekTiliotelomake" , "virhe_otsikko" );
+			tila_mbox.Text = Language.Translate( "KonekTiliotelomake" , "virhe" );
+			tila_mbox.Show();
+			return;
+		}
 	 
 		XmlNodeList FileDescs = recvanoma.GetElementsByTagName( "c2b:FileDescriptor" );
 

@@ -61,7 +61,7 @@ static class Pankkiyhteys
 			xml.WriteEndElement();
 		}
 
-		// The form starts listening only after it has started this program: try for ten seconds.
+		// The form may not be accepting yet: try for ten seconds.
 		for (int i = 0; i < 100; i++)
 		{
 			try
