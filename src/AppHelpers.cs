@@ -924,7 +924,8 @@ public static class AppHelpers
     }
     /// <summary>
     /// Products whose name contains hakusana sort by match position, so earlier matches come first.
-    /// Other pairs fall back to ordinal-culture name order. A null hakusana or name throws.
+    /// Products without a match come after every match, and remaining ties fall back to
+    /// ordinal-culture name order. A null hakusana or name throws.
     /// </summary>
     public static void JarjestaTuotteet(List<Tuote> lista, string hakusana)
     {
@@ -933,12 +934,11 @@ public static class AppHelpers
         {
             int index1 = t1.Nimi.IndexOf(hakusana, StringComparison.CurrentCultureIgnoreCase);
             int index2 = t2.Nimi.IndexOf(hakusana, StringComparison.CurrentCultureIgnoreCase);
-            if (index1 >= 0 && index2 >= 0)
-            {
-                int arvo = index1.CompareTo(index2);
-                if (arvo != 0)
-                    return arvo;
-            }
+            if (index1 < 0) index1 = int.MaxValue;
+            if (index2 < 0) index2 = int.MaxValue;
+            int arvo = index1.CompareTo(index2);
+            if (arvo != 0)
+                return arvo;
             return t1.Nimi.CompareTo(t2.Nimi);
         });
     }
@@ -1538,10 +1538,9 @@ public static class AppHelpers
             { }
             foreach (DataGridViewCell solu in rivi.Cells)
             {
-                if (solu.ValueType == typeof(string))
+                if (solu.ValueType == typeof(string) && solu.Value != null)
                 {
-                    // A null value in a string-typed cell throws here; that exception is not
-                    // caught.
+                    // String-typed cells without a value are skipped.
                     string testiarvo = solu.Value.ToString();
                     if (testiarvo.Length >= 1 && testiarvo.Substring(0, 1).Equals("("))
                         solu.Style.ForeColor = Color.Red;
