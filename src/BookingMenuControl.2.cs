@@ -129,6 +129,7 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl {
 		this.dataGridView_Tekijat.Columns.Clear();
 
 		if ((tekijat.Rows.Count == 0) || (tekijat.Columns.Count == 0)) {
+			nappula_paivita.Enabled = true;
 			return;
 		}
 		
