@@ -155,10 +155,7 @@ public partial class BookingMenuControl : System.Windows.Forms.UserControl
 						alku = alku.AddDays(-1);
 					}
 					
-					while(loppu.DayOfWeek != DayOfWeek.Monday)
-					{
-						loppu = loppu.AddDays(-1);
-					}
+					loppu = alku.Date.Add(loppu.TimeOfDay);
 					
 					if(AppSettings.HorizontalView == true)
 					{
