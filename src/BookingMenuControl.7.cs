@@ -237,6 +237,8 @@ public partial class BookingMenuControl : UserControl
                             tvehto.Nimi = tvehto.Nimi + Language.Translate("Varausnakyma", "vaihtoehdon_kopio");
                             lukittu_vaihtoehto = true;
                         }
+                        if (loppu.Days == 1)
+                            loppu = new TimeSpan(23, 59, 0);
                         // Only the weekday of the chosen date is overwritten. The existing option
                         // keeps the hours of every other day.
                         switch (paiva.DayOfWeek)
