@@ -199,10 +199,17 @@ public partial class BookingMenuControl : UserControl
         // afterwards.
         DateTime valittuPaiva = dateTimePicker1.Value;
         VapautaKaikki();
-        // The same setup steps as in the constructor follow, except colours, fonts and double
-        // buffering, which are not applied again here.
+        // The same setup steps as in the constructor follow.
         InitializeComponent();
         paivitaTekstit();
+        DataGridViewExtensions.SetDoubleBuffered(dataGridView_Varaukset, true);
+        dataGridView_Varaukset.BackgroundColor = AppSettings.BackgroundColor;
+        dataGridView_Tekijat.BackgroundColor = AppSettings.BackgroundColor;
+        dataGridView_Varaukset.DefaultCellStyle.BackColor = AppSettings.EmptyBackColor;
+        dataGridView_Varaukset.DefaultCellStyle.SelectionBackColor = AppSettings.SelectionBackColor;
+        dataGridView_Varaukset.DefaultCellStyle.SelectionForeColor = AppSettings.SelectionTextColor;
+        dataGridView_Varaukset.GridColor = AppSettings.BorderBackColor;
+        dataGridView_Varaukset.DefaultCellStyle.Font = AppSettings.BookingFont;
 
         dataGridView_Varaukset.AllowUserToResizeRows = true;
         if (AppSettings.HorizontalView)
