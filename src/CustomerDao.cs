@@ -125,7 +125,14 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
                 }
             }
 
-            tulokset = sessio.CreateQuery(queryString).List();
+            IQuery kysely = sessio.CreateQuery(queryString);
+            for (int i = 0; i < sanat.Length; i++)
+            {
+                kysely.SetString("kuvio" + i, vain_alusta ? sanat[i] + "%" : "%" + sanat[i] + "%");
+                if (AppSettings.Lomake_hae_myos_osoitteesta)
+                    kysely.SetString("sana" + i, sanat[i]);
+            }
+            tulokset = kysely.List();
             trans.Commit();
         }
         catch (Exception e)
@@ -151,18 +158,19 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
 
         for (int i = 0; i < sanat.Length; i++)
         {
-            string sana = sanat[i].Replace("'", "''");
+            string sana = ":sana" + i;
+            string kuvio = ":kuvio" + i;
             if (AppSettings.Lomake_hae_myos_osoitteesta)
             {
                 if (vain_alusta)
                 {
-                    queryString += "( asiakas.Etunimi like '" + sana + "%' or asiakas.Sukunimi like '" + sana + "%' or asiakas.Teksti5 like '" + sana + "%' or asiakas.Teksti6 like '" + sana + "%'"
-                      + " or asiakas.Teksti7 like '" + sana + "%' or asiakas.DbLahiosoite like '" + sana + "%' or asiakas.DbPostinumero = '" + sana + "' or asiakas.DbPostipaikka like '" + sana + "%' ) ";
+                    queryString += "( asiakas.Etunimi like " + kuvio + " or asiakas.Sukunimi like " + kuvio + " or asiakas.Teksti5 like " + kuvio + " or asiakas.Teksti6 like " + kuvio
+                      + " or asiakas.Teksti7 like " + kuvio + " or asiakas.DbLahiosoite like " + kuvio + " or asiakas.DbPostinumero = " + sana + " or asiakas.DbPostipaikka like " + kuvio + " ) ";
                 }
                 else
                 {
-                    queryString += "( asiakas.Etunimi like '%" + sana + "%' or asiakas.Sukunimi like '%" + sana + "%' or asiakas.Teksti5 like '%" + sana + "%' or asiakas.Teksti6 like '%" + sana + "%'"
-                        + " or asiakas.Teksti7 like '%" + sana + "%' or asiakas.DbLahiosoite like '%" + sana + "%' or asiakas.DbPostinumero = '" + sana + "' or asiakas.DbPostipaikka like '%" + sana + "%' ) ";
+                    queryString += "( asiakas.Etunimi like " + kuvio + " or asiakas.Sukunimi like " + kuvio + " or asiakas.Teksti5 like " + kuvio + " or asiakas.Teksti6 like " + kuvio
+                        + " or asiakas.Teksti7 like " + kuvio + " or asiakas.DbLahiosoite like " + kuvio + " or asiakas.DbPostinumero = " + sana + " or asiakas.DbPostipaikka like " + kuvio + " ) ";
                 }
 
             }
@@ -170,13 +178,13 @@ public class CustomerDao : GeneerinenDAO<Asiakas>, IAsiakasDAO, IGeneerinenDAO<A
             {
                 if (vain_alusta)
                 {
-                    queryString += "( asiakas.Etunimi like '" + sana + "%' or asiakas.Sukunimi like '" + sana + "%' or asiakas.Teksti5 like '" + sana + "%' or asiakas.Teksti6 like '" + sana + "%'"
-                      + " or asiakas.Teksti7 like '" + sana + "%' ) ";
+                    queryString += "( asiakas.Etunimi like " + kuvio + " or asiakas.Sukunimi like " + kuvio + " or asiakas.Teksti5 like " + kuvio + " or asiakas.Teksti6 like " + kuvio
+                      + " or asiakas.Teksti7 like " + kuvio + " ) ";
                 }
                 else
                 {
-                    queryString += "( asiakas.Etunimi like '%" + sana + "%' or asiakas.Sukunimi like '%" + sana + "%' or asiakas.Teksti5 like '%" + sana + "%' or asiakas.Teksti6 like '%" + sana + "%'"
-                      + " or asiakas.Teksti7 like '%" + sana + "%' ) ";
+                    queryString += "( asiakas.Etunimi like " + kuvio + " or asiakas.Sukunimi like " + kuvio + " or asiakas.Teksti5 like " + kuvio + " or asiakas.Teksti6 like " + kuvio
+                      + " or asiakas.Teksti7 like " + kuvio + " ) ";
                 }
             }
 
