@@ -140,8 +140,8 @@ public class CustomerDao2 : GeneerinenLokaaliDAO<Asiakas>, IAsiakasDAO, IGeneeri
 
     /// <summary>
     /// Builds a WHERE fragment. Every word in sanat must match some field, because the word groups
-    /// are joined with AND. The whole hakustr is an OR alternative to that group, e.g. "((w1) and
-    /// (w2)) OR ((hakustr))". Postinumero must match exactly, while the other fields use LIKE.
+    /// are joined with AND. The whole hakustr is an OR alternative to that group, e.g. "(((w1) and
+    /// (w2)) OR ((hakustr)))". Postinumero must match exactly, while the other fields use LIKE.
     /// </summary>
     private string muodostaHakustring(string[] sanat, string hakustr, bool vain_alusta)
     {
@@ -243,6 +243,12 @@ public class CustomerDao2 : GeneerinenLokaaliDAO<Asiakas>, IAsiakasDAO, IGeneeri
         }
         // Closes the group opened at the start or by the hakustr branch.
         cmd = cmd + ")";
+
+        // Wraps both alternatives so that conditions appended by the caller apply to each of them.
+        if (hakustr != null)
+        {
+            cmd = "(" + cmd + ")";
+        }
 
         return cmd;
     }
