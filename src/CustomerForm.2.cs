@@ -21,7 +21,7 @@ public partial class CustomerForm : CascadingForm
     public CustomerForm()
     {
         if (AppSettings.CloseCustomerCardsOnNew)
-            for (int i = 0; i < OpenCustomerForms.Count; i++)
+            for (int i = OpenCustomerForms.Count; i > 0; i--)
             {
                 // Each pass closes whichever form is at the head of OpenCustomerForms, so the loop
                 // closes the first form repeatedly rather than stepping through the list by index.
