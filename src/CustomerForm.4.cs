@@ -828,7 +828,7 @@ public partial class CustomerForm : CascadingForm {
 		if (AccessControl2.GetCustomerTabsLevel(0) != 2) {
 			if (AccessControl2.GetCustomerTabsLevel(0) != 1 || asiakas != null) {
 				Tyontekija sessioTyontekija = SessionManager.LoggedInEmployee;
-				if (sessioTyontekija != null && sessioTyontekija.Tyontekija_id == asiakas.Tyontekija_id) {
+				if (sessioTyontekija != null && asiakas != null && sessioTyontekija.Tyontekija_id == asiakas.Tyontekija_id) {
 					return;
 				}
 				// Access denied: the view returns to the first tab and a message is shown.
