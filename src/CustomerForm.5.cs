@@ -187,7 +187,7 @@ public partial class CustomerForm : CascadingForm
         }
         
         arvo.Asiakas_id = asiakas.Asiakas_id;
-        arvo.Arvo = (string)rivi[2];
+        arvo.Arvo = rivi[2] as string;
         // The order is the row's position at the time of reading. For example, the third row gets
         // Jarjestys 2.
         arvo.Jarjestys = lisatiedotTaulu.Rows.IndexOf(rivi);
@@ -354,6 +354,13 @@ public partial class CustomerForm : CascadingForm
     /// </summary>
     private void BackgroundWorker1RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
     {
+        if (e.Error != null)
+        {
+            log.Error(e.Error.ToString());
+            if (suoritaSeuraavaHaku) asetaEnnusteet(0);
+            suoritaSeuraavaHaku = false;
+            return;
+        }
         Hakuluokka ennustus_tulos=(Hakuluokka)e.Result;
         DataTable taulu = (DataTable)ennustus_tulos.Olio;
 
