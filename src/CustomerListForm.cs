@@ -19,7 +19,7 @@ public class CustomerListForm:CascadingForm {
 	
 	private SuggestionForm ehdottaja;
 	/// <summary>
-	/// Setting this starts a normal search at once.
+	/// Setting this starts a normal search at once, or queues it if a search is still running.
 	/// </summary>
 	public string Hakusana {
 		get {
@@ -27,7 +27,7 @@ public class CustomerListForm:CascadingForm {
 		}
 		set {
 			boxi_hakuteksti.Text = value;
-			suoritaHaku(false);
+			Nappula_haeClick(null, null);
 		}
 	}
 	
