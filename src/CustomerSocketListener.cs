@@ -24,7 +24,11 @@ public class CustomerSocketListener {
         } while (dataSize < bytes.Length && stream.DataAvailable);
         stream.Close();
         client.Close();
-        KasitteleData(bytes);
+        try {
+          KasitteleData(bytes);
+        } catch (System.Exception) {
+          // A message that cannot be processed is skipped; listening continues.
+        }
       }
       System.Threading.Thread.Sleep(CustomerSocketListener.Viive);
     }
