@@ -273,7 +273,8 @@ public class GroupForm : CascadingForm
             virhe.Caption = Language.Translate("Yleiset", "virhe_otsikko");
             virhe.Text = Language.Translate("Yleiset", "virhe_lyhyt") + "\n\n" + ex.Message;
             virhe.Show();
-            Close();
+            lista = new List<Asiakasryhma>();
+            Load += delegate { Close(); };
             return;
         }
 
