@@ -666,11 +666,11 @@ public partial class InvoiceForm : CascadingForm
         huomioi_muokkaukset = false;
         try
         {
-            // A dot is turned into a comma before parsing with the current culture, so both
+            // A comma is turned into a dot before parsing with the invariant culture, so both
             // separators are accepted as typed.
-            double veroton_kpl_hinta = System.Convert.ToDouble(System.Convert.ToString(rivi.Cells["column_veroton_kplhinta"].Value).Replace('.', ','));
-            double verollinen_kpl_hinta = System.Convert.ToDouble(System.Convert.ToString(rivi.Cells["column_verollinen_kplhinta"].Value).Replace('.', ','));
-            double maara_maara = System.Convert.ToDouble(System.Convert.ToString(rivi.Cells["column_maara"].Value).Replace('.', ','));
+            double veroton_kpl_hinta = System.Convert.ToDouble(System.Convert.ToString(rivi.Cells["column_veroton_kplhinta"].Value).Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+            double verollinen_kpl_hinta = System.Convert.ToDouble(System.Convert.ToString(rivi.Cells["column_verollinen_kplhinta"].Value).Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+            double maara_maara = System.Convert.ToDouble(System.Convert.ToString(rivi.Cells["column_maara"].Value).Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
             int alv = System.Convert.ToInt32(rivi.Cells["column_alv"].Value);
             int ale = System.Convert.ToInt32(rivi.Cells["column_ale_prosentti"].Value);
             int col_indx = e.ColumnIndex;

@@ -1597,11 +1597,11 @@ namespace asiakashallinta
 			huomioi_muokkaukset = false;
 			
 			try {
-				// A typed point is turned into a comma before parsing, so parsing follows the
-				// current culture and expects a comma as decimal separator.
-				double veroton_kplhinta = Convert.ToDouble(Convert.ToString(row.Cells["column_veroton_kplhinta"].Value).Replace('.', ','));
-				double verollinen_kplhinta = Convert.ToDouble(Convert.ToString(row.Cells["column_verollinen_kplhinta"].Value).Replace('.', ','));
-				double maara = Convert.ToDouble(Convert.ToString(row.Cells["column_maara"].Value).Replace('.', ','));
+				// A typed comma is turned into a point before parsing with the invariant culture, so
+				// both separators are accepted whatever the current culture.
+				double veroton_kplhinta = Convert.ToDouble(Convert.ToString(row.Cells["column_veroton_kplhinta"].Value).Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+				double verollinen_kplhinta = Convert.ToDouble(Convert.ToString(row.Cells["column_verollinen_kplhinta"].Value).Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+				double maara = Convert.ToDouble(Convert.ToString(row.Cells["column_maara"].Value).Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 				int alv = Convert.ToInt32(row.Cells["column_alv"].Value);
 				int ale = Convert.ToInt32(row.Cells["column_ale_prosentti"].Value);
 				

@@ -618,11 +618,11 @@ namespace asiakashallinta
 			
 			huomioi_muokkaukset = false;
 			try {
-				// Dots are turned into commas before parsing, so a value typed with either
-				// separator is read through the current culture as a comma-decimal number.
-				double veroton = Convert.ToDouble(Convert.ToString(row.Cells["column_veroton_kplhinta"].Value).Replace('.', ','));
-				double verollinen = Convert.ToDouble(Convert.ToString(row.Cells["column_verollinen_kplhinta"].Value).Replace('.', ','));
-				double maara = Convert.ToDouble(Convert.ToString(row.Cells["column_maara"].Value).Replace('.', ','));
+				// Commas are turned into dots before parsing with the invariant culture, so a value
+				// typed with either separator is read the same whatever the current culture.
+				double veroton = Convert.ToDouble(Convert.ToString(row.Cells["column_veroton_kplhinta"].Value).Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+				double verollinen = Convert.ToDouble(Convert.ToString(row.Cells["column_verollinen_kplhinta"].Value).Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+				double maara = Convert.ToDouble(Convert.ToString(row.Cells["column_maara"].Value).Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 				int alv = Convert.ToInt32(row.Cells["column_alv"].Value);
 				int ale = Convert.ToInt32(row.Cells["column_ale_prosentti"].Value);
 					
