@@ -359,7 +359,7 @@ public partial class InvoiceForm : CascadingForm
 			// An invoice marked paid without stored payment rows gets one synthetic payment dated
 			// on the invoice date; MaksettuSumma wins when nonzero, otherwise the summed unpaid
 			// amount of the shown rows is used.
-			if(lasku.Maksettu > 0) {
+			if(lasku.Maksettu > 0 && suoritukset.Count == 0) {
 				Maksusuoritus ms = new Maksusuoritus();
 				ms.Kirjaus_paiva = lasku.Paivamaara;
 				ms.Maksu_paiva = lasku.Paivamaara;
