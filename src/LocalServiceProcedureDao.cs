@@ -34,8 +34,8 @@ public class LocalServiceProcedureDao : GeneerinenLokaaliDAO<PalvelunToimenpide>
         foreach (Kaynti kaynti in kaynnit) {
             foreach (Lisapalvelu lisapalvelu in lisapalvelut) {
                 // An additional service with Tapahtuma_id 0 is not tied to any visit and is
-                // skipped. Unlike the SQL query below, Tapahtuma_tyyppi is not checked here.
-                if (lisapalvelu.Tapahtuma_id != 0 && lisapalvelu.Tapahtuma_id == kaynti.Kaynti_id) {
+                // skipped. As in the SQL query below, only Tapahtuma_tyyppi 1 is matched here.
+                if (lisapalvelu.Tapahtuma_id != 0 && lisapalvelu.Tapahtuma_tyyppi == 1 && lisapalvelu.Tapahtuma_id == kaynti.Kaynti_id) {
                     // Procedures of additional services come first for each visit, followed by the
                     // visit's own procedures.
                     foreach (PalvelunToimenpide toimenpide in toimenpiteet)

@@ -35,9 +35,10 @@ public class ServiceProcedureDao : GeneerinenDAO<PalvelunToimenpide>, IPalvelunT
         List<PalvelunToimenpide> asiakkaanToimenpiteet = new List<PalvelunToimenpide>();
         foreach (Kaynti kaynti in kaynnit) {
             foreach (Lisapalvelu lisapalvelu in lisapalvelut) {
-                // Services with Tapahtuma_id 0 are skipped. Additional-service procedures are
-                // added before the visit's own procedures.
-                if (lisapalvelu.Tapahtuma_id != 0 && lisapalvelu.Tapahtuma_id == kaynti.Kaynti_id) {
+                // Services with Tapahtuma_id 0 and services not tied to a visit (Tapahtuma_tyyppi
+                // other than 1) are skipped. Additional-service procedures are added before the
+                // visit's own procedures.
+                if (lisapalvelu.Tapahtuma_id != 0 && lisapalvelu.Tapahtuma_tyyppi == 1 && lisapalvelu.Tapahtuma_id == kaynti.Kaynti_id) {
                     foreach (PalvelunToimenpide toimenpide in toimenpiteet)
                         if (toimenpide.Lisapalvelu_id == lisapalvelu.Lisapalvelu_id && toimenpide.Poistettu == 0)
                             asiakkaanToimenpiteet.Add(toimenpide);
