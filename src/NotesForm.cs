@@ -98,7 +98,7 @@ public class NotesForm : CascadingForm {
     /// do not mark the table changed.
     /// </summary>
     private void muistioArvoMuuttui(object sender, System.Data.DataColumnChangeEventArgs e) {
-        if (e.ProposedValue == null) {
+        if (e.ProposedValue == null || e.ProposedValue is System.DBNull) {
             e.ProposedValue = new asiakashallinta.MuistionSolu();
         }
         if (e.Row[e.Column.Ordinal].GetType() == typeof(asiakashallinta.MuistionSolu) && e.ProposedValue.GetType() == typeof(asiakashallinta.MuistionSolu)) {
