@@ -87,9 +87,10 @@ public class OpeningPresenter{
 			log.Error(e.ToString());
 			ErrorDialog poikkeus = new ErrorDialog(e);
 			poikkeus.ShowDialog();
+			lomake.tietoaEiHaeta();
+			return;
 		}
-		// This runs after the catch, so the form leaves its fetching state whether or not the
-		// saves succeeded.
+		// This runs once the saves succeed; on failure the catch leaves the fetching state itself.
 		lomake.tietoaEiHaeta();
 		LoadingIndicator.Reload(true, false);//päivitetään käyttöliittymä uuteen tietoon
 		foreach(OpeningTab uzc in aukiolot){
