@@ -342,6 +342,7 @@ public class ReservationFormController {
                 if (lomake != null) {
                     lomake.tietoaEiHaeta();
                 }
+                return;
             }
         } else {
             return;
