@@ -153,11 +153,12 @@ public class ReservationSearcher {
             else
             {
                 List<int> tyontekijaidt = new List<int>();
-                // The employee id list is built here but never passed on, so level 1 sees the same
-                // overlaps as any other nonzero level.
+                // The employee id list limits level 1 to the current employee's overlaps.
                 if (AccessControl2.GetAccessLevel(0) == 1 && SessionManager.LoggedInEmployee != null)
                     tyontekijaidt.Add(SessionManager.LoggedInEmployee.Tyontekija_id);
                 varaukset = varaus_dao.haeTulevatPaallekkaiset(poissaolot);
+                if (tyontekijaidt.Count > 0)
+                    varaukset = varaukset.Where(v => tyontekijaidt.Contains(v.Tyontekija_id)).ToList();
             }
         }
         catch (Exception e)
