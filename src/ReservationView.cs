@@ -357,7 +357,7 @@ public partial class ReservationView : CascadingForm
 	void Nappula_mene_kohtaanClick(object sender, EventArgs e) {
 		int varaus_id = 0;
 		if (dataGrid_varaus.SelectedRows.Count == 1) {
-			string tyontekija = (string) dataGrid_varaus.SelectedRows[0].Cells["tyontekijan_nimi"].Value;
+			string tyontekija = Convert.ToString(dataGrid_varaus.SelectedRows[0].Cells["tyontekijan_nimi"].Value);
 			const string tyonteki_otsikko = "virhe_tyontekija_otsikko";
 			const string toimip_otsikko = "virhe_toimipiste_otsikko";
 			// An empty employee name blocks the jump. A name starting with "(" is treated as a
@@ -369,7 +369,7 @@ public partial class ReservationView : CascadingForm
 				MessageBox.Show(Language.Translate("Hakulomake", "virhe_tyontekija_poistettu"), Language.Translate("Hakulomake", tyonteki_otsikko), MessageBoxButtons.OK);
 				return;
 			}
-			string toimipiste = (string) dataGrid_varaus.SelectedRows[0].Cells["Toimipiste"].Value;
+			string toimipiste = Convert.ToString(dataGrid_varaus.SelectedRows[0].Cells["Toimipiste"].Value);
 			if (toimipiste.Length < 1) {
 				MessageBox.Show(Language.Translate("Hakulomake", "virhe_ei_toimipistetta"), Language.Translate("Hakulomake", toimip_otsikko), MessageBoxButtons.OK);
 				// As with the employee, a location name starting with "(" is treated as removed.
@@ -478,10 +478,10 @@ public partial class ReservationView : CascadingForm
 		while (tulostettujaYhteensa < dataGrid_varaus.Rows.Count && tulostettujaSivulle < varauksiaPerSivu) {
 			DateTime alkaaAika = (DateTime) dataGrid_varaus.Rows[tulostettujaYhteensa].Cells[dataGrid_varaus.Columns["aika_alkaa"].Index].Value;
 			DateTime paattyyAika = (DateTime) dataGrid_varaus.Rows[tulostettujaYhteensa].Cells[dataGrid_varaus.Columns["aika_paattyy"].Index].Value;
-			string toimipiste = (string) dataGrid_varaus.Rows[tulostettujaYhteensa].Cells[dataGrid_varaus.Columns["toimipiste"].Index].Value;
-			string tyontekija = (string) dataGrid_varaus.Rows[tulostettujaYhteensa].Cells[dataGrid_varaus.Columns["tyontekijan_nimi"].Index].Value;
-			string asiakas = (string) dataGrid_varaus.Rows[tulostettujaYhteensa].Cells[dataGrid_varaus.Columns["asiakas"].Index].Value;
-			string palvelu = (string) dataGrid_varaus.Rows[tulostettujaYhteensa].Cells[dataGrid_varaus.Columns["palvelu"].Index].Value;
+			string toimipiste = Convert.ToString(dataGrid_varaus.Rows[tulostettujaYhteensa].Cells[dataGrid_varaus.Columns["toimipiste"].Index].Value);
+			string tyontekija = Convert.ToString(dataGrid_varaus.Rows[tulostettujaYhteensa].Cells[dataGrid_varaus.Columns["tyontekijan_nimi"].Index].Value);
+			string asiakas = Convert.ToString(dataGrid_varaus.Rows[tulostettujaYhteensa].Cells[dataGrid_varaus.Columns["asiakas"].Index].Value);
+			string palvelu = Convert.ToString(dataGrid_varaus.Rows[tulostettujaYhteensa].Cells[dataGrid_varaus.Columns["palvelu"].Index].Value);
 			
 			string aika;
 			// A booking that ends on the same day prints only the end time, for example "ma
