@@ -157,6 +157,9 @@ public class StatementForm2 : CascadingForm {
         } catch (Exception poikkeus) {
             log.Error(poikkeus.ToString());
             new ErrorDialog(poikkeus).ShowDialog();
+            this.laskut = new List<Lasku>();
+            this.tapahtumat = new List<Laskutapahtuma>();
+            this.suoritukset = new List<Maksusuoritus>();
         }
     }
 
@@ -345,9 +348,9 @@ public class StatementForm2 : CascadingForm {
         // Both grids need a selection. Every selected bank row is linked to the one selected
         // invoice, and dataGridView2 allows a single selection only.
         if (this.dataGridView1.SelectedRows.Count > 0 && this.dataGridView2.SelectedRows.Count > 0) {
-            // The invoice is read by grid row index, which relies on dataGridView2 rows staying in
-            // laskutaulu order.
-            Lasku lasku = (Lasku)laskutaulu.Rows[this.dataGridView2.SelectedRows[0].Index]["ColumnLaskuLasku"];
+            // The invoice is read from the table row bound to the selected grid row, so sorting
+            // the grid does not change which invoice is used.
+            Lasku lasku = (Lasku)((DataRowView)this.dataGridView2.SelectedRows[0].DataBoundItem)["ColumnLaskuLasku"];
 
             foreach(DataGridViewRow rivi in this.dataGridView1.SelectedRows) {
                 // Linking by hand checks the row even if the automatic rules would have left it
@@ -453,8 +456,7 @@ public class StatementForm2 : CascadingForm {
             return;
         }
         
-        int rivi = this.dataGridView2.SelectedRows[0].Index;
-        Lasku lasku = (Lasku)laskutaulu.Rows[rivi]["ColumnLaskuLasku"];
+        Lasku lasku = (Lasku)((DataRowView)this.dataGridView2.SelectedRows[0].DataBoundItem)["ColumnLaskuLasku"];
         CustomerDao2 asdao = new CustomerDao2();
 
         // The customer and the payer are joined as "customer / payer". Either one is left out when
