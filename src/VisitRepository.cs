@@ -17,9 +17,8 @@ public class VisitRepository : asiakashallinta.GeneerinenLokaaliDAO<asiakashalli
     {
         SqliteTableAccess t = new SqliteTableAccess(typeof(asiakashallinta.Kaynti));
         String s = muodostaHakustring(sanat);
-        // The search string starts at "from", so ExecuteSelect is handed a statement without a
-        // select list.
-        DataTable tulokset = t.ExecuteSelect(s + " and (kaynti.poistettu=0)");
+        // The search string starts at "from", so a select list is put in front of it.
+        DataTable tulokset = t.ExecuteSelect("select * " + s + " and (kaynti.poistettu=0)");
 
         return AppHelpers.ToKayntiList(tulokset);
     }
