@@ -153,6 +153,11 @@ namespace asiakashallinta
 
 
 
+                if (transaktio == null)
+                {
+                    throw new InvalidOperationException("Transaction could not be started.");
+                }
+
                 foreach (T t in oliot)
                 {
                     // An id of zero or less marks a row that has never been saved online, so it is
