@@ -42,11 +42,11 @@ namespace asiakashallinta
     private DataGridViewTextBoxColumn ColumnOlio;
 
     /// <summary>
-    /// Shared by every instance of this form. It holds the rows of the entries from the last search
+    /// Belongs to this instance of the form. It holds the rows of the entries from the last search
     /// that found any, and is set only in that case. SelectionChanged and the debit/credit totals
     /// read from it.
     /// </summary>
-    private static List<KirjanpitoTapahtumaRivi> rivit;
+    private List<KirjanpitoTapahtumaRivi> rivit;
 
     protected override void Dispose(bool disposing)
     {
