@@ -176,10 +176,10 @@ namespace asiakashallinta
 
             // Asiakkaan tiedot, joille lasku on suunnattu
             xml += "<address>" + xmlArvo(maksaja.Lahiosoite) + "</address>";
-            // Postcode and city are joined and split again at spaces, so a city with a space keeps
-            // only its first word, and an empty postcode moves the city into the postcode field.
+            // Postcode and city are joined and split again at the first space, so an empty
+            // postcode moves the city into the postcode field.
             string p = maksaja.Postinumero + " " + maksaja.Postipaikka;
-            string[] postitiedot = p.Split(' ');
+            string[] postitiedot = p.Split(new char[] { ' ' }, 2);
             if (postitiedot.Length < 2)
                 throw new Exception("Virheellinen osoite.");
             xml += "<postcode>" + xmlArvo(postitiedot[0]) + "</postcode>";
