@@ -785,9 +785,9 @@ namespace asiakashallinta {
 						kpGrid1.AsetaRivit(AppHelpers.ListaTarkkailtavaksi<KirjanpitoTapahtumaRivi>(kp_rivit));
 					}
 				}
+				haeVanhatMaksuRivit();
 				lueTiedotKenttiin();
 				muutaVanhaksi();
-				haeVanhatMaksuRivit();
 			} else {
 				// oletus uudelle
 				checkPaivitakirjanpito.Checked = true;
@@ -1106,6 +1106,8 @@ namespace asiakashallinta {
 				rivi.Kp_tapahtuma_id = kp.Id;
 				kprDAO.tallenna(rivi);
 			}
+			// Fresh row objects for the next payment, so the stored ones are not reused.
+			luoMaksuKirjanpitoRivit();
 		}
 
 		private void haeVanhatKirjanpitorivit() {
@@ -1249,6 +1251,7 @@ namespace asiakashallinta {
 				// A full payment uses method index 1 with empty texts and the current time. A
 				// partial one takes the form's fields and the date only.
 				maksu.Maksutapa = 1;
+				textMaksuSumma.Text = tulevaMaksu.ToString("F2");
 				maksu.Arkistointitunnus = "";
 				maksu.Lisatiedot = "";
 				maksu.Paivamaara = DateTime.Now;
