@@ -1150,7 +1150,7 @@ namespace asiakashallinta
 				buttonLuoTilaus.Enabled = false;
 			} else {
 				Asiakas asiakas = combo_asiakas.Items[combo_asiakas.SelectedIndex] as Asiakas;
-				button_tallenna.Enabled = true;
+				button_tallenna.Enabled = check_salli_muutokset.Checked;
 				button_tulosta.Enabled = true;
 				buttonLuoTilaus.Enabled = true;
 				

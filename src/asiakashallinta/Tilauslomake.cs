@@ -248,7 +248,7 @@ namespace asiakashallinta
 				button_tulosta.Enabled = false;
 			} else {
 				Asiakas asiakas = (Asiakas)combo_asiakas.Items[combo_asiakas.SelectedIndex];
-				button_tallenna.Enabled = true;
+				button_tallenna.Enabled = check_salli_muutokset.Checked;
 				button_tulosta.Enabled = true;
 				text_asiakas_osoite.Text = asiakas.KokoOsoite;
 				text_asiakas_puhelin.Text = asiakas.Puhelinnumero; 
