@@ -1192,7 +1192,7 @@ namespace asiakashallinta
 			checkBoxLisatiedot2.Enabled = arvo;
 			textBoxLisatiedot1.Enabled = arvo;
 			textBoxLisatiedot2.Enabled = arvo;
-			
+			dataGridView1.ReadOnly = !arvo;
 			
 			if (combo_asiakas.SelectedIndex < 0) {
 				button_tallenna.Enabled = false;

@@ -283,6 +283,7 @@ namespace asiakashallinta
 			checkBoxLisatiedot2.Enabled = arvo;
 			textBoxLisatiedot1.Enabled = arvo;
 			textBoxLisatiedot2.Enabled = arvo;
+			dataGridView1.ReadOnly = !arvo;
 			
 			// Printing stays available in read-only mode; saving follows the permission.
 			if (combo_asiakas.SelectedIndex < 0) {
