@@ -1434,7 +1434,9 @@ namespace asiakashallinta {
 					this.textTilinumero.Text = "FI" + (string) viivakoodi[0];
 					this.textSumma.Text = ((decimal) viivakoodi[1]).ToString("F2");
 					this.textViitenumero.Text = (string) viivakoodi[2];
-					this.dateErapaiva.Value = (DateTime) viivakoodi[3];
+					// A code with no due date (000000) leaves the due date as it is.
+					if (viivakoodi[3] != null)
+						this.dateErapaiva.Value = (DateTime) viivakoodi[3];
                paivitaKoodiin = true;
 				}
 			} catch (Exception) {

@@ -61,7 +61,7 @@ namespace asiakashallinta
             arvot[2] = viivakoodi.Substring(28, 20);
             // The due year is assumed to fall in the 2000s. A non-numeric or invalid date throws
             // instead of returning null.
-            arvot[3] = new DateTime(Convert.ToInt32("20" + viivakoodi.Substring(48, 2)), Convert.ToInt32(viivakoodi.Substring(50, 2)), Convert.ToInt32(viivakoodi.Substring(52, 2))); 
+            arvot[3] = viivakoodi.Substring(48, 6) == "000000" ? null : (object)new DateTime(Convert.ToInt32("20" + viivakoodi.Substring(48, 2)), Convert.ToInt32(viivakoodi.Substring(50, 2)), Convert.ToInt32(viivakoodi.Substring(52, 2))); 
 
             return arvot;
         }
