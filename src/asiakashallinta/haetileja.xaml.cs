@@ -32,10 +32,14 @@ namespace asiakashallinta
 
         void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+            }
             if (this.HakuSuoritettu != null)
             {
                 HaeTilejaEventArgs hargs = new HaeTilejaEventArgs();
-                hargs.Tilit = (List<KirjanpitoTili>) e.Result;
+                hargs.Tilit = e.Error == null ? (List<KirjanpitoTili>) e.Result : new List<KirjanpitoTili>();
                 this.HakuSuoritettu(this, hargs);
             }
 
