@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -269,6 +271,29 @@ public class BankStatementTests
 			StatementForm2 lomake = new StatementForm2(rivit.Take(1).ToList());
 			Assert.False((bool)Tapahtumat(lomake).Rows[0].Cells["ColumnMaksuYhdista"].Value);
 			Assert.Equal(lasku.annaNaytettavaLaskuId(), Tapahtumat(lomake).Rows[0].Cells["ColumnMaksuLaskuNro"].Value);
+			lomake.Close();
+		});
+
+		// Two invoices due by the payment day are suggested for the unknown row; the user sorts the
+		// suggestions so that the second one stands first and links the row to it.
+		foreach (Lasku l in new[] { UusiLasku(), UusiLasku() })
+		{
+			l.Erapaiva = new DateTime(2025, 2, 27);
+			SessionManager.annaLaskuDAO().paivita(l);
+		}
+		Ohjelma.Aja(() =>
+		{
+			StatementForm2 lomake = new StatementForm2(rivit.Skip(1).ToList());
+			lomake.Show();
+			DataGridView ehdotukset = Kentta<DataGridView>(lomake, "dataGridView2");
+			Tapahtumat(lomake).Rows[0].Selected = true;
+			DataTable taulu = (DataTable)ehdotukset.DataSource;
+			Assert.Equal(2, taulu.Rows.Count);
+			int ensimmainen = Convert.ToInt32(taulu.Rows[0]["ColumnLaskuNro"]), toinen = Convert.ToInt32(taulu.Rows[1]["ColumnLaskuNro"]);
+			ehdotukset.Sort(ehdotukset.Columns["ColumnLaskuNro"], toinen > ensimmainen ? ListSortDirection.Descending : ListSortDirection.Ascending);
+			ehdotukset.Rows[0].Selected = true;
+			Klikkaa(lomake, "button_yhdista");
+			Assert.Equal(toinen, Tapahtumat(lomake).Rows[0].Cells["ColumnMaksuLaskuNro"].Value);
 			lomake.Close();
 		});
 	}

@@ -84,6 +84,8 @@ public class BookkeepingTests
 		Assert.Equal("00000000000000000013", luettu[2]);
 		Assert.Equal(erapaiva, luettu[3]);
 		Assert.Equal(koodi, Viivakoodi("LuoViivakoodi", "FI" + luettu[0], luettu[1], luettu[2], luettu[3]));
+		// A due date of 000000 means none.
+		Assert.Null(((object[])Viivakoodi("LueViivakoodi", koodi.Substring(0, 48) + "000000"))[3]);
 
 		// Not a Finnish IBAN, or not a version 4 code of 54 characters: nothing.
 		Assert.Null(Viivakoodi("LuoViivakoodi", "FI21 1234", 10m, "13", erapaiva));

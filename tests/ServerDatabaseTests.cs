@@ -101,6 +101,12 @@ public class ServerDatabaseTests : IDisposable
 
         List<Varaus> varaukset = dao.haeSanalla(new[] { "" }, paiva, paiva.AddDays(1), false, false, null);
         Assert.Equal(new[] { sisalla }, varaukset.ConvertAll(v => v.Varaus_id));
+
+        // The day view asks for the day's absences with the date alone.
+        var poissaolot = new AbsenceDao();
+        int poissa = poissaolot.tallenna(new Poissaolo { Alkaa = paiva.AddHours(9), Paattyy = paiva.AddHours(12) });
+        poissaolot.tallenna(new Poissaolo { Alkaa = paiva.AddDays(1).AddHours(9), Paattyy = paiva.AddDays(1).AddHours(12) });
+        Assert.Equal(new[] { poissa }, poissaolot.haePaivanPoissaolot(paiva).ConvertAll(p => p.Poissaolo_id));
     }
 
     [Fact]
