@@ -48,6 +48,23 @@ public class CustomerTests
                 // The saved customer is shown again on a card of its own.
                 Assert.True(kortti.IsDisposed || !kortti.Visible);
                 Assert.Contains(CustomerForm.OpenCustomerForms, k => k.CurrentCustomer != null && k.CurrentCustomer.Asiakas_id == tallennettu.Asiakas_id);
+
+                // With the setting on, a new card closes every card open before it.
+                new CustomerForm().ShowNew();
+                new CustomerForm().ShowNew();
+                Application.DoEvents();
+                // Cards that were never shown (the tests' own) are already disposed.
+                CustomerForm.OpenCustomerForms.RemoveAll(f => f.IsDisposed);
+                AppSettings.CloseCustomerCardsOnNew = true;
+                try
+                {
+                    CustomerForm uusi = new CustomerForm();
+                    Assert.Equal(new[] { uusi }, CustomerForm.OpenCustomerForms);
+                }
+                finally
+                {
+                    AppSettings.CloseCustomerCardsOnNew = false;
+                }
                 SuljeKortit();
             });
             Assert.Equal("Matti", tallennettu.Etunimi);
@@ -638,6 +655,8 @@ public class CustomerTests
                 {
                     string viesti = "<Asiakas><Komento>0</Komento><Henkilotunnus>010101-123A</Henkilotunnus>"
                         + "<Etunimi>Erkki</Etunimi><Sukunimi>Etainen</Sukunimi><Puhelin>0409</Puhelin></Asiakas>";
+                    // A message cut short is skipped, and the listener goes on.
+                    Laheta(kaytettava, viesti.Substring(0, 20));
                     Laheta(kaytettava, viesti);
                     Odota(() => CustomerForm.OpenCustomerForms.Any(k => k.CurrentCustomer != null && k.CurrentCustomer.Sukunimi == "Etainen"), 20000);
                     saadut = Hae("Etainen");
