@@ -283,14 +283,14 @@ public partial class CustomerForm : CascadingForm
     {
         if (dataGridViewLisatiedot.SelectedCells.Count > 0)
         {
-            int indkeski = dataGridViewLisatiedot.SelectedCells[0].RowIndex;
+            int indeksi = dataGridViewLisatiedot.SelectedCells[0].RowIndex;
             // The first row cannot move up.
-            if (indkeski == 0) return;
+            if (indeksi == 0) return;
             int i = dataGridViewLisatiedot.SelectedCells[0].ColumnIndex;
-            AsiakkaanLisatiedotArvo arvo=lueLisatieto(indkeski);
-            lisatiedotTaulu.Rows.RemoveAt(indkeski);
-            lisaaLisatieto(arvo, indkeski - 1);
-            dataGridViewLisatiedot.Rows[indkeski-1].Cells[i].Selected = true;
+            AsiakkaanLisatiedotArvo arvo=lueLisatieto(indeksi);
+            lisatiedotTaulu.Rows.RemoveAt(indeksi);
+            lisaaLisatieto(arvo, indeksi - 1);
+            dataGridViewLisatiedot.Rows[indeksi-1].Cells[i].Selected = true;
         }
     }
 
@@ -298,14 +298,14 @@ public partial class CustomerForm : CascadingForm
     {
         if (dataGridViewLisatiedot.SelectedCells.Count > 0)
         {
-            int indkeski = dataGridViewLisatiedot.SelectedCells[0].RowIndex;
+            int indeksi = dataGridViewLisatiedot.SelectedCells[0].RowIndex;
             // The last row cannot move down.
-            if (indkeski == dataGridViewLisatiedot.Rows.Count-1) return;
+            if (indeksi == dataGridViewLisatiedot.Rows.Count-1) return;
             int i = dataGridViewLisatiedot.SelectedCells[0].ColumnIndex;
-            AsiakkaanLisatiedotArvo arvo = lueLisatieto(indkeski);
-            lisatiedotTaulu.Rows.RemoveAt(indkeski);
-            lisaaLisatieto(arvo, indkeski + 1);
-            dataGridViewLisatiedot.Rows[indkeski + 1].Cells[i].Selected = true;
+            AsiakkaanLisatiedotArvo arvo = lueLisatieto(indeksi);
+            lisatiedotTaulu.Rows.RemoveAt(indeksi);
+            lisaaLisatieto(arvo, indeksi + 1);
+            dataGridViewLisatiedot.Rows[indeksi + 1].Cells[i].Selected = true;
         }
     }
 

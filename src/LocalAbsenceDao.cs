@@ -19,10 +19,9 @@ public class LocalAbsenceDao : GeneerinenLokaaliDAO<Poissaolo>, IPoissaoloDAO, I
         SqliteTableAccess yDAO = new SqliteTableAccess(typeof(Poissaolo));
         // Only absences that are not deleted are returned. The id is an int, so it is concatenated
         // into the condition as digits only.
-        DataTable tloob = yDAO.Select("(tyontekija_id=" + tekija_id + " AND poistettu=0)");
+        DataTable taulu = yDAO.Select("(tyontekija_id=" + tekija_id + " AND poistettu=0)");
         // The table is passed straight to the converter, with no empty or null check here.
-        List<Poissaolo> pItem = AppHelpers.ToPoissaoloList(tloob);
-        return pItem;
+        return AppHelpers.ToPoissaoloList(taulu);
     }
 
 
@@ -35,9 +34,8 @@ public class LocalAbsenceDao : GeneerinenLokaaliDAO<Poissaolo>, IPoissaoloDAO, I
         SqliteTableAccess yDAO = new SqliteTableAccess(typeof(Poissaolo));
         // The comparison covers the date part only. Format "s" yields ISO 8601 text, for example
         // 2.3. 14:00 as yyyy-03-02T14:00:00, which SQLite date() reduces to the day.
-        DataTable tloob = yDAO.Select("(DATE(alkaa)=date('"+paivamaara.ToString("s")+"') AND poistettu=0)");
-        List<Poissaolo> pItem = AppHelpers.ToPoissaoloList(tloob);
-        return pItem;
+        DataTable taulu = yDAO.Select("(DATE(alkaa)=date('"+paivamaara.ToString("s")+"') AND poistettu=0)");
+        return AppHelpers.ToPoissaoloList(taulu);
     }
 
     /// <summary>
@@ -50,8 +48,7 @@ public class LocalAbsenceDao : GeneerinenLokaaliDAO<Poissaolo>, IPoissaoloDAO, I
         SqliteTableAccess yDAO = new SqliteTableAccess(typeof(Poissaolo));
         // Both ends are inclusive and compared by day. An absence that starts on the last day
         // still matches at any time of that day.
-        DataTable tloob = yDAO.Select("(DATE(alkaa) >= date('" + paivamaara.ToString("s") + "') AND DATE(alkaa) <= date('"+loppu.ToString("s")+"') AND poistettu=0)");
-        List<Poissaolo> pItem = AppHelpers.ToPoissaoloList(tloob);
-        return pItem;
+        DataTable taulu = yDAO.Select("(DATE(alkaa) >= date('" + paivamaara.ToString("s") + "') AND DATE(alkaa) <= date('"+loppu.ToString("s")+"') AND poistettu=0)");
+        return AppHelpers.ToPoissaoloList(taulu);
     }
 }

@@ -74,13 +74,13 @@ public class LocalConsignmentProcedureDao : GeneerinenLokaaliDAO<LahetteenToimen
         // The id is an int, so concatenating it into the condition can only produce digits and a
         // possible minus sign.
         string ehto = "Lahete_id = " + lahete_id;
-        DataTable tloob = yDAO.Select(ehto);
-        List<LahetteenToimenpide> pItem = new List<LahetteenToimenpide>();
+        DataTable taulu = yDAO.Select(ehto);
+        List<LahetteenToimenpide> lista = new List<LahetteenToimenpide>();
         // A null or empty result yields an empty list, never null.
-        if (tloob == null) return pItem;
-        if (tloob.Rows.Count == 0) return pItem;
-        pItem = AppHelpers.dataTableLahetteenToimenpidelistaksi(tloob);
-        return pItem;
+        if (taulu == null) return lista;
+        if (taulu.Rows.Count == 0) return lista;
+        lista = AppHelpers.dataTableLahetteenToimenpidelistaksi(taulu);
+        return lista;
     }
 
 }

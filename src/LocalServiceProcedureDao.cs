@@ -65,11 +65,11 @@ public class LocalServiceProcedureDao : GeneerinenLokaaliDAO<PalvelunToimenpide>
         string ehto = "Poistettu != 1 and (Kaynti_id = " + kaynti_id +
             " or Lisapalvelu_id in (select lp.Lisapalvelu_id from " + SessionManager.annaTaulu(typeof(Lisapalvelu)).TableName +
             " as lp where lp.Poistettu != 1 and lp.Tapahtuma_tyyppi = 1 and lp.Tapahtuma_id = " + kaynti_id + "))";
-        DataTable tloob = yDAO.Select(ehto);
-        List<PalvelunToimenpide> pItem = new List<PalvelunToimenpide>();
+        DataTable taulu = yDAO.Select(ehto);
+        List<PalvelunToimenpide> lista = new List<PalvelunToimenpide>();
         // A null or empty result gives an empty list.
-        if (tloob == null) return pItem;
-        if (tloob.Rows.Count == 0) return pItem;
-        return AppHelpers.ToPalvelunToimenpideList(tloob);
+        if (taulu == null) return lista;
+        if (taulu.Rows.Count == 0) return lista;
+        return AppHelpers.ToPalvelunToimenpideList(taulu);
     }
 }

@@ -57,7 +57,7 @@ public class ReservationSearcher {
             arr[i] = arr[i].Trim();
         }
 
-        IVarausDAO varraus_dao = SessionManager.GetVarausDAO();
+        IVarausDAO varaus_dao = SessionManager.GetVarausDAO();
         IAsiakasDAO asiakas_dao = SessionManager.GetCustomerDao();
 
         List<asiakashallinta.Varaus> varaukset = null;
@@ -81,14 +81,14 @@ public class ReservationSearcher {
                 if (haeAsiakkaalle)
                 {
                     if (valittu_asiakas != null)
-                        varaukset = varraus_dao.haeAsiakkaallaTaiMaksajalla(valittu_asiakas.Asiakas_id);
+                        varaukset = varaus_dao.haeAsiakkaallaTaiMaksajalla(valittu_asiakas.Asiakas_id);
                     else
                         varaukset = new List<asiakashallinta.Varaus>();
                 }
                 else if (aikavali)
-                    varaukset = varraus_dao.haeSanalla(arr, alku, loppu, tyontekijat, true, tyontekijaidt);
+                    varaukset = varaus_dao.haeSanalla(arr, alku, loppu, tyontekijat, true, tyontekijaidt);
                 else
-                    varaukset = varraus_dao.haeSanalla(arr, tyontekijat, true, tyontekijaidt);
+                    varaukset = varaus_dao.haeSanalla(arr, tyontekijat, true, tyontekijaidt);
             }
         }
         catch (Exception e)
