@@ -148,17 +148,7 @@ public partial class BookingMenuControl : UserControl
     {
         InitializeComponent();
         paivitaTekstit();
-        // Double buffering cuts flicker when the booking grid repaints.
-        DataGridViewExtensions.SetDoubleBuffered(dataGridView_Varaukset, true);
-
-        // Värit ja fontti asetuksista
-        dataGridView_Varaukset.BackgroundColor = AppSettings.BackgroundColor;
-        dataGridView_Tekijat.BackgroundColor = AppSettings.BackgroundColor;
-        dataGridView_Varaukset.DefaultCellStyle.BackColor = AppSettings.EmptyBackColor;
-        dataGridView_Varaukset.DefaultCellStyle.SelectionBackColor = AppSettings.SelectionBackColor;
-        dataGridView_Varaukset.DefaultCellStyle.SelectionForeColor = AppSettings.SelectionTextColor;
-        dataGridView_Varaukset.GridColor = AppSettings.BorderBackColor;
-        dataGridView_Varaukset.DefaultCellStyle.Font = AppSettings.BookingFont;
+        asetaUlkoasu();
 
         // Row resizing is allowed by default, and the horizontal view overrides it with its own
         // setting.
@@ -191,6 +181,25 @@ public partial class BookingMenuControl : UserControl
         this.VScroll = false;
     }
 
+    /// <summary>
+    /// Double buffering and the colours and font from the settings, for the grids that
+    /// InitializeComponent has just made; the constructor and RefreshView both call it.
+    /// </summary>
+    private void asetaUlkoasu()
+    {
+        // Double buffering cuts flicker when the booking grid repaints.
+        DataGridViewExtensions.SetDoubleBuffered(dataGridView_Varaukset, true);
+
+        // Värit ja fontti asetuksista
+        dataGridView_Varaukset.BackgroundColor = AppSettings.BackgroundColor;
+        dataGridView_Tekijat.BackgroundColor = AppSettings.BackgroundColor;
+        dataGridView_Varaukset.DefaultCellStyle.BackColor = AppSettings.EmptyBackColor;
+        dataGridView_Varaukset.DefaultCellStyle.SelectionBackColor = AppSettings.SelectionBackColor;
+        dataGridView_Varaukset.DefaultCellStyle.SelectionForeColor = AppSettings.SelectionTextColor;
+        dataGridView_Varaukset.GridColor = AppSettings.BorderBackColor;
+        dataGridView_Varaukset.DefaultCellStyle.Font = AppSettings.BookingFont;
+    }
+
     public void RefreshView()
     {
         // Docking is released during the rebuild and restored once the controls are set up again.
@@ -202,14 +211,7 @@ public partial class BookingMenuControl : UserControl
         // The same setup steps as in the constructor follow.
         InitializeComponent();
         paivitaTekstit();
-        DataGridViewExtensions.SetDoubleBuffered(dataGridView_Varaukset, true);
-        dataGridView_Varaukset.BackgroundColor = AppSettings.BackgroundColor;
-        dataGridView_Tekijat.BackgroundColor = AppSettings.BackgroundColor;
-        dataGridView_Varaukset.DefaultCellStyle.BackColor = AppSettings.EmptyBackColor;
-        dataGridView_Varaukset.DefaultCellStyle.SelectionBackColor = AppSettings.SelectionBackColor;
-        dataGridView_Varaukset.DefaultCellStyle.SelectionForeColor = AppSettings.SelectionTextColor;
-        dataGridView_Varaukset.GridColor = AppSettings.BorderBackColor;
-        dataGridView_Varaukset.DefaultCellStyle.Font = AppSettings.BookingFont;
+        asetaUlkoasu();
 
         dataGridView_Varaukset.AllowUserToResizeRows = true;
         if (AppSettings.HorizontalView)
