@@ -160,6 +160,16 @@ public class AccountStatementForm : CascadingForm {
 		}
 	}
 
+	/// <summary>
+	/// The error box shown when the bank helper's reply is missing or cannot be read.
+	/// </summary>
+	private void naytaVirhe() {
+		MessageBoxEx tila_mbox = SessionManager.ᠤᙂ();
+		tila_mbox.Caption = Language.Translate( "KonekTiliotelomake" , "virhe_otsikko" );
+		tila_mbox.Text = Language.Translate( "KonekTiliotelomake" , "virhe" );
+		tila_mbox.Show();
+	}
+
 	void button_lue_tilit_Click( Object sender , System.EventArgs e ) {
 
 		MessageBoxEx tila_mbox;
@@ -189,10 +199,7 @@ public class AccountStatementForm : CascadingForm {
 		// Any reply that is null or does not start with "<" counts as an error, so LoadXml below
 		// only sees text that at least looks like XML.
 		if ( vastaussanoma == null || !vastaussanoma.StartsWith( "<" ) ) {
-			tila_mbox = SessionManager.ᠤᙂ();
-			tila_mbox.Caption = Language.Translate( "KonekTiliotelomake" , "virhe_otsikko" );
-			tila_mbox.Text = Language.Translate( "KonekTiliotelomake" , "virhe" );
-			tila_mbox.Show();
+			naytaVirhe();
 			return;
 		}
 
@@ -203,10 +210,7 @@ public class AccountStatementForm : CascadingForm {
 			recvanoma.LoadXml( vastaussanoma );
 		} catch ( XmlException err ) {
 			log.Error( err.ToString() );
-			tila_mbox = SessionManager.ᠤᙂ();
-			tila_mbox.Caption = Language.Translate( "KonekTiliotelomake" , "virhe_otsikko" );
-			tila_mbox.Text = Language.Translate( "KonekTiliotelomake" , "virhe" );
-			tila_mbox.Show();
+			naytaVirhe();
 			return;
 		}
 	 
@@ -255,10 +259,7 @@ public class AccountStatementForm : CascadingForm {
 		string vastaussanoma = SendRequest( sanoma , Versiotiedot , Parametrit );
 
 		if ( vastaussanoma == null ) {
-			MessageBoxEx tila_mbox = SessionManager.ᠤᙂ();
-			tila_mbox.Caption = Language.Translate( "KonekTiliotelomake" , "virhe_otsikko" );
-			tila_mbox.Text = Language.Translate( "KonekTiliotelomake" , "virhe" );
-			tila_mbox.Show();
+			naytaVirhe();
 
 			return;
 		}
@@ -300,10 +301,7 @@ public class AccountStatementForm : CascadingForm {
 		} catch ( System.Exception err ) {
 			log.Error( err.ToString() );
 			
-			MessageBoxEx tila_mbox = SessionManager.ᠤᙂ();
-			tila_mbox.Caption = Language.Translate( "KonekTiliotelomake" , "virhe_otsikko" );
-			tila_mbox.Text = Language.Translate( "KonekTiliotelomake" , "virhe" );
-			tila_mbox.Show();
+			naytaVirhe();
 		}
 	}
  
