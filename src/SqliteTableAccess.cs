@@ -65,6 +65,7 @@ public class SqliteTableAccess {
     }
 
     private static volatile bool yhteysKaytossa = false;
+    private static readonly object yhteysLukko = new object();
     private static log4net.ILog log = log4net.LogManager.GetLogger(typeof(SqliteTableAccess));
 
 
@@ -135,9 +136,10 @@ public class SqliteTableAccess {
     /// </summary>
     public void Delete(string wherelause) {
         #region Yritetypoistaa annettuja olioita
+        SQLiteTransaction trans = null;
         OpenConnection();
         try {
-            SQLiteTransaction trans = sqlite_conn.BeginTransaction();
+            trans = sqlite_conn.BeginTransaction();
             SQLiteCommand cmd = sqlite_conn.CreateCommand();
             cmd.Transaction = trans;
 
@@ -146,6 +148,7 @@ public class SqliteTableAccess {
 
             trans.Commit();
         } catch (Exception poikkeus) {
+            if (trans != null) trans.Dispose();
             ReleaseConnection();
             throw poikkeus;
         }
@@ -242,11 +245,12 @@ public class SqliteTableAccess {
     /// Metodi suorittaa merkkijonossa annetun SQL-lauseen. Palauttaa onnistuimiko.
     /// </summary>
     public bool TryExecute(string query) {
+        SQLiteTransaction trans = null;
 
         try {
             OpenConnection();
 
-            SQLiteTransaction trans = sqlite_conn.BeginTransaction();
+            trans = sqlite_conn.BeginTransaction();
             SQLiteCommand cmd = sqlite_conn.CreateCommand();
             cmd.Transaction = trans;
 
@@ -256,6 +260,7 @@ public class SqliteTableAccess {
             trans.Commit();
 
         } catch (Exception ee) {
+            if (trans != null) trans.Dispose();
             ReleaseConnection();
             return false;
         }
@@ -327,9 +332,19 @@ public class SqliteTableAccess {
         SQLiteCommand cmd = sqlite_conn.CreateCommand();
         cmd.Transaction = tr;
         cmd.CommandText = tsql.ToString();
-        cmd.ExecuteNonQuery();
-        if (trans == null) {
-            tr.Commit();
+        try {
+            cmd.ExecuteNonQuery();
+            if (trans == null) {
+                tr.Commit();
+            }
+        } catch (Exception) {
+            // A transaction of its own is ended and the connection released; a caller's stays
+            // with the caller.
+            if (trans == null) {
+                tr.Dispose();
+                ReleaseConnection();
+            }
+            throw;
         }
         if (trans == null) {
             ReleaseConnection();
@@ -367,12 +382,12 @@ public class SqliteTableAccess {
         updatetsql += " WHERE " + primaryKeyName + " = ?";
 
         List<int> idt = new List<int>();               // Palautuskontteri
+        SQLiteTransaction tr = null;
 
         try {
             if (trans == null) {
                 OpenConnection();
             }
-            SQLiteTransaction tr;
             if (trans == null) {
                 tr = sqlite_conn.BeginTransaction();
             } else {
@@ -428,6 +443,10 @@ public class SqliteTableAccess {
             }
 
         } catch (SQLiteException poikkeus) {
+            if (trans == null) {
+                if (tr != null) tr.Dispose();
+                ReleaseConnection();
+            }
             throw poikkeus;
         }
 
@@ -484,9 +503,9 @@ public class SqliteTableAccess {
                 tsql.Append("'" + Convert.ToInt32(row.ItemArray[i]).ToString() + "'");
             }
             // A DBNull is stored as an empty string, not as NULL, so a later read sees '' in that
-            // column rather than NULL.
+            // column rather than NULL. A DBNull key is written as NULL, so the database assigns it.
             if (row.ItemArray[i].GetType() == Type.GetType("System.DBNull")) {
-                tsql.Append("''");
+                tsql.Append(table.Columns[i].ColumnName == pkname ? "NULL" : "''");
             }
             #endregion
             if (i < table.Columns.Count - 1) {
@@ -626,11 +645,12 @@ public class SqliteTableAccess {
         addsql += ");";
 
         List<int> idt = new List<int>(); // Palautuskontteri
+        SQLiteTransaction trans = null;
         OpenConnection();
         // Yritetään lisätä objekti tietokantaan, jos epäonnistutaan yrittetään päivittää tietokannoissa oleva olio.
         try {
 
-            SQLiteTransaction trans = sqlite_conn.BeginTransaction();
+            trans = sqlite_conn.BeginTransaction();
             SQLiteCommand cmd = sqlite_conn.CreateCommand();
             cmd.Transaction = trans;
 
@@ -703,6 +723,7 @@ public class SqliteTableAccess {
             trans.Commit();
 
         } catch (Exception e) {
+            if (trans != null) trans.Dispose();
             ReleaseConnection();
             throw e;
         }
@@ -1233,17 +1254,19 @@ public class SqliteTableAccess {
     #region sqlite avaus ja sulkeminen
     /// <summary>
     /// Only one caller may hold the shared connection at a time: this spins in 10 ms steps while
-    /// another holds it, then takes it. The flag is not set atomically, so two threads that both
-    /// see it clear can enter together. Every path that calls this must end in ReleaseConnection,
-    /// or every later caller waits forever.
+    /// another holds it, then takes it. The wait and the take are one step under a lock, so two
+    /// threads cannot both see the flag clear and enter together. Every path that calls this must
+    /// end in ReleaseConnection, or every later caller waits forever.
     /// </summary>
     public static SQLiteConnection OpenConnection() {
-        while (yhteysKaytossa) {
-            try {
-                Thread.Sleep(10);
-            } catch (Exception) { }
+        lock (yhteysLukko) {
+            while (yhteysKaytossa) {
+                try {
+                    Thread.Sleep(10);
+                } catch (Exception) { }
+            }
+            yhteysKaytossa = true;
         }
-        yhteysKaytossa = true;
 
         // The connection is opened once and then left open between calls; releasing only clears
         // the busy flag. Only CloseConnection actually closes it.

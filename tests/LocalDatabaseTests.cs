@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using asiakashallinta;
 using Xunit;
 
@@ -222,6 +223,66 @@ public class LocalDatabaseTests
         {
             s.TryExecute("DROP TABLE IF EXISTS " + nimi + ";");
             s.TryExecute("ALTER TABLE sivussa RENAME TO " + nimi + ";");
+        }
+    }
+
+    [Fact]
+    public void AFailedWriteEndsItsTransactionAndFreesTheConnection()
+    {
+        // While the table is set aside, each write on it fails with a database error. The next
+        // caller must find the connection free and no transaction left open: else it waits
+        // forever, or its writes are never committed to the file.
+        VarausKommentti kommentti = Olio<VarausKommentti>(2);
+        kommentti.asetaId(900004);
+        string nimi = SessionManager.annaTaulu(typeof(VarausKommentti)).TableName;
+        SqliteTableAccess s = new SqliteTableAccess(typeof(VarausKommentti));
+        DataTable rivit = SessionManager.annaTaulu(typeof(VarausKommentti));
+        rivit.Rows.Add(kommentti.annaDataRow().ItemArray);
+        Dictionary<string, Action> kirjoitukset = new Dictionary<string, Action>
+        {
+            { "TryExecute", () => Assert.False(s.TryExecute("DELETE FROM " + nimi + ";")) },
+            { "Update(DataRow)", () => Assert.ThrowsAny<Exception>(() => s.Update(kommentti.annaDataRow())) },
+            { "Update(DataTable)", () => Assert.ThrowsAny<Exception>(() => s.Update(rivit)) },
+            { "Insert(DataTable)", () => Assert.ThrowsAny<Exception>(() => s.Insert(rivit)) },
+            { "Delete", () => Assert.ThrowsAny<Exception>(() => s.Delete("1 = 1")) },
+        };
+        Assert.True(s.TryExecute("ALTER TABLE " + nimi + " RENAME TO sivussa;"));
+        try
+        {
+            foreach (KeyValuePair<string, Action> kirjoitus in kirjoitukset)
+            {
+                kirjoitus.Value();
+                Task<bool> vapaa = Task.Run(() =>
+                {
+                    bool eiTransaktiota = SqliteTableAccess.OpenConnection().AutoCommit;
+                    SqliteTableAccess.ReleaseConnection();
+                    return eiTransaktiota;
+                });
+                Assert.True(vapaa.Wait(5000) && vapaa.Result, kirjoitus.Key);
+            }
+        }
+        finally
+        {
+            // A case that failed may have left the connection held: it is freed to put the table back.
+            SqliteTableAccess.ReleaseConnection();
+            s.TryExecute("ALTER TABLE sivussa RENAME TO " + nimi + ";");
+        }
+    }
+
+    [Fact]
+    public void ARowWithoutAKeyGetsItsKeyFromTheDatabase()
+    {
+        DataRow rivi = Olio<VarausKommentti>(3).annaDataRow();
+        string avain = rivi.Table.PrimaryKey[0].ColumnName;
+        rivi[avain] = DBNull.Value;
+        int id = new SqliteTableAccess(typeof(VarausKommentti)).Insert(rivi);
+        try
+        {
+            Assert.Equal("1", Tiedostosta("SELECT COUNT(*) FROM " + rivi.Table.TableName + " WHERE " + avain + " = " + id));
+        }
+        finally
+        {
+            Poista(typeof(VarausKommentti), id);
         }
     }
 
